@@ -1,0 +1,42 @@
+using System;
+using System.ComponentModel;
+using System.Linq.Expressions;
+
+namespace SpExec.Core.UI.Wpf.Mvvm.Foundation
+{
+    /// <summary>
+    /// Base of the view models: raises <see cref="PropertyChanged"/> with cached event args.
+    /// </summary>
+    public abstract class ObservableObject : INotifyPropertyChanged
+    {
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>
+        /// Builds the event args for the property that the expression names.
+        /// </summary>
+        public static PropertyChangedEventArgs CreateArgs<T>(Expression<Func<T, object>> propertyExpression)
+        {
+            return new PropertyChangedEventArgs(GetPropertyName(propertyExpression));
+        }
+
+        protected static string GetPropertyName<T>(Expression<Func<T, object>> propertyExpression)
+        {
+            Expression body = propertyExpression.Body;
+            if (body is UnaryExpression unary)
+            {
+                body = unary.Operand;
+            }
+            return ((MemberExpression)body).Member.Name;
+        }
+
+        protected void RaisePropertyChanged(PropertyChangedEventArgs args)
+        {
+            PropertyChanged?.Invoke(this, args);
+        }
+
+        protected void RaisePropertyChanged(string propertyName)
+        {
+            RaisePropertyChanged(new PropertyChangedEventArgs(propertyName));
+        }
+    }
+}
