@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+
+namespace Zentevik.GALNENIA.SpeechExec.UICommon.Forms
+{
+    /// <summary>
+    /// Base of the program's dialogs and windows.
+    /// </summary>
+    public class FrmBase : Form
+    {
+    }
+}
