@@ -30,6 +30,19 @@ namespace NorraRex
         [global::System.Runtime.InteropServices.DispIdAttribute(3)]
         public virtual extern void Initialize();
 
+        [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [global::System.Runtime.CompilerServices.SpecialName()]
+        [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)]
+        [global::System.Runtime.InteropServices.DispIdAttribute(4)]
+        public virtual extern string get_ConText(int Index);
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(5)]
+        public virtual extern string ConTextLabel
+        {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)] get;
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] [param: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)] set;
+        }
+
         /// <summary>
         /// C# cannot declare parameterized properties, so this indexed getter is exposed as a
         /// method and callers write get_FullUserName(i). DispId 6 is DISPID_PROP_AUTH_FULLUSERNAME.
@@ -45,6 +58,58 @@ namespace NorraRex
         [global::System.Runtime.InteropServices.DispIdAttribute(7)]
         public virtual extern bool get_HasUserRecognitionRight(int lIndex);
 
+        [global::System.Runtime.InteropServices.DispIdAttribute(8)]
+        public virtual extern int LastError
+        {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get;
+        }
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(9)]
+        public virtual extern int NumberOfConTexts
+        {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get;
+        }
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(10)]
+        public virtual extern int NumberOfUsers
+        {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get;
+        }
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(11)]
+        public virtual extern string Password
+        {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] [param: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)] set;
+        }
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(12)]
+        public virtual extern string PasswordLabel
+        {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)] get;
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] [param: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)] set;
+        }
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(13)]
+        public virtual extern string SelectedUser
+        {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)] get;
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] [param: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)] set;
+        }
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(14)]
+        public virtual extern string SelectedConText
+        {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)] get;
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] [param: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)] set;
+        }
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(15)]
+        public virtual extern global::NorraRex.SmXAuthUIMode UIMode
+        {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get;
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] set;
+        }
+
         /// <summary>
         /// DispId 16 is DISPID_PROP_AUTH_USER. The parameter is named Index here but lIndex on the
         /// other getters.
@@ -55,6 +120,13 @@ namespace NorraRex
         [global::System.Runtime.InteropServices.DispIdAttribute(16)]
         public virtual extern string get_User(int Index);
 
+        [global::System.Runtime.InteropServices.DispIdAttribute(17)]
+        public virtual extern string UserLabel
+        {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)] get;
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] [param: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)] set;
+        }
+
         /// <summary>
         /// The native value is cast to SmXInputChannel without a range check. Callers should expect
         /// smxUnknown, smxInvalid or undeclared numbers as well as the named channels.
@@ -64,6 +136,32 @@ namespace NorraRex
         [global::System.Runtime.InteropServices.DispIdAttribute(18)]
         public virtual extern global::NorraRex.SmXInputChannel get_InputChannel([global::System.Runtime.InteropServices.In()] int lIndex);
 
+        [global::System.Runtime.InteropServices.DispIdAttribute(-514)]
+        public virtual extern bool Enabled
+        {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get;
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] set;
+        }
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(19)]
+        public virtual extern string InputChannelLabel
+        {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)] get;
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] [param: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)] set;
+        }
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(20)]
+        public virtual extern int NumberOfInputChannels
+        {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get;
+        }
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(21)]
+        public virtual extern global::NorraRex.SmXInputChannel SelectedInputChannel
+        {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get;
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] set;
+        }
     }
 
     /// <summary>
@@ -92,6 +190,19 @@ namespace NorraRex
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [global::System.Runtime.CompilerServices.SpecialName()]
         [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)]
+        [global::System.Runtime.InteropServices.DispIdAttribute(4)]
+        string get_ConText(int Index);
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(5)]
+        string ConTextLabel
+        {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)] get;
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] [param: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)] set;
+        }
+
+        [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [global::System.Runtime.CompilerServices.SpecialName()]
+        [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)]
         [global::System.Runtime.InteropServices.DispIdAttribute(6)]
         string get_FullUserName(int lIndex);
 
@@ -100,16 +211,102 @@ namespace NorraRex
         [global::System.Runtime.InteropServices.DispIdAttribute(7)]
         bool get_HasUserRecognitionRight(int lIndex);
 
+        [global::System.Runtime.InteropServices.DispIdAttribute(8)]
+        int LastError
+        {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get;
+        }
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(9)]
+        int NumberOfConTexts
+        {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get;
+        }
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(10)]
+        int NumberOfUsers
+        {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get;
+        }
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(11)]
+        string Password
+        {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] [param: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)] set;
+        }
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(12)]
+        string PasswordLabel
+        {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)] get;
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] [param: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)] set;
+        }
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(13)]
+        string SelectedUser
+        {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)] get;
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] [param: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)] set;
+        }
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(14)]
+        string SelectedConText
+        {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)] get;
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] [param: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)] set;
+        }
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(15)]
+        global::NorraRex.SmXAuthUIMode UIMode
+        {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get;
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] set;
+        }
+
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [global::System.Runtime.CompilerServices.SpecialName()]
         [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)]
         [global::System.Runtime.InteropServices.DispIdAttribute(16)]
         string get_User(int Index);
 
+        [global::System.Runtime.InteropServices.DispIdAttribute(17)]
+        string UserLabel
+        {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)] get;
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] [param: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)] set;
+        }
+
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [global::System.Runtime.CompilerServices.SpecialName()]
         [global::System.Runtime.InteropServices.DispIdAttribute(18)]
         SmXInputChannel get_InputChannel([global::System.Runtime.InteropServices.In()] int lIndex);
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(-514)]
+        bool Enabled
+        {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get;
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] set;
+        }
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(19)]
+        string InputChannelLabel
+        {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)] get;
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] [param: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)] set;
+        }
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(20)]
+        int NumberOfInputChannels
+        {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get;
+        }
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(21)]
+        global::NorraRex.SmXInputChannel SelectedInputChannel
+        {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get;
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] set;
+        }
     }
 
     /// <summary>
@@ -381,6 +578,33 @@ namespace NorraRex
         smxInvalidUIMode = -2147219950,
 
         smxUnexpected = -2147218993,
+    }
+    /// <summary>
+    /// The coclass interface: SmAuthentication names the control together with its events.
+    /// </summary>
+    [global::System.Runtime.InteropServices.CoClassAttribute(typeof(global::NorraRex.SmAuthenticationClass))]
+    [global::System.Runtime.InteropServices.GuidAttribute("435E9113-E571-11D4-88E2-0008C7691C18")]
+    [global::System.Runtime.InteropServices.ComImport()]
+    public interface SmAuthentication : global::NorraRex.ISmAuthentication3, global::NorraRex._DSmAuthenticationEvents_Event
+    {
+    }
+
+    /// <summary>
+    /// The source (event) interface of the control; it declares no events.
+    /// </summary>
+    [global::System.Runtime.InteropServices.InterfaceTypeAttribute(global::System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIDispatch)]
+    [global::System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(4096)))]
+    [global::System.Runtime.InteropServices.GuidAttribute("435E9114-E571-11D4-88E2-0008C7691C18")]
+    [global::System.Runtime.InteropServices.ComImport()]
+    public interface _DSmAuthenticationEvents
+    {
+    }
+
+    [global::System.Runtime.InteropServices.ComEventInterfaceAttribute(typeof(global::NorraRex._DSmAuthenticationEvents), typeof(global::NorraRex._DSmAuthenticationEvents_EventProvider))]
+    [global::System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
+    [global::System.Runtime.InteropServices.ComVisible(false)]
+    public interface _DSmAuthenticationEvents_Event
+    {
     }
     /// <summary>
     ///_DSmAuthenticationEvents_SinkHelper.
