@@ -2,8 +2,6 @@ using Microsoft.CommandWpf.Commands;
 
 using System;
 using Zentevik.GALNENIA.SpeechExec;
-using Zentevik.GALNENIA.SpeechExec.SE_Common;
-using Zentevik.GALNENIA.SpeechExec.SELogger;
 
 using SpExec.Core.UI.Wpf.Windows;
 using System.Windows;
@@ -12,8 +10,6 @@ using System.Windows.Input;
 using System.Windows.Interop;
 
 using SpExec.Controls.Wpf.Carousel.ViewModels;
-using SpExec.Controls.Wpf.Carousel.Resources;
-using Infragistics.Controls.Interactions;
 
 namespace CarouselTest
 {
@@ -125,7 +121,7 @@ namespace CarouselTest
             }
 
 			// A null argument falls through and is treated like a dictation that was not found.
-			DictationVM toSelect = selected;
+			DictationVM toSelect = null;
 			int index = 0;
 
 			// If selected is not in the list, index ends up equal to Dictations.Count, and only

@@ -38,5 +38,23 @@ namespace SpExec.Core.UI.Wpf.Mvvm.Foundation
         {
             RaisePropertyChanged(new PropertyChangedEventArgs(propertyName));
         }
+
+        /// <summary>
+        /// Raises <paramref name="dependentProperty"/> on this object whenever
+        /// <paramref name="source"/> reports a change of <paramref name="sourceProperty"/>.
+        /// </summary>
+        public void AddPropertyDependecy<T>(T source, Expression<Func<T, object>> sourceProperty, Expression<Func<T, object>> dependentProperty)
+            where T : INotifyPropertyChanged
+        {
+            string sourceName = GetPropertyName(sourceProperty);
+            PropertyChangedEventArgs dependentArgs = CreateArgs(dependentProperty);
+            source.PropertyChanged += (sender, e) =>
+            {
+                if (e.PropertyName == sourceName)
+                {
+                    RaisePropertyChanged(dependentArgs);
+                }
+            };
+        }
     }
 }
