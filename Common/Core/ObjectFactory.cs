@@ -31,6 +31,28 @@ namespace Zentevik.GALNENIA.SpeechExec.Core
             }
         }
 
+        /// <summary>
+        /// The instance registered for <typeparamref name="TInterface"/>, else a new
+        /// <typeparamref name="TImplementation"/> created with the given arguments.
+        /// </summary>
+        public static TInterface GetInstance<TInterface, TImplementation>(bool isSingleton, params object[] args)
+            where TImplementation : TInterface
+        {
+            lock (_instances)
+            {
+                if (_instances.TryGetValue(typeof(TInterface), out object instance))
+                {
+                    return (TInterface)instance;
+                }
+                TInterface created = (TImplementation)Activator.CreateInstance(typeof(TImplementation), args == null || args.Length == 0 ? null : args);
+                if (isSingleton)
+                {
+                    _instances[typeof(TInterface)] = created;
+                }
+                return created;
+            }
+        }
+
         public static bool ContainsInstance<T>()
         {
             lock (_instances)

@@ -19,6 +19,7 @@ using SpExec.WebDrive.Client.Activation.ViewModels;
 using SpExec.WebDrive.Client.Activation.Windows;
 using SpExec.WebDrive.Client.Properties;
 using SpExec.WebDrive.Client.WebDriveServer;
+using SystemSettings = Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
 
 namespace SpExec.WebDrive.Client.Activation.Configuration.ViewModels
 {
