@@ -1186,6 +1186,7 @@ namespace SpExec.WebDrive.LocalCache.Repositories {
                             if (!item.FileName.EndsWith(".xml") &&
                                 !item.FileName.fileHasMediaExtension()) {
                                 ctx.CacheItems.DeleteObject(item);
+                                toBeDeletedCacheItemList.Add(item.GetItemChangeInfoFromCacheItem().CacheItemInfoWithHash);
                             } else {
                                 item.BeginUploadStarted = null;
                                 item.Operation = null;

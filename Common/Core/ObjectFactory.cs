@@ -31,6 +31,23 @@ namespace Zentevik.GALNENIA.SpeechExec.Core
             }
         }
 
+        /// <summary>
+        /// The instance registered for the interface, or else a new implementation, which is then
+        /// kept for the interface.
+        /// </summary>
+        public static TInterface GetInstance<TInterface, TImplementation>() where TImplementation : TInterface, new()
+        {
+            lock (_instances)
+            {
+                if (!_instances.TryGetValue(typeof(TInterface), out object instance))
+                {
+                    instance = new TImplementation();
+                    _instances[typeof(TInterface)] = instance;
+                }
+                return (TInterface)instance;
+            }
+        }
+
         public static bool ContainsInstance<T>()
         {
             lock (_instances)

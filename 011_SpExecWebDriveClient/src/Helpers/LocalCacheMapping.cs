@@ -33,7 +33,7 @@ namespace SpExec.WebDrive.Client.Helpers
       ILocalCacheRepository localCacheRepository =
         ObjectFactory.GetInstance<ILocalCacheRepository, LocalCacheRepository>();
 
-      List<CacheItem> localCacheList = localCacheRepository.GetCacheItemsForFolder(subscriptionId, webDriveFolderId,
+      IEnumerable<CacheItem> localCacheList = localCacheRepository.GetCacheItemsForFolder(subscriptionId, webDriveFolderId,
                                                                                      ".xml");
 
       foreach (CacheItem localCacheItem in localCacheList)
