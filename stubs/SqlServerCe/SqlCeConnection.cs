@@ -19,18 +19,14 @@ namespace System.Data.SqlServerCe
                 DataSource = (string)sqlCe["Data Source"],
                 FailIfMissing = true
             };
-            Inner = new SqliteConnection(sqlite.ConnectionString);
+            // SQL Server Compact lets one connection write while another one reads; SQLite does so
+            // in write-ahead-log mode.
+            Inner = new SqliteConnection(sqlite.ConnectionString + ";Journal Mode=WAL");
         }
 
         public void Open()
         {
             Inner.Open();
-            // SQL Server Compact lets one connection write while another one reads; SQLite does so
-            // in write-ahead-log mode.
-            using (var command = new SqliteCommand("PRAGMA journal_mode=WAL", Inner))
-            {
-                command.ExecuteNonQuery();
-            }
         }
 
         public void Close()
