@@ -35,7 +35,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Core
         /// The instance registered for <typeparamref name="TInterface"/>, else a new
         /// <typeparamref name="TImplementation"/> created with the given arguments.
         /// </summary>
-        public static TInterface GetInstance<TInterface, TImplementation>(bool isSingleton, params object[] args)
+        public static TInterface GetInstance<TInterface, TImplementation>(bool isSingleton = true, params object[] args)
             where TImplementation : TInterface
         {
             lock (_instances)
