@@ -11,7 +11,6 @@ using System.Security.Principal;
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
 using Package.Zip;
-using Package.Zip.Compression.Streams;
 using SpeechExecLogTool.Forms.ProgressForms;
 using SpeechExecLogTool.Forms.ProgressForms.Jobs;
 using SpeechExecLogTool.Resources;
@@ -93,7 +92,7 @@ namespace SpeechExecLogTool.DataHandling
                 if (v.ToString().Trim().ToLower() == s) return v;
             }
 
-            throw new Exception(string.Format("Invalid enum value!", s));
+            throw new Exception(string.Format("Invalid enum value '{0}'!", s));
         }
 
         /// <summary>
@@ -162,7 +161,7 @@ namespace SpeechExecLogTool.DataHandling
                             // Renames duplicate file names by suffix. For "a.log" three times:
                             // a.log, a_2.log, then a_3.log (the "_2" is cut off before "_3" is
                             // added).
-                            while (listOfFilenamesAlreadyAdded.Contains(sFilename))
+                            while (listOfFilenamesAlreadyAdded.Contains(string.IsNullOrEmpty(files[i].FolderName) ? sFilename : Path.Combine(files[i].FolderName, sFilename)))
                             {
                                 if (nNum > 2)
                                     sFilename = Path.GetFileNameWithoutExtension(sFilename).Substring(0, Path.GetFileNameWithoutExtension(sFilename).Length - 2) + "_" + nNum.ToString() + Path.GetExtension(sFilename);

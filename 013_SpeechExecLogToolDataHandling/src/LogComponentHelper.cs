@@ -239,8 +239,8 @@ namespace SpeechExecLogTool.DataHandling
                                 // config file.
                                 if (subTemplate.IsLocked)
                                     logLevel = subTemplate.LogLevel;
-                                else if (settings.ContainsKey(sName))
-                                    logLevel = GetLogLevelFromString(settings[sName], enLogLevel.Fatal);
+                                else
+                                    logLevel = GetLogLevelFromString(settings.ContainsKey(sName) ? settings[sName] : null, enLogLevel.Fatal);
 
                                 subComponents.Add(new SELogComponent(sName, logLevel, subTemplate.IsLocked, null));
                             }

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 
 using SpeechExecLogTool.DataHandling;
-using SpeechExecLogTool.Utilities;
 
 namespace SpeechExecLogTool.DataSets
 {
