@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Interop;
 using SpExec.Core.UI;
@@ -14,6 +15,8 @@ namespace SpExec.Core.UI.Wpf.Windows
     /// </summary>
     public class WndBase : Window, IWindow
     {
+        private const int GWL_STYLE = -16;
+        private const int WS_SYSMENU = 0x80000;
         private WinFormsCursor _formCursor = WinFormsCursors.Default;
 
         /// <summary>The window's Win32 handle; it is created on first use.</summary>
@@ -31,6 +34,9 @@ namespace SpExec.Core.UI.Wpf.Windows
                 Cursor = value == WinFormsCursors.WaitCursor ? System.Windows.Input.Cursors.Wait : null;
             }
         }
+
+        /// <summary>False hides the title bar's control box (system menu and close button).</summary>
+        public bool ShowControlBox { get; set; } = true;
 
         public bool IsInvokeRequired
         {
@@ -74,7 +80,12 @@ namespace SpExec.Core.UI.Wpf.Windows
         protected override void OnSourceInitialized(EventArgs e)
         {
             base.OnSourceInitialized(e);
-            HwndSource.FromHwnd(new WindowInteropHelper(this).Handle).AddHook(WndProc);
+            IntPtr handle = new WindowInteropHelper(this).Handle;
+            if (!ShowControlBox)
+            {
+                SetWindowLong(handle, GWL_STYLE, GetWindowLong(handle, GWL_STYLE) & ~WS_SYSMENU);
+            }
+            HwndSource.FromHwnd(handle).AddHook(WndProc);
         }
 
         protected override void OnClosed(EventArgs e)
@@ -90,6 +101,12 @@ namespace SpExec.Core.UI.Wpf.Windows
                 IsDisposed = true;
             }
         }
+
+        [DllImport("user32.dll")]
+        private static extern int GetWindowLong(IntPtr hWnd, int nIndex);
+
+        [DllImport("user32.dll")]
+        private static extern int SetWindowLong(IntPtr hWnd, int nIndex, int dwNewLong);
 
         /// <summary>Window procedure hook; the base leaves every message unhandled.</summary>
         protected virtual IntPtr WndProc(IntPtr hwnd, int msg, IntPtr wParam, IntPtr lParam, ref bool handled)

@@ -1,0 +1,25 @@
+using System;
+using System.Text.RegularExpressions;
+
+namespace Zentevik.GALNENIA.SpeechExec.Common.Utility
+{
+    /// <summary>
+    /// String checks and comparisons shared by the program's parts.
+    /// </summary>
+    public static class StringHelper
+    {
+        private static readonly Regex EmailRegex = new Regex(@"^[^@\s]+@[^@\s]+\.[^@\s.]+$", RegexOptions.CultureInvariant);
+
+        /// <summary>True when the text is one address: local part, '@', and a domain with a dot.</summary>
+        public static bool IsEmailFormat(string text)
+        {
+            return text != null && EmailRegex.IsMatch(text.Trim());
+        }
+
+        /// <summary>Compares two strings, ignoring case when asked; two nulls are equal.</summary>
+        public static bool compare(string first, string second, bool ignoreCase)
+        {
+            return string.Equals(first, second, ignoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal);
+        }
+    }
+}

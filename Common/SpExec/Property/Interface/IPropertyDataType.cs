@@ -1,0 +1,9 @@
+namespace SpExec.Property.Interface
+{
+    /// <summary>
+    /// The data type of a property value.
+    /// </summary>
+    public interface IPropertyDataType
+    {
+    }
+}
