@@ -5,6 +5,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 
 namespace SmartKey
 {
@@ -59,16 +60,11 @@ namespace SmartKey
         /// <summary>Reads a licence slot of a connected key; a stand-in key's slots are empty.</summary>
         public static SmartKeyLicenseSlot ReadLicenseSlot(SmartKeyInfo key, int slotId)
         {
-            if (key == null || !GetConnectedKeys().Exists(k => k.SerialNumber == key.SerialNumber))
+            if (key == null || !GetConnectedKeys().Any(k => k.SerialNumber == key.SerialNumber))
             {
                 throw new IOException("Smart key " + key?.SerialNumber + " is not connected.");
             }
             return new SmartKeyLicenseSlot { SlotId = slotId, LicenseCount = 0, RemainingDays = 0 };
-        }
-
-        private static bool Exists(this IList<SmartKeyInfo> keys, Predicate<SmartKeyInfo> match)
-        {
-            return ((List<SmartKeyInfo>)keys).Exists(match);
         }
     }
 }
