@@ -279,7 +279,7 @@ namespace Zentevik.GALNENIA.SpeechExec.DeviceConfigurationWizard
                     {
                         MessageBox.Show(UICommonStrings.MESSAGE_ERROR_FOOTCONTROL_WIZARD_NOT_SUPPORTED_UNDER_CITRIX_TS, 
                             SpExec.Core.UI.Resources.Strings.ERROR_GENERIC_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                        return enDevConfWizResult.Error;
+                        return DeviceConfigurationWizard.enDevConfWizResult.Error;
                     }
                 }
 

@@ -151,8 +151,8 @@ namespace Zentevik.GALNENIA.SpeechExec.DeviceConfigurationWizard
                                         enDevConfWizResult retVal;
                                         try
                                         {
-                                                retVal = wizardControl.UploadDeviceSettings();
-                                                if (retVal == enDevConfWizResult.UploadSuccessful)
+                                                RetVal = retVal = wizardControl.UploadDeviceSettings();
+                                                if (retVal == enDevConfWizResult.Success)
                                                 {
                                                         // An Undefined device type selects the SpeechMike
                                                         // texts; every other device type selects the foot

@@ -7,5 +7,7 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Forms
     /// </summary>
     public class FrmBase : Form
     {
+        /// <summary>Whether the form restores its saved size when first painted.</summary>
+        public bool RestoreSizeInFirstPaint { get; set; } = true;
     }
 }

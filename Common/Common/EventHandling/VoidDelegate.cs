@@ -1,0 +1,5 @@
+namespace Zentevik.GALNENIA.SpeechExec.Common.EventHandling
+{
+    /// <summary>A handler without arguments or result.</summary>
+    public delegate void VoidDelegate();
+}

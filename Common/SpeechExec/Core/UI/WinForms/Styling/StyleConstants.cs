@@ -1,0 +1,11 @@
+using System.Drawing;
+
+namespace SpeechExec.Core.UI.WinForms.Styling
+{
+    /// <summary>The colours of the program's window style.</summary>
+    public static class StyleConstants
+    {
+        public static readonly Color DefaultWindowBackgroundColor = Color.White;
+        public static readonly Color DefaultForeColor = Color.FromArgb(42, 90, 125);
+    }
+}

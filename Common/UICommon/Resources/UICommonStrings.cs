@@ -1,0 +1,78 @@
+namespace Zentevik.GALNENIA.SpeechExec.UICommon.Resources
+{
+    using System.Globalization;
+    using System.Resources;
+
+    /// <summary>
+    /// Strongly typed access to the UICommonStrings resources.
+    /// </summary>
+    public class UICommonStrings
+    {
+        private static ResourceManager resourceMan;
+
+        private static CultureInfo resourceCulture;
+
+        public static ResourceManager ResourceManager
+        {
+            get
+            {
+                if (resourceMan == null)
+                {
+                    resourceMan = new ResourceManager("Zentevik.GALNENIA.SpeechExec.UICommon.Resources.UICommonStrings", typeof(UICommonStrings).Assembly);
+                }
+                return resourceMan;
+            }
+        }
+
+        public static CultureInfo Culture
+        {
+            get { return resourceCulture; }
+            set { resourceCulture = value; }
+        }
+
+        public static string MESSAGE_ERROR_FOOTCONTROL_WIZARD_NOT_SUPPORTED_UNDER_CITRIX_TS
+        {
+            get { return ResourceManager.GetString("MESSAGE_ERROR_FOOTCONTROL_WIZARD_NOT_SUPPORTED_UNDER_CITRIX_TS", resourceCulture); }
+        }
+
+        public static string TEXT_CANCEL
+        {
+            get { return ResourceManager.GetString("TEXT_CANCEL", resourceCulture); }
+        }
+
+        public static string TEXT_NEVER
+        {
+            get { return ResourceManager.GetString("TEXT_NEVER", resourceCulture); }
+        }
+
+        public static string TEXT_SECOND
+        {
+            get { return ResourceManager.GetString("TEXT_SECOND", resourceCulture); }
+        }
+
+        public static string TEXT_SECONDS
+        {
+            get { return ResourceManager.GetString("TEXT_SECONDS", resourceCulture); }
+        }
+
+        public static string TEXT_MINUTE
+        {
+            get { return ResourceManager.GetString("TEXT_MINUTE", resourceCulture); }
+        }
+
+        public static string TEXT_MINUTES
+        {
+            get { return ResourceManager.GetString("TEXT_MINUTES", resourceCulture); }
+        }
+
+        public static string TEXT_HOUR
+        {
+            get { return ResourceManager.GetString("TEXT_HOUR", resourceCulture); }
+        }
+
+        public static string TEXT_HOURS
+        {
+            get { return ResourceManager.GetString("TEXT_HOURS", resourceCulture); }
+        }
+    }
+}
