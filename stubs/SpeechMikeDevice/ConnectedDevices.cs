@@ -38,7 +38,7 @@ namespace SpeechMikeDevice
 
     public static class ConnectedDevices
     {
-        // E_INVALIDARG-like code the driver gives for an unknown device id.
+        // Error code of a call with an unknown device id (the code the wizard reports as an invalid device id).
         public const int ERROR_INVALID_DEVICE_ID = -2147221488;
 
         private static readonly List<Device> _devices = new List<Device>();
