@@ -244,7 +244,7 @@ namespace Zentevik.GALNENIA.SpeechExec.DeviceConfigurationWizard
 
 		private static ExecUltraLabelCommonStyle NewLabel(string text)
 		{
-			return new ExecUltraLabelCommonStyle { Text = text, Location = new Point(10, 10), Size = new Size(460, 200), ForeColor = Color.FromArgb(42, 90, 125) };
+			return new ExecUltraLabelCommonStyle { Text = text, Location = new Point(10, 10), Size = new Size(460, 200), ForeColor = global::SpeechExec.Core.UI.WinForms.Styling.StyleConstants.DefaultForeColor };
 		}
 
 		private void ShowPage(int index)
