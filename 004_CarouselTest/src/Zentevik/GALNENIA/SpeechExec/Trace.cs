@@ -5,7 +5,7 @@ using System.Runtime.CompilerServices;
 using Zentevik.GALNENIA.SpeechExec.Internal.ExceptionManagement;
 using Zentevik.GALNENIA.SpeechExec.Internal;
 using Zentevik.GALNENIA.SpeechExec.Internal.Logging;
-using Zentevik.GALNENIA.SpeechExec.SELogging;
+using Zentevik.GALNENIA.SpeechExec.Internal.SELogging;
 using SE = Zentevik.GALNENIA.SpeechExec;
 
 namespace Zentevik.GALNENIA.SpeechExec

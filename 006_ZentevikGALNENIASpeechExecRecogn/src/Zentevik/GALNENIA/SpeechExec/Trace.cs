@@ -137,14 +137,14 @@ namespace Zentevik.GALNENIA.SpeechExec
         /// </summary>
         private static void innerLogStartupInfo()
         {
-            if (SELogging.StartupTimeLogFlag.AssemblyInfoHasBeenLogged)
+            if (Internal.SELogging.StartupTimeLogFlag.AssemblyInfoHasBeenLogged)
             {
                 return;
             }
 
             // The flag is set before logging, so an exception from the logger will not make each
             // later call try again.
-            SELogging.StartupTimeLogFlag.AssemblyInfoHasBeenLogged = true;
+            Internal.SELogging.StartupTimeLogFlag.AssemblyInfoHasBeenLogged = true;
 
             if (null != Trace.ModuleLogger)
             {
