@@ -1,0 +1,9 @@
+namespace Zentevik.GALNENIA.SpeechExec.Common.Enums
+{
+    public enum WorklistAppType
+    {
+        FullApp = 0,
+        Standard = 1,
+        Live = 2,
+    }
+}
