@@ -17,16 +17,16 @@ namespace Zentevik.GALNENIA.SpeechExec.DictController
         public const string XML_EXTENSION = ".xml";
 
         /// <summary>
-        /// The types of the properties every dictation carries, for those the configuration
-        /// does not define.
+        /// The types of the properties every dictation carries (under the identifiers the
+        /// dictation list columns use), for those the configuration does not define.
         /// </summary>
         private static readonly Dictionary<string, enBasicTypes> BuiltInTypes = new Dictionary<string, enBasicTypes>(StringComparer.OrdinalIgnoreCase)
         {
-            { "State", enBasicTypes.Int }, { "DictationType", enBasicTypes.Int }, { "Priority", enBasicTypes.Int },
+            { "Status", enBasicTypes.Int }, { "DictationType", enBasicTypes.Int }, { "Priority", enBasicTypes.Int },
             { "DictationLength", enBasicTypes.Int }, { "DictationPosition", enBasicTypes.Int }, { "TranscriptionPosition", enBasicTypes.Int },
             { "CorrectionPosition", enBasicTypes.Int }, { "RecognitionPosition", enBasicTypes.Int }, { "SELiveLastDictationErrorCode", enBasicTypes.Int },
             { "Locked", enBasicTypes.Bool }, { "Encrypted", enBasicTypes.Bool }, { "IsSrDictation", enBasicTypes.Bool },
-            { "AskForNotificationAttachments", enBasicTypes.Bool }, { "Created", enBasicTypes.DateTime }, { "LastModified", enBasicTypes.DateTime },
+            { "AskForNotificationAttachments", enBasicTypes.Bool }, { "IsQueuedForRecognition", enBasicTypes.Bool }, { "CreationDateTime", enBasicTypes.DateTime }, { "LastModified", enBasicTypes.DateTime },
         };
 
         private readonly Dictionary<string, string> m_values = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
@@ -57,7 +57,7 @@ namespace Zentevik.GALNENIA.SpeechExec.DictController
         public string DictationFileName { get; }
         public string XMLFileName { get; }
 
-        public enDictationState State { get => (enDictationState)getInt("State"); set => SetCustomProperty("State", (int)value); }
+        public enDictationState State { get => (enDictationState)getInt("Status"); set => SetCustomProperty("Status", (int)value); }
         public string Author { get => getText("Author"); set => SetCustomProperty("Author", value); }
         public string Worktype { get => getText("Worktype"); set => SetCustomProperty("Worktype", value); }
         public string Transcriptionist { get => getText("Transcriptionist"); set => SetCustomProperty("Transcriptionist", value); }
@@ -70,7 +70,7 @@ namespace Zentevik.GALNENIA.SpeechExec.DictController
         public bool IsSrDictation { get => getBool("IsSrDictation"); set => SetCustomProperty("IsSrDictation", value); }
         public string SRInformation { get => getText("SRInformation"); set => SetCustomProperty("SRInformation", value); }
         public int DictationLength { get => getInt("DictationLength"); set => SetCustomProperty("DictationLength", value); }
-        public DateTime CreationDateTime { get => getDate("Created"); set => SetCustomProperty("Created", value); }
+        public DateTime CreationDateTime { get => getDate("CreationDateTime"); set => SetCustomProperty("CreationDateTime", value); }
         public DateTime LastModificationDateTime { get => getDate("LastModified"); set => SetCustomProperty("LastModified", value); }
         public int DictationPosition { get => getInt("DictationPosition"); set => SetCustomProperty("DictationPosition", value); }
         public int TranscriptionPosition { get => getInt("TranscriptionPosition"); set => SetCustomProperty("TranscriptionPosition", value); }
@@ -152,9 +152,12 @@ namespace Zentevik.GALNENIA.SpeechExec.DictController
             doc.Save(XMLFileName);
         }
 
-        private enBasicTypes typeOf(string propertyIdentifier)
+        /// <summary>
+        /// The configured type of the property, else its built-in type, else text.
+        /// </summary>
+        public static enBasicTypes typeOf(string propertyIdentifier, DictationPropertyConfiguration configuration)
         {
-            DictationPropertyInformation info = m_configuration[propertyIdentifier];
+            DictationPropertyInformation info = configuration[propertyIdentifier];
             if (info != null)
             {
                 return info.Type;
@@ -164,10 +167,22 @@ namespace Zentevik.GALNENIA.SpeechExec.DictController
         }
 
         /// <summary>
+        /// The identifiers of the built-in properties.
+        /// </summary>
+        public static IEnumerable<string> BuiltInPropertyIdentifiers => BuiltInTypes.Keys;
+
+        /// <summary>
+        /// The identifiers of the properties this dictation holds.
+        /// </summary>
+        public IEnumerable<string> PropertyIdentifiers => m_values.Keys;
+
+        private enBasicTypes typeOf(string propertyIdentifier) => typeOf(propertyIdentifier, m_configuration);
+
+        /// <summary>
         /// Numbers and enum values as int, yes/no as bool, dates as DateTime, the rest (also the
         /// multi-enum value list) as text; an empty or unreadable value gives null.
         /// </summary>
-        private static object convert(string text, enBasicTypes type)
+        public static object convert(string text, enBasicTypes type)
         {
             switch (type)
             {
