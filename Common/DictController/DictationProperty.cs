@@ -26,7 +26,10 @@ namespace Zentevik.GALNENIA.SpeechExec.DictController
             { "DictationLength", enBasicTypes.Int }, { "DictationPosition", enBasicTypes.Int }, { "TranscriptionPosition", enBasicTypes.Int },
             { "CorrectionPosition", enBasicTypes.Int }, { "RecognitionPosition", enBasicTypes.Int }, { "SELiveLastDictationErrorCode", enBasicTypes.Int },
             { "Locked", enBasicTypes.Bool }, { "Encrypted", enBasicTypes.Bool }, { "IsSrDictation", enBasicTypes.Bool },
-            { "AskForNotificationAttachments", enBasicTypes.Bool }, { "IsQueuedForRecognition", enBasicTypes.Bool }, { "CreationDateTime", enBasicTypes.DateTime }, { "LastModified", enBasicTypes.DateTime },
+            { "AskForNotificationAttachments", enBasicTypes.Bool }, { "IsQueuedForRecognition", enBasicTypes.Bool },
+            { "Author", enBasicTypes.String }, { "Worktype", enBasicTypes.String }, { "Transcriptionist", enBasicTypes.String },
+            { "LastUserName", enBasicTypes.String }, { "DictationId", enBasicTypes.String }, { "MainDocumentFileName", enBasicTypes.String },
+            { "SpecialInstructionFileName", enBasicTypes.String }, { "RecordedWith", enBasicTypes.String }, { "SRInformation", enBasicTypes.String }, { "CreationDateTime", enBasicTypes.DateTime }, { "LastModified", enBasicTypes.DateTime },
         };
 
         private readonly Dictionary<string, string> m_values = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);

@@ -37,6 +37,11 @@ namespace Zentevik.GALNENIA.SpeechExec.Common.SystemSettings
         /// </summary>
         public virtual List<FolderItem> getFolders(int role)
         {
+            return folderList(role);
+        }
+
+        private List<FolderItem> folderList(int role)
+        {
             List<FolderItem> folders;
             if (!m_folders.TryGetValue(role, out folders))
             {
@@ -75,7 +80,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Common.SystemSettings
                         readBool(element, "ShowSubfolderContentsInFileList"), readBool(element, "ShowSubfoldersInTree"));
                     folder.LockedByAdminForNewUser = readBool(element, "LockedByAdminForNewUser");
                     folder.LockedByAdminForExistingUser = readBool(element, "LockedByAdminForExistingUser");
-                    getFolders(role).Add(folder);
+                    folderList(role).Add(folder);
                 }
             }
         }

@@ -1,0 +1,193 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using SpExec.Common.Environment;
+using Xunit;
+using Zentevik.GALNENIA.SpeechExec.Common.Constants;
+using Zentevik.GALNENIA.SpeechExec.Common.IDs;
+using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
+using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings.SettingItems;
+using Zentevik.GALNENIA.SpeechExec.DictController;
+using Zentevik.GALNENIA.SpeechExec.Shared;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
+using Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class WorklistCoreTests : IDisposable
+{
+    private readonly string _dir = Path.Combine(Path.GetTempPath(), "wl" + Guid.NewGuid().ToString("N"));
+
+    public WorklistCoreTests()
+    {
+        Directory.CreateDirectory(_dir);
+        SpeechExecEnvironment.I.ApplicationDirectory = _dir;
+        SpeechExecEnvironment.I.UserDataDirectory = Path.Combine(_dir, "user");
+        SpeechExecEnvironment.I.UserName = "tester";
+        ApplicationInfo.I.Role = Role.Author;
+        var config = new DictationPropertyConfiguration();
+        config.Properties.Add(new DictationPropertyInformation { PropertyIdentifier = "Status", DisplayName = "State", Type = enBasicTypes.ENUM,
+            EnumValues = new IEnumDescription[] { new EnumDescription(5, "Pending"), new EnumDescription(8, "Finished") } });
+        config.Properties.Add(new DictationPropertyInformation { PropertyIdentifier = "Urgent", DisplayName = "Urgent", Type = enBasicTypes.Bool, CustomProperty = true });
+        config.Properties.Add(new DictationPropertyInformation { PropertyIdentifier = "Due", DisplayName = "Due", Type = enBasicTypes.DateTime, CustomProperty = true });
+        config.Save(SpeechExecEnvironment.I.DictationPropertyConfigurationFilePath);
+        DictContWrapper.loadConfiguration();
+    }
+
+    public void Dispose()
+    {
+        FolderDSManager.deinitialize();
+        ApplicationInfo.I.Role = Role.Author;
+        Directory.Delete(_dir, true);
+    }
+
+    private static void writeWav(string path, int milliseconds)
+    {
+        const int rate = 8000, bytesPerSec = rate * 2;
+        int dataSize = bytesPerSec * milliseconds / 1000;
+        using (var w = new BinaryWriter(File.Create(path)))
+        {
+            w.Write("RIFF".ToCharArray()); w.Write(36 + dataSize); w.Write("WAVE".ToCharArray());
+            w.Write("fmt ".ToCharArray()); w.Write(16); w.Write((short)1); w.Write((short)1); w.Write(rate); w.Write(bytesPerSec); w.Write((short)2); w.Write((short)16);
+            w.Write("data".ToCharArray()); w.Write(dataSize); w.Write(new byte[dataSize]);
+        }
+    }
+
+    // Settings: system defaults under the user's file, per role; a locked default stays; saved
+    // values are read back by a new start.
+    [Fact]
+    public void SettingsDefaultsChangeSaveAndRoles()
+    {
+        var defaults = new SettingsBase();
+        defaults.setItem(new SettingItemBase(SettingIDs.List_PollingInterval, 0, "30", false));
+        defaults.setItem(new SettingItemBase(SettingIDs.List_PollingInterval, 1, "60", false));
+        defaults.setItem(new SettingItemBase(SettingIDs.List_PollingEnabled, 0, "true", true));
+        defaults.getFolders(0).Add(new FolderItem("f1", FolderType.AUTH_FINISH_FOLDER, "%TEMP%", "Finished"));
+        defaults.save(SpeechExecEnvironment.I.SystemDefaultSettingsFilePath);
+
+        UserSettController.initialize();
+        int changes = 0;
+        Action<UserSettingsChangedEventArgs> handler = e => changes++;
+        UserSettController.UserSettingsChanged += handler;
+        try
+        {
+            Assert.Equal(30, UserSettController.I.getIntItem(SettingIDs.List_PollingInterval).IntValue);
+            Assert.Equal("", UserSettController.I.getStringItem(SettingIDs.WL_DictationListColumnsOrder).Value);
+            UserSettController.I.setIntItemValue(SettingIDs.List_PollingInterval, 45);
+            UserSettController.I.setBoolItemValue(SettingIDs.List_PollingEnabled, false);
+            UserSettController.I.getFolderItem(FolderType.AUTH_FINISH_FOLDER).DisplayName = "Done";
+            UserSettController.I.save();
+            Assert.Equal(3, changes);
+        }
+        finally
+        {
+            UserSettController.UserSettingsChanged -= handler;
+        }
+
+        UserSettController.initialize();
+        Assert.Equal(45, UserSettController.I.getIntItem(SettingIDs.List_PollingInterval).IntValue);
+        BoolSettingItem locked = UserSettController.I.getBoolItem(SettingIDs.List_PollingEnabled);
+        Assert.True(locked.BoolValue && locked.Locked);
+        Assert.Equal("Done", UserSettController.I.getFolderItem(FolderType.AUTH_FINISH_FOLDER).DisplayName);
+        Assert.True(File.Exists(Path.Combine(_dir, "user", "tester.xml")));
+
+        ApplicationInfo.I.Role = Role.Transcriptionist;
+        UserSettController.initialize();
+        Assert.Equal(60, UserSettController.I.getIntItem(SettingIDs.List_PollingInterval).IntValue);
+        Assert.False(UserSettController.I.getBoolItem(SettingIDs.List_PollingEnabled).BoolValue);
+        Assert.Empty(UserSettController.I.getFolderItems());
+    }
+
+    // Dictation properties: written to the ".xml" beside the audio file, read back typed by the
+    // configuration; audio length from the WAV data.
+    [Fact]
+    public void PropertiesRoundTripThroughSidecarAndAudioLength()
+    {
+        string audio = Path.Combine(_dir, "d1.wav");
+        writeWav(audio, 1500);
+        IDictationProperty dict = DictContWrapper.getDictationPropertyObject(audio);
+        dict.State = enDictationState.aarAuthorFinished;
+        dict.Author = "Smith";
+        dict.Priority = 8;
+        dict.SetCustomProperty("Urgent", true);
+        dict.SetCustomProperty("Due", new DateTime(2026, 1, 2, 3, 4, 5));
+        dict.SetCustomProperty("Note", 12);
+        dict.SaveDictationProperties();
+        Assert.True(File.Exists(audio + ".xml"));
+
+        IDictationProperty reread = DictContWrapper.getDictationPropertyObject(audio + ".xml");
+        Assert.Equal(audio, reread.DictationFileName);
+        Assert.Equal(enDictationState.Pending, reread.State);
+        Assert.Equal("Smith", reread.Author);
+        object value = null;
+        reread.GetCustomProperty("Urgent", ref value);
+        Assert.Equal(true, value);
+        reread.GetCustomProperty("Due", ref value);
+        Assert.Equal(new DateTime(2026, 1, 2, 3, 4, 5), value);
+        reread.GetCustomProperty("Status", ref value);
+        Assert.Equal(5, value);
+        reread.GetCustomProperty("Note", ref value);
+        Assert.Equal("12", value);
+        reread.GetCustomProperty("Missing", ref value);
+        Assert.Null(value);
+        Assert.Equal("Pending", DictContWrapper.getEnumText("Status", 5));
+        Assert.True(DictContWrapper.isUrgent(reread.Priority));
+
+        IDictationFileAudioInformation audioInfo = DictContWrapper.getDictationAudioInfoObject(audio);
+        Assert.Equal(1500, audioInfo.Length);
+        Assert.Equal(8000u, audioInfo.SamplesPerSec);
+        File.WriteAllText(Path.Combine(_dir, "bad.dss"), "no audio");
+        Assert.Null(DictContWrapper.getDictationAudioInfoObject(Path.Combine(_dir, "bad.dss")));
+    }
+
+    // Folder scan lists the folder's dictations with their properties; a new dictation file
+    // raises the event and joins the list; a deleted one leaves it.
+    [Fact]
+    public void FolderScanWatcherAndFilter()
+    {
+        string folderPath = Path.Combine(_dir, "pending");
+        Directory.CreateDirectory(Path.Combine(folderPath, "sub"));
+        writeWav(Path.Combine(folderPath, "a.wav"), 2000);
+        IDictationProperty a = DictContWrapper.getDictationPropertyObject(Path.Combine(folderPath, "a.wav"));
+        a.State = enDictationState.Pending;
+        a.Author = "Jones";
+        a.SaveDictationProperties();
+        File.WriteAllText(Path.Combine(folderPath, "b.dss"), "x");
+        File.WriteAllText(Path.Combine(folderPath, "notes.txt"), "x");
+        File.WriteAllText(Path.Combine(folderPath, "sub", "c.ds2"), "x");
+
+        FolderDSManager.initialize();
+        var folder = new FolderItem("p1", FolderType.TRAN_PENDING_FOLDER, folderPath, "Pending");
+        FolderDSManager.I.addWatchedFolder(folder, true);
+        DSFILELIST list = FolderDSManager.I.getFolderDataSet("p1");
+        Assert.Equal(new[] { "a.wav", "b.dss" }, list.DICTATION.Rows.Cast<DSFILELIST.DICTATIONRow>().Select(r => r.FILENAME).OrderBy(n => n));
+        DSFILELIST.DICTATIONRow rowA = list.DICTATION.FindByFileSpec(Path.Combine(folderPath, "a.wav"));
+        Assert.Equal("Jones", rowA["Author"]);
+        Assert.Equal((int)enDictationState.Pending, rowA["Status"]);
+        Assert.Single(FolderDSManager.I.getTypistTrayInputDSs());
+
+        FolderDSManager.I.setFileListFilter(null, "Author = 'Jones'");
+        Assert.Equal(1, list.DICTATION.DefaultView.Count);
+        FolderDSManager.I.setFileListFilter(null, "");
+        Assert.Equal(2, list.DICTATION.DefaultView.Count);
+
+        var created = new ManualResetEvent(false);
+        ModifiedDictationFolderType kind = ModifiedDictationFolderType.Other;
+        FolderDSManager.I.DictationCreatedOrModified += (ds, props, existing, type, id) =>
+        {
+            if (((DSFILELIST.DICTATIONRow)ds.DICTATION.Rows[0]).FILENAME == "new.wav" && !existing) { kind = type; created.Set(); }
+        };
+        string deleted = null;
+        FolderDSManager.I.DictationDeleted += (path, type) => deleted = path;
+        writeWav(Path.Combine(folderPath, "new.wav"), 100);
+        Assert.True(created.WaitOne(10000), "no event for the new dictation");
+        Assert.Equal(ModifiedDictationFolderType.TranPendingFolder, kind);
+        Assert.NotNull(list.DICTATION.FindByFileSpec(Path.Combine(folderPath, "new.wav")));
+
+        File.Delete(Path.Combine(folderPath, "b.dss"));
+        FolderDSManager.I.deleteDictationEntry(Path.Combine(folderPath, "b.dss"));
+        Assert.Equal(Path.Combine(folderPath, "b.dss"), deleted);
+        Assert.Null(list.DICTATION.FindByFileSpec(Path.Combine(folderPath, "b.dss")));
+    }
+}
