@@ -32,5 +32,10 @@ namespace Zentevik.GALNENIA.SpeechExec.Common.SystemSettings
         public string SupportedAudioFormatsFilePath => Path.Combine(ApplicationDirectory, "GALNENIA.SpeechExec.SupportedAudioFormats.xml");
 
         public string UserSettingsFilePath => Path.Combine(UserDataDirectory, UserName + ".xml");
+
+        /// <summary>
+        /// The user's local UI preferences.
+        /// </summary>
+        public string LocalPreferencesFilePath => Path.Combine(UserDataDirectory, UserName + ".LocalPreferences.xml");
     }
 }

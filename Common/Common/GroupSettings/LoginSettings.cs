@@ -1,0 +1,7 @@
+namespace Zentevik.GALNENIA.SpeechExec.Common.GroupSettings
+{
+    public class LoginSettings
+    {
+        public LoginTypeEnum LoginType { get; set; }
+    }
+}
