@@ -10,6 +10,7 @@ using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
 using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings.SettingItems;
 using Zentevik.GALNENIA.SpeechExec.DictController;
 using Zentevik.GALNENIA.SpeechExec.Shared;
+using Zentevik.GALNENIA.SpeechExec.UICommon.UserSettings;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement;
 
@@ -55,7 +56,7 @@ public class WorklistCoreTests : IDisposable
     }
 
     // Settings: system defaults under the user's file, per role; a locked default stays; saved
-    // values are read back by a new start.
+    // values and UI states are read back by a new start.
     [Fact]
     public void SettingsDefaultsChangeSaveAndRoles()
     {
@@ -91,6 +92,15 @@ public class WorklistCoreTests : IDisposable
         Assert.True(locked.BoolValue && locked.Locked);
         Assert.Equal("Done", UserSettController.I.getFolderItem(FolderType.AUTH_FINISH_FOLDER).DisplayName);
         Assert.True(File.Exists(Path.Combine(_dir, "user", "tester.xml")));
+
+        LocalPreferencesManager.initialize(SpeechExecEnvironment.I.LocalPreferencesFilePath);
+        Assert.Null(LocalPreferencesManager.I.loadUIItemInfo(0, "MNU_VIEW_TREE"));
+        LocalPreferencesManager.I.storeUIItemInfo(0, "MNU_VIEW_TREE", false);
+        LocalPreferencesManager.I.storeUIItemInfo(1, "MNU_VIEW_TREE", true);
+        LocalPreferencesManager.safeUpdatePreferences();
+        LocalPreferencesManager.initialize(SpeechExecEnvironment.I.LocalPreferencesFilePath);
+        Assert.False(LocalPreferencesManager.I.loadUIItemInfo(0, "MNU_VIEW_TREE").Visible);
+        Assert.True(LocalPreferencesManager.I.loadUIItemInfo(1, "MNU_VIEW_TREE").Visible);
 
         ApplicationInfo.I.Role = Role.Transcriptionist;
         UserSettController.initialize();
@@ -185,7 +195,6 @@ public class WorklistCoreTests : IDisposable
         Assert.Equal(ModifiedDictationFolderType.TranPendingFolder, kind);
         Assert.NotNull(list.DICTATION.FindByFileSpec(Path.Combine(folderPath, "new.wav")));
 
-        File.Delete(Path.Combine(folderPath, "b.dss"));
         FolderDSManager.I.deleteDictationEntry(Path.Combine(folderPath, "b.dss"));
         Assert.Equal(Path.Combine(folderPath, "b.dss"), deleted);
         Assert.Null(list.DICTATION.FindByFileSpec(Path.Combine(folderPath, "b.dss")));
