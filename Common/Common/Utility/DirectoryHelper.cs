@@ -4,14 +4,24 @@ using System.IO;
 namespace Zentevik.GALNENIA.SpeechExec.Common.Utility
 {
     /// <summary>
-    /// File and folder operations on dictation paths. Paths in the settings may hold environment
-    /// variables (%USERPROFILE%, %APPDATA%, ...); <see cref="resolvePath"/> expands them.
+    /// File and folder operations on dictation paths. Paths in the settings may hold the folder
+    /// variables and environment variables (%APPDATA%, ...); <see cref="resolvePath"/> expands them.
     /// </summary>
     public static class DirectoryHelper
     {
+        /// <summary>
+        /// The variables for folder paths: the user's documents folder.
+        /// </summary>
+        public static readonly string[] FolderVariables = { "%MYDOCUMENTS%" };
+
         public static string resolvePath(string path)
         {
-            return String.IsNullOrEmpty(path) ? "" : Environment.ExpandEnvironmentVariables(path);
+            if (String.IsNullOrEmpty(path))
+            {
+                return "";
+            }
+            path = path.Replace(FolderVariables[0], Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments));
+            return Environment.ExpandEnvironmentVariables(path);
         }
 
         /// <summary>
