@@ -109,6 +109,12 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             return new StringSettingItem(id, item.Role, item.Value, item.Locked);
         }
 
+        internal AudioSettingItem getAudioItem(SettingID id)
+        {
+            SettingItemBase item = getItem(id);
+            return new AudioSettingItem(id, item.Role, item.Value, item.Locked);
+        }
+
         internal void setBoolItemValue(SettingID id, bool value, bool save = true)
         {
             BoolSettingItem item = getBoolItem(id);
