@@ -1,4 +1,5 @@
 using SpExec.Common.Environment;
+using Zentevik.GALNENIA.SpeechExec.Common.Enums;
 
 namespace Zentevik.GALNENIA.SpeechExec.Common.SystemSettings
 {
@@ -10,5 +11,21 @@ namespace Zentevik.GALNENIA.SpeechExec.Common.SystemSettings
         public static AppType I { get; } = new AppType();
 
         public bool IsAuthor => ApplicationInfo.I.Role == Role.Author;
+
+        /// <summary>
+        /// The Worklist's kind from the application level: the cloud-only SpeechLive client, the
+        /// Standard edition, else the full application.
+        /// </summary>
+        public WorklistAppType WorklistAppType
+        {
+            get
+            {
+                if (ApplicationInfo.I.Level == ApplicationLevel.SpeechLive)
+                {
+                    return WorklistAppType.Live;
+                }
+                return ApplicationInfo.I.IsStandard ? WorklistAppType.Standard : WorklistAppType.FullApp;
+            }
+        }
     }
 }
