@@ -7,5 +7,9 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Forms
     /// </summary>
     public class FrmBase : Form
     {
+        /// <summary>
+        /// The help topic of the window.
+        /// </summary>
+        public int HelpID { get; set; }
     }
 }

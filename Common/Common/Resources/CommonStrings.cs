@@ -1,0 +1,19 @@
+using System.Globalization;
+using System.Resources;
+
+namespace Zentevik.GALNENIA.SpeechExec.Common.Resources
+{
+    /// <summary>
+    /// The localizable texts of CommonStrings.resx.
+    /// </summary>
+    public static class CommonStrings
+    {
+        public static ResourceManager ResourceManager { get; } = new ResourceManager(typeof(CommonStrings));
+
+        public static CultureInfo Culture { get; set; }
+
+        public static string ERROR => ResourceManager.GetString("ERROR", Culture);
+
+        public static string WARNING => ResourceManager.GetString("WARNING", Culture);
+    }
+}

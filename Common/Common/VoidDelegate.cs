@@ -1,0 +1,4 @@
+namespace Zentevik.GALNENIA.SpeechExec.Common
+{
+    public delegate void VoidDelegate();
+}

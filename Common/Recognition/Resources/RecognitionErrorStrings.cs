@@ -1,0 +1,23 @@
+using System.Globalization;
+using System.Resources;
+
+namespace Zentevik.GALNENIA.SpeechExec.Recognition.Resources
+{
+    /// <summary>
+    /// The localizable texts of RecognitionErrorStrings.resx.
+    /// </summary>
+    public static class RecognitionErrorStrings
+    {
+        public static ResourceManager ResourceManager { get; } = new ResourceManager(typeof(RecognitionErrorStrings));
+
+        public static CultureInfo Culture { get; set; }
+
+        public static string ADAPTATION_ERROR_ADAPTATION_FOLDER_NOT_ACCESSIBLE => ResourceManager.GetString("ADAPTATION_ERROR_ADAPTATION_FOLDER_NOT_ACCESSIBLE", Culture);
+
+        public static string DRAGON_CALL_RESET => ResourceManager.GetString("DRAGON_CALL_RESET", Culture);
+
+        public static string DRAGON_CAN_NOT_OPEN_USER_ERROR => ResourceManager.GetString("DRAGON_CAN_NOT_OPEN_USER_ERROR", Culture);
+
+        public static string OFFLINE_RECOGNITION_QUEUE_DRAGON_IN_USE => ResourceManager.GetString("OFFLINE_RECOGNITION_QUEUE_DRAGON_IN_USE", Culture);
+    }
+}

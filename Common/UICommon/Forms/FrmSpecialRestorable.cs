@@ -1,0 +1,35 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Zentevik.GALNENIA.SpeechExec.UICommon.Forms
+{
+    /// <summary>
+    /// A resizable window that opens again with the size and place it was closed with.
+    /// </summary>
+    public class FrmSpecialRestorable : FrmBase
+    {
+        private static readonly Dictionary<string, Rectangle> LastBounds = new Dictionary<string, Rectangle>();
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            Rectangle bounds;
+            if (LastBounds.TryGetValue(GetType().FullName, out bounds))
+            {
+                StartPosition = FormStartPosition.Manual;
+                Bounds = bounds;
+            }
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            if (WindowState == FormWindowState.Normal)
+            {
+                LastBounds[GetType().FullName] = Bounds;
+            }
+            base.OnFormClosed(e);
+        }
+    }
+}
