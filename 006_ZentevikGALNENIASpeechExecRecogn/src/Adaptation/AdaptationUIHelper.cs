@@ -161,7 +161,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Adaptation
                 var unknownWordsAvailable = false;
 
                 /// Step 1: Start collecting unknown words
-                using (DisplayedAdaptationProgressForm = new FrmAdaptationProgress(AdaptationManager.I, AdaptationProgressType.VocabularyExtensionCollectingUnknownWords))
+                using (DisplayedAdaptationProgressForm = new FrmAdaptationProgress(AdaptationManager.I, AdaptationProgressType.HotkeydCollect))
                 {
                     DisplayedAdaptationProgressForm.HelpID = 120;
                     // The worker is queued before ShowDialog. ShowDialog blocks this thread until
@@ -174,7 +174,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Adaptation
                     // values are final.
                     DisplayedAdaptationProgressForm.ShowDialog(parent);
                     AdaptationFinishReason finishReason = DisplayedAdaptationProgressForm.FinishReason;
-                    if (finishReason != AdaptationFinishReason.SuccessfulOperation)
+                    if (finishReason != AdaptationFinishReason.Completed)
                     {
                         // Any result other than success, including a user cancel, ends the whole
                         // workflow here. The finally block still clears IsAdaptationInProgress and
@@ -677,7 +677,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Adaptation
                     ProgressForm.Invoke(new TemplatedVoidDelegate<RestoreDragonProfileProgressEventArgs>(AdaptationManager_PreviewRestoreDragonUserProgress), arg);
                     return;
                 }
-                if (arg.OperationState == AdaptationOperationState.OperationError)
+                if (arg.OperationState == AdaptationOperationState.Failed)
                 {
                     ShowErrorMessage(arg.Description);
                     return;
@@ -711,7 +711,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Adaptation
 
                 ProgressForm.ProgressText = arg.Description;
 
-                if (arg.OperationState == AdaptationOperationState.OperationError)
+                if (arg.OperationState == AdaptationOperationState.Failed)
                 {
                     ShowErrorMessage(arg.Description);
                 }
@@ -745,7 +745,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Adaptation
                     ProgressForm.ProgressValue = arg.ProgressValue;
                 }
                 //If error
-                if (arg.OperationState == AdaptationOperationState.OperationError)
+                if (arg.OperationState == AdaptationOperationState.Failed)
                 {
                     ShowErrorMessage(arg.Description);
                 }
@@ -776,7 +776,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Adaptation
                 switch (adaptationFinishReason)
                 {
                     // if the vocabulary extension failed for some reason
-                    case AdaptationFinishReason.FailedOperation:
+                    case AdaptationFinishReason.Failed:
                         ProgressForm.ProgressText = Recognition.Resources.Strings.VOCABULARY_EXTENSION_FAILED;
                         ProgressForm.Close();
                         break;
@@ -788,14 +788,14 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Adaptation
                         break;
 
                     // if the vocabulary extension completed successfully
-                    case AdaptationFinishReason.SuccessfulOperation:
+                    case AdaptationFinishReason.Completed:
                         ProgressForm.ProgressText = Recognition.Resources.Strings.VOCABULARY_EXTENSION_COMPLETED;
                         // Success forces the bar to 100 and leaves the form open, so the user can
                         // read the result and press Close.
                         ProgressForm.ProgressValue = 100;
                         break;
                     // if the user canceled the process (with or without saving; we don't know here)
-                    case AdaptationFinishReason.UserCancelled:
+                    case AdaptationFinishReason.UserCanceled:
                         // A cancel leaves the form open as well. The button now reads Close, and
                         // because _hasFinished is set, the next click closes the form.
                         ProgressForm.ProgressText = Recognition.Resources.Strings.VOCABULARY_EXTENSION_USER_CANCELED;

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinToolTip;
-using Zentevik.GALNENIA.SpeechExec.UICommon.Controls;
 using Zentevik.GALNENIA.SpeechExec.UICommon.ViewModel;
 
 namespace Zentevik.GALNENIA.SpeechExec.UICommon.UIHelper
@@ -13,7 +12,7 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.UIHelper
         /// Shows the control (an error icon) while the view model has the error, with the error
         /// text as its tool tip.
         /// </summary>
-        public void BindControlToViewModelError(ExecToolTipManager toolTipManager, Control control, IViewModelErrors viewModel, int errorIndex)
+        public void BindControlToViewModelError(UltraToolTipManager toolTipManager, Control control, IViewModelErrors viewModel, int errorIndex)
         {
             void Update()
             {

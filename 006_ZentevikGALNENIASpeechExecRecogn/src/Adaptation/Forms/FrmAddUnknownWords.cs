@@ -21,6 +21,7 @@ using Zentevik.GALNENIA.SpeechExec.UICommon.Forms.TemplateForms;
 using System.Drawing;
 using Zentevik.GALNENIA.SpeechExec.UICommon.Resources;
 using System.Windows.Forms;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 
 namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Adaptation.Forms
 {

@@ -18,6 +18,7 @@ namespace Infragistics.Win.UltraWinToolTip
         public UltraToolTipManager(IContainer container) { container?.Add(this); }
         public Control ContainingControl { get; set; }
         public ToolTipDisplayStyle DisplayStyle { get; set; }
+        public int AutoPopDelay { get => _toolTip.AutoPopDelay; set => _toolTip.AutoPopDelay = value; }
 
         public void SetUltraToolTip(Control control, UltraToolTipInfo info)
         {

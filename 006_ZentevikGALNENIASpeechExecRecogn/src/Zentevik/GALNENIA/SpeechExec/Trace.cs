@@ -335,6 +335,11 @@ namespace Zentevik.GALNENIA.SpeechExec
             }
         }
 
+        internal static void LogEnter([CallerMemberName]string functionName = "")
+        {
+            LogEnterC(functionName: functionName);
+        }
+
         internal static void LogEnter(string ClassName, string functionName)
         {
             if ((null != Trace.ModuleLogger) &&

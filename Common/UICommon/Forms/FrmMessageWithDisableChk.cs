@@ -1,8 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
-using Zentevik.GALNENIA.SpeechExec.UICommon.Forms;
 
-namespace SpeechExec.Core.UI.WinForms.Forms
+namespace Zentevik.GALNENIA.SpeechExec.UICommon.Forms
 {
     /// <summary>
     /// A message box with an optional "do not show again" check box (hidden while its text is
