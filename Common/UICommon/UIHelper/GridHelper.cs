@@ -6,7 +6,7 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.UIHelper
     public static class GridHelper
     {
         /// <summary>
-        /// Sets each column caption to the resource text named like the column, where there is one.
+        /// Sets each column caption to the resource text DBCOL_NAME_ + column key, where there is one.
         /// </summary>
         public static void setGridDBColumnCaptions(UltraGrid grid, ResourceManager resourceManager)
         {
@@ -14,7 +14,7 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.UIHelper
             {
                 foreach (UltraGridColumn column in band.Columns)
                 {
-                    string caption = resourceManager.GetString(column.Key);
+                    string caption = resourceManager.GetString("DBCOL_NAME_" + column.Key);
                     if (caption != null)
                     {
                         column.Header.Caption = caption;
