@@ -36,9 +36,12 @@ internal static class Program
         {
             var panel = new RecognitionQueuePanel { Dock = DockStyle.Fill };
             form.Controls.Add(panel);
-            panel.QueueManager = queueManager;
-            panel.IsSrAvailableAndEnabled = RecognitionEngine.Instance.Ping();
-            panel.StartAdaptationFolderMonitoring();
+            form.Shown += (s, e) =>
+            {
+                panel.QueueManager = queueManager;
+                panel.IsSrAvailableAndEnabled = RecognitionEngine.Instance.Ping();
+                panel.StartAdaptationFolderMonitoring();
+            };
             Application.Run(form);
         }
     }

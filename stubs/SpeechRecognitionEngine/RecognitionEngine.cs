@@ -97,7 +97,8 @@ namespace SpeechRecognitionEngine
             for (int i = 0; i < spoken.Length; i++)
             {
                 text.Add(BestMatch(spoken[i], vocabulary, learnt));
-                if (progress != null && !progress((i + 1) * 100 / spoken.Length)) return null;
+                int percent = (i + 1) * 100 / spoken.Length;
+                if (progress != null && (percent != i * 100 / spoken.Length || i == 0) && !progress(percent)) return null;
             }
             return string.Join(" ", text);
         }

@@ -492,7 +492,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.OfflineRecognition
 
 				try
 				{
-					this.griRecognition.DisplayLayout.Bands[this._queueManager.Queue.TableName].Columns[_queueManager.Queue.ProgressDisplayColumn.ColumnName].Hidden = true; // hide progress display for finished, rejected and adapt items
+					this.griRecognition.DisplayLayout.Bands[this._queueManager.Queue.TableName].Columns[_queueManager.Queue.ProgressDisplayColumn.ColumnName].Hidden = m_actView != RecognitionView.Active; // hide progress display for finished, rejected and adapt items
 				}
 				catch 
 				{
