@@ -154,7 +154,19 @@ namespace Infragistics.Win.UltraWinGrid
     public class BandsCollection : IEnumerable<UltraGridBand>
     {
         private readonly List<UltraGridBand> _bands = new List<UltraGridBand>();
-        public void Add(UltraGridBand band) { _bands.RemoveAll(b => b.Key == band.Key); _bands.Add(band); }
+        /// <summary>Adds the band; a band of the same key it replaces hands on the columns it lacks.</summary>
+        public void Add(UltraGridBand band)
+        {
+            UltraGridBand old = Find(band.Key);
+            if (old != null)
+            {
+                foreach (UltraGridColumn c in old.Columns.Where(c => !band.Columns.Exists(c.Key)).ToList()) band.Columns.Add(c);
+                band.ChapteredKeys.UnionWith(old.ChapteredKeys);
+                band.Table = old.Table;
+                _bands.Remove(old);
+            }
+            _bands.Add(band);
+        }
         public int Count => _bands.Count;
         public UltraGridBand this[int index] => _bands[index];
         public UltraGridBand this[string key] => _bands.FirstOrDefault(b => b.Key == key) ?? throw new ArgumentException("No band " + key);
@@ -172,7 +184,11 @@ namespace Infragistics.Win.UltraWinGrid
         public bool GroupHeadersVisible { get; set; }
         public ColumnsCollection Columns { get; }
         public SortedColumnsCollection SortedColumns { get; }
-        internal IEnumerable<UltraGridColumn> VisibleColumns => Columns.Where(c => !c.Hidden).OrderBy(c => c.Header.VisiblePosition).ToList();
+        /// <summary>Columns named like a child relation show as child rows, not as cells.</summary>
+        internal HashSet<string> ChapteredKeys { get; } = new HashSet<string>();
+        /// <summary>The bound table; bound columns it lacks are not shown.</summary>
+        internal DataTable Table { get; set; }
+        internal IEnumerable<UltraGridColumn> VisibleColumns => Columns.Where(c => !c.Hidden && !ChapteredKeys.Contains(c.Key) && (!c.IsBound || Table == null || Table.Columns.Contains(c.Key))).OrderBy(c => c.Header.VisiblePosition).ToList();
     }
 
     public class ColumnsCollection : IEnumerable<UltraGridColumn>
@@ -220,7 +236,7 @@ namespace Infragistics.Win.UltraWinGrid
     public class UltraGridColumn
     {
         public UltraGridColumn(string key) { Key = key; Header.Caption = key; }
-        public UltraGridColumn(string key, int index) : this(key) { IsBound = false; }
+        public UltraGridColumn(string key, int index) : this(key) { }
         public string Key { get; }
         public UltraGridBand Band { get; internal set; }
         internal bool IsBound { get; set; } = true;
@@ -436,7 +452,11 @@ namespace Infragistics.Win.UltraWinGrid
 
         public void SetDataBinding(object dataSource, string dataMember)
         {
-            if (_view != null) _view.ListChanged -= View_ListChanged;
+            if (_view != null)
+            {
+                _view.ListChanged -= View_ListChanged;
+                foreach (DataRelation rel in _view.Table.ChildRelations) rel.ChildTable.RowChanged -= ChildTable_RowChanged;
+            }
             _dataSource = dataSource;
             _dataMember = dataMember;
             _view = null;
@@ -450,6 +470,7 @@ namespace Infragistics.Win.UltraWinGrid
             {
                 EnsureBand(_view.Table, null);
                 _view.ListChanged += View_ListChanged;
+                foreach (DataRelation rel in _view.Table.ChildRelations) rel.ChildTable.RowChanged += ChildTable_RowChanged;
             }
             Selected.Rows.List.Clear();
             Rebuild();
@@ -464,6 +485,7 @@ namespace Infragistics.Win.UltraWinGrid
                 band = new UltraGridBand(key, relation == null ? -1 : 0);
                 DisplayLayout.Bands.Add(band);
             }
+            band.Table = table;
             foreach (DataColumn c in table.Columns)
             {
                 if (!band.Columns.Exists(c.ColumnName))
@@ -475,9 +497,12 @@ namespace Infragistics.Win.UltraWinGrid
             }
             foreach (DataRelation child in table.ChildRelations)
             {
+                band.ChapteredKeys.Add(child.RelationName);
                 EnsureBand(child.ChildTable, child);
             }
         }
+
+        private void ChildTable_RowChanged(object sender, DataRowChangeEventArgs e) => View_ListChanged(sender, null);
 
         private void View_ListChanged(object sender, ListChangedEventArgs e)
         {
@@ -569,6 +594,7 @@ namespace Infragistics.Win.UltraWinGrid
             {
                 int w = DisplayLayout.AutoFitStyle == AutoFitStyle.ResizeAllColumns
                     ? (i == cols.Count - 1 ? left + width - x : Math.Max(cols[i].Width, cols[i].MinWidth) * width / total)
+                    : i == cols.Count - 1 ? Math.Max(Math.Max(cols[i].Width, cols[i].MinWidth), left + width - x)
                     : Math.Max(cols[i].Width, cols[i].MinWidth);
                 result.Add(Tuple.Create(cols[i], new Rectangle(x, top, w, height)));
                 x += w;
