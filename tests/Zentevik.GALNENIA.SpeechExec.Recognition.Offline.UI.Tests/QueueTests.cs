@@ -31,7 +31,11 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Tests
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(20);
             }
-            Application.DoEvents();
+            for (int i = 0; i < 5; i++)
+            {
+                System.Threading.Thread.Sleep(20);
+                Application.DoEvents();
+            }
         }
 
         private static QueueRow Row(QueueManager queue, string path) => queue.Queue.First(r => r.DictationPath == path);

@@ -41,9 +41,12 @@ namespace Infragistics.Win
 
     public abstract class AppearanceBase
     {
-        public Color BackColor { get; set; } = Color.Empty;
-        public Color BackColor2 { get; set; } = Color.Empty;
-        public Color ForeColor { get; set; } = Color.Empty;
+        private Color _backColor = Color.Empty, _backColor2 = Color.Empty, _foreColor = Color.Empty;
+        /// <summary>Raised when a colour changes, so the control showing it repaints.</summary>
+        internal event EventHandler ColorChanged;
+        public Color BackColor { get => _backColor; set { _backColor = value; ColorChanged?.Invoke(this, EventArgs.Empty); } }
+        public Color BackColor2 { get => _backColor2; set { _backColor2 = value; ColorChanged?.Invoke(this, EventArgs.Empty); } }
+        public Color ForeColor { get => _foreColor; set { _foreColor = value; ColorChanged?.Invoke(this, EventArgs.Empty); } }
         public Color BorderColor { get; set; } = Color.Empty;
         public Alpha BackColorAlpha { get; set; }
         public Alpha BorderAlpha { get; set; }

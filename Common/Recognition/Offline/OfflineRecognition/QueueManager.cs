@@ -39,7 +39,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition
     /// <summary>
     /// The offline recognition queue: dictations wait in the Queue table and, while the queue
     /// runs, are recognized one after the other on a worker thread into a text file beside the
-    /// dictation ("name.rec.txt"), ending Finished or Rejected with the reason.
+    /// dictation ("name.rec.txt"), ending Finished or Rejected with the reason. Events of the
+    /// worker come on the thread that started the queue.
     /// </summary>
     public sealed class QueueManager
     {
@@ -52,6 +53,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition
         private readonly DSRecognitionQueue _ds = new DSRecognitionQueue();
         private Thread _worker;
         private volatile bool _abortCurrent;
+        private SynchronizationContext _context;
+        private Thread _workerThread;
 
         public QueueManager()
         {
@@ -208,7 +211,20 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition
 
         private void OnContentChanged(string path)
         {
-            QueueContentChanged?.Invoke(this, new QueueItemChangedEventArgs(path));
+            Raise(() => QueueContentChanged?.Invoke(this, new QueueItemChangedEventArgs(path)));
+        }
+
+        private void Raise(Action raise)
+        {
+            SynchronizationContext context = _context;
+            if (context != null && Thread.CurrentThread == _workerThread)
+            {
+                context.Post(s => raise(), null);
+            }
+            else
+            {
+                raise();
+            }
         }
         #endregion
 
@@ -236,7 +252,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition
                 NumOfFinishedItemsInCurrentProcess = 0;
                 NumOfRejectedItemsInCurrentProcess = 0;
                 _abortCurrent = false;
-                _worker = new Thread(Run) { IsBackground = true, Name = "OfflineRecognitionQueue" };
+                _context = SynchronizationContext.Current;
+                _worker = _workerThread = new Thread(Run) { IsBackground = true, Name = "OfflineRecognitionQueue" };
             }
             QueueStateChange?.Invoke(OfflineRecognitionQueueState.Processing);
             _worker.Start();
@@ -312,8 +329,11 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition
                     _worker = null;
                     StopType = OfflineRecognitionQueueStopType.Cancel;
                 }
-                QueueStateChange?.Invoke(endState);
-                QueueStopped?.Invoke(this, EventArgs.Empty);
+                Raise(() =>
+                {
+                    QueueStateChange?.Invoke(endState);
+                    QueueStopped?.Invoke(this, EventArgs.Empty);
+                });
             }
         }
 

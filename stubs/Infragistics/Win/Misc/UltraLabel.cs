@@ -6,7 +6,23 @@ namespace Infragistics.Win.Misc
 {
     public class UltraLabel : Label
     {
-        public Appearance Appearance { get; set; } = new Appearance();
+        private Appearance _appearance;
+
+        public UltraLabel() { Appearance = new Appearance(); }
+
+        public Appearance Appearance
+        {
+            get => _appearance;
+            set
+            {
+                if (_appearance != null) _appearance.ColorChanged -= Appearance_ColorChanged;
+                _appearance = value;
+                _appearance.ColorChanged += Appearance_ColorChanged;
+                Invalidate();
+            }
+        }
+
+        private void Appearance_ColorChanged(object sender, System.EventArgs e) => Invalidate();
         public string StyleLibraryName { get; set; }
         public string StyleSetName { get; set; }
 

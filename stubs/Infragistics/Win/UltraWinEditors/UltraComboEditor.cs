@@ -14,14 +14,16 @@ namespace Infragistics.Win.UltraWinEditors
         }
         public bool SyncWithCurrencyManager { get; set; }
         public object Value => SelectedIndex < 0 ? null : SelectedValue;
+        private bool _bound;
         public event EventHandler SelectionChanged;
-        public void DataBind() { }
+        /// <summary>Binds the list; selection changes are reported from here on.</summary>
+        public void DataBind() { _bound = true; }
         public void BeginInit() { }
         public void EndInit() { }
         protected override void OnSelectedIndexChanged(EventArgs e)
         {
             base.OnSelectedIndexChanged(e);
-            SelectionChanged?.Invoke(this, e);
+            if (_bound || DataSource == null) SelectionChanged?.Invoke(this, e);
         }
     }
 }
