@@ -819,6 +819,9 @@ namespace Infragistics.Win.UltraWinGrid
         }
 
         protected override void OnResize(EventArgs e) { base.OnResize(e); Invalidate(); }
+
+        /// <summary>Sorts set up after binding apply when the grid first shows.</summary>
+        protected override void OnCreateControl() { base.OnCreateControl(); Rebuild(); }
         #endregion
     }
 }
