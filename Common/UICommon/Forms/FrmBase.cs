@@ -9,5 +9,10 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Forms
     {
         /// <summary>Whether the form restores its saved size when first painted.</summary>
         public bool RestoreSizeInFirstPaint { get; set; } = true;
+
+        /// <summary>
+        /// The help topic of the window.
+        /// </summary>
+        public int HelpID { get; set; }
     }
 }

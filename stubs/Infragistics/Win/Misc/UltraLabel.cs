@@ -1,5 +1,5 @@
-// Stand-in for Infragistics.Win.Misc.UltraLabel: a label that paints its text with its Appearance
-// (colours, vertical alignment).
+// Stand-in for Infragistics.Win.Misc.UltraLabel: a WinForms label painted with the colours of
+// its appearance.
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -7,14 +7,23 @@ namespace Infragistics.Win.Misc
 {
     public class UltraLabel : Label
     {
-        private Appearance _appearance = new Appearance();
+        private Appearance _appearance;
+
+        public UltraLabel() { Appearance = new Appearance(); }
 
         public Appearance Appearance
         {
-            get { return _appearance; }
-            set { _appearance = value ?? new Appearance(); Invalidate(); }
+            get => _appearance;
+            set
+            {
+                if (_appearance != null) _appearance.ColorChanged -= Appearance_ColorChanged;
+                _appearance = value ?? new Appearance();
+                _appearance.ColorChanged += Appearance_ColorChanged;
+                Invalidate();
+            }
         }
 
+        private void Appearance_ColorChanged(object sender, System.EventArgs e) => Invalidate();
         public string StyleLibraryName { get; set; }
         public string StyleSetName { get; set; }
 
