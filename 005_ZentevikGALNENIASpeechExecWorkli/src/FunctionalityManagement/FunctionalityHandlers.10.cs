@@ -128,17 +128,5 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
 
         #endregion
 
-        #region Remove ReadOnly attribute from dictation files methods
-
-        /// <summary>
-        /// Both flags default to false when the struct is default-initialised.
-        /// </summary>
-        internal struct RemoveReadOnlyResult
-        {
-            internal bool UserCanceled;
-            internal bool ReadOnlyRemoved;
-        }
-
-        #endregion
     }
 }

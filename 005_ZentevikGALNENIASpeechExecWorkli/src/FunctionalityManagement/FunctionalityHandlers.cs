@@ -463,7 +463,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
 
         /// <summary>
         /// Both fields false means nothing was removed and the user did not cancel: the folder is
-        /// on a read-only volume, or an error occurred and was shown.
+        /// on a read-only volume, or an error occurred and was shown. Both flags default to false
+        /// when the struct is default-initialised.
         /// </summary>
         internal struct RemoveReadOnlyResult
         {
@@ -476,7 +477,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
         /// the flag gives ReadOnlyRemoved without asking; skipConfirmation removes the flag without
         /// asking; declining the prompt gives UserCanceled.
         /// </summary>
-        internal static RemoveReadOnlyResult showRemoveReadOnlyFlagOfDictation(string sDictFile, string confirmMessage, bool skipConfirmation)
+        internal static RemoveReadOnlyResult showRemoveReadOnlyFlagOfDictation(string sDictFile, string confirmMessage, bool skipConfirmation = false)
         {
             Trace.LogEnter("FunctionalityHandlers", "showRemoveReadOnlyFlagOfDictation", "{0}, {1}, {2}", sDictFile, confirmMessage, skipConfirmation);
             RemoveReadOnlyResult result = new RemoveReadOnlyResult();

@@ -142,7 +142,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
 
 						string currDictFileSpec = arrDictationFiles[fileIndex];
 
-						MessageBoxResult messageBoxResult = FunctionalityHandlers.showRemoveReadOnlyFlagOfDictation(currDictFileSpec,
+						FunctionalityHandlers.RemoveReadOnlyResult messageBoxResult = FunctionalityHandlers.showRemoveReadOnlyFlagOfDictation(currDictFileSpec,
 														WLStrings.MESSAGE_CONFIRM_REMOVE_READONLY_FLAG_OF_DICT_BEFORE_CHANGE_STATE,
 														fileIndex != 0);
 						if (messageBoxResult.UserCanceled)

@@ -1,0 +1,6 @@
+// Namespaces that files of the start and the commands import and that hold none of the types
+// they use (as Namespaces.cs).
+
+namespace Galnenia.SpeechExec.Updater { }
+namespace Galnenia.SpeechExec.Updater.UI { }
+namespace SpeechExec.Common.Enums { }

@@ -1,0 +1,162 @@
+using System;
+using System.Windows.Forms;
+using SpExec.Functionality.Main;
+using Zentevik.GALNENIA.SpeechExec.Common.Enums;
+using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
+using Zentevik.GALNENIA.SpeechExec.UICommon.LicensingWizard.Enums;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
+using Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Forms;
+using Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Resources;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Toolbar;
+
+namespace Zentevik.GALNENIA.SpeechExec.Worklist
+{
+    /// <summary>
+    /// The Worklist's start: splash screen, licence check, settings and folders, the main window,
+    /// the commands, the typist tray, the message loop and the end.
+    /// </summary>
+    internal sealed class WorklistMainClass
+    {
+        #region Fields
+
+        // Held as Form and object so that this class loads without the types of the main window
+        // and the WPF toolbar.
+        private Form m_MainForm;
+        private object m_MainToolbarVM;
+        private FrmStaticSplashScreen m_SplashScreen;
+
+        #endregion
+
+        #region Static members
+
+        internal static WorklistMainClass I { get; private set; }
+
+        internal static CommandLineInfo CommandLineInfo { get; private set; } = new CommandLineInfo(new string[0]);
+
+        /// <summary>Set when Windows ends the session, so closing does not ask.</summary>
+        internal static bool IsShuttingDown { get; set; }
+
+        internal static WorklistAppType AppType => Common.SystemSettings.AppType.I.WorklistAppType;
+
+        internal static bool IsOSWin2000 => Environment.OSVersion.Platform == PlatformID.Win32NT && Environment.OSVersion.Version.Major == 5 && Environment.OSVersion.Version.Minor == 0;
+
+        /// <summary>Frees unused memory now; with bWaitForFinalizers also what finalizers release.</summary>
+        internal static void forceGC(bool bWaitForFinalizers)
+        {
+            GC.Collect();
+            if (bWaitForFinalizers)
+            {
+                GC.WaitForPendingFinalizers();
+                GC.Collect();
+            }
+        }
+
+        #endregion
+
+        #region Properties
+
+        internal Form MainForm => m_MainForm;
+
+        internal FrmWorkListMain NormalMainForm => m_MainForm as FrmWorkListMain;
+
+        internal MainToolbarVM MainToolbarVM => m_MainToolbarVM as MainToolbarVM;
+
+        /// <summary>Set by the main window when it closed because the user logged off.</summary>
+        internal bool LoggedOffApplication { get; set; }
+
+        #endregion
+
+        #region Start
+
+        /// <summary>
+        /// Runs the program; returns its exit code (0, or 1 when the licence check failed).
+        /// </summary>
+        internal static int run(string[] args)
+        {
+            Trace.LogEnter("WorklistMainClass", "run");
+            CommandLineInfo = new CommandLineInfo(args);
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+
+            I = new WorklistMainClass();
+            I.showSplashScreen();
+
+            if (!isLicensed())
+            {
+                I.hideSplashScreen();
+                FormManager.MsgBoxError(WLStrings.MESSAGE_NO_VALID_LICENSE);
+                return 1;
+            }
+
+            UserSettController.initialize();
+            FolderDSManager.initialize();
+
+            FunctionalityController.initialize();
+            FunctionalityController.registerAppDependentFunctionalities(AppType);
+            FunctionalityController.registerRoleDependentFunctionalities(AppType, RoleInfo.UserRole);
+
+            I.runMainWindow();
+
+            TypistTrayManager.deinitialize();
+            FolderDSManager.deinitialize();
+            return 0;
+        }
+
+        /// <summary>
+        /// A licence stored by an earlier logon counts; otherwise the licensing wizard runs, and
+        /// the program starts only when it ends with a licence or a running trial.
+        /// </summary>
+        private static bool isLicensed()
+        {
+            SpeechExecLicenseType mode = LicensingSettings.StoredLicensingMode;
+            if (mode != SpeechExecLicenseType.None && mode != SpeechExecLicenseType.TrialLicense)
+            {
+                return true;
+            }
+            try
+            {
+                return FunctionalityHandlers.ShowLicensingWizard(LicensingWizardPage.Start, true);
+            }
+            catch (Exception ex)
+            {
+                // The wizard is a WPF window; where it cannot be shown there is no licence.
+                Trace.LogError(ex);
+                return false;
+            }
+        }
+
+        private void runMainWindow()
+        {
+            m_MainToolbarVM = new MainToolbarVM();
+            FrmWorkListMain frmMain = new FrmWorkListMain();
+            m_MainForm = frmMain;
+            FormManager.initialize(frmMain);
+            frmMain.Initialize();
+            frmMain.enableFolderTreeEvents();
+            TypistTrayManager.initialize();
+            Application.Run(frmMain);
+        }
+
+        private void showSplashScreen()
+        {
+            m_SplashScreen = new FrmStaticSplashScreen();
+            m_SplashScreen.ProductTitle = WLResourcesHelper.FORM_TITLE_APP_ROLE_SPECIFIC;
+            m_SplashScreen.Show();
+            Application.DoEvents();
+        }
+
+        internal void hideSplashScreen()
+        {
+            if (m_SplashScreen != null)
+            {
+                m_SplashScreen.Close();
+                m_SplashScreen.Dispose();
+                m_SplashScreen = null;
+            }
+        }
+
+        #endregion
+    }
+}
