@@ -4,3 +4,6 @@
 namespace Galnenia.SpeechExec.Updater { }
 namespace Galnenia.SpeechExec.Updater.UI { }
 namespace SpeechExec.Common.Enums { }
+namespace SpeechExec.Analytics.Models.Engine { }
+namespace Zentevik.GALNENIA.SpeechExec.Worklist.Analytics.Log { }
+namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers.Analytics { }

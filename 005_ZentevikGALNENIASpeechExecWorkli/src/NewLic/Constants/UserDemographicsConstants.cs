@@ -3,9 +3,6 @@ using System.Collections.Generic;
 
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.NewLic.Constants
 {
-    // Zentevik.GALNENIA.SpExec would otherwise be found first for "SpExec".
-    using SpExec = global::SpExec;
-
     /// <summary>
     /// Field names and pick lists for the registration form. The field name constants are the keys
     /// of the registration info, so changing one changes the key stored for that field.
