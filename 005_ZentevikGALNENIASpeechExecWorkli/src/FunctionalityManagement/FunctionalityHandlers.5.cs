@@ -691,7 +691,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
                             // Attaching to an encrypted dictation needs its password, so the
                             // document can be encrypted with it. An empty result means the prompt
                             // was cancelled.
-                            pwd = EncryptionHelper.GetPasswordForFile(sDictFile, propObj.Author, UserSettController.QuickAccess.Encr_UseAuthorProfilePwd ? Helpers.EncryptionHelper.enCheckAuthorProfiles.YES : Helpers.EncryptionHelper.enCheckAuthorProfiles.NO, explanatoryText: WLStrings.TEXT_ATTACH_DOCUMENT_TO_ENCRYPTED_DICTATION_EXPLANATION);
+                            pwd = EncryptionHelper.GetPasswordForFile(sDictFile, propObj.Author, UserSettController.QuickAccess.Encr_UseAuthorProfilePwd ? Helpers.EncryptionHelper.enCheckAuthorProfiles.YES : Helpers.EncryptionHelper.enCheckAuthorProfiles.NO, additionalTextForPwdDlg: WLStrings.TEXT_ATTACH_DOCUMENT_TO_ENCRYPTED_DICTATION_EXPLANATION);
                             if (String.IsNullOrEmpty(pwd))
                             {
                                 // Cancel was pressed - we do not need to attach file

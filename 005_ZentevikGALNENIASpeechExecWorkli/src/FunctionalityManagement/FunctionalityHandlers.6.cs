@@ -584,8 +584,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
                             FileListController.Instance.CurrentProcessingFileName = dictFileSpecToLog;
 
                             newDictFileSpec = encrypt ?
-                                EncryptionHelper.encryptDictation(dictFileSpec, EncryptionHelper.enUseTmpPassword.YES, EncryptionHelper.enCanCancelPwdDialog.YES, comment:null, bUpdateRowInUI:false, webDriveSynchronizationMode: enWebDriveSynchronizationMode.UploadInQueue) :
-                                EncryptionHelper.decryptDictation(dictFileSpec, EncryptionHelper.enUseTmpPassword.YES, bUpdateRowInUI: false, webDriveSynchronizationMode: enWebDriveSynchronizationMode.UploadInQueue).FileName;
+                                EncryptionHelper.encryptDictation(dictFileSpec, EncryptionHelper.enUseTmpPassword.YES, EncryptionHelper.enCanCancelPwdDialog.YES, null, false, enWebDriveSynchronizationMode.UploadInQueue, false) :
+                                EncryptionHelper.decryptDictation(dictFileSpec, EncryptionHelper.enUseTmpPassword.YES, false, enWebDriveSynchronizationMode.UploadInQueue, false).FileName;
 
                             if (!encrypt)
                             {

@@ -365,7 +365,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
         /// <param name="useTmpPassword">If RAM password should be checked</param>
         /// <param name="isDPMDownload">If request to DPM is done</param>
         /// <returns>Valid password or empty string if not</returns>
-        internal static string GetPasswordForFile(string sFile, string authorName, enCheckAuthorProfiles checkAuthorProfiles, enUseTmpPassword useTmpPassword, bool isDPMDownload, string additionalTextForPwdDlg)
+        internal static string GetPasswordForFile(string sFile, string authorName, enCheckAuthorProfiles checkAuthorProfiles, enUseTmpPassword useTmpPassword = enUseTmpPassword.NO, bool isDPMDownload = false, string additionalTextForPwdDlg = null)
         {
             // Candidates in order: the active saved password for the author, then the session
             // password when it may be used. Each is only added when it is non-empty.

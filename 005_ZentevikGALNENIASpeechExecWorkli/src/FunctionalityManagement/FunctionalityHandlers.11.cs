@@ -1,0 +1,91 @@
+using System;
+using System.Collections.Specialized;
+using Zentevik.GALNENIA.SpeechExec.UICommon.Filtering;
+using Zentevik.GALNENIA.SpeechExec.UICommon.UserSettings;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
+using Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Helpers;
+
+namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
+{
+    /// <summary>
+    /// The handlers that the command table and the panels name and no other part holds.
+    /// </summary>
+    internal sealed partial class FunctionalityHandlers
+    {
+        #region Quick play
+
+        /// <summary>Plays or stops the selected dictation without opening the player.</summary>
+        internal static void hiddenPlaySelectedDictation()
+        {
+            Trace.LogEnter("FunctionalityHandlers", "hiddenPlaySelectedDictation");
+            PlayStopToggleHelper.playSelectedDictation(false);
+        }
+
+        /// <summary>Plays or stops the selected dictation's special instruction.</summary>
+        internal static void hiddenPlaySelectedDictationSpecialInstruction()
+        {
+            Trace.LogEnter("FunctionalityHandlers", "hiddenPlaySelectedDictationSpecialInstruction");
+            PlayStopToggleHelper.playSelectedDictation(true);
+        }
+
+        #endregion
+
+        #region Filtering
+
+        /// <summary>Shows the dictation list as filtered or not: the toolbar's state and the filter panel.</summary>
+        internal static void changeFilteringOfDictationList(bool bFilteringOn)
+        {
+            Trace.LogEnter("FunctionalityHandlers", "changeFilteringOfDictationList", "{0}", bFilteringOn);
+            MainToolbarController.setStateToolCheckedState(FunctionalityID.MNU_VIEW_FILTERED_VIEW.ID, bFilteringOn);
+            WLMainForm.SetFilterActive(bFilteringOn);
+        }
+
+        /// <summary>
+        /// Switches the filter of the dictation list off, or on again with the filter last used
+        /// (else the default filter), and stores the choice for the role.
+        /// </summary>
+        internal static void toggleFilteringOfDictationList()
+        {
+            Trace.LogEnter("FunctionalityHandlers", "toggleFilteringOfDictationList");
+            bool bFilteringOn = !FolderDSManager.I.UseFilters;
+            var filteringInfo = LocalPreferencesManager.I.loadFilteringInfo(RoleInfo.UserRoleAsInt);
+            GridFilter filter = filteringInfo?.Filter ?? UserSettController.I.getDefaultFilter();
+            if (bFilteringOn && filter == null)
+            {
+                return;
+            }
+
+            string filterString = "";
+            if (bFilteringOn)
+            {
+                StringCollection unmatchedColumns = new StringCollection();
+                filterString = GridFilterStringFactory.createGridFilterString(filter, FileListController.Instance.FilterableGridColumns, ref unmatchedColumns);
+            }
+            changeFilteringOfDictationList(bFilteringOn);
+            FolderDSManager.I.setFileListFilter(filter, filterString);
+            LocalPreferencesManager.I.storeFilteringInfo(RoleInfo.UserRoleAsInt, bFilteringOn, filter);
+        }
+
+        #endregion
+
+        #region Later jobs
+
+        // W10: dictation file operations.
+        internal static void convertSelectedDictations() { throw new NotImplementedException("W10: convert dictations"); }
+        internal static void copySelectedDictations() { throw new NotImplementedException("W10: copy dictations to a folder"); }
+        internal static void moveSelectedDictations() { throw new NotImplementedException("W10: move dictations to a folder"); }
+        internal static void showImportDictationDialog() { throw new NotImplementedException("W10: import dictations"); }
+
+        // W19: help and column settings.
+        internal static void showColumnSettingsDialog() { throw new NotImplementedException("W19: column settings"); }
+        internal static void showHelpContents() { throw new NotImplementedException("W19: help contents"); }
+        internal static void showF1HelpForActiveWindow() { throw new NotImplementedException("W19: help for the active window"); }
+
+        // W16/W17: cloud backup and server recognition of synchronised dictations.
+        internal static void backupEntireWebDriveFolder() { throw new NotImplementedException("W17: back up a cloud folder"); }
+        internal static void SendSynchronizedSpeechLiveDictationsToSRQueue(string[] downloadedFiles, string[] deletedFiles, Guid syncId) { throw new NotImplementedException("W16: queue synchronised dictations for recognition"); }
+
+        #endregion
+    }
+}
