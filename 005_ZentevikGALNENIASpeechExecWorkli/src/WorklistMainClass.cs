@@ -1,6 +1,9 @@
 using System;
 using System.Windows.Forms;
 using SpExec.Functionality.Main;
+using SpExec.WebDrive.LocalCache.Interfaces;
+using SpExec.WebDrive.LocalCache.Repositories;
+using Zentevik.GALNENIA.SpeechExec.Core;
 using Zentevik.GALNENIA.SpeechExec.Common.Enums;
 using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
 using Zentevik.GALNENIA.SpeechExec.UICommon.LicensingWizard.Enums;
@@ -92,6 +95,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist
 
             UserSettController.initialize();
             FolderDSManager.initialize();
+            // The cloud's local cache, shared by the upload queue and the cloud folders.
+            ObjectFactory.GetInstance<ILocalCacheRepository, LocalCacheRepository>();
 
             FunctionalityController.initialize();
             FunctionalityController.registerAppDependentFunctionalities(AppType);
