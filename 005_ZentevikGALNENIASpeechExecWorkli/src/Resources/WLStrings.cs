@@ -257,5 +257,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Resources
         internal static string FORM_TITLE_APP_TRANSCRIPTION => ResourceManager.GetString("FORM_TITLE_APP_TRANSCRIPTION", Culture);
         internal static string MESSAGE_NO_VALID_LICENSE => ResourceManager.GetString("MESSAGE_NO_VALID_LICENSE", Culture);
         internal static string MESSAGE_WARNING_UNSUPPORTED_DEVICES => ResourceManager.GetString("MESSAGE_WARNING_UNSUPPORTED_DEVICES", Culture);
+        internal static string MESSAGE_WARNING_DICTATION_USED_BY_SOMEONE_ELSE => ResourceManager.GetString("MESSAGE_WARNING_DICTATION_USED_BY_SOMEONE_ELSE", Culture);
     }
 }
