@@ -836,7 +836,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
                                 sourceDictation => {
                                     string tempDictFile = null;
                                     ConvertHelper.ConvertDictationAsynchronously(sourceDictation, UserSettController.QuickAccess.USER_TEMP_PATH, 
-                                        SupportedAudioFormats.STANDARDPLAY.WaveFormatEx, out tempDictFile, false, null);
+                                        SupportedAudioFormats.STANDARDPLAY.WaveFormatEx, ref tempDictFile, false, null);
                                     return tempDictFile;
                                 });
 
@@ -881,7 +881,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
                                 sourceDictation => {
                                     string tempDictFile = null;
                                     ConvertHelper.ConvertDictationAsynchronously(sourceDictation, UserSettController.QuickAccess.USER_TEMP_PATH,
-                                        SupportedAudioFormats.STANDARDPLAY.WaveFormatEx, out tempDictFile, false, null);
+                                        SupportedAudioFormats.STANDARDPLAY.WaveFormatEx, ref tempDictFile, false, null);
                                     return tempDictFile;
                                 });
 
