@@ -5,7 +5,6 @@ using SpExec.WebDrive.LocalCache.Interfaces;
 using SpExec.WebDrive.LocalCache.Repositories;
 using Zentevik.GALNENIA.SpeechExec.Core;
 using Zentevik.GALNENIA.SpeechExec.Common.Enums;
-using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
 using Zentevik.GALNENIA.SpeechExec.UICommon.LicensingWizard.Enums;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement;
@@ -98,10 +97,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist
             // The cloud's local cache, shared by the upload queue and the cloud folders.
             ObjectFactory.GetInstance<ILocalCacheRepository, LocalCacheRepository>();
 
-            FunctionalityController.initialize();
-            FunctionalityController.registerAppDependentFunctionalities(AppType);
-            FunctionalityController.registerRoleDependentFunctionalities(AppType, RoleInfo.UserRole);
-
             I.runMainWindow();
 
             TypistTrayManager.deinitialize();
@@ -110,23 +105,18 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist
         }
 
         /// <summary>
-        /// A licence stored by an earlier logon counts; otherwise the licensing wizard runs, and
-        /// the program starts only when it ends with a licence or a running trial.
+        /// The licensing wizard (which logs on by itself when automatic logon is set): the program
+        /// starts only when it ends with a licence or a running trial.
         /// </summary>
         private static bool isLicensed()
         {
-            SpeechExecLicenseType mode = LicensingSettings.StoredLicensingMode;
-            if (mode != SpeechExecLicenseType.None && mode != SpeechExecLicenseType.TrialLicense)
-            {
-                return true;
-            }
             try
             {
                 return FunctionalityHandlers.ShowLicensingWizard(LicensingWizardPage.Start, true);
             }
             catch (Exception ex)
             {
-                // The wizard is a WPF window; where it cannot be shown there is no licence.
+                // Where the wizard cannot be shown there is no licence.
                 Trace.LogError(ex);
                 return false;
             }
@@ -140,6 +130,13 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist
             FormManager.initialize(frmMain);
             frmMain.Initialize();
             frmMain.enableFolderTreeEvents();
+
+            // Registered once the main window (and its toolbar, which shows each command as it
+            // is added) exists.
+            FunctionalityController.initialize();
+            FunctionalityController.registerAppDependentFunctionalities(AppType);
+            FunctionalityController.registerRoleDependentFunctionalities(AppType, RoleInfo.UserRole);
+
             TypistTrayManager.initialize();
             Application.Run(frmMain);
         }

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using SpExec.Core.UI;
 
@@ -50,19 +52,78 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
 
         internal FrmWorkListMain WLMain => m_MainForm as FrmWorkListMain;
 
-        /// <summary>The last opened visible window of the program, else the main window.</summary>
+        /// <summary>
+        /// The last opened visible window of the program (its WPF windows come after its forms,
+        /// as they open over them), else the main window.
+        /// </summary>
         internal IWindow TopMostForm
         {
             get
             {
-                IWindow top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && !f.IsDisposed && f is IWindow) as IWindow;
+                IWindow top = OpenWindows().LastOrDefault();
                 return top ?? m_MainForm as IWindow;
             }
         }
 
-        internal bool IsAModalDialogOpen => Application.OpenForms.Cast<Form>().Any(f => f.Modal);
+        internal bool IsAModalDialogOpen => Application.OpenForms.Cast<Form>().Any(f => f.Modal) || WpfModalWindows().Any();
 
-        internal IWindow LastOpenedModalDialog => Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f is IWindow) as IWindow;
+        internal IWindow LastOpenedModalDialog
+        {
+            get
+            {
+                IWindow wpfDialog = WpfModalWindows().LastOrDefault();
+                return wpfDialog ?? Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f is IWindow) as IWindow;
+            }
+        }
+
+        private static IEnumerable<IWindow> OpenWindows()
+        {
+            return Application.OpenForms.Cast<Form>().Where(f => f.Visible && !f.IsDisposed).OfType<IWindow>().Concat(WpfWindows(false));
+        }
+
+        private static IEnumerable<IWindow> WpfModalWindows()
+        {
+            return WpfWindows(true);
+        }
+
+        /// <summary>
+        /// The visible WPF windows of the program (only those shown modally when
+        /// <paramref name="modalOnly"/>); none where WPF cannot be loaded.
+        /// </summary>
+        private static IEnumerable<IWindow> WpfWindows(bool modalOnly)
+        {
+            try
+            {
+                return WpfWindowsOfThisProcess.Get(modalOnly);
+            }
+            catch (Exception ex) when (ex is TypeLoadException || ex is System.IO.FileNotFoundException || ex is MissingMethodException)
+            {
+                return Enumerable.Empty<IWindow>();
+            }
+        }
+
+        /// <summary>Kept apart, with no lambdas, so that nothing else of this class needs WPF to load.</summary>
+        private static class WpfWindowsOfThisProcess
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            internal static List<IWindow> Get(bool modalOnly)
+            {
+                List<IWindow> windows = new List<IWindow>();
+                if (modalOnly && !System.Windows.Interop.ComponentDispatcher.IsThreadModal)
+                {
+                    return windows;
+                }
+                foreach (System.Windows.PresentationSource source in System.Windows.PresentationSource.CurrentSources)
+                {
+                    System.Windows.Window window = source.RootVisual as System.Windows.Window;
+                    if (window != null && window.IsVisible && window is IWindow)
+                    {
+                        windows.Add((IWindow)window);
+                    }
+                }
+                return windows;
+            }
+        }
 
         internal OpenFormTypes CurrentlyOpenFormTypes
         {
