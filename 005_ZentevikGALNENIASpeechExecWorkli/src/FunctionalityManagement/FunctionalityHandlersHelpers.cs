@@ -27,7 +27,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
                 // Concatenating the enum value uses its member name, so each member needs a
                 // resource named "TSNumberOfSpeakersOption" plus that name. ResourceManager
                 // returns null for a missing key.
-                numberOfSpeakersList.Add(new EnumValue((int)item, Resources.ResourceManager.GetString("TSNumberOfSpeakersOption"+item)));
+                numberOfSpeakersList.Add(new EnumValue((int)item, SpExec.WebDrive.Client.Properties.Resources.ResourceManager.GetString("TSNumberOfSpeakersOption"+item)));
             }
             frmAdvancedMessageBox.SetNumberOfSpeakers(numberOfSpeakersList);
             // When the settings are not DSAPPSETTINGS, the options are filled but the selection is
