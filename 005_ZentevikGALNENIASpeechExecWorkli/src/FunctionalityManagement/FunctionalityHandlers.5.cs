@@ -172,7 +172,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
                     }
                     else
                     {
-                        deleteDictations(selectedDictationFileSpecs, UserSettController.QuickAccess.WL_DeleteToRecycleBin);
+                        deleteDictations(selectedDictationFileSpecs, true, UserSettController.QuickAccess.WL_DeleteToRecycleBin);
                     }
                 }
                 finally
@@ -241,7 +241,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
                     }
                     else
                     {
-                        deleteDictations(new string[] { sFileSpec }, UserSettController.QuickAccess.WL_DeleteToRecycleBin);
+                        deleteDictations(new string[] { sFileSpec }, true, UserSettController.QuickAccess.WL_DeleteToRecycleBin);
                     }
                 }
             }
