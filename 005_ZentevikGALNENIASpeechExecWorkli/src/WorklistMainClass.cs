@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using SpExec.Functionality.Main;
 using SpExec.WebDrive.LocalCache.Interfaces;
@@ -112,14 +113,20 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist
         {
             try
             {
-                return FunctionalityHandlers.ShowLicensingWizard(LicensingWizardPage.Start, true);
+                return showLicensingWizard();
             }
             catch (Exception ex)
             {
-                // Where the wizard cannot be shown there is no licence.
+                // Where the wizard cannot be shown (or loaded) there is no licence.
                 Trace.LogError(ex);
                 return false;
             }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static bool showLicensingWizard()
+        {
+            return FunctionalityHandlers.ShowLicensingWizard(LicensingWizardPage.Start, true);
         }
 
         private void runMainWindow()
