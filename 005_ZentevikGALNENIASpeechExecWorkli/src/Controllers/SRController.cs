@@ -16,6 +16,7 @@ using Zentevik.GALNENIA.SpeechExec.Delivery;
 using Zentevik.GALNENIA.SpeechExec.DictController;
 using Zentevik.GALNENIA.SpeechExec.Dictation.Resources;
 using Zentevik.GALNENIA.SpeechExec.Recognition;
+using Zentevik.GALNENIA.SpeechExec.Recognition.Adaptation.Enums;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Dragon;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Enums;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Helpers;
@@ -49,10 +50,11 @@ using SpExec.WebDrive.Client.Interfaces;
 using SpExec.WebDrive.Client.ThreadParams;
 using SpExec.WebDrive.Client.ViewModels.MultipleDictationOperations;
 using InfraResources = SpExec.WebDrive.Client.Properties.Resources;
-using Timer = System.Threading.Timer;
 
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
 {
+    using Timer = System.Threading.Timer;
+
     /// <summary>
     /// Process-wide controller for Dragon speech recognition. It owns the offline recognition
     /// queue, the shared-folder watcher that feeds it, and the once-per-run timers that start

@@ -87,8 +87,13 @@ namespace SpExec.WebDrive.LocalCache.Model {
         Delete = 2
     }
 
+    /// <summary>
+    /// The Worklist's callers name "not queued" None and NotInQueue as well.
+    /// </summary>
     public enum CacheItemStateInUploadQueue {
         NotInUploadQueue,
+        None = NotInUploadQueue,
+        NotInQueue = NotInUploadQueue,
         NewOrUpdateWaitingForUpload,
         DeleteWaitingForUpload,
         ExistsOnServer

@@ -76,6 +76,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition
 
         public OfflineRecognitionQueueStopType StopType { get; private set; }
 
+        /// <summary>The folder the recognised texts are backed up to.</summary>
+        public string BackupFolder { get; set; }
+
         /// <summary>The dictations not yet finished or rejected.</summary>
         public int ActiveCount
         {

@@ -1,0 +1,75 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Microsoft.Win32;
+
+namespace SpExec.WebDrive.Client.Activation.ClientSettings
+{
+    /// <summary>
+    /// The WebDrive settings of this user (account, cloud folders, refresh) and what the Worklist
+    /// asks of them. Settings stays null while no cloud account is configured.
+    /// </summary>
+    public class WebDriveSettingsController
+    {
+        private const string RegistryKeyPath = @"Software\SpeechExec\WebDrive";
+
+        public DSAPPSETTINGS Settings { get; set; }
+
+        public bool IsWebDriveEnabled
+        {
+            get { return Settings != null && Settings.APPSETTINGS.GetSettingValue("WebDrive_UseWebDrive", false); }
+        }
+
+        public bool IsRefreshWhileWorkingEnabled
+        {
+            get { return Settings != null && Settings.APPSETTINGS.GetSettingValue("WebDrive_RefreshWhileWorking", false); }
+        }
+
+        public bool IsMultiSpeakersTranscriptionAvailable
+        {
+            get { return Settings != null && Settings.APPSETTINGS.GetSettingValue("WebDrive_MultiSpeakerTranscriptionEnabledInAccount", false); }
+        }
+
+        /// <summary>
+        /// The refresh interval an administrator set in the registry, or -1 when none is set.
+        /// </summary>
+        public int GetSpeechDriveFolderRefreshIntervalSecondsFromRegistry()
+        {
+            using (var key = Registry.CurrentUser.OpenSubKey(RegistryKeyPath))
+            {
+                object value = key == null ? null : key.GetValue("FolderRefreshIntervalSeconds");
+                return value == null ? -1 : Convert.ToInt32(value);
+            }
+        }
+
+        public bool GetSELiveFolderVisibility(WebDriveFolderTypes folderType)
+        {
+            return Settings != null && Settings.APPSETTINGS.GetSettingValue("WebDrive_FolderVisible_" + folderType, true);
+        }
+
+        public void SetSELiveFolderVisibility(WebDriveFolderTypes folderType, bool visible)
+        {
+            Settings.APPSETTINGS.SetSettingValue("WebDrive_FolderVisible_" + folderType, visible);
+        }
+
+        public WebDriveFolderTypes GetSELiveFolderTypeForFolderID(Guid folderID)
+        {
+            throw new NotImplementedException("W17: the cloud folder types are not joined yet.");
+        }
+
+        public string GetSELiveFolderPath(WebDriveFolderTypes folderType)
+        {
+            throw new NotImplementedException("W17: the cloud folder types are not joined yet.");
+        }
+
+        public Dictionary<string, string> GetSELiveFoldersForType(WebDriveFolderTypes folderType)
+        {
+            throw new NotImplementedException("W17: the cloud folder types are not joined yet.");
+        }
+
+        public void ShowSettingsDialog(IntPtr ownerHandle)
+        {
+            throw new NotImplementedException("W17: the WebDrive settings dialog is not joined yet.");
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Zentevik.GALNENIA.SpeechExec.DPM.Enums
+{
+    /// <summary>
+    /// The model of the connected SpeechAir recorder.
+    /// </summary>
+    public enum SpeechAirDeviceType
+    {
+        Unknown = 0,
+        SpeechAir = 1,
+    }
+}

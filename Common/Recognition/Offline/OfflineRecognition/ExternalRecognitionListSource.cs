@@ -1,0 +1,42 @@
+using System;
+using System.IO;
+
+namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition
+{
+    /// <summary>
+    /// Watches the shared folder of the automatic transcription queue and reports each
+    /// dictation that arrives in it.
+    /// </summary>
+    public class ExternalRecognitionListSource
+    {
+        private readonly OfflineRecognitionFolderManager _folderManager;
+        private FileSystemWatcher _watcher;
+
+        public ExternalRecognitionListSource(OfflineRecognitionFolderManager folderManager)
+        {
+            _folderManager = folderManager;
+        }
+
+        /// <summary>Raised on the watcher's thread with the new file.</summary>
+        public event Action<string> DictationFound;
+
+        /// <summary>
+        /// Watches the folder (and, if asked, its subfolders); an empty path stops watching.
+        /// </summary>
+        public void SetDictationSourcePath(string folderPath, bool watchFirstLevelSubfolders)
+        {
+            if (_watcher != null)
+            {
+                _watcher.Dispose();
+                _watcher = null;
+            }
+            if (String.IsNullOrEmpty(folderPath) || !Directory.Exists(folderPath))
+            {
+                return;
+            }
+            _watcher = new FileSystemWatcher(folderPath) { IncludeSubdirectories = watchFirstLevelSubfolders };
+            _watcher.Created += (s, e) => DictationFound?.Invoke(e.FullPath);
+            _watcher.EnableRaisingEvents = true;
+        }
+    }
+}
