@@ -85,7 +85,6 @@ namespace SpeechExec.WebDrive.LocalCache { }
 namespace SpeechExec.WebDrive.LocalCache.Model { }
 namespace SpeechExec.WorklistPlayback.Services { }
 namespace System.ServiceModel { }
-namespace Zentevik.GALNENIA.SpExec.Core.Delivery { }
 namespace Zentevik.GALNENIA.SpPsLog { }
 namespace Zentevik.GALNENIA.SpeechExec.Analytics { }
 namespace Zentevik.GALNENIA.SpeechExec.Common.API { }
@@ -288,6 +287,11 @@ namespace Zentevik.GALNENIA.SpeechExec.Updater { }
 namespace Zentevik.GALNENIA.SpeechExec.Updater.Controls { }
 namespace Zentevik.GALNENIA.SpeechExec.Voice.Event { }
 namespace Zentevik.GALNENIA.SpeechExec.WebDrive.Client { }
+namespace Zentevik.GALNENIA.SpeechExec.WebDrive.Client.Activation { }
+namespace Zentevik.GALNENIA.SpeechExec.WebDrive.Client.Activation.ClientSettings { }
+namespace Zentevik.GALNENIA.SpeechExec.WebDrive.Client.Simenc { }
+namespace Zentevik.GALNENIA.SpeechExec.WebDrive.Client.WebDriveServer { }
+namespace Zentevik.GALNENIA.SpeechExec.WebDrive.LocalCache { }
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.ActionAssignPrompt.Delivery { }
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.Adapters.DictationPropertiesAdapter { }
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.Analytics { }
@@ -351,7 +355,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.ProfileManagement.UI.ViewModels 
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.Properties { }
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.Queryies { }
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.Queue { }
-namespace Zentevik.GALNENIA.SpeechExec.Worklist.Recognition { }
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.Record { }
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.Recorder.Extended { }
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.Recording.Helpers { }

@@ -5,7 +5,8 @@
 // holding the spoken words. Recognition maps each spoken word to the profile's vocabulary
 // (a known word as it is, an unknown one to its closest known word by edit distance, weighted
 // by what acoustic adaptation learnt); unknown words are the words of a corrected text that the
-// vocabulary lacks; vocabulary extension adds words; acoustic adaptation counts the words of
+// vocabulary lacks; "sources.txt" lists the profile's dictation sources (one a line: Microphone,
+// DigitalRecorder or WAV); vocabulary extension adds words; acoustic adaptation counts the words of
 // the corrected text. The profile store is set by ProfilesRoot (default: the
 // SR_ENGINE_PROFILES environment variable, else a folder under the local application data).
 using System;
@@ -62,6 +63,13 @@ namespace SpeechRecognitionEngine
         {
             string file = Path.Combine(ProfilePath(profile), TopicFile);
             return File.Exists(file) ? File.ReadAllText(file).Trim() : string.Empty;
+        }
+
+        /// <summary>The profile's dictation sources.</summary>
+        public string[] GetSources(string profile)
+        {
+            string file = Path.Combine(ProfilePath(profile), "sources.txt");
+            return File.Exists(file) ? File.ReadAllLines(file).Select(l => l.Trim()).Where(l => l.Length > 0).ToArray() : new string[0];
         }
 
         /// <summary>The written forms of the profile's vocabulary.</summary>

@@ -13,7 +13,23 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Dragon
             Topic = RecognitionEngine.Instance.GetTopic(name);
         }
 
+        /// <summary>A profile as the SR settings name it (user, topic, speakers and the profile folder).</summary>
+        public DragonProfile(string name, string topic, string speaker, string offlineSpeaker, string profileFolderPath)
+        {
+            Name = name;
+            Topic = topic;
+            Speaker = speaker;
+            OfflineSpeaker = offlineSpeaker;
+            ProfileFolderPath = profileFolderPath;
+        }
+
         public string Name { get; private set; }
+
+        public string Speaker { get; private set; }
+
+        public string OfflineSpeaker { get; private set; }
+
+        public string ProfileFolderPath { get; private set; }
 
         public string Topic { get; private set; }
 

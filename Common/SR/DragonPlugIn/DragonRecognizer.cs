@@ -1,3 +1,4 @@
+using SpeechRecognitionEngine;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Offline.Interfaces;
 
 namespace Zentevik.GALNENIA.SpeechExec.SR.DragonPlugIn
@@ -10,6 +11,12 @@ namespace Zentevik.GALNENIA.SpeechExec.SR.DragonPlugIn
         public DragonRecognizer(int windowHandle)
             : base(windowHandle)
         {
+        }
+
+        /// <summary>The engine answers.</summary>
+        public static bool IsAvailable()
+        {
+            return RecognitionEngine.Instance.Ping();
         }
 
         /// <summary>

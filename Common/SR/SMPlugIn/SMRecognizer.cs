@@ -11,5 +11,14 @@ namespace Zentevik.GALNENIA.SpeechExec.SR.SMPlugIn
             : base(windowHandle)
         {
         }
+
+        /// <summary>
+        /// The only engine on this machine is the desktop engine (DragonRecognizer); no
+        /// SpeechMagic engine is installed.
+        /// </summary>
+        public static bool IsAvailable()
+        {
+            return false;
+        }
     }
 }

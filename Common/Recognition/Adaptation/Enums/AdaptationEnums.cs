@@ -14,14 +14,17 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Adaptation.Enums
     }
 
     /// <summary>
-    /// The adaptations a dictation asks for (flags: 3 asks for both).
+    /// The adaptations a dictation asks for (flags: 3 asks for both). The Worklist's scheduling
+    /// names the two adaptations VocabularyExtension and AcousticAdaptation.
     /// </summary>
     [Flags]
     public enum AdaptationMode
     {
         None = 0,
         AdaptationVocabularyExtension = 1,
+        VocabularyExtension = AdaptationVocabularyExtension,
         AdaptationAcoustic = 2,
+        AcousticAdaptation = AdaptationAcoustic,
     }
 
     /// <summary>

@@ -23,13 +23,17 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.Backup
 
         internal static string GetBackupFilePath(string backupFolder, string dictationPath)
         {
-            return Path.Combine(backupFolder, Path.GetFileName(dictationPath) + QueueManager.RecognizedTextExtension);
+            return Path.Combine(backupFolder, Path.GetFileName(QueueManager.GetRecognizedTextPath(dictationPath)));
         }
 
         private void OnQueueContentChanged(object sender, QueueItemChangedEventArgs e)
         {
-            string resultPath = e.DictationPath + QueueManager.RecognizedTextExtension;
-            if (!string.IsNullOrEmpty(BackupFolder) && File.Exists(resultPath))
+            if (string.IsNullOrEmpty(BackupFolder) || string.IsNullOrEmpty(e.DictationPath))
+            {
+                return;
+            }
+            string resultPath = QueueManager.GetRecognizedTextPath(e.DictationPath);
+            if (File.Exists(resultPath))
             {
                 Directory.CreateDirectory(BackupFolder);
                 File.Copy(resultPath, GetBackupFilePath(BackupFolder, e.DictationPath), true);
@@ -59,7 +63,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.Backup
 
         private void OnQueueContentChanged(object sender, QueueItemChangedEventArgs e)
         {
-            if (string.IsNullOrEmpty(_backupManager.BackupFolder) ||
+            if (string.IsNullOrEmpty(_backupManager.BackupFolder) || string.IsNullOrEmpty(e.DictationPath) ||
                 _queueManager.Queue.Any(r => r.RowState != System.Data.DataRowState.Deleted && string.Equals(r.DictationPath, e.DictationPath, System.StringComparison.OrdinalIgnoreCase)))
             {
                 return;

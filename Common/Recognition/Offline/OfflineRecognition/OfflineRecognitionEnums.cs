@@ -20,7 +20,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition
     }
 
     /// <summary>
-    /// The state of the offline recognition queue as a whole.
+    /// The state of the offline recognition queue as a whole. The Worklist names the running and
+    /// the end states differently; those names share the values.
     /// </summary>
     public enum OfflineRecognitionQueueState
     {
@@ -33,6 +34,12 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition
         DragonCrashed,
         DragonNotFound,
         DragonInUse,
+        Active = Processing,
+        ActiveWithErrors = FinishedWithError,
+        StoppedUser = Idle,
+        StoppedAborted = Aborted,
+        StoppedUnknown = DragonCrashed,
+        StoppedNoDragon = DragonNotFound,
     }
 
     /// <summary>

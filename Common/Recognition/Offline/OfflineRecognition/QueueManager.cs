@@ -18,6 +18,20 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition
         public QueueItemChangedEventArgs(string dictationPath) { DictationPath = dictationPath; }
 
         public string DictationPath { get; private set; }
+
+        /// <summary>Active when an active item was recognised (it leaves the active view).</summary>
+        public QueueItemChangeReason QueueItemChangeReason { get; set; }
+
+        /// <summary>The length of the recognised dictation's audio, in bytes.</summary>
+        public long DictationLength { get; set; }
+
+        public bool IsEncrypted { get; set; }
+    }
+
+    public enum QueueItemChangeReason
+    {
+        None,
+        Active,
     }
 
     /// <summary>
@@ -42,7 +56,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition
     /// dictation ("name.rec.txt"), ending Finished or Rejected with the reason. Events of the
     /// worker come on the thread that started the queue.
     /// </summary>
-    public sealed class QueueManager
+    public sealed partial class QueueManager
     {
         public delegate void QueueContentChangedEventHandler(object sender, QueueItemChangedEventArgs e);
         public delegate OfflineRecognitionQueueStopType StopOfflineQueueDelegate();
@@ -94,19 +108,19 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition
 
         #region Queue content
         /// <summary>
-        /// Queues the dictation; returns an error text, or null when it was queued.
+        /// Queues the dictation; returns why it was not queued, or null when it was.
         /// </summary>
-        public string Add(string dictationPath)
+        public RecognitionItemInformationBase Add(string dictationPath)
         {
             if (!File.Exists(dictationPath))
             {
-                return string.Format(Strings.QUEUE_DICTATION_NOT_FOUND, dictationPath);
+                return new RecognitionItemInformationBase(dictationPath, Enums.RejectionCode.REJECTION_DICTATION_NOT_FOUND, string.Format(Strings.QUEUE_DICTATION_NOT_FOUND, dictationPath));
             }
             lock (_lock)
             {
                 if (Queue.Any(r => string.Equals(r.DictationPath, dictationPath, StringComparison.OrdinalIgnoreCase) && r.RecognitionState != OfflineRecognitionState.Finished && r.RecognitionState != OfflineRecognitionState.Rejected))
                 {
-                    return string.Format(Strings.QUEUE_DICTATION_ALREADY_QUEUED, dictationPath);
+                    return new RecognitionItemInformationBase(dictationPath, Enums.RejectionCode.REJECTION_DICTATION_ALREADY_QUEUED, string.Format(Strings.QUEUE_DICTATION_ALREADY_QUEUED, dictationPath));
                 }
                 var row = (DSRecognitionQueue.QueueRow)Queue.NewRow();
                 row.DictationPath = dictationPath;
@@ -153,6 +167,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition
         /// </summary>
         public void RequeueRejectedItem(string[] dictationPaths, DateTime[] lastChangeDates)
         {
+            RequeueRejectedItemsStart?.Invoke(dictationPaths);
             lock (_lock)
             {
                 for (int i = 0; i < dictationPaths.Length; i++)
@@ -167,6 +182,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition
                 Queue.AcceptChanges();
             }
             OnContentChanged(null);
+            RequeueRejectedItemsFinish?.Invoke();
         }
 
         /// <summary>
@@ -215,6 +231,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition
         private void OnContentChanged(string path)
         {
             Raise(() => QueueContentChanged?.Invoke(this, new QueueItemChangedEventArgs(path)));
+            OnSaveQueue();
         }
 
         private void Raise(Action raise)
@@ -245,6 +262,10 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition
 
         public void Start()
         {
+            if (IsQueueProcessingDenied || IsStartCancelled())
+            {
+                return;
+            }
             lock (_lock)
             {
                 if (_worker != null)
@@ -346,7 +367,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition
         /// </summary>
         private bool Recognize(DSRecognitionQueue.QueueRow row)
         {
-            string profile = Engine.CurrentUser;
+            string profile = IsUseSpecificDragonProfileForOfflineRecognition && UsedDragonProfile != null ? UsedDragonProfile.Name : Engine.CurrentUser;
             string text = null, error = null;
             try
             {
@@ -361,7 +382,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition
                 });
                 if (text != null)
                 {
-                    File.WriteAllText(Path.ChangeExtension(row.DictationPath, RecognizedTextExtension), text);
+                    File.WriteAllText(GetRecognizedTextPath(row.DictationPath), text);
                 }
             }
             catch (Exception ex) when (ex is RecognitionEngineException || ex is IOException || ex is UnauthorizedAccessException)
@@ -387,6 +408,11 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition
                     NumOfFinishedItemsInCurrentProcess++;
                 }
                 row.AcceptChanges();
+            }
+            if (text != null && alive)
+            {
+                var args = new QueueItemChangedEventArgs(row.DictationPath) { QueueItemChangeReason = QueueItemChangeReason.Active, DictationLength = new FileInfo(row.DictationPath).Length };
+                Raise(() => QueueContentChanged?.Invoke(this, args));
             }
             OnContentChanged(row.DictationPath);
             return alive && (text != null || error != null);
