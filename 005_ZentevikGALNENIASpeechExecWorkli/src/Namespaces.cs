@@ -80,6 +80,7 @@ namespace SpeechExec.Recorder.Types { }
 namespace SpeechExec.SignalR { }
 namespace SpeechExec.WebDrive.Client { }
 namespace SpeechExec.WebDrive.Client.Activation.ClientSettings { }
+namespace SpeechExec.WebDrive.Common { }
 namespace SpeechExec.WebDrive.Context.Enums { }
 namespace SpeechExec.WebDrive.LocalCache { }
 namespace SpeechExec.WebDrive.LocalCache.Model { }

@@ -30,6 +30,18 @@ namespace SpExec.WebDrive.Client.Activation.ClientSettings
             get { return Settings != null && Settings.APPSETTINGS.GetSettingValue("WebDrive_MultiSpeakerTranscriptionEnabledInAccount", false); }
         }
 
+        public bool IsAutoRefreshArchiveFolderEnabled
+        {
+            get { return Settings != null && Settings.APPSETTINGS.GetSettingValue("WebDrive_IsAutoRefreshArchiveFolderEnabled", false); }
+        }
+
+        /// <summary>Set once the archive folder was refreshed completely for the first time.</summary>
+        public bool FirstArchiveFolderRefreshCompleted
+        {
+            get { return Settings != null && Settings.APPSETTINGS.GetSettingValue("WebDrive_FirstArchiveFolderRefreshCompleted", false); }
+            set { Settings.APPSETTINGS.SetSettingValue("WebDrive_FirstArchiveFolderRefreshCompleted", value); }
+        }
+
         /// <summary>
         /// The refresh interval an administrator set in the registry, or -1 when none is set.
         /// </summary>

@@ -48,5 +48,11 @@ namespace SpExec.WebDrive.Client.Properties {
         public static string WebDriveConfiguration_AccountAndFoldersPage_AutoRefreshArchiveFolderCheckInTranscribe => ResourceManager.GetString("WebDriveConfiguration_AccountAndFoldersPage_AutoRefreshArchiveFolderCheckInTranscribe", resourceCulture);
         
         public static string WebDriveConfiguration_AccountAndFoldersPage_TranscribeFolderNotSpecifiedError => ResourceManager.GetString("WebDriveConfiguration_AccountAndFoldersPage_TranscribeFolderNotSpecifiedError", resourceCulture);
+        
+        public static string AdvertImageTooltipText => ResourceManager.GetString("AdvertImageTooltipText", resourceCulture);
+        
+        public static string ConnectingToWebDrive => ResourceManager.GetString("ConnectingToWebDrive", resourceCulture);
+        
+        public static string ErrorCouldNotConnectToSELiveServer => ResourceManager.GetString("ErrorCouldNotConnectToSELiveServer", resourceCulture);
     }
 }

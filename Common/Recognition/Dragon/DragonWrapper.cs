@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using SpExec.Core.UI;
 using SpeechRecognitionEngine;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Enums;
 
@@ -66,6 +67,12 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Dragon
         /// <summary>The engine stand-in runs in this process: there is no engine process to end.</summary>
         public static void KillDragon(int timeout, bool showMessage)
         {
+        }
+
+        /// <summary>Opens the engine's dialog for a new profile; DialogClosed tells how it ended.</summary>
+        public void CreateDragonProfile(IWindow owner)
+        {
+            throw new NotImplementedException("W16: the engine's profile dialogs are not joined yet.");
         }
 
         public void PreparePlayback()

@@ -19,5 +19,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Resources
         public static string DRAGON_CAN_NOT_OPEN_USER_ERROR => ResourceManager.GetString("DRAGON_CAN_NOT_OPEN_USER_ERROR", Culture);
 
         public static string OFFLINE_RECOGNITION_QUEUE_DRAGON_IN_USE => ResourceManager.GetString("OFFLINE_RECOGNITION_QUEUE_DRAGON_IN_USE", Culture);
+
+        public static string OFFLINE_RECOGNITION_REJECT_REASON_WEBDRIVE_SYNCHRONIZATION_FAILED => ResourceManager.GetString("OFFLINE_RECOGNITION_REJECT_REASON_WEBDRIVE_SYNCHRONIZATION_FAILED", Culture);
+
+        public static string OFFLINE_RECOGNITION_REJECT_REASON_WEBDRIVE_UPLOAD_FAILED => ResourceManager.GetString("OFFLINE_RECOGNITION_REJECT_REASON_WEBDRIVE_UPLOAD_FAILED", Culture);
     }
 }

@@ -67,5 +67,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Resources
         public static string QUEUE_RECOGNIZER_NOT_RESPONDING => ResourceManager.GetString("QUEUE_RECOGNIZER_NOT_RESPONDING", Culture);
 
         public static string QUEUE_PROFILE_NOT_FOUND => ResourceManager.GetString("QUEUE_PROFILE_NOT_FOUND", Culture);
+
+        public static string TEXT_REMOVING_ACTIVE_ITEMS_FROM_QUEUE => ResourceManager.GetString("TEXT_REMOVING_ACTIVE_ITEMS_FROM_QUEUE", Culture);
     }
 }

@@ -25,7 +25,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.Adaptation
     /// dictations with its roll-back. Every step is reported by an event; a progress handler sets
     /// Cancel on the event to stop the run.
     /// </summary>
-    public sealed class AdaptationManager
+    public sealed partial class AdaptationManager
     {
         /// <summary>ID of the progress row of the dictation collection (dictations count from 1).</summary>
         public const int ID_DICT_COLLECT = 0;
