@@ -14,7 +14,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Dragon
         }
 
         /// <summary>A profile as the SR settings name it (user, topic, speakers and the profile folder).</summary>
-        public DragonProfile(string name, string topic, string speaker, string offlineSpeaker, string profileFolderPath)
+        public DragonProfile(string name, string topic, int speaker, int offlineSpeaker, string profileFolderPath)
         {
             Name = name;
             Topic = topic;
@@ -25,9 +25,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Dragon
 
         public string Name { get; private set; }
 
-        public string Speaker { get; private set; }
+        public int Speaker { get; private set; }
 
-        public string OfflineSpeaker { get; private set; }
+        public int OfflineSpeaker { get; private set; }
 
         public string ProfileFolderPath { get; private set; }
 

@@ -40,7 +40,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive.Views
                 // first.
                 if (!(ex is FaultException))
                 {
-                    Zentevik.GALNENIA.SpeechExec.Common.Trace.LogError(ex);
+                    Trace.LogError(ex);
                 }
                 // Always rethrows, so the caller sees the failure.
                 throw ex;

@@ -18,24 +18,24 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive.Views
 
         public UploadQueueView(UploadQueuePanel progressForm) : base(progressForm)
         {
-            Common.Trace.LogEnter("UploadQueueView", "UploadQueueView");
+            Trace.LogEnter("UploadQueueView", "UploadQueueView");
         }
 
         public void ResetIsAborting()
         {
-            Common.Trace.LogEnter("UploadQueueView", "ResetIsAborting");
+            Trace.LogEnter("UploadQueueView", "ResetIsAborting");
             ProgressForm.ResetIsAborting();
         }
 
         public void ClearConflictInfo()
         {
-            Common.Trace.LogEnter("UploadQueueView", "ClearConflictInfo");
+            Trace.LogEnter("UploadQueueView", "ClearConflictInfo");
             ProgressForm.ClearConflictInfo();
         }
 
         public void ClearCurrentUploadInfo()
         {
-            Common.Trace.LogEnter("UploadQueueView", "ClearCurrentUploadInfo");
+            Trace.LogEnter("UploadQueueView", "ClearCurrentUploadInfo");
             // Clears the file name along with the extra info, so the panel shows no current
             // upload.
             SetDictationFileSpec(string.Empty);

@@ -80,7 +80,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition
         public event TemplatedVoidDelegate<OfflineRecognitionQueueState> QueueStateChange;
         public event StopOfflineQueueDelegate QueueStopping;
         public event TemplatedVoidDelegate<ProfileRestoreException> ProfileRestoreFailed;
-        public event EventHandler QueueStopped;
+        public event Action QueueStopped;
         #endregion
 
         #region Properties
@@ -356,7 +356,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition
                 Raise(() =>
                 {
                     QueueStateChange?.Invoke(endState);
-                    QueueStopped?.Invoke(this, EventArgs.Empty);
+                    QueueStopped?.Invoke();
                 });
             }
         }
