@@ -15,6 +15,42 @@ namespace SpExec.WebDrive.Client.Activation.ClientSettings
 
         public DSAPPSETTINGS Settings { get; set; }
 
+        public event Action ChangeAccountDialogDisplayed;
+
+        public event Action ChangeAccountDialogClosed;
+
+        /// <summary>Asked before the cloud is switched off; false keeps it on.</summary>
+        public event Func<bool> PreviewSwitchingOffWebDrive;
+
+        /// <summary>Asked before another cloud user signs in; false keeps the current one.</summary>
+        public event Func<bool> PreviewChangingUser;
+
+        /// <summary>Set by the settings dialog when the user asked for the recognition settings of the cloud.</summary>
+        public bool OpenDragonAndSpeechLive { get; private set; }
+
+        /// <summary>Takes over the settings the configuration wizard made.</summary>
+        public void LoadSettings(DSAPPSETTINGS settings)
+        {
+            Settings = settings;
+        }
+
+        /// <summary>Stores the account a new cloud user signs in with.</summary>
+        public void AddUserCredentials(int accountID, string email, string encryptedPassword)
+        {
+            if (Settings == null)
+            {
+                Settings = new DSAPPSETTINGS();
+            }
+            Settings.APPSETTINGS.SetSettingValue("WebDrive_SubscriptionId", accountID);
+            Settings.APPSETTINGS.SetSettingValue("WebDrive_AccountName", email);
+            Settings.APPSETTINGS.SetSettingValue("WebDrive_AccountPassword", encryptedPassword);
+        }
+
+        public void UpdateSettingsSilently(int accountID, string email, string encryptedPassword)
+        {
+            throw new NotImplementedException("W17: the cloud server connection is not joined yet.");
+        }
+
         public bool IsWebDriveEnabled
         {
             get { return Settings != null && Settings.APPSETTINGS.GetSettingValue("WebDrive_UseWebDrive", false); }

@@ -13,23 +13,40 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Dragon
             Topic = RecognitionEngine.Instance.GetTopic(name);
         }
 
-        /// <summary>A profile as the SR settings name it (user, topic, speakers and the profile folder).</summary>
-        public DragonProfile(string name, string topic, int speaker, int offlineSpeaker, string profileFolderPath)
+        /// <summary>
+        /// A profile as the SR settings name it: user, topic, the index of its dictation source
+        /// for online and for offline recognition, and the roaming profile folder.
+        /// </summary>
+        public DragonProfile(string userName, string topic, int dictationSourceIndex, int offlineDictationSourceIndex, string roamingFolderPath)
         {
-            Name = name;
+            Name = userName;
             Topic = topic;
-            Speaker = speaker;
-            OfflineSpeaker = offlineSpeaker;
-            ProfileFolderPath = profileFolderPath;
+            _dictationSourceIndex = dictationSourceIndex;
+            _offlineDictationSourceIndex = offlineDictationSourceIndex;
+            RoamingFolderPath = roamingFolderPath;
         }
+
+        private readonly int _dictationSourceIndex;
+        private readonly int _offlineDictationSourceIndex;
 
         public string Name { get; private set; }
 
-        public int Speaker { get; private set; }
+        public string UserName
+        {
+            get { return Name; }
+        }
 
-        public int OfflineSpeaker { get; private set; }
+        public string RoamingFolderPath { get; private set; }
 
-        public string ProfileFolderPath { get; private set; }
+        /// <summary>The kind of the profile's dictation source for online recognition (see DragonWrapper.SourceType).</summary>
+        public string DictationSource
+        {
+            get
+            {
+                string[] sources = RecognitionEngine.Instance.GetSources(Name);
+                return _dictationSourceIndex >= 0 && _dictationSourceIndex < sources.Length ? sources[_dictationSourceIndex] : string.Empty;
+            }
+        }
 
         public string Topic { get; private set; }
 

@@ -30,6 +30,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Dragon
         /// <summary>The main window the engine's dialogs belong to.</summary>
         public static int MainWindowHandle { get; set; }
 
+        /// <summary>The profile opened in the engine for online recognition (W16: opening is not joined yet).</summary>
+        public DragonProfile ActualDragonProfile { get; private set; }
+
         public event Action<RecognitionState> DialogClosed;
 
         public event Action PlaybackStopped;
