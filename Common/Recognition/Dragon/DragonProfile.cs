@@ -38,6 +38,12 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Dragon
 
         public string RoamingFolderPath { get; private set; }
 
+        /// <summary>The index of the dictation source offline recognition uses.</summary>
+        public int OfflineDictationSource
+        {
+            get { return _offlineDictationSourceIndex; }
+        }
+
         /// <summary>The kind of the profile's dictation source for online recognition (see DragonWrapper.SourceType).</summary>
         public string DictationSource
         {

@@ -69,5 +69,19 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Resources
         public static string QUEUE_PROFILE_NOT_FOUND => ResourceManager.GetString("QUEUE_PROFILE_NOT_FOUND", Culture);
 
         public static string TEXT_REMOVING_ACTIVE_ITEMS_FROM_QUEUE => ResourceManager.GetString("TEXT_REMOVING_ACTIVE_ITEMS_FROM_QUEUE", Culture);
+
+        public static string RECOGNITION_TABNAME => ResourceManager.GetString("RECOGNITION_TABNAME", Culture);
+
+        public static string TEXT_GO_TO_SR_SETTINGS_PAGE => ResourceManager.GetString("TEXT_GO_TO_SR_SETTINGS_PAGE", Culture);
+
+        public static string TEXT_SHOW_RECOGNITION_SETTINGS => ResourceManager.GetString("TEXT_SHOW_RECOGNITION_SETTINGS", Culture);
+
+        public static string MESSAGE_TITLE_NEW_ITEM_IN_RECOGNITION_QUEUE => ResourceManager.GetString("MESSAGE_TITLE_NEW_ITEM_IN_RECOGNITION_QUEUE", Culture);
+
+        public static string MESSAGE_TITLE_NEW_ITEMS_IN_RECOGNITION_QUEUE => ResourceManager.GetString("MESSAGE_TITLE_NEW_ITEMS_IN_RECOGNITION_QUEUE", Culture);
+
+        public static string MESSAGE_TEXT_NEW_ITEM_IN_RECOGNITION_QUEUE => ResourceManager.GetString("MESSAGE_TEXT_NEW_ITEM_IN_RECOGNITION_QUEUE", Culture);
+
+        public static string MESSAGE_TEXT_NEW_ITEMS_IN_RECOGNITION_QUEUE => ResourceManager.GetString("MESSAGE_TEXT_NEW_ITEMS_IN_RECOGNITION_QUEUE", Culture);
     }
 }

@@ -15,6 +15,6 @@ namespace SpExec.WebDrive.Client.ViewModels.SingleDictationOperations
         OfflineCancel,
         OfflineCancelAndPlaceToWorkLocalFolder,
         Delete,
-        FILE,
+        FILE_RECORDING,
     }
 }

@@ -46,6 +46,12 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.Adaptation
             CollectDictations(null, false);
         }
 
+        public void Restart()
+        {
+            Stop();
+            Start();
+        }
+
         public void Stop()
         {
             FileSystemWatcher watcher = _watcher;
