@@ -46,9 +46,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.Adaptation
             CollectDictations(null, false);
         }
 
+        /// <summary>Start begins anew (it stops a running watch first).</summary>
         public void Restart()
         {
-            Stop();
             Start();
         }
 
