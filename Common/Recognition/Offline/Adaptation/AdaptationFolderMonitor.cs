@@ -46,6 +46,12 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.Adaptation
             CollectDictations(null, false);
         }
 
+        /// <summary>Start begins anew (it stops a running watch first).</summary>
+        public void Restart()
+        {
+            Start();
+        }
+
         public void Stop()
         {
             FileSystemWatcher watcher = _watcher;

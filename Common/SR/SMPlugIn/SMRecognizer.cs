@@ -1,0 +1,24 @@
+using Zentevik.GALNENIA.SpeechExec.Recognition.Offline.Interfaces;
+
+namespace Zentevik.GALNENIA.SpeechExec.SR.SMPlugIn
+{
+    /// <summary>
+    /// The SpeechMagic recognition engine plug-in.
+    /// </summary>
+    public class SMRecognizer : RecognizerEngineBase
+    {
+        public SMRecognizer(int windowHandle)
+            : base(windowHandle)
+        {
+        }
+
+        /// <summary>
+        /// The only engine on this machine is the desktop engine (DragonRecognizer); no
+        /// SpeechMagic engine is installed.
+        /// </summary>
+        public static bool IsAvailable()
+        {
+            return false;
+        }
+    }
+}
