@@ -72,6 +72,24 @@ namespace Infragistics.Win.UltraWinGrid
         public RowEventArgs(UltraGridRow row) { Row = row; }
         public UltraGridRow Row { get; }
     }
+    public enum PosChanged { Moved, Sized, Swapped, HiddenStateChanged }
+
+    public class DoubleClickRowEventArgs : EventArgs
+    {
+        public DoubleClickRowEventArgs(UltraGridRow row) { Row = row; }
+        public UltraGridRow Row { get; }
+    }
+
+    public class AfterColPosChangedEventArgs : EventArgs
+    {
+        public AfterColPosChangedEventArgs(PosChanged posChanged, UltraGridColumn[] columns) { PosChanged = posChanged; Columns = columns; }
+        public PosChanged PosChanged { get; }
+        public UltraGridColumn[] Columns { get; }
+    }
+
+    public delegate void DoubleClickRowEventHandler(object sender, DoubleClickRowEventArgs e);
+    public delegate void AfterColPosChangedEventHandler(object sender, AfterColPosChangedEventArgs e);
+
     public class RowScrollRegionEventArgs : EventArgs { }
     public class ColScrollRegionEventArgs : EventArgs { }
 
@@ -436,6 +454,19 @@ namespace Infragistics.Win.UltraWinGrid
         public event BeforeSortChangeEventHandler BeforeSortChange;
         public event CellEventHandler AfterCellUpdate;
         public event CellEventHandler CellChange;
+        public event DoubleClickRowEventHandler DoubleClickRow;
+        public event AfterColPosChangedEventHandler AfterColPosChanged;
+
+        /// <summary>Raises AfterColPosChanged for columns whose position was changed in code.</summary>
+        protected internal void OnAfterColPosChanged(PosChanged posChanged, params UltraGridColumn[] columns)
+            => AfterColPosChanged?.Invoke(this, new AfterColPosChangedEventArgs(posChanged, columns));
+
+        protected override void OnMouseDoubleClick(MouseEventArgs e)
+        {
+            base.OnMouseDoubleClick(e);
+            CellUIElement element = CellElementFromPoint(e.Location);
+            if (element != null) DoubleClickRow?.Invoke(this, new DoubleClickRowEventArgs(element.Row));
+        }
 
         protected virtual void OnInitializeRow(InitializeRowEventArgs e) => InitializeRow?.Invoke(this, e);
         protected virtual void OnBeforeRowActivate(RowEventArgs e) { }
