@@ -4098,7 +4098,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
             this.SB = new Infragistics.Win.UltraWinStatusBar.UltraStatusBar();
             this.dockContainer = new Zentevik.GALNENIA.SpeechExec.Worklist.Controls.WorklistDockContainer();
             this.wpfToolbarHost = new ElementHost();
-            this.mainToolbar = new Toolbar();
+            this.mainToolbar = new global::SpExec.Controls.Wpf.Toolbar.Toolbar();
             this.lblBottomSeparator = new Infragistics.Win.Misc.UltraLabel();
             this.TM.BeginInit();
             this.SuspendLayout();
@@ -4234,7 +4234,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
         private Infragistics.Win.UltraWinStatusBar.UltraStatusBar SB;
         private Zentevik.GALNENIA.SpeechExec.Worklist.Controls.WorklistDockContainer dockContainer;
         private System.Windows.Forms.Integration.ElementHost wpfToolbarHost;
-        private Toolbar mainToolbar;
+        private global::SpExec.Controls.Wpf.Toolbar.Toolbar mainToolbar;
         private Infragistics.Win.Misc.UltraLabel lblBottomSeparator;
         #endregion
     }

@@ -234,8 +234,21 @@ namespace Infragistics.Win.UltraWinGrid
         public UltraGridColumn this[string key] => _columns.FirstOrDefault(c => c.Key == key) ?? throw new ArgumentException("No column " + key);
         public UltraGridColumn this[int index] => _columns[index];
         public int Count => _columns.Count;
-        public IEnumerator<UltraGridColumn> GetEnumerator() => _columns.GetEnumerator();
+        public ColumnEnumerator GetEnumerator() => new ColumnEnumerator(_columns);
+        IEnumerator<UltraGridColumn> IEnumerable<UltraGridColumn>.GetEnumerator() => GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    public class ColumnEnumerator : IEnumerator<UltraGridColumn>
+    {
+        private readonly List<UltraGridColumn> _columns;
+        private int _index = -1;
+        internal ColumnEnumerator(List<UltraGridColumn> columns) { _columns = columns; }
+        public UltraGridColumn Current => _columns[_index];
+        object IEnumerator.Current => Current;
+        public bool MoveNext() => ++_index < _columns.Count;
+        public void Reset() { _index = -1; }
+        public void Dispose() { }
     }
 
     public class SortedColumnsCollection : List<KeyValuePair<string, bool>>
@@ -712,7 +725,7 @@ namespace Infragistics.Win.UltraWinGrid
             if (filtered) DrawFilter.DrawElement(DrawPhase.AfterDrawChildElements, ref drawParams);
         }
 
-        internal void ScrollIntoView(UltraGridRow row)
+        public void ScrollIntoView(UltraGridRow row)
         {
             var lines = Lines();
             int index = lines.IndexOf(row);

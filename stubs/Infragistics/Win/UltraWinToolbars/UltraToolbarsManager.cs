@@ -99,6 +99,15 @@ namespace Infragistics.Win.UltraWinToolbars
         public PopupMenuTool(string key) : base(key) { }
         public ToolsCollection Tools { get; } = new ToolsCollection(null);
 
+        /// <summary>Raised when this menu closes.</summary>
+        public event ToolDropdownEventHandler AfterToolCloseup;
+
+        private void RaiseCloseup(UltraToolbarsManager manager)
+        {
+            AfterToolCloseup?.Invoke(this, new ToolDropdownEventArgs(this));
+            manager?.OnAfterToolCloseup(this);
+        }
+
         /// <summary>Shows this menu as a context menu at the given point of the control.</summary>
         public void ShowPopup(Point location, Control owner)
         {
@@ -106,7 +115,7 @@ namespace Infragistics.Win.UltraWinToolbars
             var menu = new ContextMenuStrip();
             manager?.OnBeforeToolDropdown(this);
             FillItems(menu.Items, manager);
-            menu.Closed += (s, e) => manager?.OnAfterToolCloseup(this);
+            menu.Closed += (s, e) => RaiseCloseup(manager);
             menu.Show(owner, location);
         }
 
@@ -128,7 +137,7 @@ namespace Infragistics.Win.UltraWinToolbars
             var item = new ToolStripMenuItem(SharedProps.Caption ?? Key) { Name = Key, Enabled = SharedProps.Enabled, Image = SharedProps.Image };
             item.DropDownItems.Add(new ToolStripMenuItem());
             item.DropDownOpening += (s, e) => { manager?.OnBeforeToolDropdown(this); FillItems(item.DropDownItems, manager); };
-            item.DropDownClosed += (s, e) => manager?.OnAfterToolCloseup(this);
+            item.DropDownClosed += (s, e) => RaiseCloseup(manager);
             return item;
         }
     }

@@ -1,0 +1,60 @@
+using System.Windows.Forms;
+
+namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Panels.UploadQueue
+{
+    /// <summary>
+    /// The upload queue pane: shows the dictation being uploaded to the cloud with its
+    /// additional information, and the last conflict with the button that resolves it.
+    /// </summary>
+    internal class UploadQueuePanel : UserControl
+    {
+        private readonly Label m_lblCurrent = new Label { Dock = DockStyle.Top, AutoSize = false, Height = 20 };
+        private readonly Label m_lblAdditional = new Label { Dock = DockStyle.Top, AutoSize = false, Height = 20 };
+        private readonly Label m_lblConflict = new Label { Dock = DockStyle.Fill, AutoSize = false };
+        private readonly Button m_btnConflict = new Button { Dock = DockStyle.Bottom, Visible = false };
+
+        internal UploadQueuePanel()
+        {
+            Controls.Add(m_lblConflict);
+            Controls.Add(m_btnConflict);
+            Controls.Add(m_lblAdditional);
+            Controls.Add(m_lblCurrent);
+            m_btnConflict.Click += (s, e) => IsAborting = true;
+        }
+
+        /// <summary>Set when the user stopped the upload by the conflict button.</summary>
+        public bool IsAborting { get; private set; }
+
+        internal void ResetIsAborting()
+        {
+            IsAborting = false;
+        }
+
+        internal void SetConflictInfo(string sMessage, string sButtonText)
+        {
+            m_lblConflict.Text = sMessage ?? "";
+            m_btnConflict.Text = sButtonText ?? "";
+            m_btnConflict.Visible = sButtonText != null;
+        }
+
+        internal void ClearConflictInfo()
+        {
+            SetConflictInfo("", null);
+        }
+
+        public void SetProgressLabel(string sProgressLabel)
+        {
+            m_lblCurrent.Text = sProgressLabel ?? "";
+        }
+
+        internal void SetAdditionalInformationValue(string sValue)
+        {
+            m_lblAdditional.Text = sValue ?? "";
+        }
+
+        internal void ResetAdditionalInformationValue()
+        {
+            SetAdditionalInformationValue("");
+        }
+    }
+}
