@@ -1,5 +1,8 @@
+using System.Collections.Generic;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinTabControl;
+using Zentevik.GALNENIA.SpeechExec.Common.IDs;
+using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
 using Zentevik.GALNENIA.SpeechExec.UICommon.UIHelper;
 
 namespace Zentevik.GALNENIA.SpeechExec.UICommon.Controls
@@ -14,11 +17,76 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Controls
 
         protected ControlAccessHelper _controlAccessHelper;
 
+        /// <summary>The settings the panel shows and edits.</summary>
+        protected SettingsBase m_settObj;
+
+        /// <summary>The setting each control edits.</summary>
+        protected readonly Dictionary<Control, SettingID> m_hshCtlToSettID = new Dictionary<Control, SettingID>();
+
+        /// <summary>Controls an administrator may preset, with their labels and the controls
+        /// that follow them.</summary>
+        protected readonly List<Control> m_adminDefaultableControls = new List<Control>();
+
         public SettingsPanelBase()
         {
             panAll = new Panel();
             panAll.Name = "panAll";
             Controls.Add(panAll);
+        }
+
+        /// <summary>The help topic of the panel.</summary>
+        public virtual int HelpID
+        {
+            get { return 0; }
+        }
+
+        /// <summary>The settings the panel edits; setting them binds the controls to their IDs.</summary>
+        public virtual SettingsBase SettingsObject
+        {
+            get { return m_settObj; }
+            set
+            {
+                m_settObj = value;
+                m_hshCtlToSettID.Clear();
+                setSettIDsToControls();
+                m_adminDefaultableControls.Clear();
+                setAdminDefaultableControls();
+            }
+        }
+
+        /// <summary>Binds the panel's controls to their setting IDs (through setSettIDToCtl).</summary>
+        protected virtual void setSettIDsToControls()
+        {
+        }
+
+        /// <summary>Names the controls an administrator may preset.</summary>
+        protected virtual void setAdminDefaultableControls()
+        {
+        }
+
+        protected void setSettIDToCtl(SettingID id, Control ctl)
+        {
+            m_hshCtlToSettID[ctl] = id;
+        }
+
+        protected void storeAdminDefaultableControl(Control ctl)
+        {
+            m_adminDefaultableControls.Add(ctl);
+        }
+
+        protected void storeAdminDefaultableControl(Control ctl, Control label, Control[] dependentControls)
+        {
+            m_adminDefaultableControls.Add(ctl);
+        }
+
+        protected void storeAdminDefaultableControl(Control ctl, Control[] lockedControls, Control lockIconOwner, Control[] dependentControls)
+        {
+            m_adminDefaultableControls.Add(ctl);
+        }
+
+        protected void storeAdminDefaultableControl(Control ctl, Control[] lockedControls, Control lockIconOwner, Control[] dependentControls, Control label)
+        {
+            m_adminDefaultableControls.Add(ctl);
         }
 
         /// <summary>The tab control holding the pages; null for panels without pages.</summary>

@@ -14,5 +14,8 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Forms
         /// The help topic of the window.
         /// </summary>
         public int HelpID { get; set; }
+
+        /// <summary>The help system the window opens its topic with.</summary>
+        public object HelpWrapperObject { get; set; }
     }
 }

@@ -3,11 +3,34 @@ using System.Windows.Forms;
 namespace Zentevik.GALNENIA.SpeechExec.UICommon.Forms
 {
     /// <summary>
-    /// A main window that can be minimized away and brought back: restoring puts it back to its
-    /// normal size, activating shows it in front.
+    /// A main window that can be minimized away to its tray icon and brought back: restoring puts
+    /// it back to its normal size, activating shows it in front.
     /// </summary>
     public class SpecialMinimizableForm : FrmSpecialRestorable
     {
+        /// <summary>The window's tray icon; a double click on it brings the window back.</summary>
+        protected TrayIconWrapper m_trayIconWrapper = new TrayIconWrapper();
+
+        public SpecialMinimizableForm()
+        {
+            m_trayIconWrapper.IconDoubleClick += (s, e) => activateWindow();
+        }
+
+        /// <summary>Shows the tray icon with the window's icon and title.</summary>
+        protected override void OnShown(System.EventArgs e)
+        {
+            base.OnShown(e);
+            m_trayIconWrapper.Icon = Icon;
+            m_trayIconWrapper.Text = Text;
+            m_trayIconWrapper.Visible = true;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) m_trayIconWrapper.Dispose();
+            base.Dispose(disposing);
+        }
+
         /// <summary>Brings a minimized window back to its normal size.</summary>
         public virtual void restoreSizeFromUserLocalPreferences()
         {

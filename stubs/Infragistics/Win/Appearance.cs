@@ -89,8 +89,11 @@ namespace Infragistics.Win
     public class ValueListItem
     {
         public ValueListItem(object dataValue, string displayText) { DataValue = dataValue; DisplayText = displayText; }
+        public ValueListItem(object dataValue, string displayText, object listObject) : this(dataValue, displayText) { ListObject = listObject; }
         public object DataValue { get; }
         public string DisplayText { get; }
+        /// <summary>The bound list's object the item shows, if it comes from a data source.</summary>
+        public object ListObject { get; }
     }
 
     public class ValueListItemsCollection : List<ValueListItem>

@@ -31,7 +31,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms.NotificationDialogs
         /// <summary>
         /// Receives the setting IDs of one changed group with their new values.
         /// </summary>
-        internal Action<Dictionary<IDs.SettingID, Boolean>> NotificationSettingChanged;
+        internal Action<Dictionary<Common.IDs.SettingID, Boolean>> NotificationSettingChanged;
 
         #endregion Fields
 
@@ -658,7 +658,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms.NotificationDialogs
 
         private void ctxNotificationSettingChanged(object sender, System.EventArgs e)
         {
-            Dictionary<IDs.SettingID, Boolean> itemsToSet = new Dictionary<IDs.SettingID,Boolean>();
+            Dictionary<Common.IDs.SettingID, Boolean> itemsToSet = new Dictionary<Common.IDs.SettingID,Boolean>();
 
             if (sender.Equals(ctxMenuItemDisplayVisualNotification) || sender.Equals(ctxMenuItemDisplayVisualNotificationForHighPriority))
             {

@@ -11,6 +11,7 @@ namespace Infragistics.Win
 namespace Infragistics.Win.UltraWinMaskedEdit
 {
     public enum MaskMode { Raw, IncludeLiterals, IncludePromptChars, IncludeBoth }
+    public enum MaskedEditTabNavigation { NextSection, NextControl }
 }
 
 namespace Infragistics.Win.UltraWinEditors
@@ -20,6 +21,9 @@ namespace Infragistics.Win.UltraWinEditors
         public Appearance Appearance { get; set; } = new Appearance();
         public Infragistics.Win.UltraWinMaskedEdit.MaskMode MaskDisplayMode { get; set; }
         public char PromptChar { get; set; }
+        public Infragistics.Win.UltraWinMaskedEdit.MaskedEditTabNavigation TabNavigation { get; set; }
+        public string StyleLibraryName { get; set; }
+        public string StyleSetName { get; set; }
         public ButtonDisplayStyle SpinButtonDisplayStyle { get; set; }
 
         public new object Value

@@ -6,7 +6,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Panels.UploadQueue
     /// The upload queue pane: shows the dictation being uploaded to the cloud with its
     /// additional information, and the last conflict with the button that resolves it.
     /// </summary>
-    internal class UploadQueuePanel : UserControl
+    public class UploadQueuePanel : UserControl
     {
         private readonly Label m_lblCurrent = new Label { Dock = DockStyle.Top, AutoSize = false, Height = 20 };
         private readonly Label m_lblAdditional = new Label { Dock = DockStyle.Top, AutoSize = false, Height = 20 };

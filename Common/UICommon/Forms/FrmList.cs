@@ -1,0 +1,33 @@
+using System.Windows.Forms;
+
+namespace Zentevik.GALNENIA.SpeechExec.UICommon.Forms
+{
+    /// <summary>A dialog that lets the user pick one entry of a list, with OK and Cancel.</summary>
+    public class FrmList : FrmBase
+    {
+        protected ListBox listBox;
+
+        public FrmList()
+        {
+            listBox = new ListBox { Dock = DockStyle.Fill, Name = "listBox" };
+            Button ok = new Button { Text = "OK", DialogResult = DialogResult.OK };
+            Button cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
+            FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 36 };
+            buttons.Controls.Add(cancel);
+            buttons.Controls.Add(ok);
+            Controls.Add(listBox);
+            Controls.Add(buttons);
+            AcceptButton = ok;
+            CancelButton = cancel;
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            StartPosition = FormStartPosition.CenterParent;
+            MinimizeBox = MaximizeBox = false;
+        }
+
+        /// <summary>The entry picked (null if none).</summary>
+        public object SelectedItem
+        {
+            get { return listBox.SelectedItem; }
+        }
+    }
+}
