@@ -135,6 +135,19 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
                 m_TM.Tools[sToolKey].SharedProps.Caption = getCaption(sToolKey);
         }
 
+        /// <summary>Shows (bShow) or removes the text after the functionality's menu entry.</summary>
+        internal static void setStateToolAdditionalText(FunctionalityID funcID, string sText, bool bShow)
+        {
+            setStateToolAdditionalText(funcID.ID, bShow ? sText : "");
+        }
+
+        /// <summary>Enables or disables the functionality's menu entry alone.</summary>
+        internal static void setStateToolEnabledState(FunctionalityID funcID, bool bEnabled)
+        {
+            if (m_TM != null && m_TM.Tools.Exists(funcID.ID))
+                m_TM.Tools[funcID.ID].SharedProps.Enabled = bEnabled;
+        }
+
         #region private
 
         private static PopupMenuTool getOrCreatePopup(string sKey)

@@ -46,12 +46,10 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controls
             get { return SelectedRows.Count > 0 ? SelectedRows[0] : null; }
         }
 
-        /// <summary>The cell clicked last within the selected row, or null.</summary>
-        internal UltraGridCell SelectedCell { get; private set; }
-
-        internal DataRow SelectedDataRow
+        /// <summary>The cell clicked last, or null.</summary>
+        internal UltraGridCell SelectedCell
         {
-            get { return getDataRowOfGridRow(SelectedRow); }
+            get { return ActiveCell; }
         }
 
         internal DataRow SelectedCellsDataRow
@@ -157,13 +155,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controls
         {
             if (row == null) return;
             if (redraw) Invalidate();
-        }
-
-        protected override void OnMouseDown(MouseEventArgs e)
-        {
-            base.OnMouseDown(e);
-            CellUIElement element = CellElementFromPoint(e.Location);
-            SelectedCell = element == null ? null : element.Cell;
         }
 
         protected override void OnMouseUp(MouseEventArgs e)

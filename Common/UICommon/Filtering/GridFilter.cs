@@ -14,7 +14,7 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Filtering
 
         public FilterLogicalOperatorEnum LogicalOperator { get; set; }
 
-        public List<GridFilterItem> FilterItems { get; set; } = new List<GridFilterItem>();
+        public GridFilterItem[] FilterItems { get; set; } = new GridFilterItem[0];
 
         /// <summary>The filter as a DataView row filter expression ("" without criteria).</summary>
         public string ToFilterString()
@@ -32,7 +32,7 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Filtering
             return new GridFilter
             {
                 LogicalOperator = logicalOperator,
-                FilterItems = items == null ? new List<GridFilterItem>() : items.ToList(),
+                FilterItems = items ?? new GridFilterItem[0],
                 Name = name,
                 Guid = guid
             };

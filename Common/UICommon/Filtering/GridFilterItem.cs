@@ -15,17 +15,17 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Filtering
         {
             UniqueID = uniqueID;
             ColumnName = columnName;
-            FilterOperator = filterOperator;
-            ComparisonValue = comparisonValue;
+            Operator = filterOperator;
+            Value = comparisonValue;
         }
 
         public string UniqueID { get; set; }
 
         public string ColumnName { get; set; }
 
-        public FilterOperatorEnum FilterOperator { get; set; }
+        public FilterOperatorEnum Operator { get; set; }
 
-        public string ComparisonValue { get; set; }
+        public string Value { get; set; }
 
         public enGridColumnDataTypes Datatype { get; set; }
 
@@ -33,8 +33,8 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Filtering
         public string ToFilterString()
         {
             string column = "[" + UniqueID + "]";
-            string value = FormatValue(ComparisonValue);
-            switch (FilterOperator)
+            string value = FormatValue(Value);
+            switch (Operator)
             {
                 case FilterOperatorEnum.IsEqualTo: return column + " = " + value;
                 case FilterOperatorEnum.NotEqual: return column + " <> " + value;

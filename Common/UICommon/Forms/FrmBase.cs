@@ -17,5 +17,11 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Forms
 
         /// <summary>The help system the window opens its topic with.</summary>
         public object HelpWrapperObject { get; set; }
+
+        /// <summary>Stores the window state, to be restored on the next start.</summary>
+        public void storeSizeToUserLocalPreferences()
+        {
+            UserSettings.LocalPreferencesManager.I?.storeFormState(this);
+        }
     }
 }

@@ -13,6 +13,7 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Forms
         private readonly PictureBox _picIcon = new PictureBox { Dock = DockStyle.Left, Width = 48, SizeMode = PictureBoxSizeMode.CenterImage };
         private readonly CheckBox _chkDisable = new CheckBox { Dock = DockStyle.Bottom, Visible = false };
         private readonly Button _btnOK = new Button { Text = "OK", DialogResult = DialogResult.OK, Dock = DockStyle.Right, Width = 90 };
+        private readonly Button _btnNo = new Button { Text = "No", DialogResult = DialogResult.No, Dock = DockStyle.Right, Width = 90, Visible = false };
         private Icon _icon;
 
         public FrmMessageWithDisableChk()
@@ -25,6 +26,7 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Forms
             Padding = new Padding(10);
             var bottom = new Panel { Dock = DockStyle.Bottom, Height = 30 };
             bottom.Controls.Add(_btnOK);
+            bottom.Controls.Add(_btnNo);
             Controls.Add(_lblMessage);
             Controls.Add(_picIcon);
             Controls.Add(_chkDisable);
@@ -43,6 +45,21 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Forms
         }
 
         public bool IsChecked => _chkDisable.Checked;
+
+        public bool CheckBoxChecked => _chkDisable.Checked;
+
+        /// <summary>OK alone, or Yes and No (the dialog result tells which was pressed).</summary>
+        public MessageBoxButtons MessageBoxButtons
+        {
+            get { return _btnOK.DialogResult == DialogResult.OK ? MessageBoxButtons.OK : MessageBoxButtons.YesNo; }
+            set
+            {
+                bool yesNo = value == MessageBoxButtons.YesNo;
+                _btnOK.Text = yesNo ? "Yes" : "OK";
+                _btnOK.DialogResult = yesNo ? DialogResult.Yes : DialogResult.OK;
+                _btnNo.Visible = yesNo;
+            }
+        }
 
         public new Icon Icon
         {

@@ -5,32 +5,67 @@ using System.Windows.Forms;
 namespace Zentevik.GALNENIA.SpeechExec.UICommon.Forms
 {
     /// <summary>
-    /// A notification window shown above the taskbar's corner without taking the focus; with
-    /// AutomaticallyClose it closes itself ShowBeforeFadeOut milliseconds after being shown.
+    /// A notification window shown above the taskbar's corner without taking the focus: a title
+    /// bar with icon, title, context menu button and close button. With AutomaticallyClose it
+    /// fades out (FadeOutStep steps over FadeOutDuration ms) ShowBeforeFadeOut ms after being shown.
     /// </summary>
     public class FrmNotifyWindowBase : FrmBase
     {
         private readonly Timer _closeTimer = new Timer();
+        private readonly Timer _fadeTimer = new Timer();
+
+        protected Panel panTitleBar;
+        protected PictureBox pictIcon;
+        protected Label lblTitle;
+        protected TitleBarButton panContextMenuButton;
+        protected TitleBarButton panCloseButton;
+
+        /// <summary>Raised when the title bar's menu button is clicked.</summary>
+        public event EventHandler ContextMenuButtonClick;
 
         public FrmNotifyWindowBase()
         {
-            FormBorderStyle = FormBorderStyle.FixedToolWindow;
+            FormBorderStyle = FormBorderStyle.None;
             ShowInTaskbar = false;
             TopMost = true;
             StartPosition = FormStartPosition.Manual;
-            _closeTimer.Tick += (s, e) => { _closeTimer.Stop(); Close(); };
+
+            panTitleBar = new Panel { Dock = DockStyle.Top, Height = 24, Name = "panTitleBar" };
+            pictIcon = new PictureBox { Dock = DockStyle.Left, Width = 24, SizeMode = PictureBoxSizeMode.CenterImage, Name = "pictIcon" };
+            lblTitle = new Label { Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleLeft, Name = "lblTitle" };
+            panContextMenuButton = new TitleBarButton { Dock = DockStyle.Right, Width = 24, Name = "panContextMenuButton" };
+            panCloseButton = new TitleBarButton { Dock = DockStyle.Right, Width = 24, Name = "panCloseButton" };
+            panTitleBar.Controls.Add(lblTitle);
+            panTitleBar.Controls.Add(pictIcon);
+            panTitleBar.Controls.Add(panContextMenuButton);
+            panTitleBar.Controls.Add(panCloseButton);
+            Controls.Add(panTitleBar);
+
+            panContextMenuButton.Click += (s, e) => ContextMenuButtonClick?.Invoke(this, e);
+            panCloseButton.Click += (s, e) => Close();
+            _closeTimer.Tick += (s, e) => { _closeTimer.Stop(); _fadeTimer.Interval = Math.Max(1, (int)(FadeOutDuration / Math.Max(1, FadeOutStep))); _fadeTimer.Start(); };
+            _fadeTimer.Tick += onFadeTick;
         }
 
         public bool AutomaticallyClose { get; set; }
 
-        /// <summary>Milliseconds the window stays before it closes by itself.</summary>
+        /// <summary>Milliseconds the window stays before it fades out.</summary>
         public int ShowBeforeFadeOut { get; set; } = 5000;
+
+        /// <summary>Milliseconds the fading takes.</summary>
+        public double FadeOutDuration { get; set; } = 1000;
+
+        /// <summary>Number of steps of the fading.</summary>
+        public int FadeOutStep { get; set; } = 10;
+
+        /// <summary>The window's opacity while shown.</summary>
+        public double MaxTransparency { get; set; } = 1.0;
 
         /// <summary>The window's heading.</summary>
         public string Title
         {
-            get { return Text; }
-            set { Text = value; }
+            get { return lblTitle.Text; }
+            set { lblTitle.Text = value; Text = value; }
         }
 
         protected override bool ShowWithoutActivation => true;
@@ -38,6 +73,7 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Forms
         protected override void OnShown(EventArgs e)
         {
             base.OnShown(e);
+            Opacity = MaxTransparency;
             Rectangle area = Screen.PrimaryScreen.WorkingArea;
             Location = new Point(area.Right - Width, area.Bottom - Height);
             if (AutomaticallyClose && ShowBeforeFadeOut > 0)
@@ -47,10 +83,32 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Forms
             }
         }
 
+        private void onFadeTick(object sender, EventArgs e)
+        {
+            Opacity -= MaxTransparency / Math.Max(1, FadeOutStep);
+            if (Opacity > 0.01) return;
+            _fadeTimer.Stop();
+            Close();
+        }
+
         protected override void Dispose(bool disposing)
         {
-            if (disposing) _closeTimer.Dispose();
+            if (disposing)
+            {
+                _closeTimer.Dispose();
+                _fadeTimer.Dispose();
+            }
             base.Dispose(disposing);
+        }
+
+        /// <summary>A flat button of the title bar showing its background image.</summary>
+        public class TitleBarButton : Panel
+        {
+            /// <summary>Draws the button again in its normal (not hot) look.</summary>
+            public void ResetAndRedraw()
+            {
+                Invalidate();
+            }
         }
     }
 }

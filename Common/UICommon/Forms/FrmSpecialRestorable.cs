@@ -23,6 +23,14 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Forms
             }
         }
 
+        /// <summary>Shows the window again at its normal size.</summary>
+        public void RestoreWindow()
+        {
+            if (!Visible) Show();
+            if (WindowState == FormWindowState.Minimized) WindowState = FormWindowState.Normal;
+            Activate();
+        }
+
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
             if (WindowState == FormWindowState.Normal)

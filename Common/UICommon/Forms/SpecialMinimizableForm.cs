@@ -11,6 +11,12 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Forms
         /// <summary>The window's tray icon; a double click on it brings the window back.</summary>
         protected TrayIconWrapper m_trayIconWrapper = new TrayIconWrapper();
 
+        /// <summary>The window state to go back to when the window is shown again.</summary>
+        protected FormWindowState m_prevWindowState = FormWindowState.Normal;
+
+        /// <summary>Whether the window keeps its taskbar button while minimized.</summary>
+        protected bool m_bShowInTaskbarWhenMinimized = true;
+
         public SpecialMinimizableForm()
         {
             m_trayIconWrapper.IconDoubleClick += (s, e) => activateWindow();
@@ -29,6 +35,23 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Forms
         {
             if (disposing) m_trayIconWrapper.Dispose();
             base.Dispose(disposing);
+        }
+
+        /// <summary>Removes the data bindings of the control and all controls in it.</summary>
+        protected void clearChildBindings(Control control)
+        {
+            control.DataBindings.Clear();
+            foreach (Control child in control.Controls)
+            {
+                clearChildBindings(child);
+            }
+        }
+
+        protected override void OnResize(System.EventArgs e)
+        {
+            base.OnResize(e);
+            if (WindowState == FormWindowState.Minimized) ShowInTaskbar = m_bShowInTaskbarWhenMinimized;
+            else if (!ShowInTaskbar) ShowInTaskbar = true;
         }
 
         /// <summary>Brings a minimized window back to its normal size.</summary>

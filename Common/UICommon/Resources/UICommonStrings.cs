@@ -35,6 +35,11 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Resources
             get { return ResourceManager.GetString("MESSAGE_ERROR_FOOTCONTROL_WIZARD_NOT_SUPPORTED_UNDER_CITRIX_TS", resourceCulture); }
         }
 
+        public static string FILTER_QUICK_FILTER
+        {
+            get { return ResourceManager.GetString("FILTER_QUICK_FILTER", resourceCulture); }
+        }
+
         public static string TEXT_CANCEL
         {
             get { return ResourceManager.GetString("TEXT_CANCEL", resourceCulture); }

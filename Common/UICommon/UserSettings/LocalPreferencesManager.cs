@@ -4,6 +4,10 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml;
+using System.Windows.Forms;
+using Infragistics.Win.UltraWinGrid;
+using Zentevik.GALNENIA.SpeechExec.UICommon.Controls.Filtering;
+using Zentevik.GALNENIA.SpeechExec.UICommon.Filtering;
 
 namespace Zentevik.GALNENIA.SpeechExec.UICommon.UserSettings
 {
@@ -95,6 +99,92 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.UserSettings
         {
             m_values[DO_NOT_SHOW_TEASERS] = XmlConvert.ToString(true);
         }
+
+        #region grid columns
+
+        /// <summary>Stores the grid's column order (by visible position) and its hidden columns.</summary>
+        public void storeGridColumnSettings(UltraGrid grid, string gridType)
+        {
+            if (grid.DisplayLayout.Bands.Count == 0) return;
+            var columns = grid.DisplayLayout.Bands[0].Columns.OrderBy(c => c.Header.VisiblePosition).ToList();
+            m_values["GridColumns|" + gridType + "|Order"] = string.Join(",", columns.Select(c => c.Key));
+            m_values["GridColumns|" + gridType + "|Hidden"] = string.Join(",", columns.Where(c => c.Hidden).Select(c => c.Key));
+        }
+
+        public bool areGridColumnsStored()
+        {
+            return m_values.Keys.Any(k => k.StartsWith("GridColumns|", StringComparison.Ordinal));
+        }
+
+        /// <summary>Puts the grid's columns in the order and hidden state given (comma separated
+        /// keys), else in the stored ones; false when neither is there.</summary>
+        public bool loadGridColumnSettings(UltraGrid grid, string gridType, string sOrder, string sHidden)
+        {
+            string storedOrder, storedHidden;
+            m_values.TryGetValue("GridColumns|" + gridType + "|Order", out storedOrder);
+            m_values.TryGetValue("GridColumns|" + gridType + "|Hidden", out storedHidden);
+            string order = string.IsNullOrEmpty(sOrder) ? storedOrder : sOrder;
+            string hidden = string.IsNullOrEmpty(sOrder) && string.IsNullOrEmpty(sHidden) ? storedHidden : sHidden;
+            if (order == null || grid.DisplayLayout.Bands.Count == 0) return false;
+            ColumnsCollection columns = grid.DisplayLayout.Bands[0].Columns;
+            int position = 0;
+            foreach (string key in order.Split(','))
+            {
+                if (columns.Exists(key)) columns[key].Header.VisiblePosition = position++;
+            }
+            var hiddenKeys = new HashSet<string>((hidden ?? "").Split(','));
+            foreach (UltraGridColumn column in columns)
+            {
+                if (!order.Split(',').Contains(column.Key)) column.Header.VisiblePosition = position++;
+                column.Hidden = hiddenKeys.Contains(column.Key);
+            }
+            grid.Invalidate();
+            return true;
+        }
+
+        #endregion
+
+        #region window state, filtering, dictation properties
+
+        /// <summary>The window state stored for the form, else its current state.</summary>
+        public FormWindowState getStoredFormState(Form form)
+        {
+            string value;
+            return m_values.TryGetValue("FormState|" + form.Name, out value) ? (FormWindowState)Enum.Parse(typeof(FormWindowState), value) : form.WindowState;
+        }
+
+        public void storeFormState(Form form)
+        {
+            m_values["FormState|" + form.Name] = form.WindowState.ToString();
+        }
+
+        /// <summary>Stores whether the list is filtered for the role and by which filter.</summary>
+        public void storeFilteringInfo(int role, bool filterActive, GridFilter filter)
+        {
+            string key = "Filtering|" + role.ToString(CultureInfo.InvariantCulture);
+            m_values[key + "|Active"] = XmlConvert.ToString(filterActive);
+            if (filter == null) m_values.Remove(key + "|Filter");
+            else m_values[key + "|Filter"] = FilterList.Serialize(filter);
+        }
+
+        /// <summary>The stored filtering of the role, or null.</summary>
+        public FilteringInfo loadFilteringInfo(int role)
+        {
+            string key = "Filtering|" + role.ToString(CultureInfo.InvariantCulture);
+            string active, filter;
+            if (!m_values.TryGetValue(key + "|Active", out active)) return null;
+            m_values.TryGetValue(key + "|Filter", out filter);
+            return new FilteringInfo(XmlConvert.ToBoolean(active), filter == null ? null : FilterList.Deserialize<GridFilter>(filter));
+        }
+
+        /// <summary>The dictation properties the role hid in the properties dialog, or null.</summary>
+        public HiddenDictPropertiesInfo loadHiddenDictationPropertiesInfo(int role)
+        {
+            string value;
+            return m_values.TryGetValue("HiddenDictProps|" + role.ToString(CultureInfo.InvariantCulture), out value) ? new HiddenDictPropertiesInfo(value) : null;
+        }
+
+        #endregion
 
         private static string uiItemKey(int role, string uiItemID) => "UIItem|" + role.ToString(CultureInfo.InvariantCulture) + "|" + uiItemID;
 

@@ -19,6 +19,8 @@ namespace Infragistics.Win
     public enum DropDownStyle { Default, DropDown, DropDownList }
     public enum ToolTipDisplayStyle { Default, Standard, BalloonTip, Office2007, RichText }
     public enum VAlign { Default, Top, Middle, Bottom }
+    public enum ValueListDisplayStyle { Default, DisplayText, Picture, DisplayTextAndPicture }
+    public enum AutoCompleteMode { Default, None, Append, Suggest, SuggestAppend }
 
     public struct DefaultableInteger
     {
@@ -30,12 +32,15 @@ namespace Infragistics.Win
     {
         public DefaultableBoolean Underline { get; set; }
         public DefaultableBoolean Bold { get; set; }
+        public DefaultableBoolean Italic { get; set; }
+        public float SizeInPoints { get; set; }
 
         internal Font Apply(Font font)
         {
             FontStyle style = font.Style;
             if (Underline == DefaultableBoolean.True) style |= FontStyle.Underline;
             if (Bold == DefaultableBoolean.True) style |= FontStyle.Bold;
+            if (Italic == DefaultableBoolean.True) style |= FontStyle.Italic;
             return style == font.Style ? font : new Font(font, style);
         }
     }
@@ -49,6 +54,10 @@ namespace Infragistics.Win
         public Color BackColor2 { get => _backColor2; set { _backColor2 = value; ColorChanged?.Invoke(this, EventArgs.Empty); } }
         public Color ForeColor { get => _foreColor; set { _foreColor = value; ColorChanged?.Invoke(this, EventArgs.Empty); } }
         public Color ForeColorDisabled { get; set; } = Color.Empty;
+        public HAlign ImageHAlign { get; set; }
+        public VAlign ImageVAlign { get; set; }
+        public string TextHAlignAsString { get => TextHAlign.ToString(); set => TextHAlign = (HAlign)Enum.Parse(typeof(HAlign), value); }
+        public string TextVAlignAsString { get => TextVAlign.ToString(); set => TextVAlign = (VAlign)Enum.Parse(typeof(VAlign), value); }
         public Color BorderColor { get; set; } = Color.Empty;
         public VAlign TextVAlign { get; set; }
         public Image ImageBackground { get; set; }
@@ -94,6 +103,7 @@ namespace Infragistics.Win
         public string DisplayText { get; }
         /// <summary>The bound list's object the item shows, if it comes from a data source.</summary>
         public object ListObject { get; }
+        public override string ToString() => DisplayText;
     }
 
     public class ValueListItemsCollection : List<ValueListItem>
@@ -111,6 +121,7 @@ namespace Infragistics.Win
         public ValueList() { }
         public ValueList(string key) { Key = key; }
         public string Key { get; }
+        public ValueListDisplayStyle DisplayStyle { get; set; }
         public ValueListItemsCollection ValueListItems { get; } = new ValueListItemsCollection();
 
         /// <summary>The display text of the item whose value equals <paramref name="value"/>

@@ -27,6 +27,12 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms.DataSets
                 PrimaryKey = new[] { path };
             }
 
+            internal DataColumn AuthorColumn { get { return Columns["Author"]; } }
+            internal DataColumn CreatedColumn { get { return Columns["Created"]; } }
+            internal DataColumn AudioLengthColumn { get { return Columns["AudioLength"]; } }
+            internal DataColumn FilePathColumn { get { return Columns["FilePath"]; } }
+            internal DataColumn IsPriorityColumn { get { return Columns["IsPriority"]; } }
+
             internal DictationsRow this[int index] { get { return (DictationsRow)Rows[index]; } }
             internal int Count { get { return Rows.Count; } }
             internal DictationsRow NewDictationsRow() { return (DictationsRow)NewRow(); }

@@ -31,6 +31,15 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Forms.ProgressForms
 
         public bool ProgressBarVisible { get => _progressBar.Visible; set => _progressBar.Visible = value; }
 
+        public bool CancelButtonEnabled { get => _btnCancel.Enabled; set => _btnCancel.Enabled = value; }
+
+        /// <summary>Shows the text of the step in progress as the window's title.</summary>
+        public void SetProgressLabel(string progressLabel)
+        {
+            if (InvokeRequired) { BeginInvoke(new System.Action<string>(SetProgressLabel), progressLabel); return; }
+            Text = progressLabel;
+        }
+
         protected override void DoEnd()
         {
             Close();

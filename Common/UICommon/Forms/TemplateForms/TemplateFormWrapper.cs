@@ -37,6 +37,12 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Forms.TemplateForms
         /// <summary>
         /// Makes the button look like a link: flat, without border, blue text.
         /// </summary>
+        /// <summary>The link look of the 2019 style (the same flat link look).</summary>
+        public void InitLinkButtonAppearance2019(UltraButton button)
+        {
+            InitLinkButtonAppearance(button);
+        }
+
         public void InitLinkButtonAppearance(UltraButton button)
         {
             button.FlatStyle = FlatStyle.Flat;

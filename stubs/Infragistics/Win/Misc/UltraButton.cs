@@ -10,7 +10,18 @@ namespace Infragistics.Win.Misc
 
         public UltraButton() { _appearance = new ButtonAppearance(this); }
 
-        public new Appearance Appearance => _appearance;
+        /// <summary>The button's look; an assigned appearance gives its image and colors.</summary>
+        public new Appearance Appearance
+        {
+            get => _appearance;
+            set
+            {
+                if (value == null) return;
+                _appearance.Image = value.Image;
+                _appearance.BackColor = value.BackColor;
+                _appearance.ForeColor = value.ForeColor;
+            }
+        }
 
         private sealed class ButtonAppearance : Appearance
         {

@@ -62,4 +62,7 @@ namespace Infragistics.Win.Misc
 namespace Infragistics.Win.Layout
 {
     public enum DefaultableFlowLayoutAlignment { Default, Near, Center, Far }
+    public enum GridBagLayoutAllowSpanSizing { Default, None, AllowAll, AllowSpanSizingOnly }
+    public enum GridBagLayoutAllowMoving { Default, None, AllowAll }
+    public enum LabelPosition { Default, None, Top, Left, Right, Bottom, LabelOnly }
 }

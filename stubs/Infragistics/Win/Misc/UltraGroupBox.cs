@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace Infragistics.Win.Misc
 {
-    public enum GroupBoxBorderStyle { Default, None, Rectangular3D, RectangularSolid, RectangularInset, HeaderSolid }
+    public enum GroupBoxBorderStyle { Default, None, Rectangular3D, RectangularSolid, RectangularInset, HeaderSolid, RoundedSolid }
     public enum GroupBoxViewStyle { Default, Standard, XP, Office2003, Office2007, VisualStudio2005 }
 
     public class ContentPadding
@@ -20,6 +20,7 @@ namespace Infragistics.Win.Misc
         public GroupBoxViewStyle ViewStyle { get; set; }
         public string StyleLibraryName { get; set; }
         public string StyleSetName { get; set; }
+        public Appearance Appearance { get; set; } = new Appearance();
         public ContentPadding ContentPadding { get; } = new ContentPadding();
         public void BeginInit() { }
         public void EndInit() { }

@@ -24,6 +24,7 @@ namespace Infragistics.Win.Misc
         }
 
         private void Appearance_ColorChanged(object sender, System.EventArgs e) => Invalidate();
+        public UIElementBorderStyle BorderStyleOuter { get; set; }
         public string StyleLibraryName { get; set; }
         public string StyleSetName { get; set; }
 

@@ -7,5 +7,7 @@ namespace Infragistics.Win.UltraWinEditors
     {
         public System.Drawing.Color BorderShadowColor { get; set; }
         public new UIElementBorderStyle BorderStyle { get; set; }
+        public void BeginInit() { }
+        public void EndInit() { }
     }
 }

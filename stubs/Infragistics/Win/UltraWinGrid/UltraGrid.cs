@@ -33,6 +33,54 @@ namespace Infragistics.Win.UltraWinGrid
     public enum ButtonDisplayStyle { Default, Always, OnMouseEnter, OnCellActivate, OnRowActivate }
     public enum ColumnAutoSizeMode { Default, None, VisibleRows, SiblingRowsOnly, AllRowsInBand }
     public enum PerformAutoSizeType { None, VisibleRows, AllRowsInBand }
+    public enum AllowColSizing { Default, None, Free, Synchronized }
+    public enum AllowColSwapping { Default, NotAllowed, WithinBand, WithinGroup }
+    public enum AllowGroupMoving { Default, NotAllowed, WithinBand, WithinGroup }
+    public enum AllowGroupSwapping { Default, NotAllowed, WithinBand, WithinGroup }
+    public enum AllowMultiCellOperation { Default, None, Copy, Cut, Paste, All }
+    public enum AllowRowSummaries { Default, False, True, BasedOnDataType }
+    public enum RowLayoutSizing { Default, None, Horizontal, Vertical, Both }
+    public enum RowConnectorStyle { Default, None, Dotted, Dashed, Solid, Inset, Raised }
+    public enum Scrollbars { Default, None, Horizontal, Vertical, Both, Automatic }
+    public enum TabNavigation { NextCell, NextControl, NextControlOnLastCell }
+    public enum ExcludeFromColumnChooser { Default, True, False }
+    public enum FixedHeaderIndicator { Default, None, Button, InSwapDropDown }
+    public enum RowLayoutStyle { None, ColumnLayout, GroupLayout }
+    public enum RowLayoutColumnInfoContext { Column, Group }
+
+    /// <summary>Where a column sits in a row layout (kept; the stand-in grid shows one line per row).</summary>
+    public class RowLayoutColumnInfo
+    {
+        public RowLayoutColumnInfo() { }
+        public RowLayoutColumnInfo(RowLayoutColumnInfoContext context, string key, int index, DefaultableBoolean visible) { Key = key; }
+        public string Key { get; }
+        public int OriginX { get; set; }
+        public int OriginY { get; set; }
+        public int SpanX { get; set; }
+        public int SpanY { get; set; }
+        public System.Drawing.Size PreferredCellSize { get; set; }
+        public System.Drawing.Size PreferredLabelSize { get; set; }
+        public Infragistics.Win.Layout.LabelPosition LabelPosition { get; set; }
+    }
+
+    /// <summary>A named arrangement of a band's columns; applying it makes it the band's layout.</summary>
+    public class RowLayout
+    {
+        public RowLayout(string key) { Key = key; }
+        public string Key { get; }
+        public RowLayoutStyle RowLayoutStyle { get; set; }
+        public List<RowLayoutColumnInfo> ColumnInfos { get; } = new List<RowLayoutColumnInfo>();
+        internal UltraGridBand Band { get; set; }
+        public void Apply() { if (Band != null) Band.RowLayoutStyle = RowLayoutStyle; }
+    }
+
+    public class RowLayoutsCollection : List<RowLayout>
+    {
+        private readonly UltraGridBand _band;
+        internal RowLayoutsCollection(UltraGridBand band) { _band = band; }
+        public RowLayout this[string key] => Find(l => l.Key == key);
+        public void AddRange(RowLayout[] layouts) { foreach (RowLayout l in layouts) { l.Band = _band; Add(l); } }
+    }
     #endregion
 
     #region Event args and handlers
@@ -123,6 +171,31 @@ namespace Infragistics.Win.UltraWinGrid
         public Appearance RowAppearance { get; set; } = new Appearance();
         public Appearance RowAlternateAppearance { get; set; } = new Appearance();
         public DefaultableBoolean RowSelectors { get; set; }
+        public DefaultableBoolean ActiveAppearancesEnabled { get; set; }
+        public int ActiveCellBorderThickness { get; set; }
+        public AllowColSizing AllowColSizing { get; set; }
+        public AllowColSwapping AllowColSwapping { get; set; }
+        public DefaultableBoolean AllowGroupBy { get; set; }
+        public AllowGroupMoving AllowGroupMoving { get; set; }
+        public AllowGroupSwapping AllowGroupSwapping { get; set; }
+        public AllowMultiCellOperation AllowMultiCellOperations { get; set; }
+        public DefaultableBoolean AllowRowFiltering { get; set; }
+        public Infragistics.Win.Layout.GridBagLayoutAllowSpanSizing AllowRowLayoutCellSpanSizing { get; set; }
+        public Infragistics.Win.Layout.GridBagLayoutAllowMoving AllowRowLayoutColMoving { get; set; }
+        public RowLayoutSizing AllowRowLayoutLabelSizing { get; set; }
+        public Infragistics.Win.Layout.GridBagLayoutAllowSpanSizing AllowRowLayoutLabelSpanSizing { get; set; }
+        public AllowRowSummaries AllowRowSummaries { get; set; }
+        public DefaultableBoolean AllowUpdate { get; set; }
+        public UIElementBorderStyle BorderStyleCell { get; set; }
+        public UIElementBorderStyle BorderStyleHeader { get; set; }
+        public ColumnAutoSizeMode ColumnAutoSizeMode { get; set; }
+        public DefaultableBoolean GroupByColumnsHidden { get; set; }
+        public SelectType SelectTypeCell { get; set; }
+        public SelectType SelectTypeCol { get; set; }
+        public SelectType SelectTypeGroupByRow { get; set; }
+        public Appearance SelectedCellAppearance { get; set; } = new Appearance();
+        public Appearance SelectedRowAppearance { get; set; } = new Appearance();
+        public Appearance ActiveRowAppearance { get; set; } = new Appearance();
     }
 
     public class GroupByBox
@@ -167,6 +240,12 @@ namespace Infragistics.Win.UltraWinGrid
         public Appearance Appearance { get; set; } = new Appearance();
         public UIElementBorderStyle BorderStyle { get; set; }
         public UltraWinScrollBar.ScrollBarLook ScrollBarLook { get; set; }
+        public System.Drawing.Color DefaultSelectedBackColor { get; set; }
+        public System.Drawing.Color DefaultSelectedForeColor { get; set; }
+        public RowConnectorStyle RowConnectorStyle { get; set; }
+        public Scrollbars Scrollbars { get; set; }
+        public TabNavigation TabNavigation { get; set; }
+        public bool UseFixedHeaders { get; set; }
     }
 
     public class BandsCollection : IEnumerable<UltraGridBand>
@@ -202,6 +281,12 @@ namespace Infragistics.Win.UltraWinGrid
         public bool GroupHeadersVisible { get; set; }
         public ColumnsCollection Columns { get; }
         public SortedColumnsCollection SortedColumns { get; }
+        public ExcludeFromColumnChooser ExcludeFromColumnChooser { get; set; }
+        public bool Expandable { get; set; } = true;
+        public UltraGridOverride Override { get; } = new UltraGridOverride();
+        public RowLayoutStyle RowLayoutStyle { get; set; }
+        private RowLayoutsCollection _rowLayouts;
+        public RowLayoutsCollection RowLayouts => _rowLayouts ?? (_rowLayouts = new RowLayoutsCollection(this));
         /// <summary>Columns named like a child relation show as child rows, not as cells.</summary>
         internal HashSet<string> ChapteredKeys { get; } = new HashSet<string>();
         /// <summary>The bound table; bound columns it lacks are not shown.</summary>
@@ -262,6 +347,9 @@ namespace Infragistics.Win.UltraWinGrid
     {
         public int VisiblePosition { get; set; }
         public string Caption { get; set; }
+        public Appearance Appearance { get; set; } = new Appearance();
+        public bool Fixed { get; set; }
+        public FixedHeaderIndicator FixedHeaderIndicator { get; set; }
     }
 
     public class UltraGridColumn
@@ -287,6 +375,11 @@ namespace Infragistics.Win.UltraWinGrid
         public ValueList ValueList { get; set; }
         public ButtonDisplayStyle ButtonDisplayStyle { get; set; }
         public ColumnAutoSizeMode AutoSizeMode { get; set; }
+        public Infragistics.Win.AutoCompleteMode AutoCompleteMode { get; set; }
+        public object DefaultCellValue { get; set; }
+        public string Format { get; set; }
+        public RowLayoutColumnInfo RowLayoutColumnInfo { get; } = new RowLayoutColumnInfo();
+        public bool TabStop { get; set; } = true;
         public void PerformAutoResize(PerformAutoSizeType type, bool includeHeader) { }
     }
     #endregion
@@ -311,8 +404,21 @@ namespace Infragistics.Win.UltraWinGrid
         public Appearance Appearance { get; set; }
         public bool Expanded { get => _expanded; set { _expanded = value; _grid.Invalidate(); } }
         private bool _expanded;
-        public bool Selected => _grid.Selected.Rows.Contains(this);
+        /// <summary>Whether the row is selected; setting it adds it to or removes it from the selection.</summary>
+        public bool Selected
+        {
+            get => _grid.Selected.Rows.Contains(this);
+            set
+            {
+                if (value == Selected) return;
+                if (value) _grid.Selected.Rows.List.Add(this); else _grid.Selected.Rows.List.Remove(this);
+                _grid.Invalidate();
+            }
+        }
         public void PerformAutoSize() => _grid.Invalidate();
+        /// <summary>The row's position among the rows shown.</summary>
+        public int VisibleIndex => _grid.Rows.List.IndexOf(this);
+        public UIElement GetUIElement() => new UIElement(null, _grid.RowBounds(this));
         internal UltraGrid Grid => _grid;
     }
 
@@ -341,6 +447,9 @@ namespace Infragistics.Win.UltraWinGrid
         internal UltraGridCell(UltraGridRow row, UltraGridColumn column) { Row = row; Column = column; }
         public UltraGridRow Row { get; }
         public UltraGridColumn Column { get; }
+        public bool Selected { get => Row.Selected; set { Row.Selected = value; } }
+        public string ToolTipText { get; set; }
+        public UIElement GetUIElement() => new UIElement(null, Row.Grid.RowBounds(Row));
 
         public object Value
         {
@@ -375,6 +484,8 @@ namespace Infragistics.Win.UltraWinGrid
     {
         internal readonly List<UltraGridRow> List = new List<UltraGridRow>();
         public int Count => List.Count;
+        /// <summary>Rows shown (the stand-in filters through its data view, so all of them).</summary>
+        public int FilteredInRowCount => List.Count;
         public UltraGridRow this[int index] => List[index];
         public IEnumerator<UltraGridRow> GetEnumerator() => List.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
@@ -613,6 +724,13 @@ namespace Infragistics.Win.UltraWinGrid
         }
 
         #region Layout and painting
+        /// <summary>The rectangle a row takes on screen (empty when scrolled out).</summary>
+        internal Rectangle RowBounds(UltraGridRow row)
+        {
+            int i = Lines().IndexOf(row) - (_scroll.Visible ? _scroll.Value : 0);
+            return i < 0 ? Rectangle.Empty : new Rectangle(0, Top0 + i * RowHeight, ClientSize.Width, RowHeight);
+        }
+
         private List<UltraGridRow> Lines()
         {
             _lines.Clear();

@@ -18,7 +18,7 @@ namespace Infragistics.Win.UltraWinTabs
 namespace Infragistics.Win.UltraWinTabControl
 {
     public enum ViewStyle { Default, Standard, Office2003, Office2007, VisualStudio2005 }
-    public enum UltraTabControlStyle { Default, VisualStudio2005, Wizard }
+    public enum UltraTabControlStyle { Default, VisualStudio2005, Wizard, Office2007Ribbon, Office2010 }
 
     public class SelectedTabChangedEventArgs : EventArgs
     {
@@ -36,6 +36,8 @@ namespace Infragistics.Win.UltraWinTabControl
 
     public class UltraTab
     {
+        public UltraTab() { }
+        public UltraTab(string key) { Key = key; }
         private UltraTabPageControl _page;
         public DefaultableBoolean AllowClosing { get; set; }
         public DefaultableBoolean AllowMoving { get; set; }

@@ -11,5 +11,10 @@ namespace SpeechExec.Core.UI.WinForms.Styling
         public static readonly Color WarningForeColorOnLightBackground = Color.FromArgb(232, 160, 0);
         public static readonly Color ProgressCompleteGreenColor = Color.FromArgb(46, 160, 67);
         public static readonly Color ErrorForeColorOnLightBackground = Color.FromArgb(200, 40, 40);
+        public static readonly Color SuccessForeColorOnLightBackground = Color.FromArgb(46, 160, 67);
+        public static readonly Color BorderColor = Color.FromArgb(204, 204, 204);
+        public static readonly Color PanelBackground = Color.FromArgb(245, 245, 245);
+        public static readonly Color PanelBackground2 = Color.FromArgb(235, 235, 235);
+        public static readonly Color FilteringMenuItemBackground = Color.FromArgb(255, 244, 204);
     }
 }
