@@ -48,9 +48,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             set { }
         }
 
-        internal WorklistGrid FileListGrid
+        internal FileListGrid FileListGrid
         {
-            get { return Grid; }
+            get { return Grid as FileListGrid; }
         }
 
         /// <summary>The dictation being worked on now (by dictate/transcribe), or "".</summary>

@@ -31,7 +31,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controls
         private readonly FilterPanel m_filterPanel = new FilterPanel();
         private readonly UploadQueuePanel m_uploadQueuePanel = new UploadQueuePanel();
         private RecognitionQueuePanel m_recognitionQueuePanel;
-        private WorklistGrid m_fileGrid = new WorklistGrid();
+        private FileListGrid m_fileGrid = new FileListGrid();
 
         internal WorklistDockContainer()
         {
@@ -87,7 +87,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controls
             get { return m_devicesTree; }
         }
 
-        internal WorklistGrid FileGrid
+        internal FileListGrid FileGrid
         {
             get { return m_fileGrid; }
         }
@@ -253,7 +253,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controls
             int index = Controls.GetChildIndex(m_fileGrid);
             Controls.Remove(m_fileGrid);
             m_fileGrid.Dispose();
-            m_fileGrid = new WorklistGrid();
+            m_fileGrid = new FileListGrid();
             m_fileGrid.Name = "FileGrid";
             m_fileGrid.Dock = DockStyle.Fill;
             Controls.Add(m_fileGrid);

@@ -62,11 +62,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controls
             get { return SelectedRows.Select(r => getDataRowOfGridRow(r)).Where(r => r != null).ToArray(); }
         }
 
-        internal DSFILELIST.DICTATIONRow SelectedDictationRow
-        {
-            get { return SelectedDataRow as DSFILELIST.DICTATIONRow; }
-        }
-
         /// <summary>Index of the first selected row among all rows, or -1.</summary>
         internal int FirstSelectedRowIndex
         {
@@ -148,13 +143,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controls
         internal void reapplySorting()
         {
             SetDataBinding(DataSource, DataMember);
-        }
-
-        /// <summary>Shows the row's dictation state in its look: bold while it is unread.</summary>
-        internal void UpdateRowAppearance(UltraGridRow row, DataRow dataRow, bool redraw)
-        {
-            if (row == null) return;
-            if (redraw) Invalidate();
         }
 
         protected override void OnMouseUp(MouseEventArgs e)

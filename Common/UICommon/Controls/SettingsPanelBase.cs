@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using Infragistics.Win.UltraWinTabControl;
 using Zentevik.GALNENIA.SpeechExec.Common.IDs;
 using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
+using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings.SettingItems;
 using Zentevik.GALNENIA.SpeechExec.UICommon.UIHelper;
 
 namespace Zentevik.GALNENIA.SpeechExec.UICommon.Controls
@@ -62,6 +63,31 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Controls
         /// <summary>Names the controls an administrator may preset.</summary>
         protected virtual void setAdminDefaultableControls()
         {
+        }
+
+        /// <summary>The role whose settings the panel edits.</summary>
+        protected virtual int SettingsRole
+        {
+            get { return 0; }
+        }
+
+        /// <summary>Writes each bound control's value into its setting of the settings object.</summary>
+        protected void transferSettingsFromControls()
+        {
+            if (m_settObj == null) return;
+            foreach (KeyValuePair<Control, SettingID> pair in m_hshCtlToSettID)
+            {
+                string value;
+                CheckBox checkBox = pair.Key as CheckBox;
+                RadioButton radioButton = pair.Key as RadioButton;
+                NumericUpDown number = pair.Key as NumericUpDown;
+                if (checkBox != null) value = checkBox.Checked.ToString();
+                else if (radioButton != null) value = radioButton.Checked.ToString();
+                else if (number != null) value = ((int)number.Value).ToString(System.Globalization.CultureInfo.InvariantCulture);
+                else value = pair.Key.Text;
+                SettingItemBase item = m_settObj.getItem(pair.Value, SettingsRole);
+                m_settObj.setItem(new SettingItemBase(pair.Value, SettingsRole, value, item != null && item.Locked));
+            }
         }
 
         protected void setSettIDToCtl(SettingID id, Control ctl)

@@ -5,8 +5,24 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Forms
     /// <summary>
     /// Base of the program's dialogs and windows.
     /// </summary>
+    /// <summary>Called for a control found by <see cref="FrmBase.enumerateControls"/>.</summary>
+    public delegate void DelControlEnumerate(Control control);
+
     public class FrmBase : Form
     {
+        /// <summary>Calls each handler for every control in the collection and in their children.</summary>
+        protected void enumerateControls(Control.ControlCollection controls, DelControlEnumerate[] handlers)
+        {
+            foreach (Control control in controls)
+            {
+                foreach (DelControlEnumerate handler in handlers)
+                {
+                    handler(control);
+                }
+                enumerateControls(control.Controls, handlers);
+            }
+        }
+
         /// <summary>Whether the form restores its saved size when first painted.</summary>
         public bool RestoreSizeInFirstPaint { get; set; } = true;
 

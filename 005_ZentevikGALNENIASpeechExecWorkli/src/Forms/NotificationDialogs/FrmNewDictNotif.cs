@@ -115,11 +115,11 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms.NotificationDialogs
         /// <summary>Initializing window styles.</summary>
         private void initializeCustomStyles2019()
         {
-            panMain.ForeColor = SpeechExec.Core.UI.WinForms.Styling.StyleConstants2019.ForeColor;
+            panMain.ForeColor = global::SpeechExec.Core.UI.WinForms.Styling.StyleConstants2019.ForeColor;
             lblSeparator.StyleSetName = "";
-            lblSeparator.Appearance.BorderColor = SpeechExec.Core.UI.WinForms.Styling.StyleConstants2019.BorderColor;
-            griDictations.DisplayLayout.Override.CellAppearance.ForeColor = SpeechExec.Core.UI.WinForms.Styling.StyleConstants2019.ForeColor;
-            llGotoWorklist.ForeColor = llStartTrans.ForeColor = SpeechExec.Core.UI.WinForms.Styling.StyleConstants2019.ForeColor;
+            lblSeparator.Appearance.BorderColor = global::SpeechExec.Core.UI.WinForms.Styling.StyleConstants2019.BorderColor;
+            griDictations.DisplayLayout.Override.CellAppearance.ForeColor = global::SpeechExec.Core.UI.WinForms.Styling.StyleConstants2019.ForeColor;
+            llGotoWorklist.ForeColor = llStartTrans.ForeColor = global::SpeechExec.Core.UI.WinForms.Styling.StyleConstants2019.ForeColor;
         }
 
         /// <summary>Initializing window styles.</summary>
@@ -138,7 +138,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms.NotificationDialogs
             };
             labels.ForEach(l =>
             {
-                l.ForeColor = SpeechExec.Core.UI.WinForms.Styling.StyleConstants2019.ForeColor;
+                l.ForeColor = global::SpeechExec.Core.UI.WinForms.Styling.StyleConstants2019.ForeColor;
             });
             this.ctx.BackColor = System.Drawing.Color.White;
             this.toolTipManager.ForeColor = System.Windows.Forms.Control.DefaultForeColor;
