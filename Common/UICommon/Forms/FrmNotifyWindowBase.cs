@@ -61,6 +61,13 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Forms
         /// <summary>The window's opacity while shown.</summary>
         public double MaxTransparency { get; set; } = 1.0;
 
+        /// <summary>The picture shown in the title bar.</summary>
+        public Image Image
+        {
+            get { return pictIcon.Image; }
+            set { pictIcon.Image = value; }
+        }
+
         /// <summary>The window's heading.</summary>
         public string Title
         {

@@ -79,7 +79,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms.NotificationDialogs
             lblNotifCriteria.Left = maxLeft + 5;
             lblNotifCriteria.Width = lblSuspendedValueLocal.Right - lblNotifCriteria.Left;
 
-            griDictations.DrawFilter = new UIHelper.InfragisticsControlNoFocusRectDrawFilter();
+            griDictations.DrawFilter = new UICommon.UIHelper.InfragisticsControlNoFocusRectDrawFilter();
 
             Infragistics.Win.ValueList valueListCreated = new Infragistics.Win.ValueList();
             valueListCreated.DisplayStyle = Infragistics.Win.ValueListDisplayStyle.Picture;
