@@ -40,6 +40,31 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Resources
             get { return ResourceManager.GetString("FILTER_QUICK_FILTER", resourceCulture); }
         }
 
+        public static string NEW_FOLDER_DISPLAY_NAME
+        {
+            get { return ResourceManager.GetString("NEW_FOLDER_DISPLAY_NAME", resourceCulture); }
+        }
+
+        public static string TITLE_CREATING_DRAGON_PROFILE
+        {
+            get { return ResourceManager.GetString("TITLE_CREATING_DRAGON_PROFILE", resourceCulture); }
+        }
+
+        public static string MESSAGE_BEFORE_CREATING_DRAGON_PROFILE
+        {
+            get { return ResourceManager.GetString("MESSAGE_BEFORE_CREATING_DRAGON_PROFILE", resourceCulture); }
+        }
+
+        public static string MESSAGE_UPDATEING_DRAGON_PROFILES
+        {
+            get { return ResourceManager.GetString("MESSAGE_UPDATEING_DRAGON_PROFILES", resourceCulture); }
+        }
+
+        public static string LABEL_USE_LOGGED_IN_USERNAME
+        {
+            get { return ResourceManager.GetString("LABEL_USE_LOGGED_IN_USERNAME", resourceCulture); }
+        }
+
         public static string TEXT_CANCEL
         {
             get { return ResourceManager.GetString("TEXT_CANCEL", resourceCulture); }

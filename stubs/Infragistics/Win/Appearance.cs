@@ -19,6 +19,7 @@ namespace Infragistics.Win
     public enum DropDownStyle { Default, DropDown, DropDownList }
     public enum ToolTipDisplayStyle { Default, Standard, BalloonTip, Office2007, RichText }
     public enum VAlign { Default, Top, Middle, Bottom }
+    public enum TextPlacement { Default, BelowText, RightOfImage, LeftOfImage }
     public enum ValueListDisplayStyle { Default, DisplayText, Picture, DisplayTextAndPicture }
     public enum AutoCompleteMode { Default, None, Append, Suggest, SuggestAppend }
 

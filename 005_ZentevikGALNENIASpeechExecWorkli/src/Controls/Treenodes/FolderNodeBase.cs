@@ -83,6 +83,14 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Treenodes
             if (!UseCustomImageSetter) determineImages();
         }
 
+        /// <summary>As refreshInfo(), with what is known of whether the folder exists (null: unknown).</summary>
+        internal void refreshInfo(bool? doesFolderExist)
+        {
+            if (doesFolderExist.HasValue) FolderContentsAvailable = doesFolderExist.Value;
+            if (!UseCustomImageSetter) determineImages(doesFolderExist);
+            refreshInfo();
+        }
+
         protected virtual void determineImages()
         {
         }

@@ -14,7 +14,6 @@ namespace Infragistics.Win.UltraWinToolbars
     public enum ToolDisplayStyle { Default, ImageOnlyOnToolbars, TextOnlyAlways, TextOnlyInMenus, ImageAndText, DefaultForToolType }
     public enum GrabHandleStyle { Default, None, Standard, Office2000, VisualStudio2005 }
     public enum DockedPosition { Top, Bottom, Left, Right, Floating }
-    public enum TextPlacement { Default, BelowText }
 
     public class OptionSet
     {
@@ -178,7 +177,7 @@ namespace Infragistics.Win.UltraWinToolbars
         public DefaultableBoolean AllowDockLeft { get; set; }
         public DefaultableBoolean AllowDockRight { get; set; }
         public DefaultableBoolean AllowHiding { get; set; }
-        public Infragistics.Win.UltraWinToolbars.TextPlacement CaptionPlacement { get; set; }
+        public Infragistics.Win.TextPlacement CaptionPlacement { get; set; }
         public ToolDisplayStyle ToolDisplayStyle { get; set; }
         public DefaultableBoolean FillEntireRow { get; set; }
         public GrabHandleStyle GrabHandleStyle { get; set; }
