@@ -324,6 +324,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
         internal void Initialize()
         {
             Trace.LogEnter("FrmWorkListMain", "Initialize");
+            FolderTreeController.initialize(dockContainer.FolderTree.Tree, dockContainer.DevicesTree.Tree);
             // Show/Hide the Folder/DPM-Trees according to settings
             foreach (DockableControlPane pane in dockContainer.DockManager.ControlPanes)
             {
@@ -716,6 +717,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
         {
             Trace.LogEnter("FrmWorkListMain", "initToolbar");
 
+            MainToolbarController.initialize(TM);
             MainToolbarController.RequestStateButtonCheckedState += new DelRequestStateButtonCheckedState(onRequestStateButtonCheckedState);
 
             UIItemInfo toolbarVisibleInfo = LocalPreferencesManager.I.loadUIItemInfo(RoleInfo.UserRoleAsInt, FunctionalityID.MNU_VIEW_TOOLBAR.LocalizationID);
