@@ -324,6 +324,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
         internal void Initialize()
         {
             Trace.LogEnter("FrmWorkListMain", "Initialize");
+            FolderTreeController.initialize(dockContainer.FolderTree.Tree, dockContainer.DevicesTree.Tree);
             // Show/Hide the Folder/DPM-Trees according to settings
             foreach (DockableControlPane pane in dockContainer.DockManager.ControlPanes)
             {
@@ -716,6 +717,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
         {
             Trace.LogEnter("FrmWorkListMain", "initToolbar");
 
+            MainToolbarController.initialize(TM);
             MainToolbarController.RequestStateButtonCheckedState += new DelRequestStateButtonCheckedState(onRequestStateButtonCheckedState);
 
             UIItemInfo toolbarVisibleInfo = LocalPreferencesManager.I.loadUIItemInfo(RoleInfo.UserRoleAsInt, FunctionalityID.MNU_VIEW_TOOLBAR.LocalizationID);
@@ -4098,7 +4100,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
             this.SB = new Infragistics.Win.UltraWinStatusBar.UltraStatusBar();
             this.dockContainer = new Zentevik.GALNENIA.SpeechExec.Worklist.Controls.WorklistDockContainer();
             this.wpfToolbarHost = new ElementHost();
-            this.mainToolbar = new Toolbar();
+            this.mainToolbar = new global::SpExec.Controls.Wpf.Toolbar.Toolbar();
             this.lblBottomSeparator = new Infragistics.Win.Misc.UltraLabel();
             this.TM.BeginInit();
             this.SuspendLayout();
@@ -4234,7 +4236,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
         private Infragistics.Win.UltraWinStatusBar.UltraStatusBar SB;
         private Zentevik.GALNENIA.SpeechExec.Worklist.Controls.WorklistDockContainer dockContainer;
         private System.Windows.Forms.Integration.ElementHost wpfToolbarHost;
-        private Toolbar mainToolbar;
+        private global::SpExec.Controls.Wpf.Toolbar.Toolbar mainToolbar;
         private Infragistics.Win.Misc.UltraLabel lblBottomSeparator;
         #endregion
     }

@@ -31,7 +31,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms.NotificationDialogs
         /// <summary>
         /// Receives the setting IDs of one changed group with their new values.
         /// </summary>
-        internal Action<Dictionary<IDs.SettingID, Boolean>> NotificationSettingChanged;
+        internal Action<Dictionary<Common.IDs.SettingID, Boolean>> NotificationSettingChanged;
 
         #endregion Fields
 
@@ -79,7 +79,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms.NotificationDialogs
             lblNotifCriteria.Left = maxLeft + 5;
             lblNotifCriteria.Width = lblSuspendedValueLocal.Right - lblNotifCriteria.Left;
 
-            griDictations.DrawFilter = new UIHelper.InfragisticsControlNoFocusRectDrawFilter();
+            griDictations.DrawFilter = new UICommon.UIHelper.InfragisticsControlNoFocusRectDrawFilter();
 
             Infragistics.Win.ValueList valueListCreated = new Infragistics.Win.ValueList();
             valueListCreated.DisplayStyle = Infragistics.Win.ValueListDisplayStyle.Picture;
@@ -115,11 +115,11 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms.NotificationDialogs
         /// <summary>Initializing window styles.</summary>
         private void initializeCustomStyles2019()
         {
-            panMain.ForeColor = SpeechExec.Core.UI.WinForms.Styling.StyleConstants2019.ForeColor;
+            panMain.ForeColor = global::SpeechExec.Core.UI.WinForms.Styling.StyleConstants2019.ForeColor;
             lblSeparator.StyleSetName = "";
-            lblSeparator.Appearance.BorderColor = SpeechExec.Core.UI.WinForms.Styling.StyleConstants2019.BorderColor;
-            griDictations.DisplayLayout.Override.CellAppearance.ForeColor = SpeechExec.Core.UI.WinForms.Styling.StyleConstants2019.ForeColor;
-            llGotoWorklist.ForeColor = llStartTrans.ForeColor = SpeechExec.Core.UI.WinForms.Styling.StyleConstants2019.ForeColor;
+            lblSeparator.Appearance.BorderColor = global::SpeechExec.Core.UI.WinForms.Styling.StyleConstants2019.BorderColor;
+            griDictations.DisplayLayout.Override.CellAppearance.ForeColor = global::SpeechExec.Core.UI.WinForms.Styling.StyleConstants2019.ForeColor;
+            llGotoWorklist.ForeColor = llStartTrans.ForeColor = global::SpeechExec.Core.UI.WinForms.Styling.StyleConstants2019.ForeColor;
         }
 
         /// <summary>Initializing window styles.</summary>
@@ -138,7 +138,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms.NotificationDialogs
             };
             labels.ForEach(l =>
             {
-                l.ForeColor = SpeechExec.Core.UI.WinForms.Styling.StyleConstants2019.ForeColor;
+                l.ForeColor = global::SpeechExec.Core.UI.WinForms.Styling.StyleConstants2019.ForeColor;
             });
             this.ctx.BackColor = System.Drawing.Color.White;
             this.toolTipManager.ForeColor = System.Windows.Forms.Control.DefaultForeColor;
@@ -658,7 +658,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms.NotificationDialogs
 
         private void ctxNotificationSettingChanged(object sender, System.EventArgs e)
         {
-            Dictionary<IDs.SettingID, Boolean> itemsToSet = new Dictionary<IDs.SettingID,Boolean>();
+            Dictionary<Common.IDs.SettingID, Boolean> itemsToSet = new Dictionary<Common.IDs.SettingID,Boolean>();
 
             if (sender.Equals(ctxMenuItemDisplayVisualNotification) || sender.Equals(ctxMenuItemDisplayVisualNotificationForHighPriority))
             {
