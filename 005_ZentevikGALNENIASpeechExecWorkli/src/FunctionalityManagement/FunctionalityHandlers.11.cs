@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Specialized;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Treenodes;
 using Zentevik.GALNENIA.SpeechExec.UICommon.Filtering;
 using Zentevik.GALNENIA.SpeechExec.UICommon.UserSettings;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
@@ -13,6 +14,46 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
     /// </summary>
     internal sealed partial class FunctionalityHandlers
     {
+        private const string THIS_CLASS_NAME = "FunctionalityHandlers";
+
+        /// <summary>Tells those waiting for it that a command has finished its processing.</summary>
+        private static void OnFunctionalityProcessingFinished()
+        {
+            FunctionalityProcessingFinished?.Invoke();
+        }
+
+        #region Refresh
+
+        /// <summary>
+        /// Refreshes the dictation list of the selected folder: with bReloadDS its data is read
+        /// again (from the cache or not), then the list and the folder's info are shown anew.
+        /// </summary>
+        internal static void refreshList(bool bReloadDS, bool? doesFolderExist, bool useCache = true)
+        {
+            refreshListInner(bReloadDS, doesFolderExist, useCache, true, true);
+        }
+
+        private static void refreshListInner(bool bReloadDS, bool? doesFolderExist, bool useCache, bool bRefreshDictationElements, bool bRefreshTreeElements)
+        {
+            Trace.LogEnter(THIS_CLASS_NAME, "refreshListInner", "{0} {1} {2}", bReloadDS, doesFolderExist, useCache);
+
+            FolderNodeBase selectedNode = FolderTreeController.SelectedFolderNode;
+            if (bReloadDS && selectedNode != null)
+            {
+                selectedNode.reload(useCache);
+            }
+            if (bRefreshDictationElements)
+            {
+                WLMainForm.refreshTreeNodeRelatedDictationElements(doesFolderExist);
+            }
+            if (bRefreshTreeElements)
+            {
+                WLMainForm.refreshTreeNodeRelatedElements(doesFolderExist);
+            }
+        }
+
+        #endregion
+
         #region Quick play
 
         /// <summary>Plays or stops the selected dictation without opening the player.</summary>
@@ -77,6 +118,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
         internal static void moveSelectedDictations() { throw new NotImplementedException("W10: move dictations to a folder"); }
         internal static void showImportDictationDialog() { throw new NotImplementedException("W10: import dictations"); }
 
+        // W8: the player for finished dictations.
+        internal static void openSimplePlayer(string sDictFileSpec, bool bStartPlayback) { throw new NotImplementedException("W8: simple player"); }
+
         // W19: help and column settings.
         internal static void showColumnSettingsDialog() { throw new NotImplementedException("W19: column settings"); }
         internal static void showHelpContents() { throw new NotImplementedException("W19: help contents"); }
@@ -84,6 +128,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
 
         // W16/W17: cloud backup and server recognition of synchronised dictations.
         internal static void backupEntireWebDriveFolder() { throw new NotImplementedException("W17: back up a cloud folder"); }
+        private static void RefreshWebDriveFolder(object threadParam) { throw new NotImplementedException("W17: refresh a cloud folder"); }
+        private static string[] DetermineRelevantSELiveFolderPaths(FolderNodeBase folderNode) { throw new NotImplementedException("W17: cloud folders of a folder node"); }
         internal static void SendSynchronizedSpeechLiveDictationsToSRQueue(string[] downloadedFiles, string[] deletedFiles, Guid syncId) { throw new NotImplementedException("W16: queue synchronised dictations for recognition"); }
 
         #endregion

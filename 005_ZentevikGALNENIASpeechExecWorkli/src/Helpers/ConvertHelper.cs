@@ -41,6 +41,18 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
             throw new NotImplementedException(NotYet);
         }
 
+        /// <summary>As above, the DS2 source deleted and no progress shown.</summary>
+        internal static string convertDS2ToDSSIfNeeded(string sDictFileSpec)
+        {
+            return convertDS2ToDSSIfNeeded(sDictFileSpec, true, false);
+        }
+
+        /// <summary>Each of the dictations as above; the specs in the same order.</summary>
+        internal static string[] convertDS2ToDSSIfNeeded(string[] arrDictFileSpecs, bool bDeleteSource, bool bShowProgress)
+        {
+            return Array.ConvertAll(arrDictFileSpecs, s => convertDS2ToDSSIfNeeded(s, bDeleteSource, bShowProgress));
+        }
+
         internal static ConvertToTempResult convertToTemp(string sSourceFileSpec, WAVEFORMATEX targetFormat)
         {
             throw new NotImplementedException(NotYet);
