@@ -1,6 +1,6 @@
 using Zentevik.GALNENIA.SpeechExec.Worklist.NewLic.Enums;
 
-namespace Zentevik.GALNENIA.SpeechExec.Worklist.NewLic.Licensing
+namespace Zentevik.GALNENIA.SpeechExec.Worklist.NewLic.Model
 {
     /// <summary>Maps the installed product type to the product name its keys are issued for.</summary>
     public class ExistingVersionsOfProducts
