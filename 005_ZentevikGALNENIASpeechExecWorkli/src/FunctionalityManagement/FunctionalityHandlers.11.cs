@@ -5,7 +5,12 @@ using Zentevik.GALNENIA.SpeechExec.UICommon.Filtering;
 using Zentevik.GALNENIA.SpeechExec.UICommon.UserSettings;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Forms;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Forms.FileOpDialogs;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Helpers;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Resources;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Workflow;
+using SpeechExec.Core.UI.WinForms.Dialogs;
 
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
 {
@@ -110,12 +115,58 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
 
         #endregion
 
+        #region Copy, move to a folder
+
+        internal static void copySelectedDictations()
+        {
+            Trace.LogEnter(THIS_CLASS_NAME, "copySelectedDictations");
+            copyOrMoveSelectedDictations(false, WLStrings.DESCRIPTION_COPY_DICTATIONS_TO_FOLDER);
+        }
+
+        internal static void moveSelectedDictations()
+        {
+            Trace.LogEnter(THIS_CLASS_NAME, "moveSelectedDictations");
+            copyOrMoveSelectedDictations(true, WLStrings.DESCRIPTION_MOVE_DICTATIONS_TO_FOLDER);
+        }
+
+        /// <summary>
+        /// Copies (or moves) the selected dictations into the folder the user picks, one after
+        /// the other until the user cancels, then shows the list anew.
+        /// </summary>
+        private static void copyOrMoveSelectedDictations(bool bMove, string sDescription)
+        {
+            string[] arrFileSpecs = FileListController.Instance.SelectedDictationFileSpecs;
+            if (arrFileSpecs == null || arrFileSpecs.Length == 0)
+            {
+                return;
+            }
+
+            string sTargetFolder;
+            using (FolderSelectDialog folderBrowserDialog = FolderDialogHelper.getFolderBrowserdialog(null, sDescription))
+            {
+                if (!folderBrowserDialog.ShowDialog(FormManager.I.TopMostForm) || string.IsNullOrWhiteSpace(folderBrowserDialog.SelectedPath))
+                {
+                    return;
+                }
+                sTargetFolder = folderBrowserDialog.SelectedPath;
+            }
+
+            foreach (string sDictFileSpec in arrFileSpecs)
+            {
+                if (WorkflowManager.copyFile(sDictFileSpec, sTargetFolder, true, bMove, enFileOpDialogResult.NONE, arrFileSpecs.Length > 1).UserAborted)
+                {
+                    break;
+                }
+            }
+            refreshWithDSReload();
+        }
+
+        #endregion
+
         #region Later jobs
 
         // W10: dictation file operations.
         internal static void convertSelectedDictations() { throw new NotImplementedException("W10: convert dictations"); }
-        internal static void copySelectedDictations() { throw new NotImplementedException("W10: copy dictations to a folder"); }
-        internal static void moveSelectedDictations() { throw new NotImplementedException("W10: move dictations to a folder"); }
         internal static void showImportDictationDialog() { throw new NotImplementedException("W10: import dictations"); }
 
         // W8: the player for finished dictations.

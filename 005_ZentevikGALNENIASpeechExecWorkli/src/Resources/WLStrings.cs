@@ -258,5 +258,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Resources
         internal static string MESSAGE_NO_VALID_LICENSE => ResourceManager.GetString("MESSAGE_NO_VALID_LICENSE", Culture);
         internal static string MESSAGE_WARNING_UNSUPPORTED_DEVICES => ResourceManager.GetString("MESSAGE_WARNING_UNSUPPORTED_DEVICES", Culture);
         internal static string MESSAGE_WARNING_DICTATION_USED_BY_SOMEONE_ELSE => ResourceManager.GetString("MESSAGE_WARNING_DICTATION_USED_BY_SOMEONE_ELSE", Culture);
+        internal static string DESCRIPTION_COPY_DICTATIONS_TO_FOLDER => ResourceManager.GetString("DESCRIPTION_COPY_DICTATIONS_TO_FOLDER", Culture);
+        internal static string DESCRIPTION_MOVE_DICTATIONS_TO_FOLDER => ResourceManager.GetString("DESCRIPTION_MOVE_DICTATIONS_TO_FOLDER", Culture);
     }
 }
