@@ -40,6 +40,9 @@ namespace SpeechRecognitionEngine
 
         public string ProfilesRoot { get; set; }
 
+        /// <summary>The engine's audio settings, shared by all who record or play through it.</summary>
+        public EngineAudio Audio { get; } = new EngineAudio();
+
         /// <summary>The profile that offline recognition uses; the first profile when not set.</summary>
         public string CurrentUser
         {
@@ -218,5 +221,13 @@ namespace SpeechRecognitionEngine
             if (!ProfileExists(profile)) throw new RecognitionEngineException("User profile not found: " + profile);
             return ProfilePath(profile);
         }
+    }
+
+    /// <summary>The engine's audio settings: recording volume and the preferred playback device.</summary>
+    public sealed class EngineAudio
+    {
+        public int GlobalWaveInVolume { get; set; }
+
+        public int PreferredWaveOutDeviceId { get; set; }
     }
 }

@@ -61,6 +61,16 @@ namespace SpExec.WebDrive.Client.Activation.ClientSettings
             get { return Settings != null && Settings.APPSETTINGS.GetSettingValue("WebDrive_RefreshWhileWorking", false); }
         }
 
+        public bool IsTranscriptionServiceEnabled
+        {
+            get { return Settings != null && Settings.APPSETTINGS.GetSettingValue("WebDrive_UseTranscriptionService", false); }
+        }
+
+        public bool IsVoiceRecognitionEnabled
+        {
+            get { return Settings != null && Settings.APPSETTINGS.GetSettingValue("WebDrive_UseVoiceRecognition", false); }
+        }
+
         public bool IsMultiSpeakersTranscriptionAvailable
         {
             get { return Settings != null && Settings.APPSETTINGS.GetSettingValue("WebDrive_MultiSpeakerTranscriptionEnabledInAccount", false); }

@@ -66,6 +66,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
     {
         #region private members
 
+        /// <summary>Dictations are analysed for speech recognition (settings transfer to and from devices).</summary>
+        internal const bool ANALYZE_FOR_SR_ENABLED = true;
+
         private static SRController m_I;
         private SMRecognizer m_smRec;
         private DragonRecognizer m_dragonRec;

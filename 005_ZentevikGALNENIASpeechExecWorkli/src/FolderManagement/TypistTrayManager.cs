@@ -26,7 +26,7 @@ using Zentevik.GALNENIA.SpeechExec.Common.IDs;
 using Zentevik.GALNENIA.SpeechExec.Core;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Forms.DataSets;
 using SpeechExec.Core.UI.WinForms.Forms;
-using SpeechExec.WebDrive.Client.Activation.ClientSettings;
+using SpExec.WebDrive.Client.Activation.ClientSettings;
 using Zentevik.GALNENIA.SpeechExec.Core.Extensions;
 using SpExec.WebDrive.Client;
 using CarouselTest;

@@ -139,7 +139,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive
                 {
                     if (progressCallback != null)
                     {
-                        progressCallback.SetProgressLabel(Resources.StoppingBackgroundSync);
+                        progressCallback.SetProgressLabel(SpExec.WebDrive.Client.Properties.Resources.StoppingBackgroundSync);
                     }
                     InterruptSynchronizationAndWaitForExit();
                 }
@@ -150,7 +150,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive
         {
             WebDriveThreadParamBase threadParam2 = (WebDriveThreadParamBase)threadParam;
             threadParam2.ProgressForm.Begin();
-            threadParam2.ProgressForm.SetProgressLabel(Resources.StoppingBackgroundSync);
+            threadParam2.ProgressForm.SetProgressLabel(SpExec.WebDrive.Client.Properties.Resources.StoppingBackgroundSync);
             InterruptSynchronizationAndWaitForExit();
             threadParam2.ProgressForm.End();
         }

@@ -54,5 +54,7 @@ namespace SpExec.WebDrive.Client.Properties {
         public static string ConnectingToWebDrive => ResourceManager.GetString("ConnectingToWebDrive", resourceCulture);
         
         public static string ErrorCouldNotConnectToSELiveServer => ResourceManager.GetString("ErrorCouldNotConnectToSELiveServer", resourceCulture);
+        
+        public static string StoppingBackgroundSync => ResourceManager.GetString("StoppingBackgroundSync", resourceCulture);
     }
 }

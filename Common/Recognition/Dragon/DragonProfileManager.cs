@@ -6,6 +6,15 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Dragon
 {
     public class DragonUser
     {
+        public DragonUser()
+        {
+        }
+
+        public DragonUser(string name)
+        {
+            Name = name;
+        }
+
         public string Name { get; set; }
     }
 

@@ -33,6 +33,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Dragon
         /// <summary>The profile opened in the engine for online recognition (W16: opening is not joined yet).</summary>
         public DragonProfile ActualDragonProfile { get; private set; }
 
+        /// <summary>The audio settings online recognition records and plays with.</summary>
+        public EngineAudio SmAudio { get; set; }
+
         public event Action<RecognitionState> DialogClosed;
 
         public event Action PlaybackStopped;

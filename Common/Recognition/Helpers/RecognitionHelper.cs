@@ -1,4 +1,5 @@
 using System;
+using SpeechRecognitionEngine;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Dragon;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition;
 
@@ -16,6 +17,12 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Helpers
             None,
             Record,
             PlayingDictation,
+        }
+
+        /// <summary>The recognition engine's audio settings.</summary>
+        public static EngineAudio SmAudio
+        {
+            get { return RecognitionEngine.Instance.Audio; }
         }
 
         public static bool IsOnlineRecognitionVisible { get; set; }

@@ -72,6 +72,14 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Resources
 
         public static string RECOGNITION_TABNAME => ResourceManager.GetString("RECOGNITION_TABNAME", Culture);
 
+        public static string SR_PROPERTY_USER_NAME => ResourceManager.GetString("SR_PROPERTY_USER_NAME", Culture);
+
+        public static string SR_PROPERTY_TOPIC => ResourceManager.GetString("SR_PROPERTY_TOPIC", Culture);
+
+        public static string SR_PROPERTY_DICTATION_SOURCE => ResourceManager.GetString("SR_PROPERTY_DICTATION_SOURCE", Culture);
+
+        public static string SR_PROPERTY_ROAMING_DIRECTORY => ResourceManager.GetString("SR_PROPERTY_ROAMING_DIRECTORY", Culture);
+
         public static string TEXT_GO_TO_SR_SETTINGS_PAGE => ResourceManager.GetString("TEXT_GO_TO_SR_SETTINGS_PAGE", Culture);
 
         public static string TEXT_SHOW_RECOGNITION_SETTINGS => ResourceManager.GetString("TEXT_SHOW_RECOGNITION_SETTINGS", Culture);

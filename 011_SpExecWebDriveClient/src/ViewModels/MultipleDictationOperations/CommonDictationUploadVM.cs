@@ -28,6 +28,16 @@ namespace SpExec.WebDrive.Client.ViewModels.MultipleDictationOperations
             throw new NotImplementedException("W17: the cloud server connection is not joined yet.");
         }
 
+        public bool AddDictationToUploadQueue(string dictationFilePath)
+        {
+            throw new NotImplementedException("W17: the cloud server connection is not joined yet.");
+        }
+
+        public bool AddDictationToUploadQueueWithNewName(string dictationFilePath, string newFileName)
+        {
+            throw new NotImplementedException("W17: the cloud server connection is not joined yet.");
+        }
+
         public bool UploadChangedDictation(string dictationFilePath, bool uploadAudio)
         {
             throw new NotImplementedException("W17: the cloud server connection is not joined yet.");
