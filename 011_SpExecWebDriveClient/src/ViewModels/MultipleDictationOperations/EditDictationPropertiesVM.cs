@@ -1,0 +1,30 @@
+using System;
+using SpExec.WebDrive.Client.Interfaces;
+
+namespace SpExec.WebDrive.Client.ViewModels.MultipleDictationOperations
+{
+    /// <summary>
+    /// Checks out the cloud dictations whose properties are edited and checks them in afterwards.
+    /// </summary>
+    public class EditDictationPropertiesVM
+    {
+        private readonly IEditDictationPropertiesView _view;
+
+        public EditDictationPropertiesVM(IEditDictationPropertiesView view)
+        {
+            _view = view;
+        }
+
+        /// <summary>Set when a locked dictation may be edited anyway (its editing deadline expired).</summary>
+        public bool BypassLockedFlag { get; set; }
+
+        public int NumberOfWebDrivenDictationsNotInUploadQueue { get; private set; }
+
+        public string[] WebDriveDictationInUploadQueueAndOnlyExistsLocally { get; private set; }
+
+        public bool CollectWebDrivenDictationsNotInUploadQueue(string[] dictationFilePaths)
+        {
+            throw new NotImplementedException("W17: the cloud server connection is not joined yet.");
+        }
+    }
+}
