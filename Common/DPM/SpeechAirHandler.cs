@@ -57,7 +57,7 @@ namespace Zentevik.GALNENIA.SpeechExec.DPM
             }
         }
 
-        public void ShowWizard(SpeechAirDeviceType deviceType, string authorName, Form owner)
+        public void ShowWizard(SpeechAirDeviceType deviceType, string authorName, IWin32Window owner)
         {
             throw new NotImplementedException("W15: the SpeechAir configuration wizard is not joined yet.");
         }

@@ -23,7 +23,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition
         public QueueItemChangeReason QueueItemChangeReason { get; set; }
 
         /// <summary>The length of the recognised dictation's audio, in bytes.</summary>
-        public long DictationLength { get; set; }
+        public int DictationLength { get; set; }
 
         public bool IsEncrypted { get; set; }
     }
@@ -411,7 +411,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition
             }
             if (text != null && alive)
             {
-                var args = new QueueItemChangedEventArgs(row.DictationPath) { QueueItemChangeReason = QueueItemChangeReason.Active, DictationLength = new FileInfo(row.DictationPath).Length };
+                var args = new QueueItemChangedEventArgs(row.DictationPath) { QueueItemChangeReason = QueueItemChangeReason.Active, DictationLength = (int)new FileInfo(row.DictationPath).Length };
                 Raise(() => QueueContentChanged?.Invoke(this, args));
             }
             OnContentChanged(row.DictationPath);
