@@ -8,12 +8,13 @@ namespace SpExec.WebDrive.Client.ViewModels.MultipleDictationOperations
     /// </summary>
     public class EditDictationPropertiesVM
     {
-        private readonly IEditDictationPropertiesView _view;
-
         public EditDictationPropertiesVM(IEditDictationPropertiesView view)
         {
-            _view = view;
+            EditDictationPropertiesView = view;
         }
+
+        /// <summary>The view of the running step; each step in its own thread sets its own.</summary>
+        public IEditDictationPropertiesView EditDictationPropertiesView { get; set; }
 
         /// <summary>Set when a locked dictation may be edited anyway (its editing deadline expired).</summary>
         public bool BypassLockedFlag { get; set; }
@@ -23,6 +24,16 @@ namespace SpExec.WebDrive.Client.ViewModels.MultipleDictationOperations
         public string[] WebDriveDictationInUploadQueueAndOnlyExistsLocally { get; private set; }
 
         public bool CollectWebDrivenDictationsNotInUploadQueue(string[] dictationFilePaths)
+        {
+            throw new NotImplementedException("W17: the cloud server connection is not joined yet.");
+        }
+
+        public bool CheckOut(bool isSimplePlayer)
+        {
+            throw new NotImplementedException("W17: the cloud server connection is not joined yet.");
+        }
+
+        public void CheckIn(EditDictationPropertiesCheckInType checkInType)
         {
             throw new NotImplementedException("W17: the cloud server connection is not joined yet.");
         }
