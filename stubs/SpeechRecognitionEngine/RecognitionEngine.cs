@@ -9,6 +9,7 @@
 // DigitalRecorder or WAV); vocabulary extension adds words; acoustic adaptation counts the words of
 // the corrected text. The profile store is set by ProfilesRoot (default: the
 // SR_ENGINE_PROFILES environment variable, else a folder under the local application data).
+// EngineAudio keeps the engine's recording volume and preferred playback device as they are set.
 using System;
 using System.Collections.Generic;
 using System.IO;
