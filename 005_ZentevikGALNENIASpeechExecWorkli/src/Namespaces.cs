@@ -85,7 +85,6 @@ namespace SpeechExec.WebDrive.LocalCache { }
 namespace SpeechExec.WebDrive.LocalCache.Model { }
 namespace SpeechExec.WorklistPlayback.Services { }
 namespace System.ServiceModel { }
-namespace Zentevik.GALNENIA.SpExec.Core.Delivery { }
 namespace Zentevik.GALNENIA.SpPsLog { }
 namespace Zentevik.GALNENIA.SpeechExec.Analytics { }
 namespace Zentevik.GALNENIA.SpeechExec.Common.API { }

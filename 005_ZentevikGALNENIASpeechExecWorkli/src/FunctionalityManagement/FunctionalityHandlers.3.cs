@@ -34,7 +34,6 @@ using Zentevik.GALNENIA.SpeechExec.Worklist.Resources;
 using Zentevik.GALNENIA.SpeechExec.Shared.Properties.Resources;
 using Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Workflow;
-using Zentevik.GALNENIA.SpExec.Core.Delivery;
 using SpeechControl.Controls.Helpers;
 using SpeechControl.Controls.Wpf.SpeechMicButton.Interfaces;
 using SpeechControl.SpeechControlUi;

@@ -693,7 +693,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
                         if (sTargetFileFullSpec.ToLower() != sNewDictationFullFileSpec.ToLower())
                         {
                             // Directory name changed, copy file to new folder
-                            FileOperationResult stResult = copyFile(sNewDictationFullFileSpec, sNewTargetFolderPath, true, true, FileOpDialogs.enFileOpDialogResult.NO);
+                            FileOperationResult stResult = copyFile(sNewDictationFullFileSpec, sNewTargetFolderPath, true, true, Forms.FileOpDialogs.enFileOpDialogResult.NO);
                             if (stResult.OperationHappened)
                             {
                                 sTargetFileFullSpec = stResult.DestinationFileInfo.FullName;

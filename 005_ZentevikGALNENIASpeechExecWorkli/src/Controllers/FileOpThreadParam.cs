@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+
+namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
+{
+    /// <summary>
+    /// What a file operation on a worker thread got and did: the files it worked on.
+    /// </summary>
+    internal class FileOpThreadParam
+    {
+        internal string[] FileSpecs;
+        internal List<string> FilesInOperation = new List<string>();
+        internal bool IsAborted;
+    }
+}
