@@ -139,6 +139,14 @@ namespace Zentevik.GALNENIA.SpeechExec.DictController
             m_values[propertyIdentifier] = text;
         }
 
+        /// <summary>
+        /// Both modes write all values: the file holds every property of the dictation.
+        /// </summary>
+        public void SaveDictationProperties(enPropertySaveMode mode)
+        {
+            SaveDictationProperties();
+        }
+
         public void SaveDictationProperties()
         {
             XmlDocument doc = new XmlDocument();

@@ -62,5 +62,7 @@ namespace Zentevik.GALNENIA.SpeechExec.DictController
         /// Writes the properties to the dictation's properties file.
         /// </summary>
         void SaveDictationProperties();
+
+        void SaveDictationProperties(enPropertySaveMode mode);
     }
 }

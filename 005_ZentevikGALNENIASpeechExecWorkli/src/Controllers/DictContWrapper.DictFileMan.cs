@@ -79,7 +79,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
                 Trace.LogEnter("DictFileMan", "GetDictationFiles", "{0}", dictFileSpec);
                 string specialInstruction = null;
                 GetSpecialInstructionFileName(ref specialInstruction, dictFileSpec);
-                files = new[] { dictFileSpec, Path.ChangeExtension(dictFileSpec, ".xml"), specialInstruction }.Where(File.Exists).ToArray();
+                files = new[] { dictFileSpec, dictFileSpec + DictationProperty.XML_EXTENSION, specialInstruction }.Where(File.Exists).ToArray();
             }
 
             /// <summary>

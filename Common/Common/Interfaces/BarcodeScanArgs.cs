@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-
 namespace Zentevik.GALNENIA.SpeechExec.Common.Interfaces
 {
     /// <summary>
@@ -16,7 +14,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Common.Interfaces
         public bool ConfirmScan { get; set; }
 
         /// <summary>The dictation properties that receive the barcode.</summary>
-        public List<string> ScanToPropertyIDs { get; set; } = new List<string>();
+        public string[] ScanToPropertyIDs { get; set; } = new string[0];
 
         public bool Cancel { get; set; }
 

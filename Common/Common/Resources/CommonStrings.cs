@@ -15,5 +15,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Common.Resources
         public static string ERROR => ResourceManager.GetString("ERROR", Culture);
 
         public static string WARNING => ResourceManager.GetString("WARNING", Culture);
+
+        public static string BOOL_YES => ResourceManager.GetString("BOOL_YES", Culture);
+
+        public static string BOOL_NO => ResourceManager.GetString("BOOL_NO", Culture);
     }
 }

@@ -60,9 +60,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Common.Utility
         public static string getFileNameWithoutExtension(string fileSpec) => Path.GetFileNameWithoutExtension(fileSpec);
 
         /// <summary>
-        /// The extension without its dot.
+        /// The extension, without its dot unless asked.
         /// </summary>
-        public static string getFileExtension(string fileSpec) => Path.GetExtension(fileSpec).TrimStart('.');
+        public static string getFileExtension(string fileSpec, bool withDot = false) => withDot ? Path.GetExtension(fileSpec) : Path.GetExtension(fileSpec).TrimStart('.');
 
         /// <summary>
         /// The full path without the extension.
@@ -161,6 +161,130 @@ namespace Zentevik.GALNENIA.SpeechExec.Common.Utility
         {
             string name = fileSpec.EndsWith(".xml", StringComparison.OrdinalIgnoreCase) ? fileSpec.Substring(0, fileSpec.Length - 4) : fileSpec;
             return name.EndsWith(".dra", StringComparison.OrdinalIgnoreCase);
+        }
+        public static void moveFile(string source, string target)
+        {
+            File.Move(source, target);
+        }
+
+        /// <summary>
+        /// Copies over an existing target, which loses its read-only flag first; the copy is
+        /// writable.
+        /// </summary>
+        public static void copyFileWithReadOnlyClear(string source, string target)
+        {
+            if (File.Exists(target))
+            {
+                File.SetAttributes(target, File.GetAttributes(target) & ~FileAttributes.ReadOnly);
+            }
+            File.Copy(source, target, true);
+            File.SetAttributes(target, File.GetAttributes(target) & ~FileAttributes.ReadOnly);
+        }
+
+        /// <summary>
+        /// Whether both files hold the same bytes (and, when asked, have the same length first).
+        /// </summary>
+        public static bool fileCompareByContent(string file1, string file2, bool compareLengthFirst)
+        {
+            if (compareLengthFirst && new FileInfo(file1).Length != new FileInfo(file2).Length)
+            {
+                return false;
+            }
+            byte[] content1 = File.ReadAllBytes(file1);
+            byte[] content2 = File.ReadAllBytes(file2);
+            if (content1.Length != content2.Length)
+            {
+                return false;
+            }
+            for (int i = 0; i < content1.Length; i++)
+            {
+                if (content1[i] != content2[i])
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        public static void deleteDirectoryRecursive(string path)
+        {
+            Directory.Delete(path, true);
+        }
+
+        /// <summary>
+        /// Deletes the folder (with its content when recursive); reports failure instead of
+        /// throwing.
+        /// </summary>
+        public static bool deleteDirectorySafe(string path, bool recursive = false)
+        {
+            try
+            {
+                if (Directory.Exists(path))
+                {
+                    Directory.Delete(path, recursive);
+                }
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// The program's temporary folder.
+        /// </summary>
+        public static string getTempDirectory()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "SpeechExec");
+            Directory.CreateDirectory(path);
+            return path;
+        }
+
+        /// <summary>
+        /// A new, empty folder for files handed to delivery, below the temporary folder of the role.
+        /// </summary>
+        public static string createTempDeliverySubDir(Zentevik.GALNENIA.SpeechExec.Shared.enWorklistUserRoleEnum role)
+        {
+            string path = Path.Combine(getTempDirectory(), "Delivery", role.ToString(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(path);
+            return path;
+        }
+
+        /// <summary>
+        /// The path itself when no such folder exists, else the first of "path (2)", "path (3)"...
+        /// that does not.
+        /// </summary>
+        public static string GetFirstNonExistingSubfolderPath(string path)
+        {
+            string candidate = path;
+            for (int i = 2; Directory.Exists(candidate); i++)
+            {
+                candidate = path + " (" + i + ")";
+            }
+            return candidate;
+        }
+
+        /// <summary>
+        /// The program folder of the user interface language (its help files).
+        /// </summary>
+        public static string getSpeechExecAppDirectoryForActualLanguage()
+        {
+            string appDirectory = Zentevik.GALNENIA.SpeechExec.Common.SystemSettings.SpeechExecEnvironment.I.ApplicationDirectory;
+            string languageDirectory = Path.Combine(appDirectory, System.Globalization.CultureInfo.CurrentUICulture.TwoLetterISOLanguageName);
+            return addMissingBackslash(Directory.Exists(languageDirectory) ? languageDirectory : appDirectory);
+        }
+
+        /// <summary>
+        /// Throws when the folder of the path (a UNC or local path) cannot be reached.
+        /// </summary>
+        public static void validateUNCPathWithEx(string fileSpec)
+        {
+            string directory = getDirectory(fileSpec);
+            if (!Directory.Exists(directory))
+            {
+                throw new DirectoryNotFoundException(directory);
+            }
         }
     }
 }

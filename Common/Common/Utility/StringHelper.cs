@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Text.RegularExpressions;
 
 namespace Zentevik.GALNENIA.SpeechExec.Common.Utility
@@ -20,6 +21,20 @@ namespace Zentevik.GALNENIA.SpeechExec.Common.Utility
         public static bool compare(string first, string second, bool ignoreCase)
         {
             return string.Equals(first, second, ignoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal);
+        }
+
+        /// <summary>Removes the characters a file name may not hold (or replaces them).</summary>
+        public static string cleanFileNameString(string text, string replacement = "")
+        {
+            if (text == null)
+            {
+                return null;
+            }
+            foreach (char c in System.IO.Path.GetInvalidFileNameChars().Concat(new[] { '\\', '/', ':', '*', '?', '"', '<', '>', '|' }))
+            {
+                text = text.Replace(c.ToString(), replacement);
+            }
+            return text;
         }
     }
 }

@@ -75,6 +75,18 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.UserSettings
             m_values[uiItemKey(role, uiItemID)] = XmlConvert.ToString(visible);
         }
 
+        /// <summary>
+        /// The dictation properties the role hides; none when nothing is stored.
+        /// </summary>
+        public HiddenDictPropertiesInfo loadHiddenDictationPropertiesInfo(int role)
+        {
+            string value;
+            m_values.TryGetValue(uiItemKey(role, "HiddenDictProperties"), out value);
+            HiddenDictPropertiesInfo info = new HiddenDictPropertiesInfo(value);
+            info.HiddenPropertyIDs = info.HiddenPropertyIDs ?? new List<string>();
+            return info;
+        }
+
         public int LoadNumberOfStartups()
         {
             string value;

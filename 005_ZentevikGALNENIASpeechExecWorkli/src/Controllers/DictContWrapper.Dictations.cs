@@ -1,0 +1,173 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Zentevik.GALNENIA.SpeechExec.DictController;
+using Zentevik.GALNENIA.SpeechExec.DictPropUI;
+
+namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
+{
+    internal static partial class DictContWrapper
+    {
+        private static DictationPropertyUI m_dictPropUI;
+
+        /// <summary>
+        /// The dictation properties dialog the Worklist shares between its commands.
+        /// </summary>
+        internal static DictationPropertyUI DictPropUI
+        {
+            get { return m_dictPropUI ?? (m_dictPropUI = new DictationPropertyUI()); }
+        }
+
+        /// <summary>Caption of the state in the dictation's tooltip.</summary>
+        internal static string StateDisplayText
+        {
+            get { return Configuration["Status"]?.DisplayName ?? "Status"; }
+        }
+
+        internal static string AuthorDisplayText
+        {
+            get { return Configuration["Author"]?.DisplayName ?? "Author"; }
+        }
+
+        internal static string LastModifiedTimeDisplayText
+        {
+            get { return Configuration["LastModificationDateTime"]?.DisplayName ?? "LastModificationDateTime"; }
+        }
+
+        /// <summary>
+        /// Whether the user may change the dictation's properties: not when it is locked for him.
+        /// </summary>
+        internal static bool isDictPropEditableByUser(IDictationProperty dict)
+        {
+            return !isLockedForCurrentUser(dict.Locked, dict.State, dict.LastUserName);
+        }
+
+        internal static bool isDictPropEditableByUser(string dictFileSpec)
+        {
+            return isDictPropEditableByUser(getDictationPropertyObject(dictFileSpec));
+        }
+
+        /// <summary>
+        /// The values of the named properties of the dictation, in the given order (unknown IDs
+        /// are left out).
+        /// </summary>
+        internal static IEnumerable<KeyValuePair<string, string>> GetProperties(IDictationProperty dict, string[] propertyIdentifiers)
+        {
+            foreach (string id in propertyIdentifiers ?? new string[0])
+            {
+                if (isExistingDictPropertyID(id))
+                {
+                    object value = null;
+                    dict.GetCustomProperty(id, ref value);
+                    yield return new KeyValuePair<string, string>(id, value?.ToString() ?? "");
+                }
+            }
+        }
+
+        /// <summary>
+        /// Deletes the files of the dictation and forgets its cached properties.
+        /// </summary>
+        internal static void deleteDictation(string dictFileSpec)
+        {
+            Trace.LogEnter("DictContWrapper", "deleteDictation", "{0}", dictFileSpec);
+            DictFileMan.Delete(dictFileSpec);
+            DictPropController.DeleteFileFromCache(dictFileSpec);
+        }
+
+        /// <summary>
+        /// Moves the files of the dictation to the new audio file name (properties and special
+        /// instruction follow it).
+        /// </summary>
+        internal static void moveDictation(string sourceDictFileSpec, string targetDictFileSpec)
+        {
+            Trace.LogEnter("DictContWrapper", "moveDictation", "{0}, {1}", sourceDictFileSpec, targetDictFileSpec);
+            foreach (KeyValuePair<string, string> pair in dictationFilePairs(sourceDictFileSpec, targetDictFileSpec))
+            {
+                File.Move(pair.Key, pair.Value);
+            }
+            DictPropController.DeleteFileFromCache(sourceDictFileSpec);
+        }
+
+        internal static void copyDictationWithNewName(string sourceDictFileSpec, string targetDictFileSpec, enDictationRefreshMode refreshMode)
+        {
+            Trace.LogEnter("DictContWrapper", "copyDictationWithNewName", "{0}, {1}, {2}", sourceDictFileSpec, targetDictFileSpec, refreshMode);
+            foreach (KeyValuePair<string, string> pair in dictationFilePairs(sourceDictFileSpec, targetDictFileSpec))
+            {
+                File.Copy(pair.Key, pair.Value, true);
+            }
+        }
+
+        /// <summary>
+        /// Clears the read-only flag of the dictation's files; a failure is logged.
+        /// </summary>
+        internal static void clearReadOnlyDictationFlagSafe(string dictFileSpec)
+        {
+            try
+            {
+                DictFileMan.HandleReadOnlyFlag(dictFileSpec, false);
+            }
+            catch (Exception ex)
+            {
+                Trace.LogError(ex);
+            }
+        }
+
+        /// <summary>
+        /// Each existing file of the source dictation with its name for the target dictation.
+        /// </summary>
+        private static IEnumerable<KeyValuePair<string, string>> dictationFilePairs(string sourceDictFileSpec, string targetDictFileSpec)
+        {
+            string[] files = null;
+            DictFileMan.GetDictationFiles(ref files, sourceDictFileSpec);
+            string sourceBase = Path.Combine(Path.GetDirectoryName(sourceDictFileSpec), Path.GetFileNameWithoutExtension(sourceDictFileSpec));
+            string targetBase = Path.Combine(Path.GetDirectoryName(targetDictFileSpec), Path.GetFileNameWithoutExtension(targetDictFileSpec));
+            return files.Select(f => new KeyValuePair<string, string>(f, targetBase + f.Substring(sourceBase.Length))).ToList();
+        }
+
+        /// <summary>
+        /// The properties of the dictations last read, so that a folder is not read again for
+        /// every question; file system events keep it current while they are enabled.
+        /// </summary>
+        internal static class DictPropController
+        {
+            private static readonly Dictionary<string, IDictationProperty> m_cache = new Dictionary<string, IDictationProperty>(StringComparer.OrdinalIgnoreCase);
+
+            internal static bool FileSystemEventsEnabled { get; set; } = true;
+
+            internal static void SaveFileToCache(IDictationProperty dict)
+            {
+                m_cache[dict.DictationFileName] = dict;
+            }
+
+            internal static void DeleteFileFromCache(string dictFileSpec)
+            {
+                m_cache.Remove(dictFileSpec);
+            }
+
+            /// <summary>
+            /// The dictations of the folder (with subfolders when recursive; only those that have
+            /// a properties file when asked).
+            /// </summary>
+            internal static string[] GetDictationPaths(string path, bool recursive, bool withPropertiesOnly)
+            {
+                if (!Directory.Exists(path))
+                {
+                    return new string[0];
+                }
+                string[] files = null;
+                DictFileMan.ReadFolder(ref files, path, recursive);
+                return withPropertiesOnly ? files.Where(f => File.Exists(f + DictationProperty.XML_EXTENSION)).ToArray() : files;
+            }
+
+            internal static void GetDictationPropertiesOfAllFiles(string path, out IDictationProperty[] properties)
+            {
+                properties = GetDictationPaths(path, false, false).Select(f => getDictationPropertyObject(f)).ToArray();
+                foreach (IDictationProperty dict in properties)
+                {
+                    SaveFileToCache(dict);
+                }
+            }
+        }
+    }
+}
