@@ -402,7 +402,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
             OnlineRecorderStarted = 4,
             OnlineRecorderClosed  = 5,
             CorrectionWindowStarted = 6,
-            CorrectionWindowClosed = 7
+            CorrectionWindowClosed = 7,
+            DigitalRecorderFinished = DigitalRecorderClosed,
+            SRFinished = OnlineRecorderClosed
         }
 
         #endregion

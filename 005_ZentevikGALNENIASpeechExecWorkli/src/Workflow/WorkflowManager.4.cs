@@ -224,7 +224,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
                     // show Worklist
                     FormManager.I.WLMain.activateWindow(true);
 
-                    if (needToDisplayDictPropDlg(DictContWrapper.getDictationPropertyObject(m_sTmpDictXMLFullFileSpec), true, true))
+                    if (needToDisplayDictPropDlg(DictContWrapper.getDictationPropertyObject(m_sTmpDictXMLFullFileSpec), true, true, enDictationState.DR_RECORDING))
                     {
                         try
                         {
@@ -315,7 +315,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
 
                     if (withRecognition == false)
                     {
-                        CreateDataExchangeFileIfNeeded(UIWorkflowStep.DigitalRecorderStarted, sMainDictationFileNameForRecordedFileNameList, null);
+                        CreateDataExchangeFileIfNeeded(UIWorkflowStep.DigitalRecorderStarted, sMainDictationFileNameForRecordedFileNameList, null, null);
                         bDataExchangeFileNeedsToBeCreatedInFinally = true;
                     }
 
@@ -693,7 +693,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
                         if (sTargetFileFullSpec.ToLower() != sNewDictationFullFileSpec.ToLower())
                         {
                             // Directory name changed, copy file to new folder
-                            FileOperationResult stResult = copyFile(sNewDictationFullFileSpec, sNewTargetFolderPath, true, true, Forms.FileOpDialogs.enFileOpDialogResult.NO);
+                            FileOperationResult stResult = copyFile(sNewDictationFullFileSpec, sNewTargetFolderPath, true, true, Forms.FileOpDialogs.enFileOpDialogResult.NO, false);
                             if (stResult.OperationHappened)
                             {
                                 sTargetFileFullSpec = stResult.DestinationFileInfo.FullName;
@@ -719,7 +719,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
                     setDictationState(sTargetFileFullSpec, 
                                         bDictFinishedWithoutStartingAQueueManually ? enDictationState.stateSRComplete : enNewDictationState, 
                                         true,
-                                        sActiveAuthorProfileName);
+                                        sActiveAuthorProfileName, false);
 
                     // check for auto rename
                     FileOperationResult tmpResult = null;
@@ -839,7 +839,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
                     {
                         CreateDataExchangeFileIfNeeded(withRecognition ? UIWorkflowStep.SRFinished : UIWorkflowStep.DigitalRecorderFinished,
                                                        sMainDictationFileNameForRecordedFileNameList,
-                                                       sAddDictationFileNameForRecordedFileNameList);
+                                                       sAddDictationFileNameForRecordedFileNameList, null);
                     }
 
                     ErrorRecoveryHelper.clearLastFileInfo();

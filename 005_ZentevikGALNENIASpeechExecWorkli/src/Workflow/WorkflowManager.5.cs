@@ -285,7 +285,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
         {
             // Leaving is blocked only when the user answers No; any other dialog result lets the
             // form close.
-            args.Cancel = DisplayCancelConfirmationDialog(applicationFormClosing: false, canceled: true) == DialogResult.No;
+            args.Cancel = DisplayCancelConfirmationDialog(closeTitle: false, isOnline: true) == (int)DialogResult.No;
         }
 
         #endregion

@@ -254,7 +254,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
                     _frmOnlineRecognition.OnlineViewModel.IsDictationPropertiesPanelVisible = UserSettController.QuickAccess.PR_UserLabelsEnabled & hasDisplayedDictationProperties;
                     // -1 is used when there are no properties. It never equals OnlineDictated, so
                     // an aborted new dictation does not save custom properties.
-                    var currentDictationState = (enDictationState)(dictProp != null ? dictProp.State : -1);
+                    var currentDictationState = (enDictationState)(dictProp != null ? (int)dictProp.State : -1);
                     _dictPropsVM = new DictationPropertiesVM() { UsedInOuterWindow = true };
                     // The temporary XML file takes precedence when it is set. Otherwise the XML of
                     // the passed properties is used.

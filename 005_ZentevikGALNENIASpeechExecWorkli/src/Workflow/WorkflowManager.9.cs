@@ -264,7 +264,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
           _workingDictFiles = new DictFiles(!needToCreateTmpDictation ? _deleteFiles.OrigDictFileSpec : _deleteFiles.TmpDictFileSpec); 
           // The dictation is marked as being worked on before copying, so other users see it as
           // taken. The old state and user are kept for restoring on cancel.
-          oldDictationStates = setDictationState(_deleteFiles.OrigDictFileSpec, startingDictPropObj, originalState, false, lastUserName);
+          oldDictationStates = setDictationState(_deleteFiles.OrigDictFileSpec, startingDictPropObj, originalState, false, lastUserName, false);
 
           if (oldDictationStates != null)
           {
@@ -875,7 +875,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
             {
               // set back state
               string optionalUserName = oldDictationStates == null ? null : oldDictationStates.OldLastUserName;
-              setDictationState(_deleteFiles.OrigDictFileSpec, startingDictPropObj, currentState, false, optionalUserName);
+              setDictationState(_deleteFiles.OrigDictFileSpec, startingDictPropObj, currentState, false, optionalUserName, false);
 
               // If the online cancel fails, processing stops before the local refresh and cleanup.
               if (ProcessDictationOnWebDrive(_deleteFiles.OrigDictFileSpec, RecordOrTranscribeDictationType.Cancel) == false)
@@ -905,7 +905,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
           updateXMLFromSoundFile(_workingDictFiles.OrigXmlFileSpec, _workingDictFiles.OrigDictFileSpec, false, recPlayResult);
           if (bDictating)
           {
-            saveAudioRelatedDictationProperties(_workingDictFiles.OrigDictFileSpec);
+            saveAudioRelatedDictationProperties(_workingDictFiles.OrigDictFileSpec, PlayRecController.I.Dictation);
           }
 
           // MR - Set Final State

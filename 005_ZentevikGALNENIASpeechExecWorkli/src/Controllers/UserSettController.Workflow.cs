@@ -1,0 +1,34 @@
+using System;
+using Zentevik.GALNENIA.SpeechExec.Common.Constants;
+
+namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
+{
+    internal partial class UserSettController
+    {
+        /// <summary>
+        /// Counts up the number that names the next new dictation.
+        /// </summary>
+        internal void increaseFileCounter()
+        {
+            setIntItemValue(SettingIDs.NewDict_FileCounterValue, getIntItem(SettingIDs.NewDict_FileCounterValue).IntValue + 1);
+        }
+
+        /// <summary>
+        /// Gives back the number of a new dictation that was not kept.
+        /// </summary>
+        internal void decreaseFileCounter()
+        {
+            setIntItemValue(SettingIDs.NewDict_FileCounterValue, getIntItem(SettingIDs.NewDict_FileCounterValue).IntValue - 1);
+        }
+
+        // Author profiles (W7 naming and target folder of new dictations), passwords (W11),
+        // hotkeys (W9) and recognition (W16) come with those jobs.
+        internal string getFileNamePrefixFromActiveAuthorProfile() { throw new NotImplementedException(); }
+        internal int getFileCounterWidthFromActiveAuthorProfile() { throw new NotImplementedException(); }
+        internal string getDestinationFolderFromAuthorProfile(string authorName) { throw new NotImplementedException(); }
+        internal string getActivePasswordFromSettings(string authorName, bool isDPMDownload = false) { throw new NotImplementedException(); }
+        internal object getAllHotkeyItems() { throw new NotImplementedException(); }
+        internal object getDragonCommandBindings() { throw new NotImplementedException(); }
+        internal bool UpdateAndReturnSrLicenseState() { throw new NotImplementedException(); }
+    }
+}
