@@ -22,6 +22,14 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             get { return (DICTATIONDataTable)Tables["DICTATION"]; }
         }
 
+        /// <summary>
+        /// Takes over the rows of the other list: new dictations are added, known ones replaced.
+        /// </summary>
+        public void MergeNewData(DSFILELIST newData)
+        {
+            Merge(newData, false);
+        }
+
         public class DICTATIONDataTable : DataTable
         {
             public DICTATIONDataTable()

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using Zentevik.GALNENIA.SpeechExec.Common.Constants;
 using Zentevik.GALNENIA.SpeechExec.DictController;
 
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
@@ -15,8 +14,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         /// </summary>
         internal static class DictFileMan
         {
-            private static readonly string[] DictationExtensions = { ".dss", ".ds2", ".dra" };
-
             /// <summary>
             /// Whether read-only dictation files may be deleted (their flag is cleared first).
             /// </summary>
@@ -88,9 +85,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             internal static void ReadFolder(ref string[] files, string path, bool recursive)
             {
                 Trace.LogEnter("DictFileMan", "ReadFolder", "{0}, {1}", path, recursive);
-                files = Directory.GetFiles(path, "*", recursive ? System.IO.SearchOption.AllDirectories : System.IO.SearchOption.TopDirectoryOnly)
-                    .Where(f => DictationExtensions.Contains(Path.GetExtension(f).ToLowerInvariant()) || f.fileHasMediaExtension())
-                    .ToArray();
+                files = DictPropController.GetDictationPaths(path, recursive, false);
             }
 
             internal static bool IsDictationReadOnly(string dictFileSpec)

@@ -10,6 +10,23 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
     internal static partial class DictContWrapper
     {
         private static DictationPropertyUI m_dictPropUI;
+        private static DictationPropertyController m_dictPropController;
+
+        /// <summary>
+        /// The dictations of folders and their properties as last read.
+        /// </summary>
+        internal static DictationPropertyController DictPropController
+        {
+            get { return m_dictPropController ?? (m_dictPropController = new DictationPropertyController(() => Configuration)); }
+        }
+
+        /// <summary>
+        /// The properties of the dictation; as last read when fromCache is set.
+        /// </summary>
+        internal static IDictationProperty getDictationPropertyObject(string dictationFileSpec, bool fromCache)
+        {
+            return fromCache ? DictPropController.GetDictationProperty(dictationFileSpec) : getDictationPropertyObject(dictationFileSpec);
+        }
 
         /// <summary>
         /// The dictation properties dialog the Worklist shares between its commands.
@@ -123,51 +140,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             string sourceBase = Path.Combine(Path.GetDirectoryName(sourceDictFileSpec), Path.GetFileNameWithoutExtension(sourceDictFileSpec));
             string targetBase = Path.Combine(Path.GetDirectoryName(targetDictFileSpec), Path.GetFileNameWithoutExtension(targetDictFileSpec));
             return files.Select(f => new KeyValuePair<string, string>(f, targetBase + f.Substring(sourceBase.Length))).ToList();
-        }
-
-        /// <summary>
-        /// The properties of the dictations last read, so that a folder is not read again for
-        /// every question; file system events keep it current while they are enabled.
-        /// </summary>
-        internal static class DictPropController
-        {
-            private static readonly Dictionary<string, IDictationProperty> m_cache = new Dictionary<string, IDictationProperty>(StringComparer.OrdinalIgnoreCase);
-
-            internal static bool FileSystemEventsEnabled { get; set; } = true;
-
-            internal static void SaveFileToCache(IDictationProperty dict)
-            {
-                m_cache[dict.DictationFileName] = dict;
-            }
-
-            internal static void DeleteFileFromCache(string dictFileSpec)
-            {
-                m_cache.Remove(dictFileSpec);
-            }
-
-            /// <summary>
-            /// The dictations of the folder (with subfolders when recursive; only those that have
-            /// a properties file when asked).
-            /// </summary>
-            internal static string[] GetDictationPaths(string path, bool recursive, bool withPropertiesOnly)
-            {
-                if (!Directory.Exists(path))
-                {
-                    return new string[0];
-                }
-                string[] files = null;
-                DictFileMan.ReadFolder(ref files, path, recursive);
-                return withPropertiesOnly ? files.Where(f => File.Exists(f + DictationProperty.XML_EXTENSION)).ToArray() : files;
-            }
-
-            internal static void GetDictationPropertiesOfAllFiles(string path, out IDictationProperty[] properties)
-            {
-                properties = GetDictationPaths(path, false, false).Select(f => getDictationPropertyObject(f)).ToArray();
-                foreach (IDictationProperty dict in properties)
-                {
-                    SaveFileToCache(dict);
-                }
-            }
         }
     }
 }

@@ -10,5 +10,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         internal string[] FileSpecs;
         internal List<string> FilesInOperation = new List<string>();
         internal bool IsAborted;
+        internal bool UserAborted;
     }
 }

@@ -620,7 +620,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
                     // 20813 archive invisible
                     if (enDictFinishTargetFolderType == FolderType.AUTH_ARCHIVE_FOLDER)
                     {
-                        SettingItems.FolderItem folderItem = null;
+                        Common.SystemSettings.SettingItems.FolderItem folderItem = null;
                         bool isArchiveVisibleInFolderTree = false;
                         // Now we check if Archive really shows up.
                         if (!bWebDriveDictationNotLocalFolderType == true)

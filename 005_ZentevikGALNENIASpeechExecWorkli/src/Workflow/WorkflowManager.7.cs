@@ -259,7 +259,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
                 case EmailDocumentOption.AttachmentOnMail:
                     //  Attempt to create a temp file to attach it to the email
 
-                    string correctionTempFile = Path.Combine(DirectoryHelper.createTempDeliverySubDir(SystemSettings.AppType.I.IsAuthor ? enWorklistUserRoleEnum.Author : enWorklistUserRoleEnum.Typist), Path.GetFileName(rtfFilePath));
+                    string correctionTempFile = Path.Combine(DirectoryHelper.createTempDeliverySubDir(Common.SystemSettings.AppType.I.IsAuthor ? enWorklistUserRoleEnum.Author : enWorklistUserRoleEnum.Typist), Path.GetFileName(rtfFilePath));
                     // The attachment is a copy in the role-specific temporary delivery folder, so
                     // the mail program never holds the live rtf file. File.Copy does not
                     // overwrite, so a same-named file already in that folder makes this throw.

@@ -207,7 +207,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
                     {
                         IDictationPropertyInformation dictPropInfo = DictContWrapper.getDictationPropertyInfoObject(sDictPropertyID);
 
-                        Property.Property prop = new Property.Property(sDictPropertyID, dictPropInfo.DisplayName, dictPropInfo.Type);
+                        Common.Property.Property prop = new Common.Property.Property(sDictPropertyID, dictPropInfo.DisplayName, dictPropInfo.Type);
                         prop.Editable = RoleInfo.IsAuthor ? dictPropInfo.EditableByAuthor : dictPropInfo.EditableByTranscriptionist;
 
                         // Only the first property in the list can receive the barcode, and only if
@@ -234,7 +234,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
 
                         if (frm.ShowDialog(FormManager.I.TopMostForm) == System.Windows.Forms.DialogResult.OK)
                         {
-                            foreach (Property.Property prop in frm.Properties)
+                            foreach (Common.Property.Property prop in frm.Properties)
                             {
                                 // Only non-empty string values are written back. A failure on one
                                 // property is swallowed so the remaining properties are still

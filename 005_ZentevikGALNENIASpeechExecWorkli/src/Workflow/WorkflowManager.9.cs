@@ -890,7 +890,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
               if (_workingDictFiles.OrigDictFileSpec != _deleteFiles.OrigDictFileSpec)
               {
                 // set back state for converted _workingDictFiles
-                setDictationState(_workingDictFiles.OrigDictFileSpec, currentState, optionalUserName);
+                setDictationState(_workingDictFiles.OrigDictFileSpec, currentState, optionalUserName, false);
                 FolderManagement.FolderDSManager.I.refreshDictationEntry(_workingDictFiles.OrigDictFileSpec);
               }
 
@@ -1222,9 +1222,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
           // shows the result even if the move fails. The delivered state forces the end check.
           finalState = GetFinalDictationState(finalState);
 
-          setDictationState(_deleteFiles.OrigDictFileSpec, firstChkDlgDisplayAtEnd ? enDictationState.atdTransDeliv : finalState, lastUserName);
+          setDictationState(_deleteFiles.OrigDictFileSpec, firstChkDlgDisplayAtEnd ? enDictationState.atdTransDeliv : finalState, lastUserName, false);
 
-          setDictationState(_finalDictFiles.OrigDictFileSpec, firstChkDlgDisplayAtEnd ? enDictationState.atdTransDeliv : finalState, lastUserName);
+          setDictationState(_finalDictFiles.OrigDictFileSpec, firstChkDlgDisplayAtEnd ? enDictationState.atdTransDeliv : finalState, lastUserName, false);
 
           if (noFinalDestinationGivenCreateArchive == true)
           {
@@ -1324,7 +1324,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
 
           if (finalDictationDestinationFolderPath != "") // MR
           {
-            setDictationState(_finalDictFiles.TmpDictFileSpec, firstChkDlgDisplayAtEnd ? enDictationState.atdTransDeliv : finalState, lastUserName);
+            setDictationState(_finalDictFiles.TmpDictFileSpec, firstChkDlgDisplayAtEnd ? enDictationState.atdTransDeliv : finalState, lastUserName, false);
           }
 
           if (!bDictating)
@@ -1607,7 +1607,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
             if (currentState != (enDictationState)(-1))
             {
               // MR: "DictationUsedBySomeoneElse"
-              setDictationState(_deleteFiles.OrigDictFileSpec, currentState, oldDictationStates == null ? null : oldDictationStates.OldLastUserName);
+              setDictationState(_deleteFiles.OrigDictFileSpec, currentState, oldDictationStates == null ? null : oldDictationStates.OldLastUserName, false);
               ProcessDictationOnWebDrive(_deleteFiles.OrigDictFileSpec, RecordOrTranscribeDictationType.Cancel);
             }
           }

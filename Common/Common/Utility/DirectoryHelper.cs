@@ -55,7 +55,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Common.Utility
             return withBackslash ? addMissingBackslash(directory) : directory;
         }
 
-        public static string getFileName(string fileSpec) => Path.GetFileName(fileSpec);
+        public static string getFileName(string fileSpec, bool withExtension = true) => withExtension ? Path.GetFileName(fileSpec) : Path.GetFileNameWithoutExtension(fileSpec);
 
         public static string getFileNameWithoutExtension(string fileSpec) => Path.GetFileNameWithoutExtension(fileSpec);
 

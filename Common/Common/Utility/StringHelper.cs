@@ -18,7 +18,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Common.Utility
         }
 
         /// <summary>Compares two strings, ignoring case when asked; two nulls are equal.</summary>
-        public static bool compare(string first, string second, bool ignoreCase)
+        public static bool compare(this string first, string second, bool ignoreCase)
         {
             return string.Equals(first, second, ignoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal);
         }

@@ -1,0 +1,50 @@
+using System;
+using Zentevik.GALNENIA.SpeechExec.DictController;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Forms.FileOpDialogs;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Workflow;
+
+namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
+{
+    /// <summary>
+    /// Copies (or moves) whole dictations into a folder and tells which files it made.
+    /// </summary>
+    internal static class DictCopyHelper
+    {
+        internal static FileOpThreadParam copyDictations(string destDir, string[] dictFileSpecs, bool bDeleteSourceFiles, bool bRunInNewThread, string progressDlgText = null,
+            bool logBackup = false, bool isDictationSplit = false)
+        {
+            Trace.LogEnter("DictCopyHelper", "copyDictations", "{0}, {1}, {2}, {3}, {4}", destDir, bDeleteSourceFiles, progressDlgText, logBackup, isDictationSplit);
+            return copyDictations(destDir, dictFileSpecs, bDeleteSourceFiles, bRunInNewThread, enDictationState.NotDefined);
+        }
+
+        /// <summary>
+        /// Copies the dictations one by one, giving the copies the new state unless it is
+        /// NotDefined; stops when the user cancels an overwrite question.
+        /// </summary>
+        internal static FileOpThreadParam copyDictations(string destDir, string[] dictFileSpecs, bool bDeleteSourceFiles, bool bRunInNewThread, enDictationState newDictationState)
+        {
+            Trace.LogEnter("DictCopyHelper", "copyDictations", "{0}, {1}, {2}", destDir, bDeleteSourceFiles, newDictationState);
+            FileOpThreadParam param = new FileOpThreadParam();
+            param.FileSpecs = dictFileSpecs;
+            foreach (string dictFileSpec in dictFileSpecs)
+            {
+                FileOperationResult result = WorkflowManager.copyFile(dictFileSpec, destDir, true, bDeleteSourceFiles, enFileOpDialogResult.NONE, dictFileSpecs.Length > 1, newDictationState);
+                if (result.UserAborted)
+                {
+                    param.UserAborted = true;
+                    break;
+                }
+                if (result.OperationHappened && result.DestinationFileInfo != null)
+                {
+                    param.FilesInOperation.Add(result.DestinationFileInfo.FullName);
+                }
+            }
+            return param;
+        }
+
+        /// <summary>
+        /// Copies the dictation to the adaptation folder of the recognition (job W16).
+        /// </summary>
+        internal static void copyDictationsForAdaptation(string dictFileSpec) { throw new NotImplementedException(); }
+    }
+}
