@@ -2,3 +2,9 @@
 
 namespace Zentevik.GALNENIA.SpeechExec.Dictate { }
 namespace Zentevik.GALNENIA.SpeechExec.SpeechControl.Common { }
+namespace Delivery { }
+namespace SpeechControl.Controls.Helpers { }
+namespace SpeechControl.Controls.Wpf.SpeechMicButton.Interfaces { }
+namespace SpeechControl.SpeechControlUi { }
+namespace SpeechExec.Common.Enums { }
+namespace Zentevik.GALNENIA.SpeechExec.Common.Property.Properties { }

@@ -1,9 +1,9 @@
-namespace Zentevik.GALNENIA.SpeechExec.Core.Exceptions
+namespace Zentevik.GALNENIA.SpeechExec.Core
 {
     /// <summary>
     /// An M4A dictation could not be converted for playback or recording.
     /// </summary>
-    public class ConvertM4AException : SpeechExecLocalizedException
+    public class ConvertM4AException : Exceptions.SpeechExecLocalizedException
     {
         public ConvertM4AException(string localizedMessage) : base(localizedMessage)
         {
