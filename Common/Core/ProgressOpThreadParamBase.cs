@@ -1,0 +1,15 @@
+using Zentevik.GALNENIA.SpeechExec.Common.Interfaces;
+
+namespace Zentevik.GALNENIA.SpeechExec.Core
+{
+    /// <summary>
+    /// What an operation on a worker thread reports to: its progress window, and who is told when
+    /// it begins and ends.
+    /// </summary>
+    public class ProgressOpThreadParamBase
+    {
+        public IProgressCallback ProgressCallback { get; set; }
+
+        public IBeginEndCallback BeginEndCallback { get; set; }
+    }
+}
