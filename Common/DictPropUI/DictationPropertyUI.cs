@@ -14,7 +14,7 @@ namespace Zentevik.GALNENIA.SpeechExec.DictPropUI
     public class DictationPropertyUI
     {
         public event DictPropDialogButtonPressedEventHandler CloseDialogBox;
-        public event EventHandler EditDictationPropertiesVisibilityAndOrder;
+        public event EditDictationPropertiesVisibilityAndOrderEventHandler EditDictationPropertiesVisibilityAndOrder;
         public event Action<IDictationProperty> PropertiesLoaded;
         public event Action<bool> AudioCommonPlayButtonClick;
         public event Action AudioStopPlayback;
