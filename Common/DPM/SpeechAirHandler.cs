@@ -62,7 +62,7 @@ namespace Zentevik.GALNENIA.SpeechExec.DPM
             throw new NotImplementedException("W15: the SpeechAir configuration wizard is not joined yet.");
         }
 
-        private void OnRecorderAttached(Recorder recorder)
+        private void OnRecorderAttached(SpeechAirDevice.Recorder recorder)
         {
             DeviceConnected?.Invoke(new SpeechAirDeviceInfo
             {

@@ -264,7 +264,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
           _workingDictFiles = new DictFiles(!needToCreateTmpDictation ? _deleteFiles.OrigDictFileSpec : _deleteFiles.TmpDictFileSpec); 
           // The dictation is marked as being worked on before copying, so other users see it as
           // taken. The old state and user are kept for restoring on cancel.
-          oldDictationStates = setDictationState(_deleteFiles.OrigDictFileSpec, startingDictPropObj, originalState, false, lastUserName);
+          oldDictationStates = setDictationState(_deleteFiles.OrigDictFileSpec, startingDictPropObj, originalState, false, lastUserName, false);
 
           if (oldDictationStates != null)
           {
@@ -875,7 +875,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
             {
               // set back state
               string optionalUserName = oldDictationStates == null ? null : oldDictationStates.OldLastUserName;
-              setDictationState(_deleteFiles.OrigDictFileSpec, startingDictPropObj, currentState, false, optionalUserName);
+              setDictationState(_deleteFiles.OrigDictFileSpec, startingDictPropObj, currentState, false, optionalUserName, false);
 
               // If the online cancel fails, processing stops before the local refresh and cleanup.
               if (ProcessDictationOnWebDrive(_deleteFiles.OrigDictFileSpec, RecordOrTranscribeDictationType.Cancel) == false)
@@ -890,7 +890,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
               if (_workingDictFiles.OrigDictFileSpec != _deleteFiles.OrigDictFileSpec)
               {
                 // set back state for converted _workingDictFiles
-                setDictationState(_workingDictFiles.OrigDictFileSpec, currentState, optionalUserName);
+                setDictationState(_workingDictFiles.OrigDictFileSpec, currentState, optionalUserName, false);
                 FolderManagement.FolderDSManager.I.refreshDictationEntry(_workingDictFiles.OrigDictFileSpec);
               }
 
@@ -905,7 +905,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
           updateXMLFromSoundFile(_workingDictFiles.OrigXmlFileSpec, _workingDictFiles.OrigDictFileSpec, false, recPlayResult);
           if (bDictating)
           {
-            saveAudioRelatedDictationProperties(_workingDictFiles.OrigDictFileSpec);
+            saveAudioRelatedDictationProperties(_workingDictFiles.OrigDictFileSpec, PlayRecController.I.Dictation);
           }
 
           // MR - Set Final State
@@ -1222,9 +1222,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
           // shows the result even if the move fails. The delivered state forces the end check.
           finalState = GetFinalDictationState(finalState);
 
-          setDictationState(_deleteFiles.OrigDictFileSpec, firstChkDlgDisplayAtEnd ? enDictationState.atdTransDeliv : finalState, lastUserName);
+          setDictationState(_deleteFiles.OrigDictFileSpec, firstChkDlgDisplayAtEnd ? enDictationState.atdTransDeliv : finalState, lastUserName, false);
 
-          setDictationState(_finalDictFiles.OrigDictFileSpec, firstChkDlgDisplayAtEnd ? enDictationState.atdTransDeliv : finalState, lastUserName);
+          setDictationState(_finalDictFiles.OrigDictFileSpec, firstChkDlgDisplayAtEnd ? enDictationState.atdTransDeliv : finalState, lastUserName, false);
 
           if (noFinalDestinationGivenCreateArchive == true)
           {
@@ -1324,7 +1324,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
 
           if (finalDictationDestinationFolderPath != "") // MR
           {
-            setDictationState(_finalDictFiles.TmpDictFileSpec, firstChkDlgDisplayAtEnd ? enDictationState.atdTransDeliv : finalState, lastUserName);
+            setDictationState(_finalDictFiles.TmpDictFileSpec, firstChkDlgDisplayAtEnd ? enDictationState.atdTransDeliv : finalState, lastUserName, false);
           }
 
           if (!bDictating)
@@ -1607,7 +1607,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
             if (currentState != (enDictationState)(-1))
             {
               // MR: "DictationUsedBySomeoneElse"
-              setDictationState(_deleteFiles.OrigDictFileSpec, currentState, oldDictationStates == null ? null : oldDictationStates.OldLastUserName);
+              setDictationState(_deleteFiles.OrigDictFileSpec, currentState, oldDictationStates == null ? null : oldDictationStates.OldLastUserName, false);
               ProcessDictationOnWebDrive(_deleteFiles.OrigDictFileSpec, RecordOrTranscribeDictationType.Cancel);
             }
           }

@@ -79,6 +79,18 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.UserSettings
             m_values[uiItemKey(role, uiItemID)] = XmlConvert.ToString(visible);
         }
 
+        /// <summary>
+        /// The dictation properties the role hides; none when nothing is stored.
+        /// </summary>
+        public HiddenDictPropertiesInfo loadHiddenDictationPropertiesInfo(int role)
+        {
+            string value;
+            m_values.TryGetValue(uiItemKey(role, "HiddenDictProperties"), out value);
+            HiddenDictPropertiesInfo info = new HiddenDictPropertiesInfo(value);
+            info.HiddenPropertyIDs = info.HiddenPropertyIDs ?? new List<string>();
+            return info;
+        }
+
         public int LoadNumberOfStartups()
         {
             string value;
@@ -175,13 +187,6 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.UserSettings
             if (!m_values.TryGetValue(key + "|Active", out active)) return null;
             m_values.TryGetValue(key + "|Filter", out filter);
             return new FilteringInfo(XmlConvert.ToBoolean(active), filter == null ? null : FilterList.Deserialize<GridFilter>(filter));
-        }
-
-        /// <summary>The dictation properties the role hid in the properties dialog, or null.</summary>
-        public HiddenDictPropertiesInfo loadHiddenDictationPropertiesInfo(int role)
-        {
-            string value;
-            return m_values.TryGetValue("HiddenDictProps|" + role.ToString(CultureInfo.InvariantCulture), out value) ? new HiddenDictPropertiesInfo(value) : null;
         }
 
         #endregion

@@ -3,42 +3,47 @@ using System.Data;
 
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms.DataSets
 {
-    /// <summary>The dictations a new-dictation notification shows, keyed by file path.</summary>
-    internal class DSNotifDictations : DataSet
+    /// <summary>
+    /// The dictations the new-dictation notification lists: one Dictations row per dictation,
+    /// keyed by its file path.
+    /// </summary>
+    public class DSNotifDictations : DataSet
     {
-        internal DSNotifDictations()
+        public DSNotifDictations()
         {
             DataSetName = "DSNotifDictations";
-            Dictations = new DictationsDataTable();
-            Tables.Add(Dictations);
+            Tables.Add(new DictationsDataTable());
         }
 
-        internal DictationsDataTable Dictations { get; private set; }
-
-        internal class DictationsDataTable : DataTable
+        public DictationsDataTable Dictations
         {
-            internal DictationsDataTable() : base("Dictations")
+            get { return (DictationsDataTable)Tables["Dictations"]; }
+        }
+
+        public class DictationsDataTable : DataTable
+        {
+            public DictationsDataTable()
             {
+                TableName = "Dictations";
                 Columns.Add("Author", typeof(string));
                 Columns.Add("Created", typeof(DateTime));
                 Columns.Add("AudioLength", typeof(TimeSpan));
-                DataColumn path = Columns.Add("FilePath", typeof(string));
+                DataColumn filePath = Columns.Add("FilePath", typeof(string));
                 Columns.Add("IsPriority", typeof(bool));
-                PrimaryKey = new[] { path };
+                PrimaryKey = new DataColumn[] { filePath };
             }
 
-            internal DataColumn AuthorColumn { get { return Columns["Author"]; } }
-            internal DataColumn CreatedColumn { get { return Columns["Created"]; } }
-            internal DataColumn AudioLengthColumn { get { return Columns["AudioLength"]; } }
-            internal DataColumn FilePathColumn { get { return Columns["FilePath"]; } }
-            internal DataColumn IsPriorityColumn { get { return Columns["IsPriority"]; } }
+            public DataColumn AuthorColumn { get { return Columns["Author"]; } }
+            public DataColumn CreatedColumn { get { return Columns["Created"]; } }
+            public DataColumn AudioLengthColumn { get { return Columns["AudioLength"]; } }
+            public DataColumn FilePathColumn { get { return Columns["FilePath"]; } }
+            public DataColumn IsPriorityColumn { get { return Columns["IsPriority"]; } }
 
-            internal DictationsRow this[int index] { get { return (DictationsRow)Rows[index]; } }
-            internal int Count { get { return Rows.Count; } }
-            internal DictationsRow NewDictationsRow() { return (DictationsRow)NewRow(); }
-            internal void AddDictationsRow(DictationsRow row) { Rows.Add(row); }
+            public int Count { get { return Rows.Count; } }
 
-            internal DictationsRow AddDictationsRow(string author, DateTime created, TimeSpan audioLength, string filePath, bool isPriority)
+            public DictationsRow this[int index] { get { return (DictationsRow)Rows[index]; } }
+
+            public DictationsRow AddDictationsRow(string author, DateTime created, TimeSpan audioLength, string filePath, bool isPriority)
             {
                 DictationsRow row = NewDictationsRow();
                 row.Author = author;
@@ -50,19 +55,43 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms.DataSets
                 return row;
             }
 
-            internal DictationsRow FindByFilePath(string filePath) { return (DictationsRow)Rows.Find(filePath); }
-            protected override Type GetRowType() { return typeof(DictationsRow); }
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new DictationsRow(builder); }
+            public DictationsRow FindByFilePath(string filePath)
+            {
+                return (DictationsRow)Rows.Find(filePath);
+            }
+
+            public DictationsRow NewDictationsRow()
+            {
+                return (DictationsRow)NewRow();
+            }
+
+            protected override DataTable CreateInstance()
+            {
+                return new DictationsDataTable();
+            }
+
+            protected override Type GetRowType()
+            {
+                return typeof(DictationsRow);
+            }
+
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
+            {
+                return new DictationsRow(builder);
+            }
         }
 
-        internal class DictationsRow : DataRow
+        public class DictationsRow : DataRow
         {
-            internal DictationsRow(DataRowBuilder builder) : base(builder) { }
-            internal string Author { get { return this["Author"] as string; } set { this["Author"] = value; } }
-            internal DateTime Created { get { return (DateTime)this["Created"]; } set { this["Created"] = value; } }
-            internal TimeSpan AudioLength { get { return (TimeSpan)this["AudioLength"]; } set { this["AudioLength"] = value; } }
-            internal string FilePath { get { return (string)this["FilePath"]; } set { this["FilePath"] = value; } }
-            internal bool IsPriority { get { return (bool)this["IsPriority"]; } set { this["IsPriority"] = value; } }
+            internal DictationsRow(DataRowBuilder builder) : base(builder)
+            {
+            }
+
+            public string Author { get { return (string)this["Author"]; } set { this["Author"] = value; } }
+            public DateTime Created { get { return (DateTime)this["Created"]; } set { this["Created"] = value; } }
+            public TimeSpan AudioLength { get { return (TimeSpan)this["AudioLength"]; } set { this["AudioLength"] = value; } }
+            public string FilePath { get { return (string)this["FilePath"]; } set { this["FilePath"] = value; } }
+            public bool IsPriority { get { return (bool)this["IsPriority"]; } set { this["IsPriority"] = value; } }
         }
     }
 }
