@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using SpExec.Core.UI;
 
 namespace Zentevik.GALNENIA.SpeechExec.UICommon.Forms
 {
@@ -8,8 +9,16 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Forms
     /// <summary>Called for a control found by <see cref="FrmBase.enumerateControls"/>.</summary>
     public delegate void DelControlEnumerate(Control control);
 
-    public class FrmBase : Form
+    public class FrmBase : Form, IWindow
     {
+        public string Title => Text;
+
+        public Cursor FormCursor { get => Cursor; set => Cursor = value; }
+
+        public bool IsInvokeRequired => InvokeRequired;
+
+        public void ActivateForm() => Activate();
+
         /// <summary>Calls each handler for every control in the collection and in their children.</summary>
         protected void enumerateControls(Control.ControlCollection controls, DelControlEnumerate[] handlers)
         {

@@ -104,5 +104,50 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Resources
         {
             get { return ResourceManager.GetString("TEXT_HOURS", resourceCulture); }
         }
+
+        public static string TEXT_DO_NOT_SHOW_AGAIN
+        {
+            get { return ResourceManager.GetString("TEXT_DO_NOT_SHOW_AGAIN", resourceCulture); }
+        }
+
+        public static string WARNING_SR_THE_SELECTED_PROFILE_IS_NOT_TRAINED
+        {
+            get { return ResourceManager.GetString("WARNING_SR_THE_SELECTED_PROFILE_IS_NOT_TRAINED", resourceCulture); }
+        }
+
+        public static string DICT_FINISH_OPTIONS_MSGBOX_TITLE
+        {
+            get { return ResourceManager.GetString("DICT_FINISH_OPTIONS_MSGBOX_TITLE", resourceCulture); }
+        }
+
+        public static string TRAN_FINISH_OPTIONS_MSGBOX_TITLE
+        {
+            get { return ResourceManager.GetString("TRAN_FINISH_OPTIONS_MSGBOX_TITLE", resourceCulture); }
+        }
+
+        public static string DICT_FINISH_OPTIONS_MSGBOX_DESCRIPTION_AUTHOR
+        {
+            get { return ResourceManager.GetString("DICT_FINISH_OPTIONS_MSGBOX_DESCRIPTION_AUTHOR", resourceCulture); }
+        }
+
+        public static string DICT_FINISH_OPTIONS_MSGBOX_DESCRIPTION_TRAN
+        {
+            get { return ResourceManager.GetString("DICT_FINISH_OPTIONS_MSGBOX_DESCRIPTION_TRAN", resourceCulture); }
+        }
+
+        public static string DICT_FINISH_DO_NOT_FINISH_TITLE
+        {
+            get { return ResourceManager.GetString("DICT_FINISH_DO_NOT_FINISH_TITLE", resourceCulture); }
+        }
+
+        public static string TRAN_FINISH_DO_NOT_FINISH_TITLE
+        {
+            get { return ResourceManager.GetString("TRAN_FINISH_DO_NOT_FINISH_TITLE", resourceCulture); }
+        }
+
+        public static string TEXT_UPDATE_REGISTRATION_INFORMATION
+        {
+            get { return ResourceManager.GetString("TEXT_UPDATE_REGISTRATION_INFORMATION", resourceCulture); }
+        }
     }
 }

@@ -1649,7 +1649,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms.NewUserWizard
             this.grpRemindControls.SuspendLayout();
             this.numReminderInterval.BeginInit();
             this.tpAdditionalInfos.SuspendLayout();
-            this.picAdvert.BeginInit();
+            ((System.ComponentModel.ISupportInitialize)this.picAdvert).BeginInit();
             this.grpFrame.BeginInit();
             this.grpFrame.SuspendLayout();
             this.tcWizardPages.BeginInit();
@@ -2202,7 +2202,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms.NewUserWizard
             this.grpRemindControls.PerformLayout();
             this.numReminderInterval.EndInit();
             this.tpAdditionalInfos.ResumeLayout(false);
-            this.picAdvert.EndInit();
+            ((System.ComponentModel.ISupportInitialize)this.picAdvert).EndInit();
             this.grpFrame.EndInit();
             this.grpFrame.ResumeLayout(false);
             this.tcWizardPages.EndInit();

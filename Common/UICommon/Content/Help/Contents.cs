@@ -1,0 +1,10 @@
+namespace Zentevik.GALNENIA.SpeechExec.UICommon.Content.Help
+{
+    /// <summary>Help topics a dialog opens (its HelpID).</summary>
+    public enum Contents
+    {
+        DID_DictationFinishOptionsDialog = 1,
+        DID_MultipleSpeakersTranscription,
+        DID_VoiceRecognitionWhenFinish
+    }
+}
