@@ -149,5 +149,10 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Resources
         {
             get { return ResourceManager.GetString("TEXT_UPDATE_REGISTRATION_INFORMATION", resourceCulture); }
         }
+
+        public static string LINK_TEXT_TROUBLESHOOTING
+        {
+            get { return ResourceManager.GetString("LINK_TEXT_TROUBLESHOOTING", resourceCulture); }
+        }
     }
 }
