@@ -1,12 +1,14 @@
 using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinDock;
+using Zentevik.GALNENIA.SpeechExec.Recognition.Helpers;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Offline.Adaptation;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.OfflineRecognition.Controls;
 using Zentevik.GALNENIA.SpeechExec.UICommon.UserSettings;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Panels.Filter;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Panels.UploadQueue;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Forms;
 using Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement;
 
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controls

@@ -23,6 +23,9 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Filtering
 
         public string ColumnName { get; set; }
 
+        /// <summary>The criterion's column as shown (for a custom property filter: the property's name).</summary>
+        public string Text => ColumnName;
+
         public FilterOperatorEnum Operator { get; set; }
 
         public string Value { get; set; }

@@ -54,6 +54,12 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Forms
             else if (!ShowInTaskbar) ShowInTaskbar = true;
         }
 
+        /// <summary>Whether the window is minimized.</summary>
+        public bool Minimized => WindowState == FormWindowState.Minimized;
+
+        /// <summary>Whether the window is minimized or hidden (e.g. in the tray).</summary>
+        public bool MinimizedOrInvisible => Minimized || !Visible;
+
         /// <summary>Brings a minimized window back to its normal size.</summary>
         public virtual void restoreSizeFromUserLocalPreferences()
         {
