@@ -14,7 +14,7 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Forms
     {
         private readonly PictureBox _picIcon = new PictureBox { Dock = DockStyle.Left, Width = 48, SizeMode = PictureBoxSizeMode.CenterImage };
         private readonly Label _lblMessage = new Label { Dock = DockStyle.Fill, Padding = new Padding(8) };
-        private readonly LinkLabel _lnk = new LinkLabel { Dock = DockStyle.Bottom, Height = 24, Padding = new Padding(56, 0, 0, 0) };
+        private readonly LinkLabel _lnk = new LinkLabel { Dock = DockStyle.Bottom, Height = 24 };
         private readonly FlowLayoutPanel _buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 36, FlowDirection = FlowDirection.RightToLeft };
         private MessageBoxButtons _messageBoxButtons;
 
