@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
 using Zentevik.GALNENIA.SpeechExec.UICommon.Forms;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
 
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
 {
