@@ -4,7 +4,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
     /// The proxy the program uses; the credentials of a custom proxy stay in their encrypted form
     /// as the settings keep them.
     /// </summary>
-    internal class ProxySettings
+    public class ProxySettings
     {
         private readonly string m_userNameEncrypted;
         private readonly string m_passwordEncrypted;

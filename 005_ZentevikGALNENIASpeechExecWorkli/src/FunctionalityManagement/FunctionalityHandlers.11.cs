@@ -169,8 +169,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
         internal static void convertSelectedDictations() { throw new NotImplementedException("W10: convert dictations"); }
         internal static void showImportDictationDialog() { throw new NotImplementedException("W10: import dictations"); }
 
-        // W8: the player for finished dictations.
-        internal static void openSimplePlayer(string sDictFileSpec, bool bStartPlayback) { throw new NotImplementedException("W8: simple player"); }
 
         // W19: help and column settings.
         internal static void showColumnSettingsDialog() { throw new NotImplementedException("W19: column settings"); }

@@ -1,6 +1,7 @@
 using Zentevik.GALNENIA.SpeechExec.DictController;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Forms.FileOpDialogs;
 using SpExec.WebDrive.Client;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
 
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
 {

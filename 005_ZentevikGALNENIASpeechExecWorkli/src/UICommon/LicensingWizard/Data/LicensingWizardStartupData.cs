@@ -2,6 +2,7 @@ using System;
 using Zentevik.GALNENIA.SpeechExec.Common.Enums;
 using Zentevik.GALNENIA.SpeechExec.Common.UserSettings;
 using Zentevik.GALNENIA.SpeechExec.UICommon.LicensingWizard.Enums;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.NewLic.Enums;
 
 namespace Zentevik.GALNENIA.SpeechExec.UICommon.LicensingWizard.Data

@@ -1,4 +1,5 @@
 using Zentevik.GALNENIA.SpeechExec.Common.UserSettings;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.NewLic.Enums;
 
 namespace Zentevik.GALNENIA.SpeechExec.UICommon.LicensingWizard.Data

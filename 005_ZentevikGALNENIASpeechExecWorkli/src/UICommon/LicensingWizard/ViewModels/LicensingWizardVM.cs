@@ -4,6 +4,7 @@ using Zentevik.GALNENIA.SpeechExec.Common.Enums;
 using Zentevik.GALNENIA.SpeechExec.Common.UserSettings;
 using Zentevik.GALNENIA.SpeechExec.UICommon.LicensingWizard.Data;
 using Zentevik.GALNENIA.SpeechExec.UICommon.LicensingWizard.Enums;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.NewLic.Enums;
 
 namespace Zentevik.GALNENIA.SpeechExec.UICommon.LicensingWizard.ViewModels
