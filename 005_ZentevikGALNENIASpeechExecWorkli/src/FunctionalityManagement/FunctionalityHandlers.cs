@@ -16,6 +16,7 @@ using Zentevik.GALNENIA.SpeechExec.Recognition;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Helpers;
 using Zentevik.GALNENIA.SpeechExec.UICommon.UserSettings;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Controls;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Forms;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Forms.DictationCarousel;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Forms.Delivery;

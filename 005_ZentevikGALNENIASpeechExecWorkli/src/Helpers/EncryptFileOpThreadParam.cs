@@ -1,3 +1,4 @@
+using System.Collections.Specialized;
 using Zentevik.GALNENIA.SpeechExec.DictController;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Forms.FileOpDialogs;
 using SpExec.WebDrive.Client;
@@ -20,5 +21,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
         internal enWebDriveSynchronizationMode WebDriveSynchronizationMode { get; set; }
 
         internal bool ConvertDS2ToDSS { get; set; }
+
+        /// <summary>Each source file with the output files it gave.</summary>
+        internal new NameValueCollection FilesInOperation = new NameValueCollection();
     }
 }

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using Zentevik.GALNENIA.SpeechExec.Core.Exceptions;
 
-namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
+namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
 {
     /// <summary>
     /// Shows errors to the user: the localized message of the program's own errors, else the
