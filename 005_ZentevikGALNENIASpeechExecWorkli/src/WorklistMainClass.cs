@@ -11,6 +11,8 @@ using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Forms;
 using Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement;
+using Zentevik.GALNENIA.SpeechExec.Worklist.NewLic;
+using Zentevik.GALNENIA.SpeechExec.Worklist.NewLic.Interfaces;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Resources;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Toolbar;
 
@@ -82,6 +84,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist
             CommandLineInfo = new CommandLineInfo(args);
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            ObjectFactory.RegisterInstance<IDialogDisplayer>(new DialogDisplayer());
 
             I = new WorklistMainClass();
             I.showSplashScreen();
