@@ -11,5 +11,16 @@ namespace Zentevik.GALNENIA.SpeechExec.Core
         public IProgressCallback ProgressCallback { get; set; }
 
         public IBeginEndCallback BeginEndCallback { get; set; }
+
+        /// <summary>The progress window: reports the progress and is told the begin and end.</summary>
+        public object CallbackObject
+        {
+            get { return ProgressCallback; }
+            set
+            {
+                ProgressCallback = value as IProgressCallback;
+                BeginEndCallback = value as IBeginEndCallback;
+            }
+        }
     }
 }

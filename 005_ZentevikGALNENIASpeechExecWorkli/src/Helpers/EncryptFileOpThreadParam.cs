@@ -24,5 +24,11 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
 
         /// <summary>Each source file with the output files it gave.</summary>
         internal new NameValueCollection FilesInOperation = new NameValueCollection();
+
+        /// <summary>The encryption's progress in percent, shown in the progress window.</summary>
+        internal void OnProgress(int percent)
+        {
+            ProgressCallback?.StepTo(percent);
+        }
     }
 }
