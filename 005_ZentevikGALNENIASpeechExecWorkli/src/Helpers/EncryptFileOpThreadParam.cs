@@ -1,6 +1,8 @@
+using System.Collections.Specialized;
 using Zentevik.GALNENIA.SpeechExec.DictController;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Forms.FileOpDialogs;
 using SpExec.WebDrive.Client;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
 
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
 {
@@ -19,5 +21,14 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
         internal enWebDriveSynchronizationMode WebDriveSynchronizationMode { get; set; }
 
         internal bool ConvertDS2ToDSS { get; set; }
+
+        /// <summary>Each source file with the output files it gave.</summary>
+        internal new NameValueCollection FilesInOperation = new NameValueCollection();
+
+        /// <summary>The encryption's progress in percent, shown in the progress window.</summary>
+        internal void OnProgress(int percent)
+        {
+            ProgressCallback?.StepTo(percent);
+        }
     }
 }
