@@ -106,6 +106,44 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             DictPropController.DeleteFileFromCache(sourceDictFileSpec);
         }
 
+        /// <summary>
+        /// Copies the files of the dictation into the folder, under the same name.
+        /// </summary>
+        internal static void copyDictation(string sourceDictFileSpec, string targetFolder)
+        {
+            copyDictationWithNewName(sourceDictFileSpec, Path.Combine(targetFolder, Path.GetFileName(sourceDictFileSpec)), enDictationRefreshMode.REFRESH_ONE_BY_ONE);
+        }
+
+        /// <summary>
+        /// Whether the dictation lies on the connected portable recorder.
+        /// </summary>
+        internal static bool isDPMFile(string dictFileSpec)
+        {
+            string dpmFolder = Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Treenodes.DPMNode.I.FolderPath;
+            return dpmFolder != "" && dictFileSpec.StartsWith(dpmFolder, StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// Whether the current user may delete (or cut) the dictation: not when it is locked for him.
+        /// </summary>
+        internal static bool isDeletableForCurrentUser(string dictFileSpec)
+        {
+            return isDictPropEditableByUser(dictFileSpec);
+        }
+
+        internal static string[] getDeletableDictForCurrentUser(string[] dictFileSpecs)
+        {
+            return dictFileSpecs.Where(isDeletableForCurrentUser).ToArray();
+        }
+
+        /// <summary>
+        /// Whether the current user may record into the dictation: not when it is locked for him.
+        /// </summary>
+        internal static bool isSoundFileEditableByUser(IDictationProperty dict)
+        {
+            return isDictPropEditableByUser(dict);
+        }
+
         internal static void copyDictationWithNewName(string sourceDictFileSpec, string targetDictFileSpec, enDictationRefreshMode refreshMode)
         {
             Trace.LogEnter("DictContWrapper", "copyDictationWithNewName", "{0}, {1}, {2}", sourceDictFileSpec, targetDictFileSpec, refreshMode);

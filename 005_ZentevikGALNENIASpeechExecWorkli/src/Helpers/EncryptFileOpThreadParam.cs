@@ -1,3 +1,4 @@
+using Zentevik.GALNENIA.SpeechExec.Common.Utility;
 using Zentevik.GALNENIA.SpeechExec.DictController;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Forms.FileOpDialogs;
 using SpExec.WebDrive.Client;

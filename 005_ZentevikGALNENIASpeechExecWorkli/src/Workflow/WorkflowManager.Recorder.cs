@@ -34,7 +34,6 @@ using Zentevik.GALNENIA.SpeechExec.Worklist.Forms;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Forms.FileOpDialogs;
 using Zentevik.GALNENIA.SpeechExec.Worklist.FullscreenCmd.Controllers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Helpers;
-using Zentevik.GALNENIA.SpeechExec.Worklist.Recognition;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Resources;
 using Infragistics.Win.UltraWinTree;
 using SpExec.WebDrive.Client;

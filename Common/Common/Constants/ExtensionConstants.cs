@@ -9,6 +9,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Common.Constants
     /// </summary>
     public static class ExtensionConstants
     {
+        public const string XML_FILE_EXTENSION = ".xml";
+
         /// <summary>
         /// Audio files in common media formats, taken as dictations besides the dictation formats.
         /// </summary>

@@ -19,5 +19,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Common.Resources
         public static string BOOL_YES => ResourceManager.GetString("BOOL_YES", Culture);
 
         public static string BOOL_NO => ResourceManager.GetString("BOOL_NO", Culture);
+
+        public static string MESSAGE_ERROR_FILE_CANNOT_BE_FOUND => ResourceManager.GetString("MESSAGE_ERROR_FILE_CANNOT_BE_FOUND", Culture);
     }
 }

@@ -286,5 +286,79 @@ namespace Zentevik.GALNENIA.SpeechExec.Common.Utility
                 throw new DirectoryNotFoundException(directory);
             }
         }
+
+        /// <summary>
+        /// The folder that M4A dictations are converted into before playback.
+        /// </summary>
+        public static string M4aConversionTempPath
+        {
+            get { return Path.Combine(getTempDirectory(), "M4aConversion"); }
+        }
+
+        /// <summary>
+        /// The folder the program runs from.
+        /// </summary>
+        public static string getApplicationDirectory()
+        {
+            return Zentevik.GALNENIA.SpeechExec.Common.SystemSettings.SpeechExecEnvironment.I.ApplicationDirectory;
+        }
+
+        /// <summary>
+        /// Whether the folder exists; a folder on a network share that does not answer within a
+        /// few seconds counts as missing.
+        /// </summary>
+        public static bool directoryExistsWithTimeout(string path)
+        {
+            var check = System.Threading.Tasks.Task.Run(() => Directory.Exists(path));
+            return check.Wait(TimeSpan.FromSeconds(5)) && check.Result;
+        }
+
+        /// <summary>
+        /// Whether the folder exists and its content can be listed.
+        /// </summary>
+        public static bool isPathAccessible(string path)
+        {
+            try
+            {
+                Directory.GetFileSystemEntries(path);
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Deletes the files of the folder, read-only ones too when asked; the folder itself and
+        /// its subfolders stay.
+        /// </summary>
+        public static void deleteFilesFromDirectory(string path, bool includeReadOnly)
+        {
+            foreach (string fileSpec in Directory.GetFiles(path))
+            {
+                if (includeReadOnly)
+                {
+                    File.SetAttributes(fileSpec, File.GetAttributes(fileSpec) & ~FileAttributes.ReadOnly);
+                }
+                File.Delete(fileSpec);
+            }
+        }
+
+        /// <summary>
+        /// Makes the file read-only; answers false when that is not possible.
+        /// </summary>
+        public static bool setReadOnlyFileAttributeSafe(string fileSpec)
+        {
+            try
+            {
+                File.SetAttributes(fileSpec, File.GetAttributes(fileSpec) | FileAttributes.ReadOnly);
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
     }
 }

@@ -36,5 +36,24 @@ namespace Zentevik.GALNENIA.SpeechExec.Common.Utility
             }
             return text;
         }
+
+        /// <summary>Adds the postfix to the text unless the text is empty.</summary>
+        public static void addPostfixIfNotEmpty(ref string text, string postfix)
+        {
+            if (!string.IsNullOrEmpty(text))
+            {
+                text += postfix;
+            }
+        }
+
+        /// <summary>
+        /// The text as a portable recorder's database takes it: letters and digits only (others
+        /// replaced), at most 20 characters.
+        /// </summary>
+        public static string getValidStringForDPM(string text, char replacement)
+        {
+            char[] chars = text.Select(c => c < 128 && char.IsLetterOrDigit(c) ? c : replacement).ToArray();
+            return new string(chars, 0, Math.Min(chars.Length, 20));
+        }
     }
 }

@@ -1,0 +1,44 @@
+// Stand-in for the connection layer of the portable recorders (DPM): no recorder driver exists
+// on this machine, so the list of connected recorders stays empty and no event is raised.
+using System.Collections.Generic;
+using Zentevik.GALNENIA.SpeechExec.DPM.Enums;
+
+namespace Zentevik.GALNENIA.SpeechExec.DPM
+{
+    /// <summary>
+    /// Follows the portable recorders on the USB connection: which are connected, their type and
+    /// drive, and their connect and disconnect events.
+    /// </summary>
+    public class DPMHandler
+    {
+        private readonly Dictionary<long, string> _connectedDrives = new Dictionary<long, string>();
+
+        public event DeviceReadyEvent DeviceReady;
+
+        public event DeviceDisconnectedEvent DeviceDisconnected;
+
+        /// <summary>Number of recorders connected now.</summary>
+        public int ConnectedDeviceCount
+        {
+            get { return _connectedDrives.Count; }
+        }
+
+        /// <summary>The drive letter of the only connected recorder; empty otherwise.</summary>
+        public string DriveLetter
+        {
+            get { return _connectedDrives.Count == 1 ? new List<string>(_connectedDrives.Values)[0] : ""; }
+        }
+
+        /// <summary>The type of the connected recorder; Unknown while none is connected.</summary>
+        public enDpmDeviceType DpmDeviceType
+        {
+            get { return enDpmDeviceType.Unknown; }
+        }
+
+        /// <summary>No connected recorder is a DPM3 here, since none is ever connected.</summary>
+        public bool DPMDeviceTypeIsDPM3
+        {
+            get { return false; }
+        }
+    }
+}
