@@ -53,6 +53,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement
         private FrmNewDictNotif m_frmNotifDialog = null;
         private System.Timers.Timer m_timReminder = null;
         private static TypistTrayManager m_Inst = null;
+
+        /// <summary>Set by the main window when it closes because Windows shuts down.</summary>
+        internal static bool IsSystemShutDown { get; set; }
         private object m_LockObjForDictEvents = new object();
 
         private TypistTrayManager()
