@@ -13,5 +13,14 @@ namespace Zentevik.GALNENIA.SpeechExec.DictController
             return state == enDictationState.EditInProgress || state == enDictationState.InProgress
                 || state == enDictationState.SR_TRANSCRIBE || state == enDictationState.EditInProgressDra;
         }
+
+        /// <summary>
+        /// The dictation serves the adaptation of a recognition profile (one of the Dra states).
+        /// </summary>
+        public static bool isAdaptationDictation(enDictationState state)
+        {
+            return state == enDictationState.PendingDra || state == enDictationState.FinishedDra
+                || state == enDictationState.EditInProgressDra;
+        }
     }
 }

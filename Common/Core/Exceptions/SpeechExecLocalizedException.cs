@@ -17,6 +17,12 @@ namespace Zentevik.GALNENIA.SpeechExec.Core.Exceptions
             LocalizedMessage = localizedMessage;
         }
 
+        /// <summary>An error with a message for the log and another for the user.</summary>
+        protected SpeechExecLocalizedException(string message, string localizedMessage) : base(message)
+        {
+            LocalizedMessage = localizedMessage;
+        }
+
         public string LocalizedMessage { get; }
     }
 }
