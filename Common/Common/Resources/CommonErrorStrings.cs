@@ -1,7 +1,7 @@
 using System.Globalization;
 using System.Resources;
 
-namespace Zentevik.GALNENIA.SpeechExec.DictController
+namespace Zentevik.GALNENIA.SpeechExec.Common.Resources
 {
     /// <summary>
     /// The localizable error texts of dictation file operations (CommonErrorStrings.resx).
