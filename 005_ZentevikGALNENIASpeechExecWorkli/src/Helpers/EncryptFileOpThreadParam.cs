@@ -1,4 +1,5 @@
 using System.Collections.Specialized;
+using Zentevik.GALNENIA.SpeechExec.Common.Utility;
 using Zentevik.GALNENIA.SpeechExec.DictController;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Forms.FileOpDialogs;
 using SpExec.WebDrive.Client;
