@@ -9,6 +9,7 @@ namespace SpExec.WebDrive.Client
         DictationOnly,
         DictationsWithReplacementRules,
         LightWebdriveFiles_Undownloaded,
+        DraFilesForDictationRestore,
         Both,
     }
 }

@@ -15,7 +15,7 @@ namespace SpExec.WebDrive.Client.Activation.ClientSettings
 
         public DSAPPSETTINGS Settings { get; set; }
 
-        public event Action ChangeAccountDialogDisplayed;
+        public event Func<bool> ChangeAccountDialogDisplayed;
 
         public event Action ChangeAccountDialogClosed;
 

@@ -24,7 +24,7 @@ using SpExec.WebDrive.Client.Helpers;
 using SpExec.WebDrive.Client.ThreadParams;
 using SpExec.WebDrive.Client.ViewModels.MultipleDictationOperations;
 using SpExec.WebDrive.Client.ViewModels.SingleDictationOperations;
-using SpeechExec.WebDrive.LocalCache.Model;
+using SpExec.WebDrive.LocalCache.Model;
 using Infragistics.Win.UltraWinGrid;
 
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement

@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using SpExec.WebDrive.Client.ThreadParams;
 
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive
@@ -8,13 +9,13 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive
     /// </summary>
     internal class WebDriveProcess
     {
-        internal void Start(Action<object> operation, WebDriveThreadParamBase threadParam, bool showProgressImmediately = true, bool cancelable = true)
+        internal void Start(ParameterizedThreadStart operation, WebDriveThreadParamBase threadParam, bool showProgressImmediately = true, bool cancelable = true)
         {
             Trace.LogEnter("WebDriveProcess", "Start");
             throw new NotImplementedException("W17: cloud operations are not joined yet.");
         }
 
-        internal void Start(string dictationFileSpec, Action<object> operation, WebDriveThreadParamBase threadParam)
+        internal void Start(string dictationFileSpec, ParameterizedThreadStart operation, WebDriveThreadParamBase threadParam)
         {
             Trace.LogEnter("WebDriveProcess", "Start", "{0}", dictationFileSpec);
             throw new NotImplementedException("W17: cloud operations are not joined yet.");

@@ -1,5 +1,6 @@
 using System;
 using Zentevik.GALNENIA.SpeechExec.Common.EventHandling;
+using Zentevik.GALNENIA.SpeechExec.DictController;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Dragon;
 using Zentevik.GALNENIA.SpeechExec.Shared;
 
@@ -11,6 +12,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.Adaptation
     /// </summary>
     public sealed partial class AdaptationManager
     {
+        /// <summary>Reads and writes the properties of the adapted dictations.</summary>
+        public DictationPropertyController DictPropControl { get; set; }
+
         /// <summary>The profile of the SR settings.</summary>
         public DragonProfile UsedProfile { get; set; }
 

@@ -20,6 +20,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition
     /// </summary>
     public sealed partial class QueueManager
     {
+        /// <summary>Reads and writes the properties of the queued dictations.</summary>
+        public DictationPropertyController DictPropControl { get; set; }
+
         /// <summary>Raised with the queue content (XML) whenever it changed, to be stored.</summary>
         public event TemplatedVoidDelegate<string> SaveQueue;
 
