@@ -17,6 +17,9 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Filtering
 
         public enGridColumnDataTypes Datatype { get; set; }
 
+        /// <summary>The values the column's filter offers to pick from (null: free input).</summary>
+        public Zentevik.GALNENIA.SpeechExec.Common.Property.EnumValueCollection EnumValues { get; set; }
+
         public override string ToString()
         {
             return Caption;

@@ -62,7 +62,7 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Forms
         }
 
         /// <summary>The password entered, encrypted by EncryptionObject.</summary>
-        public string NewPassword
+        public string NewPassword1
         {
             get { return EncryptionObject.EncryptString(m_txtPassword.Text); }
         }
