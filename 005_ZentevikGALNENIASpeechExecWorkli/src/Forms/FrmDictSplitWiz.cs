@@ -739,7 +739,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
         private void lblWhatIsOverlap_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             Trace.LogEnter(nameof(FrmDictSplitWiz), nameof(lblWhatIsOverlap_LinkClicked));
-            Help.I.Show(105);
+            Worklist.Help.I.Show(105);
         }
         #endregion
                 
