@@ -154,5 +154,19 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Resources
         {
             get { return ResourceManager.GetString("LINK_TEXT_TROUBLESHOOTING", resourceCulture); }
         }
+            public static string MESSAGE_MISSING_REQUIRED_PROPERTIES
+        {
+            get { return ResourceManager.GetString("MESSAGE_MISSING_REQUIRED_PROPERTIES", resourceCulture); }
+        }
+
+        public static string MESSAGE_PROBLEMATIC_DIRECTORY_PROPERTIES
+        {
+            get { return ResourceManager.GetString("MESSAGE_PROBLEMATIC_DIRECTORY_PROPERTIES", resourceCulture); }
+        }
+
+        public static string MESSAGE_TITLE_PROPERTIES
+        {
+            get { return ResourceManager.GetString("MESSAGE_TITLE_PROPERTIES", resourceCulture); }
+        }
     }
 }
