@@ -38,6 +38,8 @@ namespace Infragistics.Win.UltraWinTabControl
     {
         public UltraTab() { }
         public UltraTab(string key) { Key = key; }
+        /// <summary>The designer writes this form for some tabs; the stand-in makes no difference.</summary>
+        public UltraTab(bool designerFlag) { }
         private UltraTabPageControl _page;
         public DefaultableBoolean AllowClosing { get; set; }
         public DefaultableBoolean AllowMoving { get; set; }

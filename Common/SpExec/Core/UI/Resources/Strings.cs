@@ -34,5 +34,14 @@ namespace SpExec.Core.UI.Resources
         {
             get { return ResourceManager.GetString("ERROR_GENERIC_TITLE", resourceCulture); }
         }
+            public static string MESSAGE_CONFIRM_SYSTEM_SHUTDOWN
+        {
+            get { return ResourceManager.GetString("MESSAGE_CONFIRM_SYSTEM_SHUTDOWN", resourceCulture); }
+        }
+
+        public static string MESSAGE_TITLE_CONFIRM_SYSTEM_SHUTDOWN
+        {
+            get { return ResourceManager.GetString("MESSAGE_TITLE_CONFIRM_SYSTEM_SHUTDOWN", resourceCulture); }
+        }
     }
 }
