@@ -1,13 +1,16 @@
+using System;
 using System.Windows.Forms;
+using Zentevik.GALNENIA.SpeechExec.Common.Interfaces;
 
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Panels.UploadQueue
 {
     /// <summary>
     /// The upload queue pane: shows the dictation being uploaded to the cloud with its
-    /// additional information, and the last conflict with the button that resolves it.
+    /// additional information and progress, and the last conflict with the button that resolves it.
     /// </summary>
-    public class UploadQueuePanel : UserControl
+    public class UploadQueuePanel : UserControl, IProgressCallback
     {
+        private readonly ProgressBar m_progress = new ProgressBar { Dock = DockStyle.Top, Height = 16, Visible = false };
         private readonly Label m_lblCurrent = new Label { Dock = DockStyle.Top, AutoSize = false, Height = 20 };
         private readonly Label m_lblAdditional = new Label { Dock = DockStyle.Top, AutoSize = false, Height = 20 };
         private readonly Label m_lblConflict = new Label { Dock = DockStyle.Fill, AutoSize = false };
@@ -17,6 +20,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Panels.UploadQueue
         {
             Controls.Add(m_lblConflict);
             Controls.Add(m_btnConflict);
+            Controls.Add(m_progress);
             Controls.Add(m_lblAdditional);
             Controls.Add(m_lblCurrent);
             m_btnConflict.Click += (s, e) => IsAborting = true;
@@ -45,6 +49,39 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Panels.UploadQueue
         public void SetProgressLabel(string sProgressLabel)
         {
             m_lblCurrent.Text = sProgressLabel ?? "";
+        }
+
+        public void Begin()
+        {
+            Begin(0, 100);
+        }
+
+        public void Begin(int minimum, int maximum)
+        {
+            SetRange(minimum, maximum);
+            m_progress.Value = minimum;
+            m_progress.Visible = true;
+        }
+
+        public void End()
+        {
+            m_progress.Visible = false;
+        }
+
+        public void SetRange(int minimum, int maximum)
+        {
+            m_progress.Minimum = minimum;
+            m_progress.Maximum = Math.Max(minimum, maximum);
+        }
+
+        public void StepTo(int val)
+        {
+            m_progress.Value = Math.Max(m_progress.Minimum, Math.Min(m_progress.Maximum, val));
+        }
+
+        public void Increment(int val)
+        {
+            StepTo(m_progress.Value + val);
         }
 
         internal void SetAdditionalInformationValue(string sValue)
