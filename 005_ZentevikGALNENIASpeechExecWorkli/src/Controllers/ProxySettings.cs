@@ -23,6 +23,12 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
 
         internal bool UseCustomProxyAuthentication { get; set; }
 
+        /// <summary>Whether the program goes through a proxy (the system's or the user's).</summary>
+        internal bool IsProxyServerUsed()
+        {
+            return ProxyMode != ProxyMode.NoProxy;
+        }
+
         internal string GetCustomAuthenticationUserNameEncrypted()
         {
             return m_userNameEncrypted;
