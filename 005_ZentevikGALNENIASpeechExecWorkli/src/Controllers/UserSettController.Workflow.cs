@@ -21,6 +21,35 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             setIntItemValue(SettingIDs.NewDict_FileCounterValue, getIntItem(SettingIDs.NewDict_FileCounterValue).IntValue - 1);
         }
 
+        /// <summary>Raised when the general settings dialog closes.</summary>
+        internal event Action GeneralSettingsDialogInProgressPassedAway;
+
+        internal bool IsGeneralSettingsDialogInProgress { get; private set; }
+
+        /// <summary>Whether the priority counts as urgent.</summary>
+        internal bool IsPriorityUrgent(int priority)
+        {
+            return DictContWrapper.isUrgent(priority);
+        }
+
+        /// <summary>
+        /// Opens the general settings dialog on the page; while it is open the flag is set, and
+        /// closing it raises <see cref="GeneralSettingsDialogInProgressPassedAway"/>.
+        /// </summary>
+        internal void showGeneralSettingsDialog(enGeneralSettingsNode node = enGeneralSettingsNode.Default)
+        {
+            IsGeneralSettingsDialogInProgress = true;
+            try
+            {
+                throw new NotImplementedException("W: general settings dialog");
+            }
+            finally
+            {
+                IsGeneralSettingsDialogInProgress = false;
+                GeneralSettingsDialogInProgressPassedAway?.Invoke();
+            }
+        }
+
         // Author profiles (W7 naming and target folder of new dictations), passwords (W11),
         // hotkeys (W9) and recognition (W16) come with those jobs.
         internal string getFileNamePrefixFromActiveAuthorProfile() { throw new NotImplementedException(); }
