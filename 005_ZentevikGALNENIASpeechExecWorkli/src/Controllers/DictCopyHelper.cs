@@ -36,7 +36,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
                 }
                 if (result.OperationHappened && result.DestinationFileInfo != null)
                 {
-                    param.FilesInOperation.Add(result.DestinationFileInfo.FullName);
+                    param.FilesInOperation.Add(dictFileSpec, result.DestinationFileInfo.FullName);
                 }
             }
             return param;

@@ -1,15 +1,16 @@
-using System.Collections.Generic;
+using System.Collections.Specialized;
 using Zentevik.GALNENIA.SpeechExec.Core;
 
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
 {
     /// <summary>
-    /// What a file operation on a worker thread got and did: the files it worked on.
+    /// What a file operation on a worker thread got and did: the files it worked on, each with
+    /// the file it became.
     /// </summary>
     internal class FileOpThreadParam : ProgressOpThreadParamBase
     {
         internal string[] FileSpecs;
-        internal List<string> FilesInOperation = new List<string>();
+        internal NameValueCollection FilesInOperation = new NameValueCollection();
         internal bool IsAborted;
         internal bool UserAborted;
     }

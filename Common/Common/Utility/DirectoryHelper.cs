@@ -67,7 +67,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Common.Utility
         /// <summary>
         /// The full path without the extension.
         /// </summary>
-        public static string getFullFileNameWithoutExtension(string fileSpec)
+        public static string getFullFileNameWithoutExtension(this string fileSpec)
         {
             return Path.Combine(getDirectory(fileSpec), Path.GetFileNameWithoutExtension(fileSpec));
         }
