@@ -10,7 +10,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
     /// </summary>
     internal static class DictCopyHelper
     {
-        internal static FileOpThreadParam copyDictations(string destDir, string[] dictFileSpecs, bool bDeleteSourceFiles, bool bRunInNewThread, string progressDlgText = null,
+        internal static FileOpThreadParam copyDictations(string destDir, string[] dictFileSpecs, bool bDeleteSourceFiles = false, bool bRunInNewThread = true, string progressDlgText = null,
             bool logBackup = false, bool isDictationSplit = false)
         {
             Trace.LogEnter("DictCopyHelper", "copyDictations", "{0}, {1}, {2}, {3}, {4}", destDir, bDeleteSourceFiles, progressDlgText, logBackup, isDictationSplit);

@@ -23,6 +23,12 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
 
         internal bool UseCustomProxyAuthentication { get; set; }
 
+        /// <summary>Whether connections go through a proxy (the system's or a custom one).</summary>
+        internal bool IsProxyServerUsed()
+        {
+            return ProxyMode != ProxyMode.NoProxy;
+        }
+
         internal string GetCustomAuthenticationUserNameEncrypted()
         {
             return m_userNameEncrypted;

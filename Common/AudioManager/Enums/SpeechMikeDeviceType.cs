@@ -10,10 +10,12 @@ namespace Zentevik.GALNENIA.SpeechExec.AudioManager.Enums
         Undefined,
         None,
         Any,
+        All = Any,
         Wireless,
         Cable,
         FootControl,
         SpeechMikeFootController = FootControl,
-        SpeechMikeInputDevice
+        SpeechMikeInputDevice,
+        SpeechOne
     }
 }
