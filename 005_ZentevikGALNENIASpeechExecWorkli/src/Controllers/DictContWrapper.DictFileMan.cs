@@ -146,6 +146,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             // W11 (encryption) and W10 (split, attach/detach, sound file information): the codec
             // work behind these comes with those jobs.
             internal static bool IsFileDSSEncrypted(string fileSpec) { throw new NotImplementedException(); }
+            internal static bool IsZentevikDssFile(string fileSpec) { throw new NotImplementedException("W: DSS origin check"); }
             internal static bool IsFileSpeechExecEncrypted(string fileSpec) { throw new NotImplementedException(); }
             internal static bool IsPasswordValidForFileWithDSSEncryption(string fileSpec, string password) { throw new NotImplementedException(); }
             internal static bool IsPasswordValidForFileWithSpeechExecEncryption(string fileSpec, string password) { throw new NotImplementedException(); }
