@@ -25,6 +25,9 @@ namespace SpExec.WebDrive.Client.Activation.ViewModels
         /// <summary>Asked before the wizard signs in another user; false keeps the current one.</summary>
         public event Func<bool> PreviewChangingUser;
 
+        /// <summary>Asks the host for the cloud account ID of the user logged in to the licence.</summary>
+        public event Func<string> GetLoggedInUsersAccountID;
+
         public UserRole UserRole { get; private set; }
 
         public string UserName { get; private set; }
@@ -41,6 +44,7 @@ namespace SpExec.WebDrive.Client.Activation.ViewModels
         {
             Trace.LogEnter("ConfigurationWizardVM", "Dispose");
             PreviewChangingUser = null;
+            GetLoggedInUsersAccountID = null;
         }
     }
 }

@@ -51,6 +51,16 @@ namespace SpExec.WebDrive.Client.Advert
             return ReadLink("default.url");
         }
 
+        /// <summary>Opens the page the advert links to, or the default page of the placement.</summary>
+        public void OpenAdUrl(AdImage adImage, SEADPlacementType placement)
+        {
+            string url = adImage != null && adImage.Url != "" ? adImage.Url : GetDefaultAdUrl(placement);
+            if (url != "")
+            {
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(url) { UseShellExecute = true });
+            }
+        }
+
         private string ReadLink(string fileName)
         {
             string file = Path.Combine(CacheFolder, fileName);
