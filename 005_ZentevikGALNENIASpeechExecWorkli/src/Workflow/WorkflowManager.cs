@@ -50,6 +50,7 @@ using Zentevik.GALNENIA.SpeechExec.Worklist.Helpers.Interfaces;
 using SpExec.WebDrive.Client.Entities;
 using SpExec.WebDrive.Client.ThreadParams;
 using SpExec.WebDrive.Client.ViewModels;
+using SingleDictationOperations = SpExec.WebDrive.Client.ViewModels.SingleDictationOperations;
 using Path = System.IO.Path;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Adapters;
 using Zentevik.GALNENIA.SpeechExec.Common.Environment;

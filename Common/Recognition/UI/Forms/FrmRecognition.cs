@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Enums;
 using Zentevik.GALNENIA.SpeechExec.Recognition.UI.Enums;
-using Zentevik.GALNENIA.SpeechExec.Recognition.UI.ViewModels;
+using Zentevik.GALNENIA.SpeechExec.Recognition.UI.ViewModel;
 using Zentevik.GALNENIA.SpeechExec.UICommon.Forms;
 using Zentevik.GALNENIA.SpeechExec.UICommon.UserSettings;
 
@@ -18,7 +18,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.UI.Forms
         public FrmRecognition(string profileLanguage)
         {
             ProfileLanguage = profileLanguage;
-            OnlineViewModel = new OnlineRecognitionVM();
+            OnlineViewModel = new OnlineViewModel();
         }
 
         /// <summary>Raised when the window wants the SpeechMike to drive it, and when no more.</summary>
@@ -32,7 +32,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.UI.Forms
         /// <summary>Asks the host for the form that is to stay on top of the application.</summary>
         public event Func<Form> ProvideTopMostFormInApplication;
 
-        public OnlineRecognitionVM OnlineViewModel { get; private set; }
+        public OnlineViewModel OnlineViewModel { get; private set; }
 
         /// <summary>Sets the window up; a simple (read-only) window offers no editing.</summary>
         public void InitializeUI(bool simple)

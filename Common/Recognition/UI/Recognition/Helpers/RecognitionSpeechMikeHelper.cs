@@ -1,4 +1,4 @@
-using Zentevik.GALNENIA.SpeechExec.Recognition.UI.ViewModels;
+using Zentevik.GALNENIA.SpeechExec.Recognition.UI.ViewModel;
 
 namespace Zentevik.GALNENIA.SpeechExec.Recognition.UI.Recognition.Helpers
 {
@@ -22,7 +22,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.UI.Recognition.Helpers
         public bool SpeechMikePremium_AutoStopAfterPutOnDesk { get; set; }
 
         /// <summary>The window driven now; null while none is.</summary>
-        public OnlineRecognitionVM ViewModel { get; private set; }
+        public OnlineViewModel ViewModel { get; private set; }
 
         public object Hotkeys { get; private set; }
 
@@ -30,7 +30,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.UI.Recognition.Helpers
 
         public object Dictation { get; private set; }
 
-        public void Initialize(OnlineRecognitionVM viewModel, object hotkeys, object dragonCommandBindings, object dictation)
+        public void Initialize(OnlineViewModel viewModel, object hotkeys, object dragonCommandBindings, object dictation)
         {
             ViewModel = viewModel;
             Hotkeys = hotkeys;

@@ -1,22 +1,27 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using Zentevik.GALNENIA.SpeechExec.Recognition.Dragon;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Enums;
+using Zentevik.GALNENIA.SpeechExec.Recognition.Helpers;
 
-namespace Zentevik.GALNENIA.SpeechExec.Recognition.UI.ViewModels
+namespace Zentevik.GALNENIA.SpeechExec.Recognition.UI.ViewModel
 {
     /// <summary>
     /// What the online recognition window shows and does: the open dictation (.dra and its
     /// document), its priority, e-mail and auto-save options and the dictation properties panel.
     /// Dictating into it needs the recognition engine, which is not part of this build.
     /// </summary>
-    public class OnlineRecognitionVM
+    public class OnlineViewModel
     {
         /// <summary>Asks the host to show the properties of the dictation (its .dra path).</summary>
         public event Action<string> ShowDicationPropertiesDialog;
 
         /// <summary>Asks the host to e-mail the document (RTF path, plain text).</summary>
         public event Action<string, string> EmailDocument;
+
+        /// <summary>The recognition profile the window dictates with.</summary>
+        public DragonProfile CurrentProfile { get; set; }
 
         public EmailDocumentOption EmailOption { get; set; }
 
@@ -68,6 +73,12 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.UI.ViewModels
             ShowDicationPropertiesDialog = null;
             EmailDocument = null;
             IsAutoSaveEnabled = false;
+        }
+
+        /// <summary>Opens the recognition engine with the current profile.</summary>
+        public bool OpenUser(RecognitionHelper.InitializingFor initializingFor)
+        {
+            return RecognitionHelper.InitializeDragonWithProgress(CurrentProfile, initializingFor);
         }
 
         public void OpenDictation(string draFilePath, string documentPath, IDictionary<string, string> dictationPropertyValues)
