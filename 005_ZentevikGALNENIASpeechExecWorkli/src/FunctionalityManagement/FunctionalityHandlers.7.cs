@@ -72,7 +72,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
                     IsIndigoDSSZentevikDssFile = true;
                     try
                     {
-                        IsIndigoDSSZentevikDssFile = ((Zentevik.GALNENIA.SpeechExec.DictController.IDictationFileManagerExtension)DictContWrapper.DictFileMan).IsZentevikDssFile(fileSpecs[0]);
+                        IsIndigoDSSZentevikDssFile = DictContWrapper.DictFileMan.IsZentevikDssFile(fileSpecs[0]);
                         // The first assignment to true is kept if the call throws, so a .ds2/.dss
                         // file whose origin cannot be checked is refused as non-Zentevik. After
                         // the call, true means the check said it is not a Zentevik DSS file.
