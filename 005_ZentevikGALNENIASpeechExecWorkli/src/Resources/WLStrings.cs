@@ -144,6 +144,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Resources
         internal static string MESSAGE_ERROR_TOO_MUCH_DEVICES => ResourceManager.GetString("MESSAGE_ERROR_TOO_MUCH_DEVICES", Culture);
         internal static string MESSAGE_ERROR_UNABLE_TO_WRITE_TO_OUTPUT_FOLDER => ResourceManager.GetString("MESSAGE_ERROR_UNABLE_TO_WRITE_TO_OUTPUT_FOLDER", Culture);
         internal static string MESSAGE_ERROR_WHEN_CONVERTING_DICT => ResourceManager.GetString("MESSAGE_ERROR_WHEN_CONVERTING_DICT", Culture);
+        internal static string MESSAGE_ERROR_PASSWORDS_DO_NOT_MATCH => ResourceManager.GetString("MESSAGE_ERROR_PASSWORDS_DO_NOT_MATCH", Culture);
         internal static string MESSAGE_ERROR_WRONG_PASSWORD_FOR_DECRYPTION => ResourceManager.GetString("MESSAGE_ERROR_WRONG_PASSWORD_FOR_DECRYPTION", Culture);
         internal static string MESSAGE_FILE_ALREADY_EXISTS_AT_DEATCH_DOCUMENT => ResourceManager.GetString("MESSAGE_FILE_ALREADY_EXISTS_AT_DEATCH_DOCUMENT", Culture);
         internal static string MESSAGE_INFO_LICENSE_HAS_BEEN_DOWNLOADED => ResourceManager.GetString("MESSAGE_INFO_LICENSE_HAS_BEEN_DOWNLOADED", Culture);
