@@ -1,3 +1,6 @@
+using Zentevik.GALNENIA.SpeechExec.Common.IDs;
+using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings.SettingItems;
+
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
 {
     internal partial class UserSettController
@@ -17,6 +20,16 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
                 }
                 return m_quickAccess;
             }
+        }
+
+        /// <summary>
+        /// Writes a bool setting, syncing and saving only when asked.
+        /// </summary>
+        internal void setBoolItemValue(SettingID id, bool value, bool sync, bool save)
+        {
+            BoolSettingItem item = getBoolItem(id);
+            item.BoolValue = value;
+            setItem(item, sync, save);
         }
     }
 }
