@@ -639,10 +639,10 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
                         tskdlgSend2Ts.MultiSpeakerHelpID = 169;
                     }
                     tskdlgSend2Ts.SetButtonOptions(0, WLStrings.TEXT_SEND_FOR_TRANSCRIPTION_SERVICE_YES, "", WLStrings.TEXT_SEND_FOR_TRANSCRIPTION_SERVICE_YES_EXPLANATION_HIGHLIGHT,
-                                               System.Windows.Forms.DialogResult.Yes,
+                                               (int)System.Windows.Forms.DialogResult.Yes,
                                                null, true);
                     tskdlgSend2Ts.SetButtonOptions(1, WLStrings.TEXT_CANCEL, WLStrings.TEXT_SEND_FOR_TRANSCRIPTION_SERVICE_NO_EXPLANATION,
-                                               System.Windows.Forms.DialogResult.No,
+                                               (int)System.Windows.Forms.DialogResult.No,
                                                null);
                     tskdlgSend2Ts.IsCancelable = true;
                     if (useMultiSpeakersTranscription)
@@ -653,7 +653,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
 
                     // Anything but Yes, including cancelling the dialog, leaves every dictation
                     // unchanged.
-                    if (tskdlgSend2Ts.ShowDialog(FormManager.I.TopMostForm) != System.Windows.Forms.DialogResult.Yes)
+                    if (tskdlgSend2Ts.ShowDialog(FormManager.I.TopMostForm) != (int)System.Windows.Forms.DialogResult.Yes)
                     {
                         return;
                     }
@@ -741,16 +741,16 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
                     tskdlg.MultiSpeakerHelpLinkDisplayedText = WLStrings.TEXT_SPEECHLIVE_VOICE_RECOGNITION_HELP;
                     tskdlg.MultiSpeakerHelpID = 172;
                     tskdlg.SetButtonOptions(0, WLStrings.TEXT_SEND_FOR_TRANSCRIPTION_SERVICE_YES, "", WLStrings.TEXT_SEND_FOR_TRANSCRIPTION_SERVICE_YES_EXPLANATION_HIGHLIGHT,
-                                               System.Windows.Forms.DialogResult.Yes,
+                                               (int)System.Windows.Forms.DialogResult.Yes,
                                                null, true);
                     tskdlg.SetButtonOptions(1, WLStrings.TEXT_CANCEL, WLStrings.TEXT_SEND_FOR_TRANSCRIPTION_SERVICE_NO_EXPLANATION,
-                                               System.Windows.Forms.DialogResult.No,
+                                               (int)System.Windows.Forms.DialogResult.No,
                                                null);
                     tskdlg.IsCancelable = true;
 
                     var functionalityHandlersHelpers = new FunctionalityHandlersHelpers();
                     functionalityHandlersHelpers.FillVoiceRecognitionLanguages(tskdlg);
-                    if (tskdlg.ShowDialog(FormManager.I.TopMostForm) != System.Windows.Forms.DialogResult.Yes)
+                    if (tskdlg.ShowDialog(FormManager.I.TopMostForm) != (int)System.Windows.Forms.DialogResult.Yes)
                     {
                         return;
                     }
