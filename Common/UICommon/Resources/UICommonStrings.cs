@@ -168,5 +168,15 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Resources
         {
             get { return ResourceManager.GetString("MESSAGE_TITLE_PROPERTIES", resourceCulture); }
         }
+
+        public static string TEXT_NO
+        {
+            get { return ResourceManager.GetString("TEXT_NO", resourceCulture); }
+        }
+
+        public static string TEXT_YES
+        {
+            get { return ResourceManager.GetString("TEXT_YES", resourceCulture); }
+        }
     }
 }
