@@ -157,12 +157,12 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         }
 
         /// <summary>With dictations selected their commands are on, otherwise off.</summary>
-        internal override void updateRowRelatedFunctionality()
+        internal override void updateRowRelatedFunctionality(bool forceRefresh = false)
         {
             Trace.LogEnter("FileListController", "updateRowRelatedFunctionality");
             if (Grid == null || Grid.SelectedRows.Count == 0)
             {
-                base.updateRowRelatedFunctionality();
+                base.updateRowRelatedFunctionality(forceRefresh);
                 return;
             }
             foreach (FunctionalityID funcID in RowFunctionalities)

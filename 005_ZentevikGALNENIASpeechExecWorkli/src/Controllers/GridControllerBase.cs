@@ -930,7 +930,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         /// <summary>
         /// Updates row related functionality.
         /// </summary>
-        internal virtual void updateRowRelatedFunctionality()
+        internal virtual void updateRowRelatedFunctionality(bool forceRefresh = false)
         {
             Trace.LogEnter("GridControllerBase", "updateRowRelatedFunctionality");
             // In this class, updating means disabling every row command.

@@ -16,5 +16,11 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Properties
         public static Bitmap SelectAllForDownload => (Bitmap)ResourceManager.GetObject("SelectAllForDownload", Culture);
 
         public static Bitmap DeselectAllForDownload => (Bitmap)ResourceManager.GetObject("DeselectAllForDownload", Culture);
+
+        public static Bitmap CloudWarning_32x32 => (Bitmap)ResourceManager.GetObject("CloudWarning_32x32", Culture);
+
+        public static Bitmap AdminLocked => (Bitmap)ResourceManager.GetObject("AdminLocked", Culture);
+
+        public static Bitmap UserLocked => (Bitmap)ResourceManager.GetObject("UserLocked", Culture);
     }
 }
