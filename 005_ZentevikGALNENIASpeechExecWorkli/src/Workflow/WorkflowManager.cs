@@ -51,6 +51,7 @@ using SpExec.WebDrive.Client.Entities;
 using SpExec.WebDrive.Client.ThreadParams;
 using SpExec.WebDrive.Client.ViewModels;
 using Path = System.IO.Path;
+using SingleDictationOperations = SpExec.WebDrive.Client.ViewModels.SingleDictationOperations;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Adapters;
 using Zentevik.GALNENIA.SpeechExec.Common.Environment;
 using SpeechExec.Analytics.Data;
