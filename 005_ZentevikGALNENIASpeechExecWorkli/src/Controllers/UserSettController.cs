@@ -117,9 +117,14 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
 
         internal void setBoolItemValue(SettingID id, bool value, bool save = true)
         {
+            setBoolItemValue(id, value, false, save);
+        }
+
+        internal void setBoolItemValue(SettingID id, bool value, bool sync, bool save)
+        {
             BoolSettingItem item = getBoolItem(id);
             item.BoolValue = value;
-            setItem(item, false, save);
+            setItem(item, sync, save);
         }
 
         internal void setIntItemValue(SettingID id, int value, bool save = true)
