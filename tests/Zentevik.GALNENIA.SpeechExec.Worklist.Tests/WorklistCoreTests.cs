@@ -54,6 +54,25 @@ public class WorklistCoreTests : IDisposable
         }
     }
 
+    // W5: author profiles are kept in the settings (one per author, ignoring case); the active one
+    // names new dictations.
+    [Fact]
+    public void AuthorProfilesAreKeptAndSwitched()
+    {
+        new SettingsBase().save(SpeechExecEnvironment.I.SystemDefaultSettingsFilePath);
+        UserSettController.initialize();
+        UserSettController.I.addNewAuthorProfile(new SpExec.Common.Profiles.AuthorProfile("Ann") { FileNamePrefix = "AN" });
+        UserSettController.I.addNewAuthorProfile(new SpExec.Common.Profiles.AuthorProfile("Bob") { FileNamePrefix = "BO" });
+        UserSettController.I.addNewAuthorProfile(new SpExec.Common.Profiles.AuthorProfile("ann") { FileNamePrefix = "A2" });
+        UserSettController.I.setActiveAuthorProfile("Bob");
+
+        UserSettController.initialize();
+        Assert.Equal(new[] { "Bob", "ann" }, UserSettController.I.getAllAuthorProfiles().Select(p => p.AuthorName));
+        Assert.Equal("BO", UserSettController.I.getFileNamePrefixFromActiveAuthorProfile());
+        UserSettController.I.setActiveAuthorProfile("ANN");
+        Assert.Equal("A2", UserSettController.I.getFileNamePrefixFromActiveAuthorProfile());
+    }
+
     // Settings: system defaults under the user's file, per role; a locked default stays; saved
     // values and UI states are read back by a new start.
     [Fact]

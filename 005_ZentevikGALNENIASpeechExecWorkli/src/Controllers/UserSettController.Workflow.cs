@@ -50,9 +50,14 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             }
         }
 
-        // Author profiles (W7 naming and target folder of new dictations), passwords (W11),
+        internal string getFileNamePrefixFromActiveAuthorProfile()
+        {
+            var profile = getAuthorProfile(getStringItem(SettingIDs.Rules_ActiveAuthorProfileName).Value);
+            return profile != null ? profile.FileNamePrefix ?? "" : "";
+        }
+
+        // Counter width and target folder of author profiles (W7), passwords (W11),
         // hotkeys (W9) and recognition (W16) come with those jobs.
-        internal string getFileNamePrefixFromActiveAuthorProfile() { throw new NotImplementedException(); }
         internal int getFileCounterWidthFromActiveAuthorProfile() { throw new NotImplementedException(); }
         internal string getDestinationFolderFromAuthorProfile(string authorName) { throw new NotImplementedException(); }
         internal string getActivePasswordFromSettings(string authorName, bool isDPMDownload = false) { throw new NotImplementedException(); }

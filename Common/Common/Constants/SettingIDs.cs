@@ -148,6 +148,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Common.Constants
         public static readonly SettingID PR_UserLabelIDs = new SettingID("PR_UserLabelIDs");
         public static readonly SettingID PR_UserLabelsEnabled = new SettingID("PR_UserLabelsEnabled");
         public static readonly SettingID Rules_ActiveAuthorProfileName = new SettingID("Rules_ActiveAuthorProfileName");
+        public static readonly SettingID Rules_AuthorProfiles = new SettingID("Rules_AuthorProfiles");
         public static readonly SettingID Rules_CreateFinishSubfolderByDictPropertyEnabled = new SettingID("Rules_CreateFinishSubfolderByDictPropertyEnabled");
         public static readonly SettingID Rules_CreateFinishSubfolderByDictPropertyIDs = new SettingID("Rules_CreateFinishSubfolderByDictPropertyIDs");
         public static readonly SettingID Rules_EnableTemplates = new SettingID("Rules_EnableTemplates");
