@@ -24,7 +24,7 @@ namespace Zentevik.GALNENIA.SpeechExec.DictController
         {
             { "Status", enBasicTypes.Int }, { "DictationType", enBasicTypes.Int }, { "Priority", enBasicTypes.Int },
             { "DictationLength", enBasicTypes.Int }, { "DictationPosition", enBasicTypes.Int }, { "TranscriptionPosition", enBasicTypes.Int },
-            { "CorrectionPosition", enBasicTypes.Int }, { "RecognitionPosition", enBasicTypes.Int }, { "SELiveLastDictationErrorCode", enBasicTypes.Int },
+            { "CorrectionPosition", enBasicTypes.Int }, { "RecognitionPosition", enBasicTypes.Int }, { "SELiveLastDictationErrorCode", enBasicTypes.Int }, { "NumberOfSpeakers", enBasicTypes.Int },
             { "Locked", enBasicTypes.Bool }, { "Encrypted", enBasicTypes.Bool }, { "IsSrDictation", enBasicTypes.Bool },
             { "AskForNotificationAttachments", enBasicTypes.Bool }, { "IsQueuedForRecognition", enBasicTypes.Bool },
             { "Author", enBasicTypes.String }, { "Worktype", enBasicTypes.String }, { "Transcriptionist", enBasicTypes.String },
@@ -86,6 +86,8 @@ namespace Zentevik.GALNENIA.SpeechExec.DictController
         public string NotificationReplyToAddresses { get => getText("NotificationReplyToAddresses"); set => SetCustomProperty("NotificationReplyToAddresses", value); }
         public int SELiveLastDictationErrorCode { get => getInt("SELiveLastDictationErrorCode"); set => SetCustomProperty("SELiveLastDictationErrorCode", value); }
         public string SELiveLastDictationErrorText { get => getText("SELiveLastDictationErrorText"); set => SetCustomProperty("SELiveLastDictationErrorText", value); }
+        public NumberOfSpeakers NumberOfSpeakers { get => (NumberOfSpeakers)getInt("NumberOfSpeakers"); set => SetCustomProperty("NumberOfSpeakers", (int)value); }
+        public string SELiveSpeechRecLanguageCode6Char { get => getText("SELiveSpeechRecLanguageCode6Char"); set => SetCustomProperty("SELiveSpeechRecLanguageCode6Char", value); }
 
         /// <summary>Stored as the names separated by "|".</summary>
         public string[] AttachedDocuments

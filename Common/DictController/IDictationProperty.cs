@@ -45,6 +45,8 @@ namespace Zentevik.GALNENIA.SpeechExec.DictController
         string NotificationReplyToAddresses { get; set; }
         int SELiveLastDictationErrorCode { get; set; }
         string SELiveLastDictationErrorText { get; set; }
+        NumberOfSpeakers NumberOfSpeakers { get; set; }
+        string SELiveSpeechRecLanguageCode6Char { get; set; }
 
         /// <summary>
         /// The value as its configured type (number, yes/no, date, text); null when not set.

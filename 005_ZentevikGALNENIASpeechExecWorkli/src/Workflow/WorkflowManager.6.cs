@@ -584,7 +584,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
 			{
 				try
 				{
-					FrmMessageWithLink.ShowErrorWithTroubleshootingLink(message, FormManager.I.TopMostForm, () => UserSettController.I.showGeneralSettingsDialog(enGeneralSettingsNode.SR_Troubleshooting));
+					FrmMessageWithLink.ShowErrorWithTroubleshootingLink((string)message, FormManager.I.TopMostForm, () => UserSettController.I.showGeneralSettingsDialog(enGeneralSettingsNode.SR_Troubleshooting));
 				}
 				catch (Exception exception)
 				{
