@@ -275,6 +275,11 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement
             refreshDictationEntries(dictationFileSpecs, true);
         }
 
+        internal void refreshDictationEntries(System.Collections.Specialized.StringCollection dictationFileSpecs)
+        {
+            refreshDictationEntries(dictationFileSpecs.Cast<string>(), true);
+        }
+
         /// <summary>
         /// Reads the dictations again; without <paramref name="raiseEvents"/> no dictation events
         /// are raised.

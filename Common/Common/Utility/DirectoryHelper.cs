@@ -27,7 +27,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Common.Utility
         /// <summary>
         /// The path with one separator at its end; an empty path stays empty.
         /// </summary>
-        public static string addMissingBackslash(string path)
+        public static string addMissingBackslash(this string path)
         {
             if (String.IsNullOrEmpty(path) || path.EndsWith("\\") || path.EndsWith(Path.DirectorySeparatorChar.ToString()))
             {
