@@ -87,6 +87,7 @@ namespace Zentevik.GALNENIA.SpeechExec.DictController
         public int SELiveLastDictationErrorCode { get => getInt("SELiveLastDictationErrorCode"); set => SetCustomProperty("SELiveLastDictationErrorCode", value); }
         public string SELiveLastDictationErrorText { get => getText("SELiveLastDictationErrorText"); set => SetCustomProperty("SELiveLastDictationErrorText", value); }
         public NumberOfSpeakers NumberOfSpeakers { get => (NumberOfSpeakers)getInt("NumberOfSpeakers"); set => SetCustomProperty("NumberOfSpeakers", (int)value); }
+        public DictationPropertyConfiguration Configuration => m_configuration;
         public string SELiveSpeechRecLanguageCode6Char { get => getText("SELiveSpeechRecLanguageCode6Char"); set => SetCustomProperty("SELiveSpeechRecLanguageCode6Char", value); }
 
         /// <summary>Stored as the names separated by "|".</summary>

@@ -47,6 +47,8 @@ namespace Zentevik.GALNENIA.SpeechExec.DictController
         string SELiveLastDictationErrorText { get; set; }
         NumberOfSpeakers NumberOfSpeakers { get; set; }
         string SELiveSpeechRecLanguageCode6Char { get; set; }
+        /// <summary>The configured properties (types, who must fill them).</summary>
+        DictationPropertyConfiguration Configuration { get; }
 
         /// <summary>
         /// The value as its configured type (number, yes/no, date, text); null when not set.

@@ -1,7 +1,9 @@
 using System;
 using System.IO;
 using Zentevik.GALNENIA.SpeechExec.Common.Property;
+using SpExec.Common.Environment;
 using Zentevik.GALNENIA.SpeechExec.Common.Utility;
+using Zentevik.GALNENIA.SpeechExec.DictController;
 using Zentevik.GALNENIA.SpeechExec.Shared;
 
 namespace Zentevik.GALNENIA.SpeechExec.PropertyControls.Classes
@@ -9,6 +11,35 @@ namespace Zentevik.GALNENIA.SpeechExec.PropertyControls.Classes
     /// <summary>Checks of the values entered in a property list.</summary>
     public static class PropertyControlHelperFunctions
     {
+        /// <summary>Whether every dictation has a value in each property its configuration
+        /// requires of the running role.</summary>
+        public static bool validateAllRequiredAttributes(IDictationProperty[] dictations)
+        {
+            return Array.TrueForAll(dictations, d => validateAllRequiredAttributes(toPropertyColl(d)));
+        }
+
+        /// <summary>The directory check below, for the directory properties of each dictation.</summary>
+        public static bool validateDirectoryAndFileAttributes(IDictationProperty[] dictations, bool bCreateMissing)
+        {
+            return Array.TrueForAll(dictations, d => validateDirectoryAndFileAttributes(toPropertyColl(d), bCreateMissing));
+        }
+
+        private static PropertyColl toPropertyColl(IDictationProperty dictation)
+        {
+            var properties = new PropertyColl();
+            foreach (DictationPropertyInformation info in dictation.Configuration.Properties)
+            {
+                object value = null;
+                dictation.GetCustomProperty(info.PropertyIdentifier, false, ref value);
+                properties.Add(new Property(info.PropertyIdentifier, info.DisplayName, info.Type)
+                {
+                    Value = (string)value ?? "",
+                    Required = ApplicationInfo.I.Role == Role.Author ? info.RequiredByAuthor : info.RequiredByTranscriptionist
+                });
+            }
+            return properties;
+        }
+
         /// <summary>Whether every required property has a value.</summary>
         public static bool validateAllRequiredAttributes(PropertyColl properties)
         {
