@@ -24,6 +24,7 @@ using Zentevik.GALNENIA.SpeechExec.Recognition.Dragon;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Enums;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Helpers;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Models;
+using Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition;
 using Zentevik.GALNENIA.SpeechExec.Recognition.RecognitionInformation;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Coordinators;
