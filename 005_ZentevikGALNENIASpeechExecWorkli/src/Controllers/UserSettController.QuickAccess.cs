@@ -22,14 +22,5 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             }
         }
 
-        /// <summary>
-        /// Writes a bool setting, syncing and saving only when asked.
-        /// </summary>
-        internal void setBoolItemValue(SettingID id, bool value, bool sync, bool save)
-        {
-            BoolSettingItem item = getBoolItem(id);
-            item.BoolValue = value;
-            setItem(item, sync, save);
-        }
     }
 }

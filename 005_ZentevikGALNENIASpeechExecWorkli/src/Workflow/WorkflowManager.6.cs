@@ -24,6 +24,7 @@ using Zentevik.GALNENIA.SpeechExec.Recognition.Dragon;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Enums;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Helpers;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Models;
+using Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition;
 using Zentevik.GALNENIA.SpeechExec.Recognition.RecognitionInformation;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Coordinators;
@@ -584,7 +585,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
 			{
 				try
 				{
-					FrmMessageWithLink.ShowErrorWithTroubleshootingLink(message, FormManager.I.TopMostForm, () => UserSettController.I.showGeneralSettingsDialog(enGeneralSettingsNode.SR_Troubleshooting));
+					FrmMessageWithLink.ShowErrorWithTroubleshootingLink((string)message, FormManager.I.TopMostForm, () => UserSettController.I.showGeneralSettingsDialog(enGeneralSettingsNode.SR_Troubleshooting));
 				}
 				catch (Exception exception)
 				{
