@@ -23,6 +23,12 @@ namespace SpExec.WebDrive.Client.Activation.ClientSettings
             return (T)TypeDescriptor.GetConverter(typeof(T)).ConvertFromInvariantString(row.VALUE);
         }
 
+        /// <summary>The stored text, or an empty string when none is stored.</summary>
+        public static string GetSettingValue(this DSAPPSETTINGS.APPSETTINGSDataTable table, string name)
+        {
+            return table.GetSettingValue(name, string.Empty);
+        }
+
         public static void SetSettingValue<T>(this DSAPPSETTINGS.APPSETTINGSDataTable table, string name, T value)
         {
             string text = TypeDescriptor.GetConverter(typeof(T)).ConvertToInvariantString(value);

@@ -204,7 +204,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
 						// And single dictation in open link file is selected (means no link dictation is selected).
 						// And dictation passed in parameters is editable.
 						// And file is not related to Dispatch/DPM module
-                        if (currentDictationRow.UPLOAD_STATE != UploadState.NotUploadedAndExistsOnServer || selectedRows.Length <= 1)
+                        if (currentDictationRow.UPLOAD_STATE != (int)UploadState.NotUploadedAndExistsOnServer || selectedRows.Length <= 1)
 						{
                             // ShowAsLocked is only ever set to true inside this loop, never
                             // cleared, so one locked row locks the dialog for the whole selection.

@@ -772,8 +772,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms.NewUserWizard
                 }
             }
 
-            UserSettController.I.setIntItemValue(Zentevik.GALNENIA.SpeechExec.Common.Constants.SettingIDs.SR_DragonSpeaker, source.DictationSourceId, false);
-            UserSettController.I.setIntItemValue(Zentevik.GALNENIA.SpeechExec.Common.Constants.SettingIDs.SR_DragonOfflineSpeaker, source.DictationSourceId, false);
+            UserSettController.I.setIntItemValue(Zentevik.GALNENIA.SpeechExec.Common.Constants.SettingIDs.SR_DragonSpeaker, sources.IndexOf(source), false);
+            UserSettController.I.setIntItemValue(Zentevik.GALNENIA.SpeechExec.Common.Constants.SettingIDs.SR_DragonOfflineSpeaker, sources.IndexOf(source), false);
         }
 
         /// <summary>
@@ -1543,7 +1543,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms.NewUserWizard
         {
             Trace.LogEnter("NewUserWizard", "btnSpeechLiveAccountSettings_Click");
 
-            GALNENIA.SpeechExec.Worklist.FunctionalityManagement.FunctionalityHandlers.ShowSpeechLiveWizard(showCurrentStateIfAlreadyOnboarded: true);
+            GALNENIA.SpeechExec.Worklist.FunctionalityManagement.FunctionalityHandlers.ShowSpeechLiveWizard(openedFromNewUserWizard: true);
             if (this.IsSpeechLiveConfigured())
                 this.ShowSpeechLiveConnectionConfirmationMessage();
         }
