@@ -52,7 +52,6 @@ using SpExec.WebDrive.Client.ThreadParams;
 using SpExec.WebDrive.Client.ViewModels;
 using SingleDictationOperations = SpExec.WebDrive.Client.ViewModels.SingleDictationOperations;
 using Path = System.IO.Path;
-using SingleDictationOperations = SpExec.WebDrive.Client.ViewModels.SingleDictationOperations;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Adapters;
 using Zentevik.GALNENIA.SpeechExec.Common.Environment;
 using SpeechExec.Analytics.Data;
