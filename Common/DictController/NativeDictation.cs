@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 
 namespace Zentevik.GALNENIA.SpeechExec.DictController
@@ -7,6 +8,22 @@ namespace Zentevik.GALNENIA.SpeechExec.DictController
     /// </summary>
     public class NativeDictation
     {
+        public NativeDictation(string fileSpec)
+        {
+            FileSpec = fileSpec;
+        }
+
+        public string FileSpec { get; private set; }
+
+        /// <summary>
+        /// The file is a DSS dictation recorded by a DPM2 recorder (job W16 reads this from the
+        /// file's header).
+        /// </summary>
+        public bool IsDpm2DSSFile
+        {
+            get { throw new NotImplementedException("W16: the DSS header's recorder type is not read yet."); }
+        }
+
         /// <summary>
         /// The play length of a PCM WAV file (a spoken instruction) in milliseconds, from the
         /// byte rate of its "fmt " chunk and the size of its "data" chunk.

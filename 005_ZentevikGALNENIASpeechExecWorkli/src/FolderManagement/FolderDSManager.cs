@@ -133,17 +133,17 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement
         /// Lists the folder's dictations and watches the folder (with its subfolders when the
         /// folder shows their contents). A folder that does not exist gets an empty list.
         /// </summary>
-        internal void addWatchedFolder(FolderItem folderItem, bool doesFolderExist)
+        internal void addWatchedFolder(FolderItem folderItem, bool? doesFolderExist)
         {
-            addFolder(folderItem, doesFolderExist, false);
+            addFolder(folderItem, doesFolderExist != false, false);
         }
 
         /// <summary>
         /// As <see cref="addWatchedFolder"/>, for a folder of the cloud's local copy.
         /// </summary>
-        internal void addWatchedWebDriveFolder(FolderItem folderItem, bool doesFolderExist)
+        internal void addWatchedWebDriveFolder(FolderItem folderItem, bool? doesFolderExist)
         {
-            addFolder(folderItem, doesFolderExist, true);
+            addFolder(folderItem, doesFolderExist != false, true);
         }
 
         private void addFolder(FolderItem folderItem, bool doesFolderExist, bool isWebDrive)

@@ -109,7 +109,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
             currentlyUsedRoamingPath = UserSettController.QuickAccess.SR_DragonRoamingDirectory;
           }
 
-          if (UserSettController.QuickAccess.SR_DragonSpeaker != drp.DictationSource
+          if (UserSettController.QuickAccess.SR_DragonSpeaker.ToString() != drp.DictationSource
             || UserSettController.QuickAccess.SR_DragonUserName != drp.UserName
             || UserSettController.QuickAccess.SR_DragonTopic != drp.Topic
             || currentlyUsedRoamingPath != drp.RoamingDirectoryPath)

@@ -32,7 +32,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Helpers
             throw new NotImplementedException("W16: profile training is not joined yet.");
         }
 
-        public bool IsProfileTrained(string profileFolder, string userName, string speaker)
+        public bool IsProfileTrained(string profileFolder, string userName, int speaker)
         {
             throw new NotImplementedException("W16: profile training is not joined yet.");
         }
