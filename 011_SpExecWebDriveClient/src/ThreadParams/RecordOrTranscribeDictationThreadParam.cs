@@ -13,6 +13,12 @@ namespace SpExec.WebDrive.Client.ThreadParams
             OperationType = operationType;
         }
 
+        public RecordOrTranscribeDictationThreadParam(string dictationFileSpec, string newDictationFileSpec, RecordOrTranscribeDictationType operationType)
+            : this(dictationFileSpec, operationType)
+        {
+            NewDictationFileSpec = newDictationFileSpec;
+        }
+
         public string DictationFileSpec { get; set; }
 
         public string NewDictationFileSpec { get; set; }

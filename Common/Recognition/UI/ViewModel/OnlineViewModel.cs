@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using SpeechExec.Controls.Wpf.Toolbar.ItemsControls;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Dragon;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Enums;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Helpers;
@@ -82,6 +83,12 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.UI.ViewModel
         }
 
         public void OpenDictation(string draFilePath, string documentPath, IDictionary<string, string> dictationPropertyValues)
+        {
+            throw new NotImplementedException("W16: online recognition needs the recognition engine.");
+        }
+
+        /// <summary>Acts as if the user pressed a recorder toolbar button.</summary>
+        public void SimulateAction(RecorderToolbarItems item, bool isChecked, bool isOnlyInner)
         {
             throw new NotImplementedException("W16: online recognition needs the recognition engine.");
         }
