@@ -84,7 +84,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist
             CommandLineInfo = new CommandLineInfo(args);
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            ObjectFactory.RegisterInstance<IDialogDisplayer>(new DialogDisplayer());
 
             I = new WorklistMainClass();
             I.showSplashScreen();
@@ -98,13 +97,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist
 
             UserSettController.initialize();
             FolderDSManager.initialize();
-            // The cloud's local cache, shared by the upload queue and the cloud folders.
-            ObjectFactory.GetInstance<ILocalCacheRepository, LocalCacheRepository>();
-
             I.runMainWindow();
-
-            TypistTrayManager.deinitialize();
-            FolderDSManager.deinitialize();
             return 0;
         }
 
@@ -114,6 +107,13 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist
         /// </summary>
         private static bool isLicensed()
         {
+            // The wizard is a WPF window: where WPF is not there (as under Mono) it cannot be
+            // shown, and there is no licence.
+            if (Type.GetType("System.Windows.Window, PresentationFramework") == null)
+            {
+                Trace.LogError("The licensing wizard cannot be shown: WPF is not available.");
+                return false;
+            }
             try
             {
                 return showLicensingWizard();
@@ -129,11 +129,15 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static bool showLicensingWizard()
         {
+            ObjectFactory.RegisterInstance<IDialogDisplayer>(new DialogDisplayer());
             return FunctionalityHandlers.ShowLicensingWizard(LicensingWizardPage.Start, true);
         }
 
         private void runMainWindow()
         {
+            // The cloud's local cache, shared by the upload queue and the cloud folders.
+            ObjectFactory.GetInstance<ILocalCacheRepository, LocalCacheRepository>();
+
             m_MainToolbarVM = new MainToolbarVM();
             FrmWorkListMain frmMain = new FrmWorkListMain();
             m_MainForm = frmMain;
@@ -149,6 +153,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist
 
             TypistTrayManager.initialize();
             Application.Run(frmMain);
+
+            TypistTrayManager.deinitialize();
+            FolderDSManager.deinitialize();
         }
 
         private void showSplashScreen()
