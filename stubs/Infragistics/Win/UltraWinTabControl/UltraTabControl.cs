@@ -115,7 +115,14 @@ namespace Infragistics.Win.UltraWinTabControl
         public string StyleSetName { get; set; }
         public TabLayoutStyle TabLayoutStyle { get; set; }
         public ViewStyle ViewStyle { get; set; }
-        public UltraTabControlStyle Style { get; set; }
+        private UltraTabControlStyle _style;
+
+        /// <summary>The wizard style shows no tab strip: the pages are changed by code.</summary>
+        public UltraTabControlStyle Style
+        {
+            get => _style;
+            set { _style = value; _strip.Visible = value != UltraTabControlStyle.Wizard; }
+        }
         public UltraTab ActiveTab => _selected;
 
         public UltraTabSharedControlsPage SharedControlsPage
@@ -143,7 +150,7 @@ namespace Infragistics.Win.UltraWinTabControl
                 _selected = value;
                 foreach (UltraTab t in Tabs) if (t.TabPage != null) t.TabPage.Visible = t == value;
                 if (value?.TabPage != null) value.TabPage.BringToFront();
-                _sharedPage?.BringToFront();
+                bringSharedPageToFront();
                 _strip.Invalidate();
                 SelectedTabChanged?.Invoke(this, new SelectedTabChangedEventArgs(previous, value));
                 ActiveTabChanged?.Invoke(this, new ActiveTabChangedEventArgs(value));
@@ -159,6 +166,19 @@ namespace Infragistics.Win.UltraWinTabControl
                 foreach (UltraTab t in Tabs) if (t.TabPage != null) t.TabPage.Visible = t == _selected;
             }
             _strip.Invalidate();
+        }
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            _selected?.TabPage?.BringToFront();
+            bringSharedPageToFront();
+        }
+
+        /// <summary>The shared controls show on every tab, over the tab's page; an empty shared page stays behind it.</summary>
+        private void bringSharedPageToFront()
+        {
+            if (_sharedPage != null && _sharedPage.Controls.Count > 0) _sharedPage.BringToFront();
         }
 
         private static void Place(Control page)
