@@ -4,6 +4,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml;
+using Zentevik.GALNENIA.SpeechExec.Internal;
 using Zentevik.GALNENIA.SpeechExec.Shared;
 
 namespace Zentevik.GALNENIA.SpeechExec.DictController
@@ -44,15 +45,7 @@ namespace Zentevik.GALNENIA.SpeechExec.DictController
                 ? dictationFileSpec.Substring(0, dictationFileSpec.Length - XML_EXTENSION.Length)
                 : dictationFileSpec;
             XMLFileName = DictationFileName + XML_EXTENSION;
-            if (File.Exists(XMLFileName))
-            {
-                XmlDocument doc = new XmlDocument();
-                doc.Load(XMLFileName);
-                foreach (XmlElement element in doc.DocumentElement.ChildNodes.OfType<XmlElement>())
-                {
-                    m_values[element.GetAttribute("ID")] = element.GetAttribute("Value");
-                }
-            }
+            KeyValueXmlFile.load(XMLFileName, "ID", m_values);
         }
 
         #region ---------------- Properties ----------------
@@ -152,18 +145,7 @@ namespace Zentevik.GALNENIA.SpeechExec.DictController
 
         public void SaveDictationProperties()
         {
-            XmlDocument doc = new XmlDocument();
-            doc.AppendChild(doc.CreateXmlDeclaration("1.0", "utf-8", null));
-            XmlElement root = doc.CreateElement("DictationProperties");
-            doc.AppendChild(root);
-            foreach (KeyValuePair<string, string> pair in m_values)
-            {
-                XmlElement element = doc.CreateElement("Property");
-                element.SetAttribute("ID", pair.Key);
-                element.SetAttribute("Value", pair.Value);
-                root.AppendChild(element);
-            }
-            doc.Save(XMLFileName);
+            KeyValueXmlFile.save(XMLFileName, "DictationProperties", "Property", "ID", m_values);
         }
 
         /// <summary>

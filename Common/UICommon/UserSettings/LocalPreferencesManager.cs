@@ -4,6 +4,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml;
+using Zentevik.GALNENIA.SpeechExec.Internal;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinGrid;
 using Zentevik.GALNENIA.SpeechExec.UICommon.Controls.Filtering;
@@ -26,15 +27,7 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.UserSettings
         private LocalPreferencesManager(string filePath)
         {
             m_filePath = filePath;
-            if (File.Exists(filePath))
-            {
-                XmlDocument doc = new XmlDocument();
-                doc.Load(filePath);
-                foreach (XmlElement element in doc.DocumentElement.ChildNodes.OfType<XmlElement>())
-                {
-                    m_values[element.GetAttribute("Key")] = element.GetAttribute("Value");
-                }
-            }
+            KeyValueXmlFile.load(filePath, "Key", m_values);
         }
 
         /// <summary>
@@ -195,19 +188,7 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.UserSettings
 
         private void save()
         {
-            XmlDocument doc = new XmlDocument();
-            doc.AppendChild(doc.CreateXmlDeclaration("1.0", "utf-8", null));
-            XmlElement root = doc.CreateElement("LocalPreferences");
-            doc.AppendChild(root);
-            foreach (KeyValuePair<string, string> pair in m_values)
-            {
-                XmlElement element = doc.CreateElement("Preference");
-                element.SetAttribute("Key", pair.Key);
-                element.SetAttribute("Value", pair.Value);
-                root.AppendChild(element);
-            }
-            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(m_filePath)));
-            doc.Save(m_filePath);
+            KeyValueXmlFile.save(m_filePath, "LocalPreferences", "Preference", "Key", m_values);
         }
     }
 }
