@@ -42,5 +42,23 @@ namespace LicenseServer
                 Message = string.Format("Activation of {0} with product key '{1}' is refused (request {2}).", product, productKey, requestId)
             };
         }
+
+        /// <summary>
+        /// Answers a logon with an account's e-mail and password; a logon without both cannot be
+        /// read, and any other is refused.
+        /// </summary>
+        public static ActivationResponse Logon(string email, string password)
+        {
+            if (string.IsNullOrWhiteSpace(email) || string.IsNullOrEmpty(password))
+            {
+                return new ActivationResponse { ErrorCode = ErrorMalformedRequest, Message = "The logon needs an e-mail address and a password." };
+            }
+            return new ActivationResponse
+            {
+                RequestId = Guid.NewGuid().ToString(),
+                ErrorCode = ErrorActivationRefused,
+                Message = string.Format("The logon of '{0}' is refused.", email.Trim())
+            };
+        }
     }
 }

@@ -170,10 +170,69 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
         internal static void showImportDictationDialog() { throw new NotImplementedException("W10: import dictations"); }
 
 
-        // W19: help and column settings.
-        internal static void showColumnSettingsDialog() { throw new NotImplementedException("W19: column settings"); }
-        internal static void showHelpContents() { throw new NotImplementedException("W19: help contents"); }
-        internal static void showF1HelpForActiveWindow() { throw new NotImplementedException("W19: help for the active window"); }
+        #endregion
+
+        #region Columns and help
+
+        /// <summary>
+        /// Lets the user choose the shown columns of the active list and their order; the choice
+        /// is stored in the settings and the list shows it at once.
+        /// </summary>
+        internal static void showColumnSettingsDialog()
+        {
+            Trace.LogEnter(THIS_CLASS_NAME, "showColumnSettingsDialog");
+            GridControllerBase controller = MainGridController.ActiveController;
+            if (controller == null)
+            {
+                return;
+            }
+            var e = new Zentevik.GALNENIA.SpeechExec.DictController.EditDictationPropertiesVisibilityAndOrderEventArgs
+            {
+                HiddenProperties = UserSettController.QuickAccess.WL_HiddenDictationListColumnIDs,
+                PropertiesOrder = UserSettController.QuickAccess.WL_DictationListColumnsOrder,
+                GridColumns = controller.FilterableGridColumns,
+                ShowUI = true
+            };
+            ChangeDictPropsVisibilityAndOrderHelper.I.OnEditDictationListColumnsVisibilityAndOrder(e);
+            UserSettController.QuickAccess.WL_HiddenDictationListColumnIDs = e.HiddenProperties;
+            UserSettController.QuickAccess.WL_DictationListColumnsOrder = e.PropertiesOrder;
+            controller.loadGridColumnSettings();
+        }
+
+        /// <summary>Opens the contents of the Worklist's help.</summary>
+        internal static void showHelpContents()
+        {
+            Trace.LogEnter(THIS_CLASS_NAME, "showHelpContents");
+            Help.I.ShowContents();
+        }
+
+        /// <summary>
+        /// F1: opens the help topic of the top-most window with that window's help, else the
+        /// topic of the main window.
+        /// </summary>
+        internal static void showF1HelpForActiveWindow()
+        {
+            Trace.LogEnter(THIS_CLASS_NAME, "showF1HelpForActiveWindow");
+            object window = FormManager.I.TopMostForm;
+            var form = window as Zentevik.GALNENIA.SpeechExec.UICommon.Forms.FrmBase;
+            var wpfWindow = window as SpExec.Core.UI.Wpf.Windows.WndBaseWithHelp;
+            if (form != null && form.HelpWrapperObject is Zentevik.GALNENIA.SpeechExec.UICommon.Forms.HelpWrapper && form.HelpID != 0)
+            {
+                ((Zentevik.GALNENIA.SpeechExec.UICommon.Forms.HelpWrapper)form.HelpWrapperObject).Show(form.HelpID);
+            }
+            else if (wpfWindow != null && wpfWindow.HelpId != 0)
+            {
+                Help.I.Show(wpfWindow.HelpId);
+            }
+            else
+            {
+                Help.I.Show(Help.HELP_ID_WORKLISTWINDOW);
+            }
+        }
+
+        #endregion
+
+        #region Later jobs
 
         // W16/W17: cloud backup and server recognition of synchronised dictations.
         internal static void backupEntireWebDriveFolder() { throw new NotImplementedException("W17: back up a cloud folder"); }

@@ -280,8 +280,16 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
                 p_Licenses.DongleLicenseManager.RequestLicense(EntLicHelper.GetRequestableLicenseId());
                 DongleLicenseInformation info = p_Licenses.DongleLicenseManager.LicenseInformation;
 
+                if (m_frmLicInfo == null || m_frmLicInfo.IsDisposed)
+                {
+                    m_frmLicInfo = new FrmLicenseInfo();
+                }
                 m_frmLicInfo.SetLicenseInfo(
                     true, info.AcquiredLicenseState, info.SerialNumber, info.RemainingTime);
+                if (!m_frmLicInfo.Visible)
+                {
+                    m_frmLicInfo.Show(FormManager.I.TopMostForm);
+                }
             }
             catch
             {

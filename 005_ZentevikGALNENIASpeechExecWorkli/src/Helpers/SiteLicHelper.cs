@@ -1,10 +1,15 @@
 using System;
+using Zentevik.GALNENIA.SpeechExec.Common.Enums;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Licensing;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Resources;
 
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
 {
     /// <summary>
-    /// The site licence's data for the about box. It belongs to the licensing job (W18) and is
-    /// not written yet.
+    /// The site licence's data for the about box: the licence server the settings name, and
+    /// whether this session holds its (enterprise) licence. Without a licence server there is no
+    /// site licence and both texts are empty.
     /// </summary>
     internal sealed class SiteLicHelper
     {
@@ -16,8 +21,36 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
         {
         }
 
-        internal string SiteLicInfo => throw new NotImplementedException("W18: site licence information");
+        private static bool IsSiteLicenseUsed => UserSettController.QuickAccess.WL_UseLicenseServer;
 
-        internal string RemainingOfflineDayText => throw new NotImplementedException("W18: site licence offline days");
+        private static bool IsSiteLicenseHeld => IsSiteLicenseUsed && LicenseChecker.I.LicenseType == SpeechExecLicenseType.Enterprise;
+
+        internal string SiteLicInfo
+        {
+            get
+            {
+                Trace.LogEnter("SiteLicHelper", "SiteLicInfo");
+                if (!IsSiteLicenseUsed)
+                {
+                    return "";
+                }
+                return string.Format(IsSiteLicenseHeld ? WLStrings.TEXT_SITE_LICENSE_FROM_SERVER : WLStrings.TEXT_SITE_LICENSE_NOT_OBTAINED,
+                    UserSettController.QuickAccess.WL_LicenseServer);
+            }
+        }
+
+        /// <summary>
+        /// The days a held site licence still works without its server. The program keeps no
+        /// offline lease of the server's licence (it logs on to the server at each start), so
+        /// there are no offline days to show.
+        /// </summary>
+        internal string RemainingOfflineDayText
+        {
+            get
+            {
+                Trace.LogEnter("SiteLicHelper", "RemainingOfflineDayText");
+                return "";
+            }
+        }
     }
 }

@@ -261,5 +261,21 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Resources
         internal static string MESSAGE_WARNING_DICTATION_USED_BY_SOMEONE_ELSE => ResourceManager.GetString("MESSAGE_WARNING_DICTATION_USED_BY_SOMEONE_ELSE", Culture);
         internal static string DESCRIPTION_COPY_DICTATIONS_TO_FOLDER => ResourceManager.GetString("DESCRIPTION_COPY_DICTATIONS_TO_FOLDER", Culture);
         internal static string DESCRIPTION_MOVE_DICTATIONS_TO_FOLDER => ResourceManager.GetString("DESCRIPTION_MOVE_DICTATIONS_TO_FOLDER", Culture);
+        internal static string TEXT_OK => ResourceManager.GetString("TEXT_OK", Culture);
+        internal static string TEXT_LICENSING_TRIAL => ResourceManager.GetString("TEXT_LICENSING_TRIAL", Culture);
+        internal static string TEXT_LICENSING_PRODUCT_KEY => ResourceManager.GetString("TEXT_LICENSING_PRODUCT_KEY", Culture);
+        internal static string TEXT_LICENSING_LOGON => ResourceManager.GetString("TEXT_LICENSING_LOGON", Culture);
+        internal static string TEXT_LICENSING_EMAIL => ResourceManager.GetString("TEXT_LICENSING_EMAIL", Culture);
+        internal static string TEXT_LICENSING_PASSWORD => ResourceManager.GetString("TEXT_LICENSING_PASSWORD", Culture);
+        internal static string TEXT_LICENSING_AUTO_LOGON => ResourceManager.GetString("TEXT_LICENSING_AUTO_LOGON", Culture);
+        internal static string TEXT_LICENSING_PROXY_SETTINGS => ResourceManager.GetString("TEXT_LICENSING_PROXY_SETTINGS", Culture);
+        internal static string MESSAGE_LICENSING_TRIAL_EXPIRED => ResourceManager.GetString("MESSAGE_LICENSING_TRIAL_EXPIRED", Culture);
+        internal static string MESSAGE_LICENSING_PRODUCT_KEY_NOT_VALID => ResourceManager.GetString("MESSAGE_LICENSING_PRODUCT_KEY_NOT_VALID", Culture);
+        internal static string TEXT_LICENSING_UPDATE_REGISTRATION => ResourceManager.GetString("TEXT_LICENSING_UPDATE_REGISTRATION", Culture);
+        internal static string TEXT_SITE_LICENSE_FROM_SERVER => ResourceManager.GetString("TEXT_SITE_LICENSE_FROM_SERVER", Culture);
+        internal static string TEXT_SITE_LICENSE_NOT_OBTAINED => ResourceManager.GetString("TEXT_SITE_LICENSE_NOT_OBTAINED", Culture);
+        internal static string TEXT_SEARCH_DICTATIONS => ResourceManager.GetString("TEXT_SEARCH_DICTATIONS", Culture);
+        internal static string TEXT_FIND_NEXT => ResourceManager.GetString("TEXT_FIND_NEXT", Culture);
+        internal static string MESSAGE_NO_DICTATION_CONTAINS_X => ResourceManager.GetString("MESSAGE_NO_DICTATION_CONTAINS_X", Culture);
     }
 }

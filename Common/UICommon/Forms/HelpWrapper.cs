@@ -19,5 +19,11 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Forms
         {
             System.Windows.Forms.Help.ShowHelp(null, HelpFile, HelpNavigator.TopicId, helpId.ToString());
         }
+
+        /// <summary>Opens the contents of the help file.</summary>
+        public void ShowContents()
+        {
+            System.Windows.Forms.Help.ShowHelp(null, HelpFile, HelpNavigator.TableOfContents);
+        }
     }
 }

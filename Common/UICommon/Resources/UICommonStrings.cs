@@ -178,5 +178,15 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Resources
         {
             get { return ResourceManager.GetString("TEXT_YES", resourceCulture); }
         }
+
+        public static string TEXT_CLOSE
+        {
+            get { return ResourceManager.GetString("TEXT_CLOSE", resourceCulture); }
+        }
+
+        public static string MESSAGE_EULA_FILE_NOT_FOUND
+        {
+            get { return ResourceManager.GetString("MESSAGE_EULA_FILE_NOT_FOUND", resourceCulture); }
+        }
     }
 }
