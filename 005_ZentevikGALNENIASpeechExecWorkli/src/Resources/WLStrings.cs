@@ -277,5 +277,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Resources
         internal static string TEXT_SEARCH_DICTATIONS => ResourceManager.GetString("TEXT_SEARCH_DICTATIONS", Culture);
         internal static string TEXT_FIND_NEXT => ResourceManager.GetString("TEXT_FIND_NEXT", Culture);
         internal static string MESSAGE_NO_DICTATION_CONTAINS_X => ResourceManager.GetString("MESSAGE_NO_DICTATION_CONTAINS_X", Culture);
+        internal static string TEXT_MOVE_UP => ResourceManager.GetString("TEXT_MOVE_UP", Culture);
+        internal static string TEXT_MOVE_DOWN => ResourceManager.GetString("TEXT_MOVE_DOWN", Culture);
+        internal static string TEXT_DICTATION_PROPERTIES_VISIBILITY_AND_ORDER => ResourceManager.GetString("TEXT_DICTATION_PROPERTIES_VISIBILITY_AND_ORDER", Culture);
+        internal static string TEXT_DICTATION_LIST_COLUMNS => ResourceManager.GetString("TEXT_DICTATION_LIST_COLUMNS", Culture);
     }
 }
