@@ -1,5 +1,6 @@
 using System;
 using Zentevik.GALNENIA.SpeechExec.Common.Constants;
+using Zentevik.GALNENIA.SpeechExec.Common.Enums;
 
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
 {
@@ -41,7 +42,10 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             IsGeneralSettingsDialogInProgress = true;
             try
             {
-                throw new NotImplementedException("W: general settings dialog");
+                using (var frm = new Forms.FrmGeneralSettings(node))
+                {
+                    frm.ShowDialog(Forms.FormManager.I?.TopMostForm);
+                }
             }
             finally
             {
@@ -56,13 +60,55 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             return profile != null ? profile.FileNamePrefix ?? "" : "";
         }
 
-        // Counter width and target folder of author profiles (W7), passwords (W11),
-        // hotkeys (W9) and recognition (W16) come with those jobs.
-        internal int getFileCounterWidthFromActiveAuthorProfile() { throw new NotImplementedException(); }
-        internal string getDestinationFolderFromAuthorProfile(string authorName) { throw new NotImplementedException(); }
-        internal string getActivePasswordFromSettings(string authorName, bool isDPMDownload = false) { throw new NotImplementedException(); }
+        /// <summary>The counter width of the active author profile (0 without a profile: no padding).</summary>
+        internal int getFileCounterWidthFromActiveAuthorProfile()
+        {
+            var profile = getAuthorProfile(getStringItem(SettingIDs.Rules_ActiveAuthorProfileName).Value);
+            return profile != null ? profile.FileCounterWidth : 0;
+        }
+
+        /// <summary>The folder the author's profile sends finished dictations to, or "".</summary>
+        internal string getDestinationFolderFromAuthorProfile(string authorName)
+        {
+            var profile = getAuthorProfile(authorName);
+            return profile != null ? profile.DestinationFolder ?? "" : "";
+        }
+
+        /// <summary>
+        /// The password that encrypts the author's dictations without asking: none while the
+        /// settings want it asked each time; else the author profile's password when profile
+        /// passwords are on and the profile has one, else the master password when that is on.
+        /// </summary>
+        internal string getActivePasswordFromSettings(string authorName, bool isDPMDownload = false)
+        {
+            Trace.LogEnter("UserSettController", "getActivePasswordFromSettings", "{0}, {1}", authorName, isDPMDownload);
+            if (QuickAccess.Encr_AlwaysAskPwd)
+            {
+                return "";
+            }
+            var profile = QuickAccess.Encr_UseAuthorProfilePwd ? getAuthorProfile(authorName) : null;
+            if (profile != null && !string.IsNullOrEmpty(profile.Password))
+            {
+                return profile.Password;
+            }
+            return QuickAccess.Encr_UseMasterPwd ? QuickAccess.Encr_MasterPassword : "";
+        }
+
+        /// <summary>
+        /// Reads whether the recognition licence is held - it comes with a web licence (a logon
+        /// to SpeechLive or to a speech profile) - keeps it for the settings that depend on it,
+        /// and gives it.
+        /// </summary>
+        internal bool UpdateAndReturnSrLicenseState()
+        {
+            Trace.LogEnter("UserSettController", "UpdateAndReturnSrLicenseState");
+            SpeechExecLicenseType licenseType = Licensing.LicenseChecker.I.LicenseType;
+            QuickAccess.IsSrLicenseAvailable = licenseType == SpeechExecLicenseType.SpeechLive || licenseType == SpeechExecLicenseType.SpeechProfile;
+            return QuickAccess.IsSrLicenseAvailable;
+        }
+
+        // The hotkeys (W9) and the recognition command bindings (W16) come with those jobs.
         internal object getAllHotkeyItems() { throw new NotImplementedException(); }
         internal object getDragonCommandBindings() { throw new NotImplementedException(); }
-        internal bool UpdateAndReturnSrLicenseState() { throw new NotImplementedException(); }
     }
 }
