@@ -169,6 +169,10 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             {
                 FunctionalityController.enableFunctionality(funcID);
             }
+            // Unarchiving needs a dictation of the archive, taking over one that another user holds.
+            string[] fileSpecs = SelectedDictationFileSpecs;
+            FunctionalityController.setFunctionalityEnabledState(FunctionalityID.MNU_FILE_UNARCHIVE_DICTATION, fileSpecs.Any(Helpers.DictUnarchiveHelper.isInArchive), true);
+            FunctionalityController.setFunctionalityEnabledState(FunctionalityID.MNU_EDIT_TAKE_OVER_DICTATION, fileSpecs.Any(Helpers.DictUnarchiveHelper.isHeldByOtherUser), true);
         }
     }
 }
