@@ -7,8 +7,9 @@ using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
 {
     /// <summary>
-    /// Deletes the dictations of the archive and backup folders that were last changed more than
-    /// the set number of days ago; their documents stay when asked to.
+    /// Deletes the dictations of the archive and backup folders (and of their subfolders, such as
+    /// the archive's day folders) that were last changed more than the set number of days ago;
+    /// their documents stay when asked to.
     /// </summary>
     internal static class PurgeHelper
     {
@@ -34,7 +35,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
                 return;
             }
             DateTime limit = DateTime.Now.AddDays(-iDays);
-            string[] arrOld = DictContWrapper.DictPropController.GetDictationPaths(sFolder, false, false)
+            string[] arrOld = DictContWrapper.DictPropController.GetDictationPaths(sFolder, true, false)
                 .Where(s => File.GetLastWriteTime(s) < limit).ToArray();
             if (!bKeepDocs)
             {
@@ -43,7 +44,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
                     IDictationProperty dictProp = DictContWrapper.getDictationPropertyObject(sDictFileSpec);
                     foreach (string sDoc in new[] { dictProp?.MainDocumentFileName }.Concat(dictProp?.AttachedDocuments ?? new string[0]))
                     {
-                        string sDocFileSpec = string.IsNullOrEmpty(sDoc) ? null : Path.Combine(sFolder, Path.GetFileName(sDoc));
+                        string sDocFileSpec = string.IsNullOrEmpty(sDoc) ? null : Path.Combine(Path.GetDirectoryName(sDictFileSpec), Path.GetFileName(sDoc));
                         if (sDocFileSpec != null && File.Exists(sDocFileSpec))
                         {
                             File.Delete(sDocFileSpec);
