@@ -22,7 +22,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
     /// </summary>
     internal class FrmGeneralSettings : FrmBase
     {
-        private readonly TreeView _pages = new TreeView { Dock = DockStyle.Left, Width = 190, HideSelection = false };
+        private readonly TreeView _pages = new TreeView { Dock = DockStyle.Left, Width = 230, HideSelection = false };
         private readonly Panel _pageHost = new Panel { Dock = DockStyle.Fill, Padding = new Padding(8) };
         private readonly List<Action> _apply = new List<Action>();
 
@@ -33,7 +33,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MinimizeBox = MaximizeBox = ShowInTaskbar = false;
             StartPosition = FormStartPosition.CenterParent;
-            ClientSize = new Size(640, 440);
+            ClientSize = new Size(680, 440);
 
             TreeNode general = addPage(WLStrings.TEXT_SETT_PAGE_GENERAL, createGeneralPage());
             addPage(WLStrings.TEXT_SETT_PAGE_FOLDERS, createFoldersPage());
