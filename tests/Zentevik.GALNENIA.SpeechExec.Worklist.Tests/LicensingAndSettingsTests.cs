@@ -9,6 +9,7 @@ using Zentevik.GALNENIA.SpeechExec.Common.Constants;
 using Zentevik.GALNENIA.SpeechExec.Common.IDs;
 using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
 using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings.SettingItems;
+using Zentevik.GALNENIA.SpeechExec.Common.Utility;
 using Zentevik.GALNENIA.SpeechExec.DictController;
 using Zentevik.GALNENIA.SpeechExec.UICommon.Controls.Filtering;
 using Zentevik.GALNENIA.SpeechExec.UICommon.Filtering;
@@ -240,6 +241,30 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Tests
             PurgeHelper.startPurge(true, 30, true, false, 0, false);
             Assert.False(File.Exists(old));
             Assert.True(File.Exists(kept));
+        }
+
+        // W19 proxy: the stored proxy settings fill the proxy dialog, and what it gives is stored
+        // back with the credentials encrypted.
+        [Fact]
+        public void ProxySettingsRoundTripThroughTheDialogAndTheSettings()
+        {
+            defaults(s => { });
+            UserSettController.QuickAccess.WL_Proxy_Settings = new ProxySettings(Encryption.I.EncryptString("proxyuser"), Encryption.I.EncryptString("secret"))
+            {
+                ProxyMode = ProxyMode.CustomProxy, ProxyServerAddress = "localhost", ProxyServerPort = 3128, UseCustomProxyAuthentication = true
+            };
+            UserSettController.initialize();
+            Assert.NotEqual("secret", UserSettController.I.getStringItem(SettingIDs.WL_Proxy_Auth_Password).Value);
+            using (var frm = new FrmProxySettings())
+            {
+                frm.SetProxySettings(UserSettController.QuickAccess.WL_Proxy_Settings);
+                ProxySettings back = frm.GetProxySettings();
+                Assert.Equal(ProxyMode.CustomProxy, back.ProxyMode);
+                Assert.Equal("localhost:3128", back.ProxyServerAddress + ":" + back.ProxyServerPort);
+                Assert.True(back.UseCustomProxyAuthentication && back.IsProxyServerUsed());
+                Assert.Equal("proxyuser", Encryption.I.DecryptString(back.GetCustomAuthenticationUserNameEncrypted()));
+                Assert.Equal("secret", Encryption.I.DecryptString(back.GetCustomAuthenticationPasswordEncrypted()));
+            }
         }
 
         // W7/W19: the values of the properties to reuse go from a finished dictation to the next
