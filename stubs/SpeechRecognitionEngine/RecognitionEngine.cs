@@ -7,7 +7,9 @@
 // by what acoustic adaptation learnt); unknown words are the words of a corrected text that the
 // vocabulary lacks; "sources.txt" lists the profile's dictation sources (one a line: Microphone,
 // DigitalRecorder or WAV); vocabulary extension adds words; acoustic adaptation counts the words of
-// the corrected text. The profile store is set by ProfilesRoot (default: the
+// the corrected text; training leaves "trained.txt" (when it was trained); "language.txt" holds the
+// profile's language (a culture name). Words spoken between "[" and "]" are spoken instructions.
+// The profile store is set by ProfilesRoot (default: the
 // SR_ENGINE_PROFILES environment variable, else a folder under the local application data).
 // EngineAudio keeps the engine's recording volume and preferred playback device as they are set.
 using System;
@@ -115,6 +117,14 @@ namespace SpeechRecognitionEngine
             return string.Join(" ", text);
         }
 
+        /// <summary>Recognises spoken words as they are dictated (online recognition).</summary>
+        public string RecognizeText(string profile, string spoken)
+        {
+            HashSet<string> vocabulary = GetVocabulary(profile);
+            Dictionary<string, int> learnt = ReadAcoustic(profile);
+            return string.Join(" ", SplitWords(spoken).Select(w => BestMatch(w, vocabulary, learnt)));
+        }
+
         private static string BestMatch(string word, HashSet<string> vocabulary, Dictionary<string, int> learnt)
         {
             if (vocabulary.Contains(word)) return word;
@@ -189,6 +199,40 @@ namespace SpeechRecognitionEngine
                 }
             }
             return learnt;
+        }
+
+        /// <summary>Makes a new profile with the dictation source; false when one of that name exists.</summary>
+        public bool CreateProfile(string profile, string source)
+        {
+            if (string.IsNullOrWhiteSpace(profile) || ProfileExists(profile)) return false;
+            Directory.CreateDirectory(ProfilePath(profile));
+            File.WriteAllText(Path.Combine(ProfilePath(profile), "sources.txt"), source);
+            return true;
+        }
+
+        /// <summary>Trains the profile with the words read out in the training; returns how many it learnt.</summary>
+        public int Train(string profile, string readText)
+        {
+            int learnt = AddWords(profile, SplitWords(readText).Select(w => new KeyValuePair<string, string>(w, null)));
+            File.WriteAllText(Path.Combine(ProfilePath(profile), "trained.txt"), DateTime.Now.ToString("o"));
+            return learnt;
+        }
+
+        public bool IsTrained(string profile) => ProfileExists(profile) && File.Exists(Path.Combine(ProfilePath(profile), "trained.txt"));
+
+        /// <summary>The culture name of the profile's language; empty when the profile names none.</summary>
+        public string GetLanguage(string profile)
+        {
+            string file = Path.Combine(CheckedProfilePath(profile), "language.txt");
+            return File.Exists(file) ? File.ReadAllText(file).Trim() : string.Empty;
+        }
+
+        /// <summary>Splits the spoken words of the audio into the dictation and its spoken instructions (spoken between "[" and "]").</summary>
+        public static void SplitSpokenInstructions(string spoken, out string dictation, out string instructions)
+        {
+            var inside = Regex.Matches(spoken ?? string.Empty, @"\[([^\]]*)\]").Cast<Match>().Select(m => m.Groups[1].Value.Trim());
+            instructions = string.Join(" ", inside.Where(i => i.Length > 0));
+            dictation = string.Join(" ", SplitWords(Regex.Replace(spoken ?? string.Empty, @"\[[^\]]*\]", " ")));
         }
 
         /// <summary>Keeps a copy of the profile's files to restore after a failed or stopped change.</summary>

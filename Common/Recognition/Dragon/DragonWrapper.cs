@@ -30,7 +30,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Dragon
         /// <summary>The main window the engine's dialogs belong to.</summary>
         public static int MainWindowHandle { get; set; }
 
-        /// <summary>The profile opened in the engine for online recognition (W16: opening is not joined yet).</summary>
+        /// <summary>The profile opened in the engine for online recognition .</summary>
         public DragonProfile ActualDragonProfile { get; private set; }
 
         /// <summary>The audio settings online recognition records and plays with.</summary>
@@ -78,32 +78,75 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Dragon
         /// <summary>Opens the engine's dialog for a new profile; DialogClosed tells how it ended.</summary>
         public void CreateDragonProfile(IWindow owner)
         {
-            throw new NotImplementedException("W16: the engine's profile dialogs are not joined yet.");
+            string name = EngineDialog.Ask(owner, "New user profile", false);
+            if (name != null)
+            {
+                RecognitionEngine.Instance.CreateProfile(name, SourceType.Microphone.ToString());
+            }
+            DialogClosed?.Invoke(RecognitionState.Unavailable);
         }
 
+        /// <summary>Readies the opened profile to play a .dra session.</summary>
         public void PreparePlayback()
         {
-            throw new NotImplementedException("W16: playback through the recognition engine is not joined yet.");
+            if (ActualDragonProfile == null)
+            {
+                throw new DragonCallException(Resources.RecognitionErrorStrings.DRAGON_CAN_NOT_OPEN_USER_ERROR);
+            }
+            IsPlaybackPrepared = true;
         }
 
         public void UnpreparePlayback()
         {
-            throw new NotImplementedException("W16: playback through the recognition engine is not joined yet.");
+            Models.OnlineRecognizerModel.I.Stop();
+            IsPlaybackPrepared = false;
         }
 
+        public bool IsPlaybackPrepared { get; private set; }
+
+        /// <summary>Opens the profile in the engine; throws when the engine or the profile is not there.</summary>
+        internal void Open(DragonProfile profile)
+        {
+            if (!RecognitionEngine.Instance.Ping())
+            {
+                throw new DragonCallException(Resources.RecognitionErrorStrings.DRAGON_CALL_RESET);
+            }
+            if (profile == null || !RecognitionEngine.Instance.ProfileExists(profile.Name))
+            {
+                throw new DragonCallException(Resources.RecognitionErrorStrings.DRAGON_CAN_NOT_OPEN_USER_ERROR);
+            }
+            ActualDragonProfile = profile;
+            DragonInitializeMarker.IsInitialized = true;
+        }
+
+        /// <summary>Opens the engine for the profile opened last (or its current user) without the online window.</summary>
         public void InnerInitializeCustom(bool showProgress)
         {
-            throw new NotImplementedException("W16: online recognition is not joined yet.");
+            Open(ActualDragonProfile ?? new DragonProfile(RecognitionEngine.Instance.CurrentUser));
         }
 
         public void DeinitializeCustom()
         {
-            throw new NotImplementedException("W16: online recognition is not joined yet.");
+            Models.OnlineRecognizerModel.I.Stop();
+            IsPlaybackPrepared = false;
+            ActualDragonProfile = null;
+            DragonInitializeMarker.IsInitialized = false;
         }
 
+        /// <summary>The language of the opened profile; the UI language when the profile names none.</summary>
         public CultureInfo GetCurrentSpeakerCulture()
         {
-            throw new NotImplementedException("W16: online recognition is not joined yet.");
+            if (ActualDragonProfile == null)
+            {
+                throw new DragonCallException(Resources.RecognitionErrorStrings.DRAGON_CAN_NOT_OPEN_USER_ERROR);
+            }
+            string language = RecognitionEngine.Instance.GetLanguage(ActualDragonProfile.Name);
+            return language.Length > 0 ? new CultureInfo(language) : CultureInfo.CurrentUICulture;
+        }
+
+        internal void OnPlaybackStopped()
+        {
+            PlaybackStopped?.Invoke();
         }
     }
 }

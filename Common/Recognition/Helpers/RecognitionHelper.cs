@@ -1,6 +1,8 @@
 using System;
+using System.IO;
 using SpeechRecognitionEngine;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Dragon;
+using Zentevik.GALNENIA.SpeechExec.Recognition.Models;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition;
 
 namespace Zentevik.GALNENIA.SpeechExec.Recognition.Helpers
@@ -37,29 +39,61 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Helpers
             get { return LastException == null ? null : LastException.Message; }
         }
 
+        /// <summary>Opens the engine with the profile; false (LastException tells why) when it cannot.</summary>
         public static bool InitializeDragonWithProgress(DragonProfile profile, InitializingFor initializingFor)
         {
-            throw new NotImplementedException("W16: online recognition is not joined yet.");
+            try
+            {
+                SingletonManager.DragonWrapper.Open(profile);
+                LastException = null;
+                return true;
+            }
+            catch (DragonCallException ex)
+            {
+                LastException = ex;
+                return false;
+            }
         }
 
+        /// <summary>Opens the engine for offline recognition; throws when it does not respond.</summary>
         public static void InitializeOfflineWithProgress()
         {
-            throw new NotImplementedException("W16: the offline engine start with progress is not joined yet.");
+            if (!RecognitionEngine.Instance.Ping())
+            {
+                throw new DragonCallException(Resources.RecognitionErrorStrings.DRAGON_CALL_RESET);
+            }
+            SingletonManager.DragonEnvironment.RecognitionType = RecognitionType.Offline;
         }
 
+        /// <summary>Opens a .dra session in the engine (to play or extract it).</summary>
         public static void OpenDraFileWithProgress(string draFilePath)
         {
-            throw new NotImplementedException("W16: correction of recognised dictations is not joined yet.");
+            if (!DragonInitializeMarker.IsInitialized || !File.Exists(draFilePath))
+            {
+                throw new DragonCallException(Resources.RecognitionErrorStrings.DRAGON_CAN_NOT_OPEN_USER_ERROR);
+            }
+            OnlineRecognizerModel.I.DraFilePath = draFilePath;
         }
 
         public static bool DoesDictationHaveSpokenInstruction(string dictationFilePath)
         {
-            throw new NotImplementedException("W16: spoken instruction separation is not joined yet.");
+            string dictation, instructions;
+            RecognitionEngine.SplitSpokenInstructions(File.ReadAllText(dictationFilePath), out dictation, out instructions);
+            return instructions.Length > 0;
         }
 
+        /// <summary>Writes the dictation without its spoken instructions and the instructions to the temp files.</summary>
         public static void SeparateSpokenInstructionsAsSpecialInstruction(SpokenInstructionSeparationEventArgs args, string tempDictationFilePath, string tempSpokenInstructionFilePath)
         {
-            throw new NotImplementedException("W16: spoken instruction separation is not joined yet.");
+            string dictation, instructions;
+            RecognitionEngine.SplitSpokenInstructions(File.ReadAllText(args.DictationFilePath), out dictation, out instructions);
+            args.IsDictationLengthNullAfterSeparation = dictation.Length == 0;
+            if (args.IsDictationLengthNullAfterSeparation)
+            {
+                return;
+            }
+            File.WriteAllText(tempDictationFilePath, dictation);
+            File.WriteAllText(tempSpokenInstructionFilePath, instructions);
         }
     }
 }

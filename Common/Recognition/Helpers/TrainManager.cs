@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using Zentevik.GALNENIA.SpeechExec.Common.EventHandling;
 using SpExec.Core.UI;
+using SpeechRecognitionEngine;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Dragon;
 
 namespace Zentevik.GALNENIA.SpeechExec.Recognition.Helpers
@@ -29,17 +30,30 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Helpers
             {
                 return;
             }
-            throw new NotImplementedException("W16: profile training is not joined yet.");
+            // The engine's training dialog: the user reads out a text, the profile learns its words.
+            if (!RecognitionEngine.Instance.ProfileExists(profile?.Name))
+            {
+                throw new DragonCallException(Resources.RecognitionErrorStrings.DRAGON_CAN_NOT_OPEN_USER_ERROR);
+            }
+            string readText = EngineDialog.Ask(owner, "Train " + profile.Name, true);
+            if (readText == null)
+            {
+                return;
+            }
+            RecognitionEngine.Instance.Train(profile.Name, readText);
+            trainingFinished?.Invoke();
         }
 
         public bool IsProfileTrained(string profileFolder, string userName, int speaker)
         {
-            throw new NotImplementedException("W16: profile training is not joined yet.");
+            return RecognitionEngine.Instance.IsTrained(userName);
         }
 
+        /// <summary>The opened profile has a dictation source to record from.</summary>
         public bool IsAudioSetupForOpenedProfile(IWindow owner)
         {
-            throw new NotImplementedException("W16: profile training is not joined yet.");
+            DragonProfile profile = SingletonManager.DragonWrapper.ActualDragonProfile;
+            return profile != null && RecognitionEngine.Instance.GetSources(profile.Name).Length > 0;
         }
     }
 }

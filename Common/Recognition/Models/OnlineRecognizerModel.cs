@@ -1,15 +1,24 @@
 using System;
+using System.IO;
+using System.Threading;
+using SpeechRecognitionEngine;
+using Zentevik.GALNENIA.SpeechExec.Recognition.Dragon;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Enums;
+using Zentevik.GALNENIA.SpeechExec.Recognition.Helpers;
 
 namespace Zentevik.GALNENIA.SpeechExec.Recognition.Models
 {
     /// <summary>
     /// The engine's state while a dictation is recognised online, and its playback of the
-    /// recognised audio.
+    /// recognised audio (the spoken words of the open .dra, played word by word).
     /// </summary>
     public sealed class OnlineRecognizerModel
     {
+        /// <summary>How long the engine plays one spoken word.</summary>
+        private const int WordMilliseconds = 300;
+
         private static readonly OnlineRecognizerModel _instance = new OnlineRecognizerModel();
+        private Timer _playTimer;
 
         public static OnlineRecognizerModel I
         {
@@ -18,29 +27,59 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Models
 
         public RecognitionState RecognitionState { get; private set; }
 
+        /// <summary>The .dra session file opened in the engine.</summary>
+        public string DraFilePath { get; internal set; }
+
+        /// <summary>Whether the engine is set up to recognise what the author dictates.</summary>
+        public bool IsRecognitionPrepared { get; private set; }
+
         public void Initialize()
         {
-            throw new NotImplementedException("W16: online recognition is not joined yet.");
+            Stop();
+            DraFilePath = null;
+            IsRecognitionPrepared = false;
         }
 
         public void PrepareRecognition()
         {
-            throw new NotImplementedException("W16: online recognition is not joined yet.");
+            if (!DragonInitializeMarker.IsInitialized || !RecognitionEngine.Instance.Ping())
+            {
+                throw new DragonCallException(Resources.RecognitionErrorStrings.DRAGON_CALL_RESET);
+            }
+            IsRecognitionPrepared = true;
         }
 
         public void UnprepareRecognition()
         {
-            throw new NotImplementedException("W16: online recognition is not joined yet.");
+            Stop();
+            IsRecognitionPrepared = false;
         }
 
+        /// <summary>Plays the spoken words from index startPosition up to endPosition of the open .dra.</summary>
         public void Play(int startPosition, int endPosition)
         {
-            throw new NotImplementedException("W16: online recognition is not joined yet.");
+            if (DraFilePath == null || !File.Exists(DraFilePath))
+            {
+                throw new DragonCallException(Resources.RecognitionErrorStrings.DRAGON_CALL_RESET);
+            }
+            Stop();
+            int words = RecognitionEngine.SplitWords(File.ReadAllText(DraFilePath)).Length;
+            int count = Math.Max(0, Math.Min(endPosition, words) - Math.Max(0, startPosition));
+            RecognitionState = RecognitionState.Play;
+            _playTimer = new Timer(s => Stop(), null, count * WordMilliseconds, Timeout.Infinite);
         }
 
+        /// <summary>Ends the playback; the wrapper tells it stopped.</summary>
         public void Stop()
         {
-            throw new NotImplementedException("W16: online recognition is not joined yet.");
+            Timer timer = Interlocked.Exchange(ref _playTimer, null);
+            if (timer == null)
+            {
+                return;
+            }
+            timer.Dispose();
+            RecognitionState = RecognitionState.Unavailable;
+            SingletonManager.DragonWrapper.OnPlaybackStopped();
         }
     }
 }

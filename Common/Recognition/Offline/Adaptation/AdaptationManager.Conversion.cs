@@ -37,19 +37,31 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.Adaptation
         /// <summary>Asks the host to convert the dictation to the format the engine reads.</summary>
         public event TemplatedVoidTwoParamsDelegate<string, WAVEFORMATEX> ConversionStart;
 
+        /// <summary>The progress (0-100) of the conversion the host runs; -1 while none runs.</summary>
+        public int ConversionProgress { get; private set; } = -1;
+
+        /// <summary>Set to stop the running conversion at its next progress report.</summary>
+        public bool IsConversionCancelled { get; set; }
+
+        /// <summary>Why the last conversion failed; null after a finished one.</summary>
+        public Exception ConversionError { get; private set; }
+
         public void ConversionProgressChanged(int progress, ref bool isCancel)
         {
-            throw new NotImplementedException("W16: converting audio for adaptation is not joined yet.");
+            ConversionProgress = progress;
+            isCancel = isCancel || IsConversionCancelled;
         }
 
         public void ConversionFinished()
         {
-            throw new NotImplementedException("W16: converting audio for adaptation is not joined yet.");
+            ConversionProgress = -1;
+            ConversionError = null;
         }
 
         public void ConversionFailed(Exception ex)
         {
-            throw new NotImplementedException("W16: converting audio for adaptation is not joined yet.");
+            ConversionProgress = -1;
+            ConversionError = ex;
         }
     }
 }

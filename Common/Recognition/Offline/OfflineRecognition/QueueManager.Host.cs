@@ -116,14 +116,21 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition
             OnContentChanged(null);
         }
 
+        /// <summary>While set, the dictation being recognised is converted for the engine by the host.</summary>
+        public bool IsConverting { get; private set; }
+
+        /// <summary>Shows the conversion progress on the item being recognised; an abort cancels the conversion.</summary>
         public void ConversionProgressChanged(int progress, ref bool isCancel)
         {
-            throw new NotImplementedException("W16: converting audio for the recognition engine is not joined yet.");
+            IsConverting = true;
+            ChangeRecognizedItemProgress(progress);
+            isCancel = isCancel || _abortCurrent;
         }
 
         public void ConversionFinished()
         {
-            throw new NotImplementedException("W16: converting audio for the recognition engine is not joined yet.");
+            IsConverting = false;
+            ChangeRecognizedItemProgress(0);
         }
 
         private bool IsStartCancelled()

@@ -15,10 +15,66 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.UI.Forms
     /// </summary>
     public class FrmRecognition : FrmBase
     {
+        private readonly RichTextBox _document = new RichTextBox { Name = "rtbDocument", Dock = DockStyle.Fill };
+        private readonly TextBox _microphone = new TextBox { Name = "txtMicrophone", Dock = DockStyle.Bottom };
+        private readonly CheckBox _record = new CheckBox { Name = "chkRecord", Text = "Record", Appearance = Appearance.Button, AutoSize = true };
+
         public FrmRecognition(string profileLanguage)
         {
             ProfileLanguage = profileLanguage;
             OnlineViewModel = new OnlineViewModel();
+            var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true };
+            buttons.Controls.Add(_record);
+            buttons.Controls.Add(FinishButton("btnFinish", "Finish", FormFinishReason.FinishAsFinished));
+            buttons.Controls.Add(FinishButton("btnSuspend", "Suspend", FormFinishReason.CloseAsSuspended));
+            buttons.Controls.Add(FinishButton("btnCancel", "Cancel", FormFinishReason.Abort));
+            Controls.AddRange(new Control[] { _document, _microphone, buttons });
+            ClientSize = new System.Drawing.Size(500, 350);
+            // The microphone stand-in: the author's spoken words, taken on Enter.
+            _microphone.KeyDown += (s, e) =>
+            {
+                if (e.KeyCode == Keys.Enter)
+                {
+                    OnlineViewModel.Text = _document.Text;
+                    OnlineViewModel.Dictate(_microphone.Text);
+                    _document.Text = OnlineViewModel.Text;
+                    _microphone.Clear();
+                }
+            };
+            _record.CheckedChanged += (s, e) => OnlineViewModel.SimulateAction(global::SpeechExec.Controls.Wpf.Toolbar.ItemsControls.RecorderToolbarItems.Record, _record.Checked, false);
+            Shown += (s, e) =>
+            {
+                _document.Text = OnlineViewModel.Text;
+                _document.ReadOnly = OnlineViewModel.IsReadOnly;
+                _record.Checked = OnlineViewModel.IsRecording;
+                _document.SelectionStart = Math.Min(CursorPosition, _document.TextLength);
+                EnableSpeechMikeSupport?.Invoke(this, EventArgs.Empty);
+            };
+        }
+
+        private Button FinishButton(string name, string text, FormFinishReason reason)
+        {
+            var button = new Button { Name = name, Text = text, AutoSize = true };
+            button.Click += (s, e) =>
+            {
+                var cancel = new CancelEventArgs();
+                if (reason == FormFinishReason.Abort)
+                {
+                    PreviewCancelDialog?.Invoke(this, cancel);
+                }
+                if (cancel.Cancel)
+                {
+                    return;
+                }
+                FinishReason = reason;
+                OnlineViewModel.Text = PlainText = _document.Text;
+                RTF = _document.Rtf;
+                CursorPosition = _document.SelectionStart;
+                _record.Checked = false;
+                DisableSpeechMikeSupport?.Invoke(this, EventArgs.Empty);
+                Close();
+            };
+            return button;
         }
 
         /// <summary>Raised when the window wants the SpeechMike to drive it, and when no more.</summary>
@@ -52,9 +108,12 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.UI.Forms
 
         public string AuthorText { get; private set; }
 
+        /// <summary>The hotkeys the window answers while it is open.</summary>
+        public object HotkeyItems { get; private set; }
+
         public void ApplyHotkeys(object hotkeyItems)
         {
-            throw new NotImplementedException("W16: online recognition hotkeys.");
+            HotkeyItems = hotkeyItems;
         }
 
         /// <summary>Keeps the window's size and state for the next time it opens.</summary>

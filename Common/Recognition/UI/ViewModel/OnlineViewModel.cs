@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
+using SpeechRecognitionEngine;
 using SpeechExec.Controls.Wpf.Toolbar.ItemsControls;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Dragon;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Enums;
@@ -11,7 +13,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.UI.ViewModel
     /// <summary>
     /// What the online recognition window shows and does: the open dictation (.dra and its
     /// document), its priority, e-mail and auto-save options and the dictation properties panel.
-    /// Dictating into it needs the recognition engine, which is not part of this build.
     /// </summary>
     public class OnlineViewModel
     {
@@ -82,25 +83,72 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.UI.ViewModel
             return RecognitionHelper.InitializeDragonWithProgress(CurrentProfile, initializingFor);
         }
 
+        /// <summary>The open .dra session (the spoken words) and its document.</summary>
+        public string DraFilePath { get; private set; }
+
+        public string DocumentPath { get; private set; }
+
+        /// <summary>The recognised text of the document.</summary>
+        public string Text { get; set; }
+
+        public IDictionary<string, string> DictationPropertyValues { get; private set; }
+
+        /// <summary>While set, what the author says is recognised into the document.</summary>
+        public bool IsRecording { get; private set; }
+
+        /// <summary>Opens the session: the document's text, else the template's.</summary>
         public void OpenDictation(string draFilePath, string documentPath, IDictionary<string, string> dictationPropertyValues)
         {
-            throw new NotImplementedException("W16: online recognition needs the recognition engine.");
+            DraFilePath = draFilePath;
+            DocumentPath = documentPath;
+            DictationPropertyValues = dictationPropertyValues;
+            Text = File.Exists(documentPath) ? File.ReadAllText(documentPath)
+                : !string.IsNullOrEmpty(TemplateDocumentPath) && File.Exists(TemplateDocumentPath) ? File.ReadAllText(TemplateDocumentPath) : string.Empty;
         }
 
         /// <summary>Acts as if the user pressed a recorder toolbar button.</summary>
         public void SimulateAction(RecorderToolbarItems item, bool isChecked, bool isOnlyInner)
         {
-            throw new NotImplementedException("W16: online recognition needs the recognition engine.");
+            if (item == RecorderToolbarItems.Record)
+            {
+                IsRecording = isChecked && !IsReadOnly;
+            }
         }
 
+        /// <summary>The author's spoken words join the session's audio and, recognised, its text.</summary>
+        public void Dictate(string spokenWords)
+        {
+            if (!IsRecording || DraFilePath == null)
+            {
+                return;
+            }
+            string recognised = RecognitionEngine.Instance.RecognizeText(SingletonManager.DragonWrapper.ActualDragonProfile.Name, spokenWords);
+            File.AppendAllText(DraFilePath, spokenWords + " ");
+            Text = string.IsNullOrEmpty(Text) ? recognised : Text.TrimEnd() + " " + recognised;
+        }
+
+        /// <summary>Saves the document and the session; a new session's .dra is created.</summary>
         public void SaveDictation()
         {
-            throw new NotImplementedException("W16: online recognition needs the recognition engine.");
+            if (!File.Exists(DraFilePath))
+            {
+                File.WriteAllText(DraFilePath, string.Empty);
+            }
+            File.WriteAllText(DocumentPath, Text ?? string.Empty);
         }
 
+        /// <summary>Writes the session's audio beside it as a .wav, and its text to the document given.</summary>
         public void ExtractDictation(string audioDraPath, string rtfPath)
         {
-            throw new NotImplementedException("W16: online recognition needs the recognition engine.");
+            File.Copy(audioDraPath, Path.ChangeExtension(audioDraPath, "wav"), true);
+            if (string.Equals(audioDraPath, DraFilePath, StringComparison.OrdinalIgnoreCase))
+            {
+                File.WriteAllText(rtfPath, Text ?? string.Empty);
+            }
+            else if (!File.Exists(rtfPath))
+            {
+                File.WriteAllText(rtfPath, RecognitionEngine.Instance.RecognizeText(CurrentProfile.Name, File.ReadAllText(audioDraPath)));
+            }
         }
     }
 }

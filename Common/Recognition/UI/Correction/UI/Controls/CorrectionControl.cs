@@ -8,9 +8,12 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.UI.Correction.UI.Controls
     /// </summary>
     public class CorrectionControl : RichTextBox
     {
+        /// <summary>The hotkeys the editor answers while the window is open.</summary>
+        public object HotkeyItems { get; private set; }
+
         public void ApplyHotkeys(object hotkeyItems)
         {
-            throw new NotImplementedException("W16: correction window hotkeys.");
+            HotkeyItems = hotkeyItems;
         }
     }
 }

@@ -18,8 +18,49 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.UI.Correction.UI.Forms
         public FrmCorrection()
         {
             CorrectionViewModel = new CorrectionVM();
-            CorrectionControl = new CorrectionControl { Dock = DockStyle.Fill };
-            Controls.Add(CorrectionControl);
+            CorrectionControl = new CorrectionControl { Name = "correctionControl", Dock = DockStyle.Fill };
+            var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true };
+            buttons.Controls.Add(FinishButton("btnFinish", "Finish", FormFinishReason.FinishedWithSuccess));
+            buttons.Controls.Add(FinishButton("btnSuspend", "Suspend", FormFinishReason.CloseAsSuspended));
+            buttons.Controls.Add(FinishButton("btnCancel", "Cancel", FormFinishReason.Cancel));
+            Controls.AddRange(new Control[] { CorrectionControl, buttons });
+            ClientSize = new System.Drawing.Size(500, 350);
+            Shown += (s, e) =>
+            {
+                CorrectionControl.Text = System.IO.File.ReadAllText(CorrectionViewModel.DocumentFilePath);
+                CorrectionControl.ReadOnly = IsReadOnly;
+                CorrectionControl.SelectionStart = Math.Min(CorrectionPosition, CorrectionControl.TextLength);
+                EnableSpeechMikeSupport?.Invoke(this, EventArgs.Empty);
+            };
+        }
+
+        /// <summary>Finishing or suspending saves the corrected text to the document; cancelling asks the host first.</summary>
+        private Button FinishButton(string name, string text, FormFinishReason reason)
+        {
+            var button = new Button { Name = name, Text = text, AutoSize = true };
+            button.Click += (s, e) =>
+            {
+                var cancel = new CancelEventArgs();
+                if (reason == FormFinishReason.Cancel)
+                {
+                    PreviewCancelDialog?.Invoke(this, cancel);
+                }
+                if (cancel.Cancel)
+                {
+                    return;
+                }
+                FinishReason = reason;
+                PlainText = CorrectionControl.Text;
+                RTF = CorrectionControl.Rtf;
+                CorrectionPosition = CorrectionControl.SelectionStart;
+                if (reason != FormFinishReason.Cancel && !IsReadOnly)
+                {
+                    System.IO.File.WriteAllText(CorrectionViewModel.DocumentFilePath, PlainText);
+                }
+                DisableSpeechMikeSupport?.Invoke(this, EventArgs.Empty);
+                Close();
+            };
+            return button;
         }
 
         /// <summary>Raised when the window wants the SpeechMike to drive it, and when no more.</summary>
