@@ -101,10 +101,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         private SRController()
         {
             Trace.LogEnter("SRController", "SRController");
-            if (_isDragonRecognizer)
-            {
-                _isDragonRecognizer = true;
-            }
+            _isDragonRecognizer = SingletonManager.DragonEnvironment.IsDragonAvailable;
         }
         #endregion
 
@@ -312,8 +309,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             //cleaning postponed list if needed
             if (_postponedScheduledAdaptations != null && _postponedScheduledAdaptations.ContainsKey(AdaptationMode.VocabularyExtension))
             {
-                // A postponed run is dropped when scheduling is turned off or the schedule object
-                // has been replaced. This stops a stale run of an outdated schedule from starting
+                // A postponed run is dropped when scheduling is turned off or the schedule has
+                // changed. This stops a stale run of an outdated schedule from starting
                 // later.
                 if (!UserSettController.QuickAccess.SR_VocabularyExtensionSchedulingEnabled || _postponedScheduledAdaptations[AdaptationMode.VocabularyExtension].Schedule != UserSettController.QuickAccess.SR_VocabularyExtensionSchedule)
                 {
@@ -1073,9 +1070,10 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             Trace.LogEnter("SRController", "_queueManagerConversionProgress_ConversionProgress", "{0}, {1}", progress, isCancel);
             if (FormManager.I.WLMain.InvokeRequired)
             {
-                // isCancel is passed into Invoke by value, so a cancel set during the marshalled
-                // call does not reach this caller.
-                FormManager.I.WLMain.Invoke(new ConversionProgressCallback.ConversionProgressDelegate(_queueManagerConversionProgress_ConversionProgress), progress, isCancel);
+                // The marshalled call writes its cancel answer back into the argument array.
+                object[] args = new object[] { progress, isCancel };
+                FormManager.I.WLMain.Invoke(new ConversionProgressCallback.ConversionProgressDelegate(_queueManagerConversionProgress_ConversionProgress), args);
+                isCancel = (bool)args[1];
                 return;
             }
             _queueManager.ConversionProgressChanged(progress, ref isCancel);

@@ -35,5 +35,14 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Controls.Scheduling
             long periods = (long)Math.Ceiling((now - Start).Ticks / (double)period.Ticks);
             return Start + TimeSpan.FromTicks(period.Ticks * periods);
         }
+
+        /// <summary>Schedules are the same plan when start and recurrence agree (the settings hand out fresh copies).</summary>
+        public override bool Equals(object obj) => obj is Schedule other && other.Start == Start && other.Recurrence == Recurrence;
+
+        public override int GetHashCode() => Start.GetHashCode() ^ (int)Recurrence;
+
+        public static bool operator ==(Schedule a, Schedule b) => ReferenceEquals(a, b) || (!ReferenceEquals(a, null) && a.Equals(b));
+
+        public static bool operator !=(Schedule a, Schedule b) => !(a == b);
     }
 }
