@@ -151,8 +151,17 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist
             FunctionalityController.registerAppDependentFunctionalities(AppType);
             FunctionalityController.registerRoleDependentFunctionalities(AppType, RoleInfo.UserRole);
 
+            // The offline recognition queue and its pane, the automatic transcription queue and
+            // the scheduled adaptations.
+            SRController.I.InitializeOfflineQueue();
+            frmMain.RecognitionQueuePanel.QueueManager = SRController.I.QueueManager;
+            SRController.I.InitializeAutomaticTranscriptionQueueIfRequired();
+            SRController.I.InitializeAdaptationSchedulingIfRequired();
+
             TypistTrayManager.initialize();
             Application.Run(frmMain);
+
+            SRController.deinitialize();
 
             TypistTrayManager.deinitialize();
             FolderDSManager.deinitialize();

@@ -3418,6 +3418,11 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
             get { return dockContainer.AdaptationFolderMonitor; }
         }
 
+        internal Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.OfflineRecognition.Controls.RecognitionQueuePanel RecognitionQueuePanel
+        {
+            get { return dockContainer.RecognitionQueuePanel; }
+        }
+
         /// <summary>
         /// restart the adaptation folder monitor if any of the relevant recognition settings changed
         /// </summary>

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using Zentevik.GALNENIA.SpeechExec.Common.Constants;
 
 namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition
 {
@@ -35,7 +37,19 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition
                 return;
             }
             _watcher = new FileSystemWatcher(folderPath) { IncludeSubdirectories = watchFirstLevelSubfolders };
-            _watcher.Created += (s, e) => DictationFound?.Invoke(e.FullPath);
+            // Only dictation audio files, in the folder or (if asked) in its first-level
+            // subfolders: not their property files nor the recognised texts written beside them.
+            string root = folderPath.TrimEnd(Path.DirectorySeparatorChar);
+            _watcher.Created += (s, e) =>
+            {
+                string parent = Path.GetDirectoryName(e.FullPath);
+                bool isDictation = e.FullPath.fileHasMediaExtension() || new[] { ".dss", ".ds2" }.Contains(Path.GetExtension(e.FullPath).ToLowerInvariant());
+                if (isDictation && (string.Equals(parent, root, StringComparison.OrdinalIgnoreCase)
+                    || string.Equals(Path.GetDirectoryName(parent), root, StringComparison.OrdinalIgnoreCase)))
+                {
+                    DictationFound?.Invoke(e.FullPath);
+                }
+            };
             _watcher.EnableRaisingEvents = true;
         }
     }
