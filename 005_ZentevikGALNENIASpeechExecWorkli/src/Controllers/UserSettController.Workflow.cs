@@ -1,5 +1,6 @@
 using System;
 using Zentevik.GALNENIA.SpeechExec.Common.Constants;
+using Zentevik.GALNENIA.SpeechExec.Recognition.Helpers;
 
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
 {
@@ -63,6 +64,18 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         internal string getActivePasswordFromSettings(string authorName, bool isDPMDownload = false) { throw new NotImplementedException(); }
         internal object getAllHotkeyItems() { throw new NotImplementedException(); }
         internal object getDragonCommandBindings() { throw new NotImplementedException(); }
-        internal bool UpdateAndReturnSrLicenseState() { throw new NotImplementedException(); }
+        /// <summary>
+        /// Whether the licence flags allow the installed engine; without, a running offline
+        /// queue is stopped.
+        /// </summary>
+        internal bool UpdateAndReturnSrLicenseState()
+        {
+            bool licensed = SingletonManager.DragonEnvironment.DragonProductInfo.IsDragonProductCompatibleWithLicense(QuickAccess.IsSrLicenseAvailable, QuickAccess.IsDrLicenseAvailable);
+            if (!licensed)
+            {
+                SRController.I.SRLicenseRevoked();
+            }
+            return licensed;
+        }
     }
 }
