@@ -1,6 +1,7 @@
 using System;
 using Zentevik.GALNENIA.SpeechExec.Common.Constants;
 using Zentevik.GALNENIA.SpeechExec.Common.Enums;
+using Zentevik.GALNENIA.SpeechExec.Recognition.Helpers;
 
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
 {
@@ -96,15 +97,21 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
 
         /// <summary>
         /// Reads whether the recognition licence is held - it comes with a web licence (a logon
-        /// to SpeechLive or to a speech profile) - keeps it for the settings that depend on it,
-        /// and gives it.
+        /// to SpeechLive or to a speech profile) - and keeps it for the settings that depend on
+        /// it; gives whether the licence flags allow the installed engine; without, a running
+        /// offline queue is stopped.
         /// </summary>
         internal bool UpdateAndReturnSrLicenseState()
         {
             Trace.LogEnter("UserSettController", "UpdateAndReturnSrLicenseState");
             SpeechExecLicenseType licenseType = Licensing.LicenseChecker.I.LicenseType;
             QuickAccess.IsSrLicenseAvailable = licenseType == SpeechExecLicenseType.SpeechLive || licenseType == SpeechExecLicenseType.SpeechProfile;
-            return QuickAccess.IsSrLicenseAvailable;
+            bool licensed = SingletonManager.DragonEnvironment.DragonProductInfo.IsDragonProductCompatibleWithLicense(QuickAccess.IsSrLicenseAvailable, QuickAccess.IsDrLicenseAvailable);
+            if (!licensed)
+            {
+                SRController.I.SRLicenseRevoked();
+            }
+            return licensed;
         }
 
         // The hotkeys (W9) and the recognition command bindings (W16) come with those jobs.
