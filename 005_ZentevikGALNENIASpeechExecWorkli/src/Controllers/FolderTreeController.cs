@@ -11,6 +11,14 @@ using Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Treenodes;
 using Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement;
 using Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Resources;
+using Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive.FolderTree.Treenodes;
+using Zentevik.GALNENIA.SpeechExec.Common.Property;
+using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
+using Zentevik.GALNENIA.SpeechExec.Shared;
+using Zentevik.GALNENIA.SpeechExec.UICommon.Controls.FolderList;
+using Zentevik.GALNENIA.SpeechExec.UICommon.Forms;
+using SpExec.WebDrive.Client.Folders.Controls.Treenodes;
+using SpExec.WebDrive.Client.Folders.FolderTree;
 
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
 {
@@ -103,8 +111,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             Trace.LogEnter("FolderTreeController", "createFolderNode", "{0}", folderItem.ID);
             if (bIsWebDriveFolder)
             {
-                // W17 (cloud): the cloud folder nodes are built by the cloud part.
-                throw new NotImplementedException();
+                return createWebDriveFolderNode((SELiveFolderItem)folderItem, doesFolderExist);
             }
 
             PhysFolderNode node;
@@ -123,6 +130,27 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
                 node = new PhysFolderNode(folderItem.ID, folderItem.Path, folderItem.Type, doesFolderExist);
                 node.SetFlags(false, false, false);
             }
+            node.FolderItem = folderItem;
+            node.BaseText = folderItem.DisplayName;
+            return node;
+        }
+
+        /// <summary>
+        /// A cloud folder's node: the to-do list is virtual, added folders may be renamed and
+        /// removed, the cloud's workflow folders are fixed. Each node starts with its own
+        /// online/offline behaviour.
+        /// </summary>
+        private static FolderNodeBase createWebDriveFolderNode(SELiveFolderItem folderItem, bool? doesFolderExist)
+        {
+            FolderNodeBase node;
+            if (folderItem.Type == FolderType.VIRTUAL_FOLDER)
+                node = new WebDriveToDoFolderNode();
+            else if (folderItem.Type == FolderType.GENERIC_FOLDER)
+                node = new WebDriveSpecialPhysFolderNode(folderItem.SELiveFolderKey, folderItem.Path, folderItem.Type, doesFolderExist);
+            else
+                node = new WebDrivePurePhysFolderNode { FolderPath = folderItem.Path, FolderType = folderItem.Type };
+            IOnlineOfflineTreenode onlineNode = (IOnlineOfflineTreenode)node;
+            onlineNode.AttachOnlineOfflineBehavior(new FolderTypedOnlineOfflineTreenodeBehavior(onlineNode, folderItem.Type));
             node.FolderItem = folderItem;
             node.BaseText = folderItem.DisplayName;
             return node;
@@ -382,16 +410,39 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             node.Remove();
         }
 
-        /// <summary>W4/W19: the folder properties dialog belongs to the settings dialogs.</summary>
+        /// <summary>Shows the type, name and path of the folder (the active one when none is
+        /// given); a new name renames the folder as the tree's rename does.</summary>
         internal static void showActiveFolderNodeProperties(FolderNodeBase node)
         {
-            throw new NotImplementedException();
+            Trace.LogEnter("FolderTreeController", "showActiveFolderNodeProperties");
+            if (node == null) node = getActiveNode();
+            if (node == null) return;
+            DSSYSSETT.FOLDERSDataTable dtFolders = new DSSYSSETT.FOLDERSDataTable();
+            PropertyColl properties = new PropertyColl();
+            properties.Add(new FolderNodeProperty(dtFolders.TYPEColumn.ColumnName) { Value = node.FolderType.Text, Editable = false });
+            properties.Add(new FolderNodeProperty(dtFolders.DISPLAY_NAMEColumn.ColumnName)
+            {
+                Value = node.BaseText,
+                Editable = node.Renamable && (node.FolderItem == null || !node.FolderItem.LockedForCurrentUser),
+                Required = true
+            });
+            properties.Add(new FolderNodeProperty(dtFolders.PATHColumn.ColumnName) { Type = enBasicTypes.Directory, Value = (node as PhysFolderNode)?.FolderPath ?? "", Editable = false });
+
+            using (FrmPropertyList dlgProperties = new FrmPropertyList())
+            {
+                dlgProperties.Text = WLStrings.FORM_TITLE_EDIT_FOLDER_PROPERTIES;
+                dlgProperties.Properties = properties;
+                if (dlgProperties.ShowDialog(node.TreeView == null ? null : node.TreeView.FindForm()) != DialogResult.OK) return;
+                string sNewName = dlgProperties.Properties[1].Value.Trim();
+                if (sNewName != "" && sNewName != node.BaseText) renameFolderNode(node, sNewName);
+            }
+            node.refreshInfo();
         }
 
-        /// <summary>W19: the folder settings dialog.</summary>
+        /// <summary>The folder settings are a page of the general settings dialog.</summary>
         internal static void showFolderSettings()
         {
-            throw new NotImplementedException();
+            UserSettController.I.showGeneralSettingsDialog(enGeneralSettingsNode.Folders);
         }
 
         #endregion

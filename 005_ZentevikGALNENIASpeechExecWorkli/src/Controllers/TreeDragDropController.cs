@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Zentevik.GALNENIA.SpeechExec.Common.IDs;
+using Zentevik.GALNENIA.SpeechExec.Common.Utility;
 using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings.SettingItems;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controls;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Treenodes;
@@ -54,9 +55,12 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         private void onDragDrop(object sender, DragEventArgs e)
         {
             Trace.LogEnter("TreeDragDropController", "onDragDrop");
-            if (getDropTarget((DictationFoldersTree)sender, new System.Drawing.Point(e.X, e.Y), e.Data) == null) return;
-            // Copying/moving dictations into a folder is job W8 (copy/move dictations).
-            throw new NotImplementedException();
+            PhysFolderNode target = getDropTarget((DictationFoldersTree)sender, new System.Drawing.Point(e.X, e.Y), e.Data) as PhysFolderNode;
+            if (target == null) return;
+            string[] arrFiles = CopyPasteController.I.AllowedFiles((string[])e.Data.GetData(DataFormats.FileDrop));
+            if (arrFiles.Length == 0) return;
+            DictCopyHelper.copyDictations(DirectoryHelper.resolvePath(target.FolderPath), arrFiles, e.Effect == DragDropEffects.Move, false);
+            target.refreshInfo(true);
         }
 
         private static IEnumerable<TreeNode> allNodes(TreeNodeCollection nodes)
