@@ -520,6 +520,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
             this.gri.Name = "gri";
             this.gri.TabStop = false;
             this.gri.MouseClick += new System.Windows.Forms.MouseEventHandler(this.grid_MouseClick);
+            this.gri.DoubleClick += new System.EventHandler(this.gri_DoubleClick);
             // 
             // lblErrorListDescription
             // 
