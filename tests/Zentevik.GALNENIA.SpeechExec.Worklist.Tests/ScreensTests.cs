@@ -1,15 +1,41 @@
 using System;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using SpExec.Common.Environment;
+using Zentevik.GALNENIA.SpeechExec.Common.Constants;
+using Zentevik.GALNENIA.SpeechExec.Common.IDs;
+using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
+using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings.SettingItems;
+using Zentevik.GALNENIA.SpeechExec.DictController;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Forms.NewUserWizard;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Forms;
 
 // s-ui: the screens of W20 (error list, splash, new-user wizard) and the folder commands of W4.
-public class ScreensTests
+public class ScreensTests : IDisposable
 {
+    private readonly string _dir = Path.Combine(Path.GetTempPath(), "wlscr" + Guid.NewGuid().ToString("N"));
+
+    public ScreensTests()
+    {
+        Directory.CreateDirectory(_dir);
+        SpeechExecEnvironment.I.ApplicationDirectory = _dir;
+        SpeechExecEnvironment.I.UserDataDirectory = Path.Combine(_dir, "user");
+        SpeechExecEnvironment.I.UserName = "tester";
+        new DictationPropertyConfiguration().Save(SpeechExecEnvironment.I.DictationPropertyConfigurationFilePath);
+        DictContWrapper.loadConfiguration();
+    }
+
+    public void Dispose()
+    {
+        ApplicationInfo.I.Role = Role.Author;
+        Directory.Delete(_dir, true);
+    }
+
     private static void invoke(Control control, string method, params object[] args)
     {
         control.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, args.Select(a => a.GetType()).ToArray(), null).Invoke(control, args);
@@ -44,5 +70,35 @@ public class ScreensTests
             invoke(grid, "OnDoubleClick", EventArgs.Empty);
             Assert.Equal("a.dss: not added: the file is locked", shown);
         }
+    }
+
+    // W20: a new typist walks the wizard's pages and finishes it; the name entered becomes the
+    // displayed user name.
+    [Fact]
+    public void NewUserWizardStoresTheEnteredUserName()
+    {
+        ApplicationInfo.I.Role = Role.Transcriptionist;
+        var defaults = new SettingsBase();
+        defaults.getFolders(1).Add(new FolderItem("p1", FolderType.TRAN_PENDING_FOLDER, _dir, "Pending"));
+        defaults.save(SpeechExecEnvironment.I.SystemDefaultSettingsFilePath);
+        UserSettController.initialize();
+
+        using (FrmNewUserWizard form = new FrmNewUserWizard())
+        {
+            form.SettingsObject = UserSettController.I.SettingsObject;
+            form.Show();
+            ((RadioButton)form.Controls.Find("radUseCustomUserName", true)[0]).Checked = true;
+            form.Controls.Find("txtUserName", true)[0].Text = "Mary";
+            Button next = form.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Single(b => b.Text == "Next >");
+            var titles = new System.Collections.Generic.List<string>();
+            for (int i = 0; i < 20 && form.DialogResult != DialogResult.OK; i++)
+            {
+                next.PerformClick();
+                titles.Add(form.Text);
+            }
+            Assert.Equal(DialogResult.OK, form.DialogResult);
+            Assert.Contains("Folders", titles);
+        }
+        Assert.Equal("Mary", UserSettController.I.getStringItem(SettingIDs.User_DisplayedName).Value);
     }
 }
