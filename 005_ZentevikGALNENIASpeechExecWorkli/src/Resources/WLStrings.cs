@@ -261,5 +261,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Resources
         internal static string MESSAGE_WARNING_DICTATION_USED_BY_SOMEONE_ELSE => ResourceManager.GetString("MESSAGE_WARNING_DICTATION_USED_BY_SOMEONE_ELSE", Culture);
         internal static string DESCRIPTION_COPY_DICTATIONS_TO_FOLDER => ResourceManager.GetString("DESCRIPTION_COPY_DICTATIONS_TO_FOLDER", Culture);
         internal static string DESCRIPTION_MOVE_DICTATIONS_TO_FOLDER => ResourceManager.GetString("DESCRIPTION_MOVE_DICTATIONS_TO_FOLDER", Culture);
+        internal static string BUTTON_LABEL_SUSPEND => ResourceManager.GetString("BUTTON_LABEL_SUSPEND", Culture);
+        internal static string PLAYER_LABEL_INSERT => ResourceManager.GetString("PLAYER_LABEL_INSERT", Culture);
+        internal static string PLAYER_LABEL_OVERWRITE => ResourceManager.GetString("PLAYER_LABEL_OVERWRITE", Culture);
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings.SettingItems;
 using Zentevik.GALNENIA.SpeechExec.Shared;
 
@@ -32,6 +33,12 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
         {
             Trace.LogEnter("SequencedRecordingManager", "CreateNewSequencedDictation");
             throw new NotImplementedException("W: sequenced recording");
+        }
+
+        /// <summary>The file of a later part: "seq.dss" has "seq_002.dss" as its second part.</summary>
+        internal static string getSequenceFileSpec(string firstPartFileSpec, int sequence)
+        {
+            return Path.Combine(Path.GetDirectoryName(firstPartFileSpec), Path.GetFileNameWithoutExtension(firstPartFileSpec) + "_" + (sequence + 1).ToString("000") + Path.GetExtension(firstPartFileSpec));
         }
     }
 }
