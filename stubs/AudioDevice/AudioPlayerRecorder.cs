@@ -55,6 +55,21 @@ namespace AudioDevice
             device.Save();
         }
 
+        /// <summary>Writes one file of the parts' audio, one after the other, in the first part's format.</summary>
+        public static void Join(string path, string[] parts)
+        {
+            AudioPlayerRecorder joined = new AudioPlayerRecorder();
+            joined.Open(parts[0]);
+            AudioPlayerRecorder part = new AudioPlayerRecorder();
+            for (int i = 1; i < parts.Length; i++)
+            {
+                part.Open(parts[i]);
+                joined.m_data.AddRange(part.m_data);
+            }
+            joined.FileName = path;
+            joined.Save();
+        }
+
         /// <summary>Opens a file: reads its format and audio data.</summary>
         public void Open(string path)
         {

@@ -1,5 +1,3 @@
-using System;
-
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
 {
     /// <summary>
@@ -15,9 +13,30 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             get { return m_instance ?? (m_instance = new HotkeyController()); }
         }
 
-        internal void registerAllUserHotkeys() { throw new NotImplementedException(); }
-        internal void unregisterAllUserHotkeys() { throw new NotImplementedException(); }
-        internal void InitializeCommonSpMikeRelatedHotkeys() { throw new NotImplementedException(); }
-        internal void DeinitializeCommonSpMikeRelatedHotkeys() { throw new NotImplementedException(); }
+        /// <summary>The user's hotkeys go to the player/recorder.</summary>
+        internal void registerAllUserHotkeys()
+        {
+            Trace.LogEnter("HotkeyController", "registerAllUserHotkeys");
+            PlayRecController.I.UpdateHotkeys(UserSettController.I.getAllHotkeyItems());
+        }
+
+        internal void unregisterAllUserHotkeys()
+        {
+            Trace.LogEnter("HotkeyController", "unregisterAllUserHotkeys");
+            PlayRecController.I.UpdateHotkeys(null);
+        }
+
+        /// <summary>The hand microphone buttons drive the player/recorder.</summary>
+        internal void InitializeCommonSpMikeRelatedHotkeys()
+        {
+            Trace.LogEnter("HotkeyController", "InitializeCommonSpMikeRelatedHotkeys");
+            PlayRecController.I.activateDeviceControl();
+        }
+
+        internal void DeinitializeCommonSpMikeRelatedHotkeys()
+        {
+            Trace.LogEnter("HotkeyController", "DeinitializeCommonSpMikeRelatedHotkeys");
+            PlayRecController.I.deactivateDeviceControl();
+        }
     }
 }

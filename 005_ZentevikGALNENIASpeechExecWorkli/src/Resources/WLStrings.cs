@@ -264,5 +264,11 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Resources
         internal static string BUTTON_LABEL_SUSPEND => ResourceManager.GetString("BUTTON_LABEL_SUSPEND", Culture);
         internal static string PLAYER_LABEL_INSERT => ResourceManager.GetString("PLAYER_LABEL_INSERT", Culture);
         internal static string PLAYER_LABEL_OVERWRITE => ResourceManager.GetString("PLAYER_LABEL_OVERWRITE", Culture);
+        internal static string MESSAGE_TITLE_SPEECHONE_REC_STBY => ResourceManager.GetString("MESSAGE_TITLE_SPEECHONE_REC_STBY", Culture);
+        internal static string MESSAGE_WARNING_SPEECHONE_REC_STBY => ResourceManager.GetString("MESSAGE_WARNING_SPEECHONE_REC_STBY", Culture);
+        internal static string FINISH_OPTION_SEND_LATER => ResourceManager.GetString("FINISH_OPTION_SEND_LATER", Culture);
+        internal static string FINISH_OPTION_OFFLINE_SR => ResourceManager.GetString("FINISH_OPTION_OFFLINE_SR", Culture);
+        internal static string FINISH_OPTION_TRANSCRIPTION => ResourceManager.GetString("FINISH_OPTION_TRANSCRIPTION", Culture);
+        internal static string FINISH_OPTION_VOICE_RECOGNITION => ResourceManager.GetString("FINISH_OPTION_VOICE_RECOGNITION", Culture);
     }
 }

@@ -1,5 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using AudioDevice;
+using Zentevik.GALNENIA.SpeechExec.Common.Audio;
+using Zentevik.GALNENIA.SpeechExec.Common.Audio.SupportedFormats;
+using Zentevik.GALNENIA.SpeechExec.Common.Utility;
+using Zentevik.GALNENIA.SpeechExec.DictController;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
 using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings.SettingItems;
 using Zentevik.GALNENIA.SpeechExec.Shared;
 
@@ -29,16 +36,86 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
 
         internal int AutomaticSequencesInterval { get; set; } = 1;
 
+        /// <summary>
+        /// Records a sequenced dictation into the output folder: the parts ("..._part001.dss",
+        /// "..._part002.dss", ...) begin with each new sequence (by command, or every interval
+        /// when automatic); each part is a dictation of its own, and the parts are joined into
+        /// one dictation as well when chosen.
+        /// </summary>
         internal void CreateNewSequencedDictation()
         {
             Trace.LogEnter("SequencedRecordingManager", "CreateNewSequencedDictation");
-            throw new NotImplementedException("W: sequenced recording");
+            if (SelectedOutputFolderItem == null)
+            {
+                return;
+            }
+            bool standardPlay = RecordingFormat == enAudioFormat.DSS_SP;
+            WAVEFORMATEX format = standardPlay ? SupportedAudioFormats.STANDARDPLAY.WaveFormatEx : SupportedAudioFormats.QUALITYPLAY.WaveFormatEx;
+            string folder = DirectoryHelper.resolvePath(SelectedOutputFolderItem.Path);
+            string firstXml = Path.Combine(folder, WorkflowManager.generateTempDictationName(standardPlay ? "dss" : "ds2", true));
+            string firstPart = firstXml.Substring(0, firstXml.Length - DictationProperty.XML_EXTENSION.Length);
+            UserSettController.I.increaseFileCounter();
+            WorkflowManager.createDictationXML(firstXml);
+            PlayRecController.I.createNewDictationFile(firstPart, format, "");
+
+            bool suspended = false;
+            PlayRecCancelEventHandler onSuspend = e => suspended = true;
+            PlayRecController.I.SuspendClicked += onSuspend;
+            PlayRecResult result;
+            List<string> parts = new List<string> { firstPart };
+            try
+            {
+                PlayRecStartingInfo startingInfo = new PlayRecStartingInfo();
+                startingInfo.DictationFileSpec = firstPart;
+                startingInfo.OriginalDictationFileSpec = firstPart;
+                startingInfo.DictationProperty = DictContWrapper.getDictationPropertyObject(firstPart);
+                startingInfo.CreateSequencesAutomatically = CreateSequencesAutomatically;
+                PlayRecController.I.Dictation.SequencedRecording = true;
+                result = PlayRecController.I.recordFile(startingInfo);
+                parts.AddRange(PlayRecController.I.SequenceFileSpecs);
+            }
+            finally
+            {
+                PlayRecController.I.SuspendClicked -= onSuspend;
+                PlayRecController.I.SequenceFileSpecs.Clear();
+            }
+
+            enDictationState state = suspended ? enDictationState.stateSuspended : enDictationState.stateTranscribed;
+            foreach (string part in parts)
+            {
+                finishPart(firstXml, part, state, result);
+            }
+            if (CreateFullDictationFromParts && parts.Count > 1)
+            {
+                string full = getSequenceFileSpec(firstPart, -1);
+                AudioPlayerRecorder.Join(full, parts.ToArray());
+                finishPart(firstXml, full, state, result);
+            }
         }
 
-        /// <summary>The file of a later part: "seq.dss" has "seq_002.dss" as its second part.</summary>
+        private static void finishPart(string propertiesFileSpec, string part, enDictationState state, PlayRecResult result)
+        {
+            if (!File.Exists(part + DictationProperty.XML_EXTENSION))
+            {
+                File.Copy(propertiesFileSpec, part + DictationProperty.XML_EXTENSION);
+            }
+            WorkflowManager.updateXMLFromSoundFile(part + DictationProperty.XML_EXTENSION, part, true, result);
+            IDictationProperty dict = DictContWrapper.getDictationPropertyObject(part);
+            dict.State = state;
+            dict.RecordedWith = RecordingSource.REALTIME;
+            dict.SaveDictationProperties();
+        }
+
+        /// <summary>
+        /// The file of a part: the first "AB0007_part001.dss" has "AB0007_part002.dss" as its
+        /// second (sequence 1); sequence -1 is the joined dictation "AB0007.dss".
+        /// </summary>
         internal static string getSequenceFileSpec(string firstPartFileSpec, int sequence)
         {
-            return Path.Combine(Path.GetDirectoryName(firstPartFileSpec), Path.GetFileNameWithoutExtension(firstPartFileSpec) + "_" + (sequence + 1).ToString("000") + Path.GetExtension(firstPartFileSpec));
+            string name = Path.GetFileNameWithoutExtension(firstPartFileSpec);
+            int part = name.LastIndexOf("_part", StringComparison.Ordinal);
+            name = (part < 0 ? name : name.Substring(0, part)) + (sequence < 0 ? "" : "_part" + (sequence + 1).ToString("000"));
+            return Path.Combine(Path.GetDirectoryName(firstPartFileSpec), name + Path.GetExtension(firstPartFileSpec));
         }
     }
 }
