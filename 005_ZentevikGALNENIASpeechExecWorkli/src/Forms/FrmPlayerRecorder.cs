@@ -45,7 +45,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
             Controls.Add(m_lblStatus);
             Controls.Add(m_lblPosition);
             Controls.Add(m_buttons);
-            ClientSize = new System.Drawing.Size(560, 110);
+            ClientSize = new System.Drawing.Size(700, 90);
             StartPosition = FormStartPosition.CenterScreen;
             m_timer.Interval = 200;
             m_timer.Tick += (s, e) => updateDisplay();
