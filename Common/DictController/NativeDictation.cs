@@ -16,12 +16,25 @@ namespace Zentevik.GALNENIA.SpeechExec.DictController
         public string FileSpec { get; private set; }
 
         /// <summary>
-        /// The file is a DSS dictation recorded by a DPM2 recorder (job W16 reads this from the
-        /// file's header).
+        /// The file is a DSS/DS2 dictation in the compressed dictation format the portable
+        /// recorders write (read from the file's format header).
         /// </summary>
         public bool IsDpm2DSSFile
         {
-            get { throw new NotImplementedException("W16: the DSS header's recorder type is not read yet."); }
+            get
+            {
+                string extension = Path.GetExtension(FileSpec).ToLowerInvariant();
+                if (extension != ".dss" && extension != ".ds2")
+                    return false;
+                try
+                {
+                    return AudioCodec.AudioFile.Read(FileSpec).FormatTag == Common.Audio.SupportedFormats.SupportedAudioFormats.DICTATION_FORMAT_TAG;
+                }
+                catch (NotSupportedException)
+                {
+                    return false;
+                }
+            }
         }
 
         /// <summary>

@@ -4,9 +4,13 @@ using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Zentevik.GALNENIA.SpeechExec.Common.Constants;
 using Zentevik.GALNENIA.SpeechExec.Common.IDs;
+using Zentevik.GALNENIA.SpeechExec.Common.Utility;
 using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings.SettingItems;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Treenodes;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Forms.FileOpDialogs;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Workflow;
 
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
 {
@@ -74,8 +78,39 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             Trace.LogEnter("CopyPasteController", "PasteFilesFromClipboard");
             UpdateTreeRelatedOperations();
             if (!CanPaste) return;
-            // Copying/moving dictations into a folder is job W8 (copy/move dictations).
-            throw new NotImplementedException();
+            string sTargetFolder = DirectoryHelper.resolvePath(((PhysFolderNode)FolderTreeController.SelectedFolderNode).FolderPath);
+            bool bMove = false;
+            MemoryStream effect = Clipboard.GetData(PREFERRED_DROP_EFFECT) as MemoryStream;
+            if (effect != null && effect.Length >= 4)
+            {
+                bMove = ((DragDropEffects)BitConverter.ToInt32(effect.ToArray(), 0) & DragDropEffects.Move) != 0;
+            }
+            string[] arrDictations = PastedDictations(AllowedFiles(clipboardFiles()));
+            foreach (string sDictFileSpec in arrDictations)
+            {
+                if (WorkflowManager.copyFile(sDictFileSpec, sTargetFolder, true, bMove, enFileOpDialogResult.NONE, arrDictations.Length > 1).UserAborted)
+                {
+                    break;
+                }
+            }
+            if (bMove)
+            {
+                Clipboard.Clear();
+                UpdateTreeRelatedOperations();
+            }
+        }
+
+        /// <summary>
+        /// The dictations among the files: the audio files, without properties files and without
+        /// the special instructions of dictations that are among them (they go with their dictation).
+        /// </summary>
+        internal static string[] PastedDictations(string[] files)
+        {
+            HashSet<string> set = new HashSet<string>(files, StringComparer.OrdinalIgnoreCase);
+            return files.Where(f => !string.Equals(Path.GetExtension(f), ExtensionConstants.XML_FILE_EXTENSION, StringComparison.OrdinalIgnoreCase))
+                .Where(f => !(Path.GetFileNameWithoutExtension(f).EndsWith("i", StringComparison.OrdinalIgnoreCase)
+                    && set.Contains(Path.Combine(Path.GetDirectoryName(f), Path.GetFileNameWithoutExtension(f).Substring(0, Path.GetFileNameWithoutExtension(f).Length - 1) + Path.GetExtension(f)))))
+                .ToArray();
         }
 
         /// <summary>The files whose extension is allowed.</summary>

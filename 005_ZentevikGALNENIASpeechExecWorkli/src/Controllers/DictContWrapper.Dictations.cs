@@ -33,7 +33,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         /// </summary>
         internal static DictationPropertyUI DictPropUI
         {
-            get { return m_dictPropUI ?? (m_dictPropUI = new DictationPropertyUI()); }
+            get { return m_dictPropUI ?? (m_dictPropUI = new DictationPropertyUI(() => Configuration)); }
         }
 
         /// <summary>Caption of the state in the dictation's tooltip.</summary>

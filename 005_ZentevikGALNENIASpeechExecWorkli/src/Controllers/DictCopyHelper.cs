@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Zentevik.GALNENIA.SpeechExec.DictController;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Forms.FileOpDialogs;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Workflow;
@@ -43,8 +44,38 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         }
 
         /// <summary>
-        /// Copies the dictation to the adaptation folder of the recognition (job W16).
+        /// Imports dictation files into the folder: each is copied with its properties (made from
+        /// its audio when it has none) and renamed automatically when the name is taken.
         /// </summary>
-        internal static void copyDictationsForAdaptation(string dictFileSpec) { throw new NotImplementedException(); }
+        internal static FileOpThreadParam importDictations(string[] files, string targetFolder)
+        {
+            Trace.LogEnter("DictCopyHelper", "importDictations", "{0}, {1}", files.Length, targetFolder);
+            FileOpThreadParam param = copyDictations(targetFolder, files, false, false, enDictationState.NotDefined);
+            foreach (string copied in param.FilesInOperation.AllKeys.Select(k => param.FilesInOperation[k]))
+            {
+                if (!System.IO.File.Exists(copied + DictationProperty.XML_EXTENSION))
+                {
+                    DictContWrapper.DictFileMan.CreateXMLFile(copied + DictationProperty.XML_EXTENSION);
+                    DictContWrapper.DictFileMan.UpdateDictationPropertiesWithSoundfileInformation(copied + DictationProperty.XML_EXTENSION, copied, true);
+                }
+            }
+            return param;
+        }
+
+        /// <summary>
+        /// Copies the corrected dictation into the role's adaptation folder, where the adaptation
+        /// folder monitor collects it; nothing without such a folder.
+        /// </summary>
+        internal static void copyDictationsForAdaptation(string dictFileSpec)
+        {
+            Trace.LogEnter("DictCopyHelper", "copyDictationsForAdaptation", "{0}", dictFileSpec);
+            string sAdaptationFolder = UserSettController.QuickAccess.USER_ADAPTATION_FOLDER_PATH;
+            if (string.IsNullOrEmpty(sAdaptationFolder))
+            {
+                return;
+            }
+            System.IO.Directory.CreateDirectory(sAdaptationFolder);
+            copyDictations(sAdaptationFolder, new[] { dictFileSpec }, false, false);
+        }
     }
 }

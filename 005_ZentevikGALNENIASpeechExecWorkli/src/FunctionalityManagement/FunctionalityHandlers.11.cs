@@ -1,5 +1,9 @@
 using System;
 using System.Collections.Specialized;
+using System.Drawing;
+using System.Windows.Forms;
+using Zentevik.GALNENIA.SpeechExec.Common.Audio.SupportedFormats;
+using Zentevik.GALNENIA.SpeechExec.Common.Utility;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Treenodes;
 using Zentevik.GALNENIA.SpeechExec.UICommon.Filtering;
 using Zentevik.GALNENIA.SpeechExec.UICommon.UserSettings;
@@ -163,11 +167,71 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
 
         #endregion
 
-        #region Later jobs
+        #region Convert, import
 
-        // W10: dictation file operations.
-        internal static void convertSelectedDictations() { throw new NotImplementedException("W10: convert dictations"); }
-        internal static void showImportDictationDialog() { throw new NotImplementedException("W10: import dictations"); }
+        /// <summary>
+        /// Converts the selected dictations into the format the user picks; each converted
+        /// dictation takes the place of its source.
+        /// </summary>
+        internal static void convertSelectedDictations()
+        {
+            Trace.LogEnter(THIS_CLASS_NAME, "convertSelectedDictations");
+            string[] arrFileSpecs = FileListController.Instance.SelectedDictationFileSpecs;
+            if (arrFileSpecs == null || arrFileSpecs.Length == 0)
+            {
+                return;
+            }
+            SupportedAudioFormat[] formats = { SupportedAudioFormats.STANDARDPLAY, SupportedAudioFormats.QUALITYPLAY, SupportedAudioFormats.PCM16Bit16kHzMono };
+            string[] names = { WLStrings.TEXT_CONVERT_FORMAT_DSS, WLStrings.TEXT_CONVERT_FORMAT_DS2, WLStrings.TEXT_CONVERT_FORMAT_WAV };
+            using (Form dlg = new Form { Text = WLStrings.FORM_TITLE_CONVERT_DICTATIONS, FormBorderStyle = FormBorderStyle.FixedDialog, MinimizeBox = false, MaximizeBox = false,
+                StartPosition = FormStartPosition.CenterParent, ClientSize = new Size(320, 80) })
+            {
+                ComboBox cboFormat = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Dock = DockStyle.Top };
+                cboFormat.Items.AddRange(names);
+                cboFormat.SelectedIndex = 0;
+                Button btnOK = new Button { Text = "OK", DialogResult = DialogResult.OK };
+                Button btnCancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
+                FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 34 };
+                buttons.Controls.AddRange(new Control[] { btnCancel, btnOK });
+                dlg.Controls.Add(cboFormat);
+                dlg.Controls.Add(buttons);
+                dlg.AcceptButton = btnOK;
+                dlg.CancelButton = btnCancel;
+                if (dlg.ShowDialog(FormManager.I.TopMostForm) != DialogResult.OK)
+                {
+                    return;
+                }
+                ConvertHelper.convertDictations(arrFileSpecs, true, true, formats[cboFormat.SelectedIndex].WaveFormatEx, false, enWebDriveSynchronizationMode.Off);
+            }
+            refreshWithDSReload();
+        }
+
+        /// <summary>Copies dictation files the user picks into the selected folder of the tree.</summary>
+        internal static void showImportDictationDialog()
+        {
+            Trace.LogEnter(THIS_CLASS_NAME, "showImportDictationDialog");
+            PhysFolderNode folderNode = FolderTreeController.SelectedFolderNode as PhysFolderNode;
+            if (folderNode == null)
+            {
+                FormManager.MsgBoxError(WLStrings.MESSAGE_ERROR_IMPORT_NEEDS_PHYSICAL_FOLDER);
+                return;
+            }
+            using (OpenFileDialog fileOpenDialog = FileDialogHelper.getOpenFileDialog(WLStrings.FILTER_IMPORT_DICTATIONS))
+            {
+                fileOpenDialog.Title = WLStrings.FORM_TITLE_IMPORT_DICTATIONS;
+                fileOpenDialog.Multiselect = true;
+                if (fileOpenDialog.ShowDialog(FormManager.I.TopMostForm) != DialogResult.OK)
+                {
+                    return;
+                }
+                DictCopyHelper.importDictations(fileOpenDialog.FileNames, DirectoryHelper.resolvePath(folderNode.FolderPath));
+            }
+            refreshWithDSReload();
+        }
+
+        #endregion
+
+        #region Later jobs
 
 
         // W19: help and column settings.

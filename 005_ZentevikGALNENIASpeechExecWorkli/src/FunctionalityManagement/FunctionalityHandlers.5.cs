@@ -450,6 +450,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
             Trace.LogEnter("FunctionalityHandlers", "clipboardPasteSelectedDictation");
 
             CopyPasteController.I.PasteFilesFromClipboard();
+            refreshWithDSReload();
         }
 
         internal static void selectAllDictation()

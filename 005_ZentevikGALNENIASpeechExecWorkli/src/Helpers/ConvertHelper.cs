@@ -1,6 +1,12 @@
 using System;
 using System.Collections.Specialized;
 using System.IO;
+using System.Threading;
+using AudioCodec;
+using Zentevik.GALNENIA.SpeechExec.Common.Audio.SupportedFormats;
+using Zentevik.GALNENIA.SpeechExec.DictController;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Forms;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Resources;
 using SpExec.WebDrive.Client;
 using Zentevik.GALNENIA.SpeechExec.Common.EventHandling;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Helpers;
@@ -20,13 +26,11 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
     }
 
     /// <summary>
-    /// Converts dictations to other audio formats. The conversions themselves belong to the
-    /// dictation file operations (W10) and are not written yet.
+    /// Converts dictations to other audio formats through the codec; the properties file goes
+    /// with the converted audio.
     /// </summary>
     internal static class ConvertHelper
     {
-        private const string NotYet = "W10: audio conversion of dictations";
-
         /// <summary>
         /// In DSS mode a DS2 dictation is converted to DSS; any other file, or any file outside
         /// DSS mode, is returned as it is.
@@ -38,7 +42,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
             {
                 return sDictFileSpec;
             }
-            throw new NotImplementedException(NotYet);
+            string sTarget = null;
+            ConvertDictationAsynchronously(sDictFileSpec, Path.GetDirectoryName(sDictFileSpec), SupportedAudioFormats.STANDARDPLAY.WaveFormatEx, ref sTarget, bDeleteSource, null);
+            return sTarget;
         }
 
         /// <summary>As above, the DS2 source deleted and no progress shown.</summary>
@@ -53,27 +59,131 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
             return Array.ConvertAll(arrDictFileSpecs, s => convertDS2ToDSSIfNeeded(s, bDeleteSource, bShowProgress));
         }
 
+        /// <summary>Converts the file into the user's temporary folder.</summary>
         internal static ConvertToTempResult convertToTemp(string sSourceFileSpec, WAVEFORMATEX targetFormat)
         {
-            throw new NotImplementedException(NotYet);
+            Trace.LogEnter("ConvertHelper", "convertToTemp", "{0}", sSourceFileSpec);
+            ConvertToTempResult result = new ConvertToTempResult();
+            string sTarget = null;
+            try
+            {
+                ConvertDictationAsynchronously(sSourceFileSpec, UserSettController.QuickAccess.USER_TEMP_PATH, targetFormat, ref sTarget, false, null);
+                result.FileSpec = sTarget;
+            }
+            catch (Exception ex)
+            {
+                Trace.LogError("convertToTemp: " + sSourceFileSpec, ex);
+            }
+            return result;
         }
 
+        /// <summary>
+        /// Converts the dictations next to themselves into the target format; the result maps
+        /// each converted source to its new file. A failing dictation is reported and skipped.
+        /// </summary>
         internal static NameValueCollection convertDictations(string[] arrFileSpecs, bool bShowProgress, bool bDeleteSource, WAVEFORMATEX targetFormat,
             bool ignoreDssProModeCheck, enWebDriveSynchronizationMode webDriveSyncMode)
         {
-            throw new NotImplementedException(NotYet);
+            Trace.LogEnter("ConvertHelper", "convertDictations", "{0}, {1}, {2}", arrFileSpecs.Length, bDeleteSource, webDriveSyncMode);
+            NameValueCollection converted = new NameValueCollection();
+            foreach (string sFileSpec in arrFileSpecs)
+            {
+                string sTarget = null;
+                try
+                {
+                    ConvertDictationAsynchronously(sFileSpec, Path.GetDirectoryName(sFileSpec), targetFormat, ref sTarget, bDeleteSource, null);
+                    converted.Add(sFileSpec, sTarget);
+                }
+                catch (Exception ex)
+                {
+                    Trace.LogError("convertDictations: " + sFileSpec, ex);
+                    FormManager.MsgBoxError(WLStrings.MESSAGE_ERROR_WHEN_CONVERTING_DICT + Environment.NewLine + sFileSpec);
+                }
+            }
+            return converted;
         }
 
+        /// <summary>
+        /// Converts the dictation into the target folder (its own folder when null) under its name
+        /// with the extension of the format: PCM (also an empty format) gives ".wav", the
+        /// dictation format ".ds2" in quality play and ".dss" else. The properties file is copied
+        /// (moved with bDeleteSource) along. A cancel in the progress leaves no target.
+        /// </summary>
         internal static void ConvertDictationAsynchronously(string sSourceFileSpec, string sTargetFolder, WAVEFORMATEX targetFormat, ref string sTargetFileSpec,
             bool bDeleteSource, ConversionProgressCallback progressCallback)
         {
-            throw new NotImplementedException(NotYet);
+            Trace.LogEnter("ConvertHelper", "ConvertDictationAsynchronously", "{0}, {1}, {2}", sSourceFileSpec, sTargetFolder, bDeleteSource);
+            if (targetFormat == WAVEFORMATEX.Empty)
+            {
+                targetFormat = SupportedAudioFormats.PCM16Bit16kHzMono.WaveFormatEx;
+            }
+            string sExtension = targetFormat.wFormatTag != SupportedAudioFormats.DICTATION_FORMAT_TAG ? ".wav"
+                : SupportedAudioFormats.isQualityPlay(targetFormat) ? ".ds2" : ".dss";
+            string sTarget = Path.Combine(sTargetFolder ?? Path.GetDirectoryName(sSourceFileSpec), Path.GetFileNameWithoutExtension(sSourceFileSpec) + sExtension);
+            string sTemp = sTarget + ".tmp";
+            bool bDone = AudioEdit.Convert(sSourceFileSpec, sTemp, new AudioFormat
+            {
+                FormatTag = targetFormat.wFormatTag, Channels = targetFormat.nChannels, SamplesPerSec = targetFormat.nSamplesPerSec,
+                AvgBytesPerSec = targetFormat.nAvgBytesPerSec, BlockAlign = targetFormat.nBlockAlign, BitsPerSample = targetFormat.wBitsPerSample
+            }, progress =>
+            {
+                bool bCancel = false;
+                progressCallback?.OnConversionProgress(progress, ref bCancel);
+                return !bCancel;
+            });
+            if (!bDone)
+            {
+                File.Delete(sTemp);
+                return;
+            }
+            string sSourceXml = sSourceFileSpec + DictationProperty.XML_EXTENSION;
+            if (bDeleteSource || string.Equals(sTarget, sSourceFileSpec, StringComparison.OrdinalIgnoreCase))
+            {
+                DictContWrapper.DictFileMan.HandleReadOnlyFlag(sSourceFileSpec, false);
+                File.Delete(sSourceFileSpec);
+                DictContWrapper.DictPropController.DeleteFileFromCache(sSourceFileSpec);
+            }
+            if (File.Exists(sTarget))
+            {
+                File.Delete(sTarget);
+            }
+            File.Move(sTemp, sTarget);
+            if (File.Exists(sSourceXml) && !string.Equals(sTarget, sSourceFileSpec, StringComparison.OrdinalIgnoreCase))
+            {
+                File.Copy(sSourceXml, sTarget + DictationProperty.XML_EXTENSION, true);
+                if (bDeleteSource)
+                {
+                    File.Delete(sSourceXml);
+                }
+            }
+            if (File.Exists(sTarget + DictationProperty.XML_EXTENSION))
+            {
+                DictContWrapper.DictFileMan.UpdateDictationPropertiesWithSoundfileInformation(sTarget + DictationProperty.XML_EXTENSION, sTarget, false);
+            }
+            sTargetFileSpec = sTarget;
+            progressCallback?.OnConversionFinished();
         }
 
+        /// <summary>Converts in a thread of its own; a failure goes to the error callback.</summary>
         internal static void ConvertDictationAsynchronouslyInThread(string sSourceFileSpec, string sTargetFolder, WAVEFORMATEX targetFormat,
             ConversionProgressCallback progressCallback, TemplatedVoidDelegate<Exception> errorCallback)
         {
-            throw new NotImplementedException(NotYet);
+            Trace.LogEnter("ConvertHelper", "ConvertDictationAsynchronouslyInThread", "{0}", sSourceFileSpec);
+            Thread thread = new Thread(() =>
+            {
+                try
+                {
+                    string sTarget = null;
+                    ConvertDictationAsynchronously(sSourceFileSpec, sTargetFolder, targetFormat, ref sTarget, false, progressCallback);
+                }
+                catch (Exception ex)
+                {
+                    Trace.LogError("ConvertDictationAsynchronouslyInThread: " + sSourceFileSpec, ex);
+                    errorCallback?.Invoke(ex);
+                }
+            });
+            thread.IsBackground = true;
+            thread.Start();
         }
     }
 }

@@ -1,5 +1,5 @@
-using System;
 using Zentevik.GALNENIA.SpeechExec.DictController;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Resources;
 
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
 {
@@ -8,10 +8,29 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
     /// </summary>
     internal static class DictationHelper
     {
-        /// <summary>What detaching the document does to a dictation in the given state.</summary>
+        /// <summary>
+        /// What detaching the document does to a dictation in the given state: a transcribed
+        /// dictation goes back to be transcribed, a recognized (or corrected) one loses its
+        /// recognition and goes back to be transcribed too, both after a warning; any other state
+        /// stays.
+        /// </summary>
         internal static DocumentDetachOption GetDictationStateOptionForDocumentDetach(enDictationState state)
         {
-            throw new NotImplementedException("W10: detach document");
+            switch (state)
+            {
+                case enDictationState.Finished:
+                case enDictationState.ADMIN_DELIVER:
+                    return new DocumentDetachOption(enDictationState.Pending, WLStrings.MESSAGE_WARNING_DETACH_DOCUMENT_RESETS_TRANSCRIPTION, false);
+                case enDictationState.Recognized:
+                case enDictationState.Corrected:
+                case enDictationState.SR_TRANSCRIBE:
+                case enDictationState.EP_SR_SUSPEND:
+                case enDictationState.CorrectionFinished:
+                case enDictationState.ADMIN_SR_DELIVER:
+                    return new DocumentDetachOption(enDictationState.Pending, WLStrings.MESSAGE_WARNING_DETACH_DOCUMENT_RESETS_RECOGNITION, true);
+                default:
+                    return new DocumentDetachOption(state, null, false);
+            }
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using AudioCodec;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Forms;
 
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
@@ -17,7 +18,10 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
         internal void ConvertM4AToWav(string sSourceFileSpec, string sTargetFileSpec)
         {
             Trace.LogEnter("M4AConvertHelper", "ConvertM4AToWav", "{0} {1}", sSourceFileSpec, sTargetFileSpec);
-            throw new NotImplementedException("W9: m4a to WAV conversion");
+            if (!AudioEdit.Convert(sSourceFileSpec, sTargetFileSpec, new AudioFormat { FormatTag = 1, Channels = 1, SamplesPerSec = 16000, BitsPerSample = 16 }, null))
+            {
+                throw new OperationCanceledException();
+            }
         }
 
         /// <summary>Tells the user why the m4a dictation could not be converted.</summary>

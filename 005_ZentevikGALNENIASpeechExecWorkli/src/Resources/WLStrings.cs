@@ -261,5 +261,19 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Resources
         internal static string MESSAGE_WARNING_DICTATION_USED_BY_SOMEONE_ELSE => ResourceManager.GetString("MESSAGE_WARNING_DICTATION_USED_BY_SOMEONE_ELSE", Culture);
         internal static string DESCRIPTION_COPY_DICTATIONS_TO_FOLDER => ResourceManager.GetString("DESCRIPTION_COPY_DICTATIONS_TO_FOLDER", Culture);
         internal static string DESCRIPTION_MOVE_DICTATIONS_TO_FOLDER => ResourceManager.GetString("DESCRIPTION_MOVE_DICTATIONS_TO_FOLDER", Culture);
+        internal static string FORM_TITLE_RENAME_DICTATION => ResourceManager.GetString("FORM_TITLE_RENAME_DICTATION", Culture);
+        internal static string TEXT_RENAME_DICTATION_HINT => ResourceManager.GetString("TEXT_RENAME_DICTATION_HINT", Culture);
+        internal static string TEXT_CHOOSE_NEW_DICTATION_NAME_X => ResourceManager.GetString("TEXT_CHOOSE_NEW_DICTATION_NAME_X", Culture);
+        internal static string MESSAGE_ERROR_INVALID_DICTATION_NAME => ResourceManager.GetString("MESSAGE_ERROR_INVALID_DICTATION_NAME", Culture);
+        internal static string MESSAGE_ERROR_DICTATION_NAME_EXISTS_X => ResourceManager.GetString("MESSAGE_ERROR_DICTATION_NAME_EXISTS_X", Culture);
+        internal static string MESSAGE_WARNING_DETACH_DOCUMENT_RESETS_TRANSCRIPTION => ResourceManager.GetString("MESSAGE_WARNING_DETACH_DOCUMENT_RESETS_TRANSCRIPTION", Culture);
+        internal static string MESSAGE_WARNING_DETACH_DOCUMENT_RESETS_RECOGNITION => ResourceManager.GetString("MESSAGE_WARNING_DETACH_DOCUMENT_RESETS_RECOGNITION", Culture);
+        internal static string FORM_TITLE_CONVERT_DICTATIONS => ResourceManager.GetString("FORM_TITLE_CONVERT_DICTATIONS", Culture);
+        internal static string TEXT_CONVERT_FORMAT_DSS => ResourceManager.GetString("TEXT_CONVERT_FORMAT_DSS", Culture);
+        internal static string TEXT_CONVERT_FORMAT_DS2 => ResourceManager.GetString("TEXT_CONVERT_FORMAT_DS2", Culture);
+        internal static string TEXT_CONVERT_FORMAT_WAV => ResourceManager.GetString("TEXT_CONVERT_FORMAT_WAV", Culture);
+        internal static string FORM_TITLE_IMPORT_DICTATIONS => ResourceManager.GetString("FORM_TITLE_IMPORT_DICTATIONS", Culture);
+        internal static string FILTER_IMPORT_DICTATIONS => ResourceManager.GetString("FILTER_IMPORT_DICTATIONS", Culture);
+        internal static string MESSAGE_ERROR_IMPORT_NEEDS_PHYSICAL_FOLDER => ResourceManager.GetString("MESSAGE_ERROR_IMPORT_NEEDS_PHYSICAL_FOLDER", Culture);
     }
 }

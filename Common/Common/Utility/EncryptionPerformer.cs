@@ -1,4 +1,7 @@
 using System;
+using System.IO;
+using AudioCodec;
+using Zentevik.GALNENIA.SpeechExec.Shared.Exceptions;
 
 namespace Zentevik.GALNENIA.SpeechExec.Common.Utility
 {
@@ -23,14 +26,46 @@ namespace Zentevik.GALNENIA.SpeechExec.Common.Utility
             m_onProgress = onProgress;
         }
 
+        /// <summary>
+        /// DSS and DS2 dictations (and the DS2 target format) get the encryption their format
+        /// carries, any other file the program's own.
+        /// </summary>
         public void Encrypt()
         {
-            throw new NotImplementedException("W11: dictation encryption is not joined yet.");
+            string extension = Path.GetExtension(m_destFileSpec).ToLowerInvariant();
+            bool formatEncryption = m_mode == enEncryptMode.DMENC_FORMAT_DS2 || extension == ".dss" || extension == ".ds2";
+            perform(temp => AudioEdit.Encrypt(m_sourceFileSpec, temp, m_password, formatEncryption));
         }
 
+        /// <exception cref="ExArgument">The password does not open the file.</exception>
         public void Decrypt()
         {
-            throw new NotImplementedException("W11: dictation decryption is not joined yet.");
+            perform(temp =>
+            {
+                try
+                {
+                    AudioEdit.Decrypt(m_sourceFileSpec, temp, m_password);
+                }
+                catch (UnauthorizedAccessException ex)
+                {
+                    throw new ExArgument(ex.Message);
+                }
+            });
+        }
+
+        /// <summary>Writes through a temporary file, so source and target may be the same file.</summary>
+        private void perform(Action<string> operation)
+        {
+            m_onProgress?.Invoke(0);
+            string temp = m_destFileSpec + ".tmp";
+            operation(temp);
+            if (File.Exists(m_destFileSpec))
+            {
+                File.SetAttributes(m_destFileSpec, FileAttributes.Normal);
+                File.Delete(m_destFileSpec);
+            }
+            File.Move(temp, m_destFileSpec);
+            m_onProgress?.Invoke(100);
         }
     }
 }
