@@ -42,7 +42,7 @@ public class WorklistCoreTests : IDisposable
         Directory.Delete(_dir, true);
     }
 
-    private static void writeWav(string path, int milliseconds)
+    internal static void writeWav(string path, int milliseconds)
     {
         const int rate = 8000, bytesPerSec = rate * 2;
         int dataSize = bytesPerSec * milliseconds / 1000;

@@ -638,7 +638,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
                                         // Update list of dictations which have to be re-selected after the operation is done.
                                         if (oldSelectedDictationFileList.Contains(dictFileSpecToLog))
                                         {
-                                            oldSelectedDictationFileList.Remove(sel[i]);
+                                            oldSelectedDictationFileList.Remove(dictFileSpecToLog);
                                             oldSelectedDictationFileList.Add(newDictFileSpec);
                                         }
                                     }

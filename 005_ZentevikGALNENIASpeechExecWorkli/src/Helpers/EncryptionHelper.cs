@@ -62,9 +62,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
         }
 
         /// <summary>
-        /// Decrypts a dictation into the user temp folder and leaves the original untouched. The
-        /// password argument is never passed on. It only decides whether the session password may
-        /// be used: an empty or null value allows it, and any other value switches it off.
+        /// Decrypts a dictation into the user temp folder and leaves the original untouched. A
+        /// given (encoded) password is tried first and switches the session password off; an
+        /// empty or null value allows the session password.
         /// </summary>
         internal static EncryptionOperationResultBase decryptToTemp(string sDictationFile, bool isDPMDownload, bool bRunInNewThread, string password)
         {
@@ -135,8 +135,17 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
                 return new EncryptionOperationResultBase();
             }
 
-            opResult = new EncryptionOperationResultBase();
-            opResult = decryptDictation(dictFiles.TmpDictFileSpec, string.IsNullOrEmpty(password) ? enUseTmpPassword.YES : enUseTmpPassword.NO, isDPMDownload);
+            // A given password (encoded) that opens the file decrypts it at once; else the
+            // passwords are looked for as usual.
+            if (!string.IsNullOrEmpty(password) && checkPwd(dictFiles.TmpDictFileSpec, password))
+            {
+                opResult = startEncryptDictation(enEncryptionOp.DECR, new string[] { dictFiles.TmpDictFileSpec }, password, 0, enWebDriveSynchronizationMode.Off, false);
+                opResult.FileName = getResultFileName(opResult.FilesInOperation);
+            }
+            else
+            {
+                opResult = decryptDictation(dictFiles.TmpDictFileSpec, string.IsNullOrEmpty(password) ? enUseTmpPassword.YES : enUseTmpPassword.NO, isDPMDownload);
+            }
 
             // An empty FileName means the decryption did not run, for example because no password
             // was found or the user cancelled. Only a copy made by this method is removed, never a

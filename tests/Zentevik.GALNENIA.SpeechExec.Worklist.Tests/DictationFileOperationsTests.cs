@@ -1,0 +1,182 @@
+using System;
+using System.IO;
+using System.Linq;
+using SpExec.Common.Environment;
+using Xunit;
+using Zentevik.GALNENIA.SpeechExec.Common.Audio.SupportedFormats;
+using Zentevik.GALNENIA.SpeechExec.Common.Constants;
+using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
+using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings.SettingItems;
+using Zentevik.GALNENIA.SpeechExec.Common.Utility;
+using Zentevik.GALNENIA.SpeechExec.DictController;
+using Zentevik.GALNENIA.SpeechExec.Shared;
+using Zentevik.GALNENIA.SpeechExec.Shared.Exceptions;
+using Zentevik.GALNENIA.SpeechExec.UICommon.Forms;
+using Zentevik.GALNENIA.SpeechExec.UICommon.UserSettings;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
+using Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Helpers;
+
+
+// W10-W12: the dictation file operations the commands call, on WAV dictations made for the test.
+public class DictationFileOperationsTests : IDisposable
+{
+    private readonly string _dir = Path.Combine(Path.GetTempPath(), "fo" + Guid.NewGuid().ToString("N"));
+    private string Folder => Path.Combine(_dir, "dict");
+
+    public DictationFileOperationsTests()
+    {
+        Directory.CreateDirectory(Folder);
+        SpeechExecEnvironment.I.ApplicationDirectory = _dir;
+        SpeechExecEnvironment.I.UserDataDirectory = Path.Combine(_dir, "user");
+        SpeechExecEnvironment.I.UserName = "tester";
+        ApplicationInfo.I.Role = Role.Author;
+        new DictationPropertyConfiguration().Save(SpeechExecEnvironment.I.DictationPropertyConfigurationFilePath);
+        DictContWrapper.loadConfiguration();
+        var defaults = new SettingsBase();
+        defaults.setItem(new SettingItemBase(SettingIDs.WL_AutoResolveFilenameConflicts, 0, "true", false));
+        defaults.save(SpeechExecEnvironment.I.SystemDefaultSettingsFilePath);
+        UserSettController.initialize();
+        FolderDSManager.initialize();
+    }
+
+    public void Dispose()
+    {
+        FolderDSManager.deinitialize();
+        Directory.Delete(_dir, true);
+    }
+
+    private string dictation(string name, int milliseconds)
+    {
+        string audio = Path.Combine(Folder, name);
+        WorklistCoreTests.writeWav(audio, milliseconds);
+        IDictationProperty dict = DictContWrapper.getDictationPropertyObject(audio);
+        dict.Author = "Ann";
+        dict.State = enDictationState.Pending;
+        dict.SaveDictationProperties();
+        return audio;
+    }
+
+    private static int lengthOf(string audio) => DictContWrapper.getDictationAudioInfoObject(audio).Length;
+
+    // W10 split: the parts (each after the first starting the overlap earlier) get the
+    // original's properties with their own length, and are copied next to the original.
+    [Fact]
+    public void SplitPartsJoinTheFolderWithTheirOwnLength()
+    {
+        string audio = dictation("long.wav", 120000);
+
+        string tempDir = DictContWrapper.DictFileMan.SplitDictation(audio, "part", "", 3, 10);
+        string[] parts = Directory.GetFiles(tempDir).OrderBy(f => f).ToArray();
+        Assert.Equal(new[] { "part001.wav", "part002.wav", "part003.wav" }, parts.Select(Path.GetFileName));
+        Assert.Equal(new[] { 40000, 50000, 50000 }, parts.Select(lengthOf));
+
+        foreach (string part in parts)
+        {
+            File.Copy(audio + ".xml", part + ".xml");
+            DictContWrapper.DictFileMan.UpdateDictationPropertiesWithSoundfileInformation(part + ".xml", part, true);
+        }
+        DictCopyHelper.copyDictations(Folder, parts, false, false);
+        IDictationProperty second = DictContWrapper.getDictationPropertyObject(Path.Combine(Folder, "part002.wav"));
+        Assert.Equal(50000, second.DictationLength);
+        Assert.Equal("Ann", second.Author);
+        Assert.Equal(4, DictContWrapper.DictPropController.GetDictationPaths(Folder, false, true).Length);
+    }
+
+    // W11: an encrypted dictation opens only with its password; DSS files get the format's
+    // encryption, others the program's own; decryption gives back the original audio.
+    [Fact]
+    public void EncryptedDictationOpensOnlyWithItsPassword()
+    {
+        string audio = dictation("secret.wav", 1000);
+        byte[] plain = File.ReadAllBytes(audio);
+        new EncryptionPerformer(audio, audio, "pw1", enEncryptMode.Encrypt, null).Encrypt();
+
+        Assert.True(DictContWrapper.DictFileMan.IsFileSpeechExecEncrypted(audio));
+        Assert.False(DictContWrapper.DictFileMan.IsFileDSSEncrypted(audio));
+        Assert.True(EncryptionHelper.checkPwd(audio, FrmPwdDlg.EncryptionObject.EncryptString("pw1")));
+        Assert.False(EncryptionHelper.checkPwd(audio, FrmPwdDlg.EncryptionObject.EncryptString("pw2")));
+        Assert.Throws<ExArgument>(() => new EncryptionPerformer(audio, audio, "pw2", enEncryptMode.Encrypt, null).Decrypt());
+
+        int progress = 0;
+        new EncryptionPerformer(audio, audio, "pw1", enEncryptMode.Encrypt, p => progress = p).Decrypt();
+        Assert.Equal(plain, File.ReadAllBytes(audio));
+        Assert.Equal(100, progress);
+
+        string dss = Path.Combine(Folder, "secret.dss");
+        File.Copy(audio, dss);
+        new EncryptionPerformer(dss, dss, "pw1", enEncryptMode.Encrypt, null).Encrypt();
+        Assert.True(DictContWrapper.DictFileMan.IsFileDSSEncrypted(dss));
+        Assert.True(EncryptionHelper.checkPwd(dss, FrmPwdDlg.EncryptionObject.EncryptString("pw1")));
+    }
+
+    // W10 documents: the attached document lies beside the dictation under its name (encrypted
+    // for an encrypted dictation); detaching moves it out, decrypted, and clears the property.
+    // Dictations and audio are no documents.
+    [Fact]
+    public void DocumentAttachAndDetach()
+    {
+        string audio = dictation("doc.wav", 1000);
+        string letter = Path.Combine(_dir, "letter.txt");
+        File.WriteAllText(letter, "Dear Sir");
+        string ext;
+        Assert.Throws<ExInvalidFile>(() => DictContWrapper.DictFileManEx.AttachDocument(audio, "MainDocumentFileName", audio, null, out ext));
+
+        DictContWrapper.DictFileManEx.AttachDocument(audio, "MainDocumentFileName", letter, "pw", out ext);
+        Assert.Equal(".txt", ext);
+        string attached = Path.Combine(Folder, "doc.txt");
+        Assert.Equal("doc.txt", DictContWrapper.getDictationPropertyObject(audio).MainDocumentFileName);
+        Assert.True(DictContWrapper.DictFileMan.IsFileSpeechExecEncrypted(attached));
+
+        string target = Path.Combine(_dir, "out");
+        Directory.CreateDirectory(target);
+        DictContWrapper.DictFileMan.DetachDocument(audio, "MainDocumentFileName", target, "pw");
+        Assert.False(File.Exists(attached));
+        Assert.Equal("Dear Sir", File.ReadAllText(Path.Combine(target, "doc.txt")));
+        Assert.Equal("", DictContWrapper.getDictationPropertyObject(audio).MainDocumentFileName);
+    }
+
+    // W10 convert, rename, import: the converted dictation keeps its length and properties; a
+    // rename moves all its files; an import copies into the folder, renaming when the name is
+    // taken, and gives a dictation without properties its own.
+    [Fact]
+    public void ConvertRenameAndImport()
+    {
+        string audio = dictation("conv.wav", 2000);
+        string target = null;
+        ConvertHelper.ConvertDictationAsynchronously(audio, Folder, SupportedAudioFormats.STANDARDPLAY.WaveFormatEx, ref target, true, null);
+        Assert.Equal(Path.Combine(Folder, "conv.dss"), target);
+        Assert.False(File.Exists(audio) || File.Exists(audio + ".xml"));
+        Assert.Equal(SupportedAudioFormats.DICTATION_FORMAT_TAG, DictContWrapper.getDictationAudioInfoObject(target).FormatTag);
+        Assert.Equal(2000, lengthOf(target));
+        Assert.Equal("Ann", DictContWrapper.getDictationPropertyObject(target).Author);
+
+        DictRenameHelper.renameDictation(target, "renamed");
+        string renamed = Path.Combine(Folder, "renamed.dss");
+        Assert.True(File.Exists(renamed) && File.Exists(renamed + ".xml"));
+
+        string outside = Path.Combine(_dir, "renamed.dss");
+        string plainWav = Path.Combine(_dir, "plain.wav");
+        File.Copy(renamed, outside);
+        WorklistCoreTests.writeWav(plainWav, 500);
+        DictCopyHelper.importDictations(new[] { outside, plainWav }, Folder);
+        Assert.True(File.Exists(Path.Combine(Folder, "renamed_0002.dss")), string.Join(",", Directory.GetFiles(Folder)));
+        Assert.Equal(500, DictContWrapper.getDictationPropertyObject(Path.Combine(Folder, "plain.wav")).DictationLength);
+        Assert.False(File.Exists(plainWav + ".xml"));
+    }
+
+    // Detaching a document of a transcribed dictation sends it back for transcription after a
+    // warning; of a recognized one it also drops the recognition; other states stay as they are.
+    [Fact]
+    public void DetachDocumentStateRules()
+    {
+        DocumentDetachOption finished = DictationHelper.GetDictationStateOptionForDocumentDetach(enDictationState.Finished);
+        Assert.Equal(enDictationState.Pending, finished.DestinationState);
+        Assert.True(finished.HasWarning);
+        Assert.False(finished.RemoveIsSrDictation);
+        Assert.True(DictationHelper.GetDictationStateOptionForDocumentDetach(enDictationState.Recognized).RemoveIsSrDictation);
+        DocumentDetachOption suspended = DictationHelper.GetDictationStateOptionForDocumentDetach(enDictationState.DR_SUSPEND);
+        Assert.Equal(enDictationState.DR_SUSPEND, suspended.DestinationState);
+        Assert.False(suspended.HasWarning);
+    }
+}
