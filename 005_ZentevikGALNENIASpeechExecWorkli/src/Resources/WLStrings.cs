@@ -327,5 +327,19 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Resources
         internal static string FINISH_OPTION_OFFLINE_SR => ResourceManager.GetString("FINISH_OPTION_OFFLINE_SR", Culture);
         internal static string FINISH_OPTION_TRANSCRIPTION => ResourceManager.GetString("FINISH_OPTION_TRANSCRIPTION", Culture);
         internal static string FINISH_OPTION_VOICE_RECOGNITION => ResourceManager.GetString("FINISH_OPTION_VOICE_RECOGNITION", Culture);
+        internal static string FORM_TITLE_RENAME_DICTATION => ResourceManager.GetString("FORM_TITLE_RENAME_DICTATION", Culture);
+        internal static string TEXT_RENAME_DICTATION_HINT => ResourceManager.GetString("TEXT_RENAME_DICTATION_HINT", Culture);
+        internal static string TEXT_CHOOSE_NEW_DICTATION_NAME_X => ResourceManager.GetString("TEXT_CHOOSE_NEW_DICTATION_NAME_X", Culture);
+        internal static string MESSAGE_ERROR_INVALID_DICTATION_NAME => ResourceManager.GetString("MESSAGE_ERROR_INVALID_DICTATION_NAME", Culture);
+        internal static string MESSAGE_ERROR_DICTATION_NAME_EXISTS_X => ResourceManager.GetString("MESSAGE_ERROR_DICTATION_NAME_EXISTS_X", Culture);
+        internal static string MESSAGE_WARNING_DETACH_DOCUMENT_RESETS_TRANSCRIPTION => ResourceManager.GetString("MESSAGE_WARNING_DETACH_DOCUMENT_RESETS_TRANSCRIPTION", Culture);
+        internal static string MESSAGE_WARNING_DETACH_DOCUMENT_RESETS_RECOGNITION => ResourceManager.GetString("MESSAGE_WARNING_DETACH_DOCUMENT_RESETS_RECOGNITION", Culture);
+        internal static string FORM_TITLE_CONVERT_DICTATIONS => ResourceManager.GetString("FORM_TITLE_CONVERT_DICTATIONS", Culture);
+        internal static string TEXT_CONVERT_FORMAT_DSS => ResourceManager.GetString("TEXT_CONVERT_FORMAT_DSS", Culture);
+        internal static string TEXT_CONVERT_FORMAT_DS2 => ResourceManager.GetString("TEXT_CONVERT_FORMAT_DS2", Culture);
+        internal static string TEXT_CONVERT_FORMAT_WAV => ResourceManager.GetString("TEXT_CONVERT_FORMAT_WAV", Culture);
+        internal static string FORM_TITLE_IMPORT_DICTATIONS => ResourceManager.GetString("FORM_TITLE_IMPORT_DICTATIONS", Culture);
+        internal static string FILTER_IMPORT_DICTATIONS => ResourceManager.GetString("FILTER_IMPORT_DICTATIONS", Culture);
+        internal static string MESSAGE_ERROR_IMPORT_NEEDS_PHYSICAL_FOLDER => ResourceManager.GetString("MESSAGE_ERROR_IMPORT_NEEDS_PHYSICAL_FOLDER", Culture);
     }
 }
