@@ -57,6 +57,13 @@ namespace SpExec.WebDrive.Client
             return parts.Length > 1 && Guid.TryParse(parts[1], out webfolderId) ? webfolderId : Guid.Empty;
         }
 
+        /// <summary>The subscription whose web folder the path lies in; -1 outside the web folders.</summary>
+        public virtual int GetSubscriptionId(string path)
+        {
+            int subscriptionId;
+            return IsWebDrivePath(path) && int.TryParse(Path.GetFullPath(path).Substring(LocalRootFolder.Length + 1).Split(Path.DirectorySeparatorChar)[0], out subscriptionId) ? subscriptionId : -1;
+        }
+
         /// <summary>
         /// A cloud dictation is listed locally by its information file, the audio file's name
         /// with ".xml" appended ("memo.dss" - "memo.dss.xml").

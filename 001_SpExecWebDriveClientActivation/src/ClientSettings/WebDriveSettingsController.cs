@@ -2,6 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Win32;
+using SpExec.WebDrive.Client.Activation.Configuration.ViewModels;
+using SpExec.WebDrive.Client.Activation.Configuration.Windows;
+using SpExec.WebDrive.Client.Controllers;
+using SpExec.WebDrive.Client.Helpers;
+using SpExec.WebDrive.Client.WebDriveServer;
+using Zentevik.GALNENIA.SpeechExec;
+using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
+using Zentevik.GALNENIA.SpeechExec.Core;
 
 namespace SpExec.WebDrive.Client.Activation.ClientSettings
 {
@@ -32,6 +40,10 @@ namespace SpExec.WebDrive.Client.Activation.ClientSettings
         public void LoadSettings(DSAPPSETTINGS settings)
         {
             Settings = settings;
+            if (settings != null)
+            {
+                ObjectFactory.GetInstance<ConnectionManager>().SetAccount(settings.APPSETTINGS.GetSettingValue("WebDrive_AccountName"), settings.APPSETTINGS.GetSettingValue("WebDrive_AccountPassword"));
+            }
         }
 
         /// <summary>Stores the account a new cloud user signs in with.</summary>
@@ -44,11 +56,37 @@ namespace SpExec.WebDrive.Client.Activation.ClientSettings
             Settings.APPSETTINGS.SetSettingValue("WebDrive_SubscriptionId", accountID);
             Settings.APPSETTINGS.SetSettingValue("WebDrive_AccountName", email);
             Settings.APPSETTINGS.SetSettingValue("WebDrive_AccountPassword", encryptedPassword);
+            ObjectFactory.GetInstance<ConnectionManager>().SetAccount(email, encryptedPassword);
         }
 
+        /// <summary>
+        /// Switches the cloud on for the account (a new one from the create-account wizard): signs
+        /// it in and takes over its subscription and folders from the server, keeping the folder
+        /// selections made before.
+        /// </summary>
         public void UpdateSettingsSilently(int accountID, string email, string encryptedPassword)
         {
-            throw new NotImplementedException("W17: the cloud server connection is not joined yet.");
+            Trace.LogEnter("WebDriveSettingsController", "UpdateSettingsSilently", "{0}, {1}", accountID, email);
+            AddUserCredentials(accountID, email, encryptedPassword);
+            var connectionManager = ObjectFactory.GetInstance<ConnectionManager>();
+            connectionManager.Connect();
+            Settings.APPSETTINGS.SetSettingValue("WebDrive_SubscriptionId", connectionManager.SubscriptionId);
+            Settings.APPSETTINGS.SetSettingValue("WebDrive_SubscriptionName", connectionManager.SubscriptionName);
+            Settings.APPSETTINGS.SetSettingValue("WebDrive_UseWebDrive", true);
+            var selected = Settings.LIVEFOLDERS.Where(f => f.IsSelected).Select(f => f.FolderID).ToList();
+            Settings.LIVEFOLDERS.Clear();
+            foreach (WebDriveFolder folder in connectionManager.Client.GetFolders())
+            {
+                DSAPPSETTINGS.LIVEFOLDERSRow row = Settings.LIVEFOLDERS.NewLIVEFOLDERSRow();
+                row.SubscriptionID = connectionManager.SubscriptionId;
+                row.FolderID = folder.FolderId;
+                row.FolderName = folder.FolderName;
+                row.FolderTypeForCurrentUser = folder.FolderTypeForCurrentUser;
+                row.IsOwnedByCurrentUser = folder.IsOwnedByCurrentUser;
+                row.IsSelected = selected.Contains(folder.FolderId);
+                Settings.LIVEFOLDERS.AddLIVEFOLDERSRow(row);
+            }
+            Settings.AcceptChanges();
         }
 
         public bool IsWebDriveEnabled
@@ -110,24 +148,77 @@ namespace SpExec.WebDrive.Client.Activation.ClientSettings
             Settings.APPSETTINGS.SetSettingValue("WebDrive_FolderVisible_" + folderType, visible);
         }
 
+        /// <summary>
+        /// Whether the cloud folder plays the role for the Worklist: archive folders the archive,
+        /// transcriptionist folders typing, the author folder picked as transcribe pending folder
+        /// pending, the author folders selected for finished dictations finished, every author
+        /// folder generic and suspended.
+        /// </summary>
+        private bool IsOfType(DSAPPSETTINGS.LIVEFOLDERSRow folder, WebDriveFolderTypes folderType)
+        {
+            var folderTypeId = (FolderTypeId)folder.FolderTypeForCurrentUser;
+            switch (folderType)
+            {
+                case WebDriveFolderTypes.Archive:
+                    return folderTypeId == FolderTypeId.Archive;
+                case WebDriveFolderTypes.Typing:
+                    return folderTypeId == FolderTypeId.Transcriptionist;
+                case WebDriveFolderTypes.Pending:
+                    var pending = Settings.APPSETTINGS.GetSettingDictionary("WebDrive_TranscribePendingFolder");
+                    return pending != null && pending.Any(p => p.Key == folder.SubscriptionID && p.Value == folder.FolderID);
+                case WebDriveFolderTypes.Finished:
+                    return folderTypeId == FolderTypeId.Author && folder.IsSelected;
+                default:
+                    return folderTypeId == FolderTypeId.Author;
+            }
+        }
+
         public WebDriveFolderTypes GetSELiveFolderTypeForFolderID(Guid folderID)
         {
-            throw new NotImplementedException("W17: the cloud folder types are not joined yet.");
+            DSAPPSETTINGS.LIVEFOLDERSRow folder = Settings.LIVEFOLDERS.FirstOrDefault(f => f.FolderID == folderID);
+            return folder == null ? WebDriveFolderTypes.Generic
+                : new[] { WebDriveFolderTypes.Pending, WebDriveFolderTypes.Finished, WebDriveFolderTypes.Typing, WebDriveFolderTypes.Archive }
+                    .Where(t => IsOfType(folder, t)).DefaultIfEmpty(WebDriveFolderTypes.Generic).First();
         }
 
+        /// <summary>The local folder of the first cloud folder of the type; empty when there is none.</summary>
         public string GetSELiveFolderPath(WebDriveFolderTypes folderType)
         {
-            throw new NotImplementedException("W17: the cloud folder types are not joined yet.");
+            return GetSELiveFoldersForType(folderType).Values.FirstOrDefault() ?? string.Empty;
         }
 
+        /// <summary>The cloud folders of the type: display name and local folder.</summary>
         public Dictionary<string, string> GetSELiveFoldersForType(WebDriveFolderTypes folderType)
         {
-            throw new NotImplementedException("W17: the cloud folder types are not joined yet.");
+            var utility = ObjectFactory.GetInstance<WebDriveUtility>();
+            var folders = new Dictionary<string, string>();
+            foreach (DSAPPSETTINGS.LIVEFOLDERSRow folder in Settings.LIVEFOLDERS.Where(f => IsOfType(f, folderType)))
+            {
+                folders[folder.GetFriendlyName()] = utility.GetLocalPathForWebfolderId(folder.SubscriptionID, folder.FolderID);
+            }
+            return folders;
         }
 
+        /// <summary>
+        /// Shows the account and folders page on a copy of the settings; OK takes the copy over,
+        /// unless switching the cloud off is refused.
+        /// </summary>
         public void ShowSettingsDialog(IntPtr ownerHandle)
         {
-            throw new NotImplementedException("W17: the WebDrive settings dialog is not joined yet.");
+            Trace.LogEnter("WebDriveSettingsController", "ShowSettingsDialog");
+            var settings = new DSAPPSETTINGS();
+            settings.Merge(Settings);
+            var page = new AccountAndFoldersConfigurationVM(settings, !AppType.I.IsAuthor);
+            page.PreviewChangingUser += () => PreviewChangingUser == null || PreviewChangingUser();
+            page.ChangeAccountDialogDisplayed += () => ChangeAccountDialogDisplayed == null || ChangeAccountDialogDisplayed();
+            page.ChangeAccountDialogClosed += () => ChangeAccountDialogClosed?.Invoke();
+            var window = new WndWebDriveConfiguration(page);
+            if (window.ShowDialog(ownerHandle) != true || (page.IsSwitchingOffWebDrive && PreviewSwitchingOffWebDrive != null && !PreviewSwitchingOffWebDrive()))
+            {
+                return;
+            }
+            page.Save();
+            LoadSettings(settings);
         }
     }
 }

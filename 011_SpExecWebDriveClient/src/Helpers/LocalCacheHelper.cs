@@ -2,7 +2,10 @@ using System;
 using System.IO;
 using System.Linq;
 using SpExec.WebDrive.Client.Interfaces;
+using SpExec.WebDrive.LocalCache.Interfaces;
 using SpExec.WebDrive.LocalCache.Model;
+using SpExec.WebDrive.LocalCache.Repositories;
+using Zentevik.GALNENIA.SpeechExec.Core;
 
 namespace SpExec.WebDrive.Client.Helpers
 {
@@ -29,9 +32,21 @@ namespace SpExec.WebDrive.Client.Helpers
             }
         }
 
+        /// <summary>
+        /// Where the cloud dictation stands in the upload queue (its queue entry is on one of its
+        /// files); a dictation outside the web folders is in none.
+        /// </summary>
         public CacheItemStateInUploadQueue GetCacheItemStateInUploadQueue(string dictationFilePath, IWebDriveViewBase view)
         {
-            throw new NotImplementedException("W17: the upload queue is not joined yet.");
+            WebDriveDictation dictation = WebDriveDictation.Of(dictationFilePath);
+            if (dictation == null)
+            {
+                return CacheItemStateInUploadQueue.NotInQueue;
+            }
+            var repository = ObjectFactory.GetInstance<ILocalCacheRepository, LocalCacheRepository>();
+            return dictation.CachedFiles()
+                .Select(item => repository.GetCacheItemStateInUploadQueue(new CacheItemInfo(item.DictationId, item.FileName, item.Hierarchy, item.WebDriveFolderId, item.SubscriptionId)))
+                .FirstOrDefault(state => state != CacheItemStateInUploadQueue.NotInQueue);
         }
     }
 }

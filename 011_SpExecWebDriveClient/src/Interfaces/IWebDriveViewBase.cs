@@ -1,3 +1,5 @@
+using System;
+
 namespace SpExec.WebDrive.Client.Interfaces
 {
     /// <summary>
@@ -6,6 +8,12 @@ namespace SpExec.WebDrive.Client.Interfaces
     public interface IWebDriveViewBase
     {
         string DictationFileSpec { get; }
+
+        /// <summary>Tells where the dictation ended up (after a rename).</summary>
+        void SetDictationFileSpec(string dictationFileSpec);
+
+        /// <summary>Reports an error of the operation to the user.</summary>
+        void HandleException(Exception ex);
 
         void InterruptBackgroundSynchronizationAndWaitForExitIfRunning();
     }

@@ -13,6 +13,11 @@ namespace SpExec.WebDrive.Client.WebDriveServer
 
         public FolderType FolderType { get; set; }
 
+        /// <summary>The folder's type for the signed-in user (a FolderTypeId value).</summary>
+        public int FolderTypeForCurrentUser { get; set; }
+
+        public bool IsOwnedByCurrentUser { get; set; }
+
         public string GetFriendlyName()
         {
             return FolderName;

@@ -1,4 +1,7 @@
 using System;
+using SpExec.WebDrive.Client.Helpers;
+using Zentevik.GALNENIA.SpeechExec;
+using Zentevik.GALNENIA.SpeechExec.Core;
 using SpExec.WebDrive.Client.Interfaces;
 
 namespace SpExec.WebDrive.Client.ViewModels.MultipleDictationOperations
@@ -17,12 +20,37 @@ namespace SpExec.WebDrive.Client.ViewModels.MultipleDictationOperations
 
         public bool TryLoginToWebDriveIfNeeded(string[] dictationFilePaths, ErrorHandlingType errorHandlingType)
         {
-            throw new NotImplementedException("W17: the cloud server connection is not joined yet.");
+            Trace.LogEnter("ChangeDictationStateVM", "TryLoginToWebDriveIfNeeded");
+            return WebDriveDictation.TryLogin(_view, dictationFilePaths, errorHandlingType);
         }
 
+        /// <summary>
+        /// Fetches the server's version and checks it out, lets the view set the state here,
+        /// uploads the changed dictation and checks it in. A dictation taken out of the upload
+        /// queue goes back in instead of being uploaded.
+        /// </summary>
         public bool SetDictationState(string dictationFilePath, bool isDequeued)
         {
-            throw new NotImplementedException("W17: the cloud server connection is not joined yet.");
+            Trace.LogEnter("ChangeDictationStateVM", "SetDictationState", "{0}, {1}", dictationFilePath, isDequeued);
+            if (WebDriveDictation.Of(dictationFilePath) == null || isDequeued)
+            {
+                _view.SetDictationState(dictationFilePath);
+                return !isDequeued || WebDriveDictation.Perform(_view, dictationFilePath, (dictation, client) => dictation.Queue(ObjectFactory.GetInstance<Controllers.ConnectionManager>().AccountName), false);
+            }
+            return WebDriveDictation.Perform(_view, dictationFilePath, (dictation, client) =>
+            {
+                dictation.Download(client, true);
+                dictation.CheckOut(client);
+                try
+                {
+                    _view.SetDictationState(dictationFilePath);
+                    dictation.Upload(client, true);
+                }
+                finally
+                {
+                    dictation.CheckIn(client);
+                }
+            });
         }
     }
 }

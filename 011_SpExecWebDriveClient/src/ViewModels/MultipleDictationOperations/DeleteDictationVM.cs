@@ -1,4 +1,7 @@
 using System;
+using SpExec.WebDrive.Client.Helpers;
+using Zentevik.GALNENIA.SpeechExec;
+using Zentevik.GALNENIA.SpeechExec.Core;
 using SpExec.WebDrive.Client.Interfaces;
 
 namespace SpExec.WebDrive.Client.ViewModels.MultipleDictationOperations
@@ -17,7 +20,16 @@ namespace SpExec.WebDrive.Client.ViewModels.MultipleDictationOperations
 
         public bool Delete(string dictationFilePath)
         {
-            throw new NotImplementedException("W17: the cloud server connection is not joined yet.");
+            Trace.LogEnter("DeleteDictationVM", "Delete", "{0}", dictationFilePath);
+            if (_view.DequeueDictation(dictationFilePath) == DequeueForDeleteResult.DequeueError)
+            {
+                return false;
+            }
+            return WebDriveDictation.Perform(_view, dictationFilePath, (dictation, client) =>
+            {
+                dictation.Delete(client);
+                _view.DeleteDictation(dictationFilePath);
+            });
         }
     }
 }

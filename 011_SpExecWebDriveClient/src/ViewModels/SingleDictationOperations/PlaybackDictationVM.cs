@@ -1,4 +1,7 @@
 using System;
+using SpExec.WebDrive.Client.Helpers;
+using Zentevik.GALNENIA.SpeechExec;
+using Zentevik.GALNENIA.SpeechExec.Core;
 using SpExec.WebDrive.Client.Interfaces;
 
 namespace SpExec.WebDrive.Client.ViewModels.SingleDictationOperations
@@ -15,9 +18,11 @@ namespace SpExec.WebDrive.Client.ViewModels.SingleDictationOperations
             _view = view;
         }
 
+        /// <summary>Fetches the server's version of the dictation, its audio file too.</summary>
         public bool Playback(string dictationFilePath)
         {
-            throw new NotImplementedException("W17: the cloud server connection is not joined yet.");
+            Trace.LogEnter("PlaybackDictationVM", "Playback", "{0}", dictationFilePath);
+            return WebDriveDictation.Perform(_view, dictationFilePath, (dictation, client) => dictation.Download(client, true));
         }
     }
 }
