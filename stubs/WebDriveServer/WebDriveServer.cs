@@ -95,11 +95,14 @@ namespace WebDriveServer
             _listener.Close();
         }
 
+        /// <summary>Adds a user to the subscription of that name (a new one when there is none); returns the subscription's id.</summary>
         public int AddAccount(string email, string password, string subscriptionName)
         {
             lock (_accounts)
             {
-                var account = new Account { SubscriptionId = _accounts.Count + 1, Email = email, Password = password, SubscriptionName = subscriptionName };
+                Account member = _accounts.FirstOrDefault(a => a.SubscriptionName == subscriptionName);
+                int subscriptionId = member != null ? member.SubscriptionId : _accounts.Select(a => a.SubscriptionId).DefaultIfEmpty(0).Max() + 1;
+                var account = new Account { SubscriptionId = subscriptionId, Email = email, Password = password, SubscriptionName = subscriptionName };
                 _accounts.Add(account);
                 return account.SubscriptionId;
             }

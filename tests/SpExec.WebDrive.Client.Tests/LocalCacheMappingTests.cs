@@ -15,6 +15,7 @@ namespace SpExec.WebDrive.Client.Tests
     /// <summary>
     /// Job C5: LocalCacheMapping over a LocalCacheRepository in a temporary folder.
     /// </summary>
+    [Collection("ObjectFactory")]
     public class LocalCacheMappingTests : IDisposable
     {
         private readonly string _Dir = Path.Combine(Path.GetTempPath(), "lcm" + Guid.NewGuid().ToString("N"));
