@@ -128,6 +128,11 @@ namespace SpExec.WebDrive.Client.Tests
             var refresh = new RefreshFolderVM(_View);
             WebDriveFolder folder = refresh.GetFoldersForBackgroundSynchronization().Single();
             Assert.False(ObjectFactory.GetInstance<ConnectionManager>().IsOffline);
+            ObjectFactory.GetInstance<ConnectionManager>().SetAccount("author@example.com", Encryption.I.EncryptString("secret"));
+            Assert.False(ObjectFactory.GetInstance<ConnectionManager>().IsOffline);
+            ObjectFactory.GetInstance<ConnectionManager>().SetAccount("typist@example.com", Encryption.I.EncryptString("typing"));
+            Assert.True(ObjectFactory.GetInstance<ConnectionManager>().IsOffline);
+            SignIn("author@example.com", "secret");
 
             RefreshFolderResult result = refresh.RefreshFolder(folder, folder.GetFriendlyName(), 90).Result;
             Assert.Equal(new[] { Local("memo.dss.xml") }, result.DownloadedFiles);
@@ -173,6 +178,12 @@ namespace SpExec.WebDrive.Client.Tests
             Assert.True(upload.UploadChangedDictation(Local("new.dss"), false));
             Assert.Equal("<props author=\"X\"/>", ServerText("new.dss.xml"));
             Assert.Empty(_Repo.GetUploadQueueContent(_Subscription, "author@example.com", null));
+
+            Here("queued.dss", "never uploaded");
+            Assert.True(upload.AddDictationToUploadQueue(Local("queued.dss")));
+            Assert.True(new DeleteDictationVM(_View).Delete(Local("queued.dss")));
+            Assert.Empty(_Repo.GetUploadQueueContent(_Subscription, "author@example.com", null));
+            Assert.False(File.Exists(Local("queued.dss")));
 
             Assert.True(new DeleteDictationVM(_View).Delete(Local("new.dss")));
             Assert.Null(ServerText("new.dss"));

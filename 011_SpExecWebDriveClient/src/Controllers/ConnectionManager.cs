@@ -31,7 +31,7 @@ namespace SpExec.WebDrive.Client.Controllers
         public void SetAccount(string accountName, string encryptedPassword)
         {
             Trace.LogEnter("ConnectionManager", "SetAccount", "{0}", accountName);
-            if (accountName != AccountName || encryptedPassword != _encryptedPassword)
+            if (accountName != AccountName || Decrypt(encryptedPassword) != Decrypt(_encryptedPassword))
             {
                 Disconnect();
             }
@@ -55,13 +55,18 @@ namespace SpExec.WebDrive.Client.Controllers
                 throw new InvalidOperationException(Properties.Resources.ErrorCouldNotConnectToSELiveServer);
             }
             var client = new WebDriveServiceClient(AzureController.BrokerServerAddress, AccountName,
-                String.IsNullOrEmpty(_encryptedPassword) ? "" : Encryption.I.DecryptString(_encryptedPassword));
+                Decrypt(_encryptedPassword));
             LoginResult login = client.Login();
             SubscriptionId = login.SubscriptionId;
             SubscriptionName = login.SubscriptionName;
             IsSubscriptionSuspended = login.IsSuspended;
             Client = client;
             IsOffline = false;
+        }
+
+        private static string Decrypt(string encryptedPassword)
+        {
+            return String.IsNullOrEmpty(encryptedPassword) ? "" : Encryption.I.DecryptString(encryptedPassword);
         }
 
         public void Disconnect()
