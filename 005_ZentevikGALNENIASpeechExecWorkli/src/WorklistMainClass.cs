@@ -16,6 +16,8 @@ using Zentevik.GALNENIA.SpeechExec.Worklist.NewLic.Interfaces;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Resources;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Toolbar;
 
+using Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive;
+
 namespace Zentevik.GALNENIA.SpeechExec.Worklist
 {
     /// <summary>
@@ -137,6 +139,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist
         {
             // The cloud's local cache, shared by the upload queue and the cloud folders.
             ObjectFactory.GetInstance<ILocalCacheRepository, LocalCacheRepository>();
+            WebDriveFunctionality.I.InitializeAzureController();
 
             m_MainToolbarVM = new MainToolbarVM();
             FrmWorkListMain frmMain = new FrmWorkListMain();

@@ -938,6 +938,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
 
             var clientState = ObjectFactory.GetInstance<ClientStateController>();
             clientState.AggregatedClientStateChanged += FrmWorkListMain_AggregatedClientStateChanged;
+            WebDriveQueueUploader.I.Panel = dockContainer.UploadQueuePanel;
 
             // Authors get the profile text and combo; other roles get the plain name panel. Code
             // that touches these fields must check for null, because only one set is ever created.

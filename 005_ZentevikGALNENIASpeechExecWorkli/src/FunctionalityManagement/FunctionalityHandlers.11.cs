@@ -176,9 +176,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
         internal static void showF1HelpForActiveWindow() { throw new NotImplementedException("W19: help for the active window"); }
 
         // W16/W17: cloud backup and server recognition of synchronised dictations.
-        internal static void backupEntireWebDriveFolder() { throw new NotImplementedException("W17: back up a cloud folder"); }
-        private static void RefreshWebDriveFolder(object threadParam) { throw new NotImplementedException("W17: refresh a cloud folder"); }
-        private static string[] DetermineRelevantSELiveFolderPaths(FolderNodeBase folderNode) { throw new NotImplementedException("W17: cloud folders of a folder node"); }
         internal static void SendSynchronizedSpeechLiveDictationsToSRQueue(string[] downloadedFiles, string[] deletedFiles, Guid syncId) { throw new NotImplementedException("W16: queue synchronised dictations for recognition"); }
 
         #endregion

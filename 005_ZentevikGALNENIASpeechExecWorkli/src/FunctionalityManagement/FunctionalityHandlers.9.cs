@@ -86,7 +86,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
                 ObjectFactory.RegisterInstance<IWebDriveViewBase>(new OfflineSRSyncView());
 
                 var newUser = webDriveSettingsController.Settings.APPSETTINGS.GetSettingValue("WebDrive_AccountName", defaultValue: "");
-                var newSubscription = webDriveSettingsController.Settings.APPSETTINGS.GetSettingValue("WebDrive_SubscriptionId", defaultValue: 0);
+                var newSubscription = webDriveSettingsController.Settings.APPSETTINGS.GetSettingValue("WebDrive_SubscriptionId", defaultValue: -1);
 
                 // Either a different account name or a different subscription counts as a user
                 // change. This one flag drives the queue reinitialization, both toolbar refreshes

@@ -261,5 +261,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Resources
         internal static string MESSAGE_WARNING_DICTATION_USED_BY_SOMEONE_ELSE => ResourceManager.GetString("MESSAGE_WARNING_DICTATION_USED_BY_SOMEONE_ELSE", Culture);
         internal static string DESCRIPTION_COPY_DICTATIONS_TO_FOLDER => ResourceManager.GetString("DESCRIPTION_COPY_DICTATIONS_TO_FOLDER", Culture);
         internal static string DESCRIPTION_MOVE_DICTATIONS_TO_FOLDER => ResourceManager.GetString("DESCRIPTION_MOVE_DICTATIONS_TO_FOLDER", Culture);
+        internal static string MESSAGE_CONFIRM_CANCEL_UPLOAD_QUEUE => ResourceManager.GetString("MESSAGE_CONFIRM_CANCEL_UPLOAD_QUEUE", Culture);
     }
 }

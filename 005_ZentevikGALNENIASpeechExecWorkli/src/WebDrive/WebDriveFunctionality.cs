@@ -1,4 +1,8 @@
-using System;
+using Microsoft.Win32;
+using SpExec.Functionality.Main;
+using SpExec.WebDrive.Client.Activation.ClientSettings;
+using SpExec.WebDrive.Client.Controllers;
+using Zentevik.GALNENIA.SpeechExec.Core;
 
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive
 {
@@ -8,6 +12,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive
     /// </summary>
     internal class WebDriveFunctionality
     {
+        /// <summary>Where this machine keeps the address of the cloud service's broker server.</summary>
+        private const string RegistryKeyPath = @"Software\SpeechExec\WebDrive";
+
         private static readonly WebDriveFunctionality _instance = new WebDriveFunctionality();
 
         internal static WebDriveFunctionality I
@@ -18,22 +25,42 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive
         /// <summary>Set when the start switched the cloud on; the main window then tells the user and goes online.</summary>
         internal bool ActivatedDuringStartup { get; set; }
 
+        /// <summary>
+        /// Takes the broker server's address (which the cloud client connects to and creates
+        /// accounts at) from this machine's setting; none is set while the value is missing.
+        /// </summary>
         internal void InitializeAzureController()
         {
             Trace.LogEnter("WebDriveFunctionality", "InitializeAzureController");
-            throw new NotImplementedException("W17: the cloud service connection is not joined yet.");
+            using (RegistryKey key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(RegistryKeyPath))
+            {
+                AzureController.BrokerServerAddress = key == null ? null : key.GetValue("BrokerServerAddress") as string;
+            }
         }
 
+        /// <summary>Send to and recall from the transcription service show while the account uses the service.</summary>
         internal void UpdateSendToTSToolbarTool()
         {
             Trace.LogEnter("WebDriveFunctionality", "UpdateSendToTSToolbarTool");
-            throw new NotImplementedException("W17: the cloud toolbar commands are not joined yet.");
+            var settingsController = ObjectFactory.GetInstance<WebDriveSettingsController>();
+            bool visible = settingsController.IsWebDriveEnabled && settingsController.IsTranscriptionServiceEnabled;
+            if (WorklistMainClass.I != null && WorklistMainClass.I.MainToolbarVM != null)
+            {
+                WorklistMainClass.I.MainToolbarVM.SetFunctionalityVisibility(MainFunctionality.SendForTranscriptionService, visible);
+                WorklistMainClass.I.MainToolbarVM.SetFunctionalityVisibility(MainFunctionality.RecallFromTranscriptionService, visible);
+            }
         }
 
+        /// <summary>Send to the server recognition shows while the account uses it.</summary>
         internal void UpdateSendToSpeechLiveSRToolbarTool()
         {
             Trace.LogEnter("WebDriveFunctionality", "UpdateSendToSpeechLiveSRToolbarTool");
-            throw new NotImplementedException("W17: the cloud toolbar commands are not joined yet.");
+            var settingsController = ObjectFactory.GetInstance<WebDriveSettingsController>();
+            bool visible = settingsController.IsWebDriveEnabled && settingsController.IsVoiceRecognitionEnabled;
+            if (WorklistMainClass.I != null && WorklistMainClass.I.MainToolbarVM != null)
+            {
+                WorklistMainClass.I.MainToolbarVM.SetFunctionalityVisibility(MainFunctionality.SendForSpeechRecognition, visible);
+            }
         }
     }
 }

@@ -31,9 +31,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive.Views
 
         public void SetDictationState(string dictationFilePath)
         {
-            // Passes true and an empty string as fixed arguments; the position reset comes from
-            // the thread parameter.
-            WorkflowManager.setDictationState(dictationFilePath, _newState, true, string.Empty, _resetDictPos);
+            // Throws on failure and keeps the last user (null); the position reset comes from the
+            // thread parameter.
+            WorkflowManager.setDictationState(dictationFilePath, _newState, true, null, _resetDictPos);
         }
     }
 }

@@ -28,11 +28,11 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive.FolderTree.Treenodes
             CustomizableName = WLStrings.TYPIST_TRAY_DEFAULT_TEXT;
         }
 
-        protected virtual void determineImages()
+        protected override void determineImages()
         {
             //never changes its image
         }
-        protected virtual void determineImages(bool? doesFolderExist)
+        protected override void determineImages(bool? doesFolderExist)
         {
             //never changes its image
         }
