@@ -262,5 +262,10 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Resources
         internal static string DESCRIPTION_COPY_DICTATIONS_TO_FOLDER => ResourceManager.GetString("DESCRIPTION_COPY_DICTATIONS_TO_FOLDER", Culture);
         internal static string DESCRIPTION_MOVE_DICTATIONS_TO_FOLDER => ResourceManager.GetString("DESCRIPTION_MOVE_DICTATIONS_TO_FOLDER", Culture);
         internal static string MESSAGE_CONFIRM_CANCEL_UPLOAD_QUEUE => ResourceManager.GetString("MESSAGE_CONFIRM_CANCEL_UPLOAD_QUEUE", Culture);
+        internal static string MESSAGE_CONFIRM_MOVE_DICTATIONS_FROM_LOCAL_WORK => ResourceManager.GetString("MESSAGE_CONFIRM_MOVE_DICTATIONS_FROM_LOCAL_WORK", Culture);
+        internal static string TITLE_CREATE_SPEECHLIVE_ACCOUNT => ResourceManager.GetString("TITLE_CREATE_SPEECHLIVE_ACCOUNT", Culture);
+        internal static string TEXT_CREATE_SPEECHLIVE_ACCOUNT => ResourceManager.GetString("TEXT_CREATE_SPEECHLIVE_ACCOUNT", Culture);
+        internal static string TEXT_SPEECHLIVE_ACCOUNT_EMAIL => ResourceManager.GetString("TEXT_SPEECHLIVE_ACCOUNT_EMAIL", Culture);
+        internal static string TEXT_SPEECHLIVE_ACCOUNT_PASSWORD => ResourceManager.GetString("TEXT_SPEECHLIVE_ACCOUNT_PASSWORD", Culture);
     }
 }
