@@ -199,29 +199,33 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive.UploadQueue
         private void Upload()
         {
             Trace.LogEnter("WebDriveQueueUploader", "Upload");
-            UploadQueueView view = Panel != null ? new UploadQueueView(Panel) : null;
-            view?.ClearConflictInfo();
-            view?.ResetIsAborting();
+            // Errors of the upload go to the pane, never into message boxes (a pane of its own
+            // while the main window gave none).
+            UploadQueuePanel panel = Panel ?? new UploadQueuePanel();
+            UploadQueueView view = new UploadQueueView(panel);
+            view.ClearConflictInfo();
+            view.ResetIsAborting();
             try
             {
                 CacheItemInfoToUpload item;
-                while (!_cancelRequested && (Panel == null || !Panel.IsAborting)
+                while (!_cancelRequested && !panel.IsAborting
                        && (item = ReadQueue().FirstOrDefault(i => StateOf(i.CacheItemInfo.DictationId) == UploadState.Waiting)) != null)
                 {
                     var cacheItem = item.CacheItemInfo;
                     string dictationFilePath = GetLocalFilePath(cacheItem);
                     SetState(cacheItem.DictationId, UploadState.Uploading);
-                    view?.SetDictationFileSpec(dictationFilePath);
+                    view.SetDictationFileSpec(dictationFilePath);
+                    panel.SetProgressLabel(Path.GetFileName(ObjectFactory.GetInstance<WebDriveUtility>().GetAudioFileNameForDictation(dictationFilePath)));
                     bool uploaded = false;
                     try
                     {
-                        uploaded = new CommonDictationUploadVM((SpExec.WebDrive.Client.Interfaces.IWebDriveViewBase)view ?? new WebDriveViewBase(), GetWebDriveFileTypes.Dictation)
+                        uploaded = new CommonDictationUploadVM(view, GetWebDriveFileTypes.Dictation)
                                        .UploadChangedDictation(ObjectFactory.GetInstance<WebDriveUtility>().GetAudioFileNameForDictation(dictationFilePath), true);
                     }
                     catch (Exception ex)
                     {
                         Trace.LogError(ex);
-                        view?.HandleException(ex);
+                        view.HandleException(ex);
                     }
                     if (uploaded)
                     {
@@ -237,7 +241,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive.UploadQueue
             }
             finally
             {
-                view?.ClearCurrentUploadInfo();
+                view.ClearCurrentUploadInfo();
+                panel.SetProgressLabel("");
             }
         }
 

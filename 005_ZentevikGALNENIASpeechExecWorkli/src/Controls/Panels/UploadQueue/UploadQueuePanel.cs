@@ -36,9 +36,12 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Panels.UploadQueue
 
         internal void SetConflictInfo(string sMessage, string sButtonText)
         {
-            m_lblConflict.Text = sMessage ?? "";
-            m_btnConflict.Text = sButtonText ?? "";
-            m_btnConflict.Visible = sButtonText != null;
+            OnUiThread(() =>
+            {
+                m_lblConflict.Text = sMessage ?? "";
+                m_btnConflict.Text = sButtonText ?? "";
+                m_btnConflict.Visible = sButtonText != null;
+            });
         }
 
         internal void ClearConflictInfo()
@@ -48,7 +51,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Panels.UploadQueue
 
         public void SetProgressLabel(string sProgressLabel)
         {
-            m_lblCurrent.Text = sProgressLabel ?? "";
+            OnUiThread(() => m_lblCurrent.Text = sProgressLabel ?? "");
         }
 
         public void Begin()
@@ -59,39 +62,52 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Panels.UploadQueue
         public void Begin(int minimum, int maximum)
         {
             SetRange(minimum, maximum);
-            m_progress.Value = minimum;
-            m_progress.Visible = true;
+            OnUiThread(() =>
+            {
+                m_progress.Value = minimum;
+                m_progress.Visible = true;
+            });
         }
 
         public void End()
         {
-            m_progress.Visible = false;
+            OnUiThread(() => m_progress.Visible = false);
         }
 
         public void SetRange(int minimum, int maximum)
         {
-            m_progress.Minimum = minimum;
-            m_progress.Maximum = Math.Max(minimum, maximum);
+            OnUiThread(() =>
+            {
+                m_progress.Minimum = minimum;
+                m_progress.Maximum = Math.Max(minimum, maximum);
+            });
         }
 
         public void StepTo(int val)
         {
-            m_progress.Value = Math.Max(m_progress.Minimum, Math.Min(m_progress.Maximum, val));
+            OnUiThread(() => m_progress.Value = Math.Max(m_progress.Minimum, Math.Min(m_progress.Maximum, val)));
         }
 
         public void Increment(int val)
         {
-            StepTo(m_progress.Value + val);
+            OnUiThread(() => m_progress.Value = Math.Max(m_progress.Minimum, Math.Min(m_progress.Maximum, m_progress.Value + val)));
         }
 
         internal void SetAdditionalInformationValue(string sValue)
         {
-            m_lblAdditional.Text = sValue ?? "";
+            OnUiThread(() => m_lblAdditional.Text = sValue ?? "");
         }
 
         internal void ResetAdditionalInformationValue()
         {
             SetAdditionalInformationValue("");
+        }
+
+        /// <summary>The upload thread reports here: the change is made on the pane's thread.</summary>
+        private void OnUiThread(Action action)
+        {
+            if (InvokeRequired) BeginInvoke(action);
+            else action();
         }
     }
 }
