@@ -341,5 +341,11 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Resources
         internal static string FORM_TITLE_IMPORT_DICTATIONS => ResourceManager.GetString("FORM_TITLE_IMPORT_DICTATIONS", Culture);
         internal static string FILTER_IMPORT_DICTATIONS => ResourceManager.GetString("FILTER_IMPORT_DICTATIONS", Culture);
         internal static string MESSAGE_ERROR_IMPORT_NEEDS_PHYSICAL_FOLDER => ResourceManager.GetString("MESSAGE_ERROR_IMPORT_NEEDS_PHYSICAL_FOLDER", Culture);
+        internal static string MESSAGE_CONFIRM_CANCEL_UPLOAD_QUEUE => ResourceManager.GetString("MESSAGE_CONFIRM_CANCEL_UPLOAD_QUEUE", Culture);
+        internal static string MESSAGE_CONFIRM_MOVE_DICTATIONS_FROM_LOCAL_WORK => ResourceManager.GetString("MESSAGE_CONFIRM_MOVE_DICTATIONS_FROM_LOCAL_WORK", Culture);
+        internal static string TITLE_CREATE_SPEECHLIVE_ACCOUNT => ResourceManager.GetString("TITLE_CREATE_SPEECHLIVE_ACCOUNT", Culture);
+        internal static string TEXT_CREATE_SPEECHLIVE_ACCOUNT => ResourceManager.GetString("TEXT_CREATE_SPEECHLIVE_ACCOUNT", Culture);
+        internal static string TEXT_SPEECHLIVE_ACCOUNT_EMAIL => ResourceManager.GetString("TEXT_SPEECHLIVE_ACCOUNT_EMAIL", Culture);
+        internal static string TEXT_SPEECHLIVE_ACCOUNT_PASSWORD => ResourceManager.GetString("TEXT_SPEECHLIVE_ACCOUNT_PASSWORD", Culture);
     }
 }
