@@ -1,5 +1,6 @@
 // Stand-in for the connection layer of the portable recorders (DPM): no recorder driver exists
-// on this machine, so the list of connected recorders stays empty and no event is raised.
+// on this machine. A recorder is a folder that holds its dictation files (its drive); it is
+// connected through Attach and disconnected through Detach, which raise the events.
 using System.Collections.Generic;
 using Zentevik.GALNENIA.SpeechExec.DPM.Enums;
 
@@ -29,16 +30,28 @@ namespace Zentevik.GALNENIA.SpeechExec.DPM
             get { return _connectedDrives.Count == 1 ? new List<string>(_connectedDrives.Values)[0] : ""; }
         }
 
-        /// <summary>The type of the connected recorder; Unknown while none is connected.</summary>
+        /// <summary>The type of the connected recorder; the stand-in knows no types, so Unknown.</summary>
         public enDpmDeviceType DpmDeviceType
         {
             get { return enDpmDeviceType.Unknown; }
         }
 
-        /// <summary>No connected recorder is a DPM3 here, since none is ever connected.</summary>
+        /// <summary>No recorder that the stand-in connects is a DPM3.</summary>
         public bool DPMDeviceTypeIsDPM3
         {
             get { return false; }
+        }
+
+        public void Attach(long id, string drive)
+        {
+            _connectedDrives[id] = drive;
+            DeviceReady?.Invoke(id);
+        }
+
+        public void Detach(long id)
+        {
+            if (_connectedDrives.Remove(id))
+                DeviceDisconnected?.Invoke(id);
         }
     }
 }

@@ -57,9 +57,18 @@ namespace Zentevik.GALNENIA.SpeechExec.DPM
             }
         }
 
+        /// <summary>
+        /// Sets the connected recorder up for the author: once the user agrees, the recorder's new
+        /// dictations carry the author's name.
+        /// </summary>
         public void ShowWizard(SpeechAirDeviceType deviceType, string authorName, IWin32Window owner)
         {
-            throw new NotImplementedException("W15: the SpeechAir configuration wizard is not joined yet.");
+            if (!IsConfigurationAccessible)
+                return;
+            if (MessageBox.Show(owner, deviceType + ": " + authorName, Application.ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
+            {
+                UsbConnection.AttachedRecorder.AuthorName = authorName;
+            }
         }
 
         private void OnRecorderAttached(SpeechAirDevice.Recorder recorder)

@@ -1,7 +1,7 @@
 // Stand-in for the connection layer of the SpeechAir recorder: it holds the recorder attached to
-// this machine, if any (its model, serial number, firmware and the folder its dictations are in),
-// and tells its listeners when one is attached or detached. Nothing is attached until a recorder
-// is attached through Attach.
+// this machine, if any (its model, serial number, firmware, the folder its dictations are in and
+// the author its new dictations carry), and tells its listeners when one is attached or detached.
+// Nothing is attached until a recorder is attached through Attach.
 using System;
 
 namespace SpeechAirDevice
@@ -15,6 +15,8 @@ namespace SpeechAirDevice
         public string DictationPath { get; set; }
         /// <summary>False while the recorder's settings cannot be read (for example while it is locked).</summary>
         public bool ConfigurationAccessible { get; set; }
+        /// <summary>The author name the recorder gives its new dictations.</summary>
+        public string AuthorName { get; set; }
     }
 
     public static class UsbConnection

@@ -59,7 +59,12 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         // Counter width and target folder of author profiles (W7), passwords (W11),
         // hotkeys (W9) and recognition (W16) come with those jobs.
         internal int getFileCounterWidthFromActiveAuthorProfile() { throw new NotImplementedException(); }
-        internal string getDestinationFolderFromAuthorProfile(string authorName) { throw new NotImplementedException(); }
+        /// <summary>The folder the author's profile sends his dictations to, "" when none.</summary>
+        internal string getDestinationFolderFromAuthorProfile(string authorName)
+        {
+            var profile = getAuthorProfile(authorName);
+            return profile != null ? profile.DestinationFolder ?? "" : "";
+        }
         internal string getActivePasswordFromSettings(string authorName, bool isDPMDownload = false) { throw new NotImplementedException(); }
         internal object getAllHotkeyItems() { throw new NotImplementedException(); }
         internal object getDragonCommandBindings() { throw new NotImplementedException(); }

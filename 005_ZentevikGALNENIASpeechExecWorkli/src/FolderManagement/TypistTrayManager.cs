@@ -483,7 +483,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement
             if (IsTypistTrayInputFolder(folderType))
             {
                 if (FormManager.I.WLMain.InvokeRequired)
-                    FormManager.I.WLMain.Invoke(new VoidDelegate(refillTypistTrayDS));
+                    FormManager.I.WLMain.Invoke(new VoidDelegate(reloadAndNotify));
                 else
                     reloadAndNotify();
             }
@@ -539,7 +539,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement
         private void performNotificationSteps(bool bNotification, bool bForceFullUpdate, bool newInWebDrive, bool bForceNotification, IDictationProperty dictProp)
         {
             Trace.LogEnter(ClassName, MethodBase.GetCurrentMethod().Name, "{0}, {1}, {2}", bNotification, bForceFullUpdate, bForceNotification);
-            bForceFullUpdate = true;
 
             bool bShowNotification = bNotification && UserSettController.QuickAccess.Notif_NotificationEnabled;
             bool bSoundNotification = UserSettController.I.getBoolItem(SettingIDs.Notif_SoundNotificationEnabled).BoolValue;

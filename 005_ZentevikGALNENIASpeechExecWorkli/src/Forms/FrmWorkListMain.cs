@@ -3565,9 +3565,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
 
             if (InvokeRequired)
             {
-                // Off the UI thread, this re-invokes the parameterless overload, so the two
-                // minimize-hack arguments are dropped and the defaults apply.
-                this.Invoke(new Action(activateWindow), new object[0]);
+                // Off the UI thread, this re-invokes itself on the UI thread with the same arguments.
+                this.Invoke(new Action<bool, bool, bool>(activateWindow), bMinimizeHack, forceMinimizeHack, checkIfHiddenModeForced);
                 return;
             }
 

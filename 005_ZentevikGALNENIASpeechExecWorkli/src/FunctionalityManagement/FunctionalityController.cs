@@ -224,9 +224,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
             func.addFunctionality(FunctionalityID.MNU_SETT_SPEECHMIKE_SETTINGS, true, FunctionalityHandlers.ShowSpeechMikeSettings);
             func.addFunctionality(FunctionalityID.MNU_SETT_SPEECHONE_DEVICE_SETTINGS, true, FunctionalityHandlers.ShowSpeechOneSettings);
 
-            // The carousel is registered only for the Author role. For other roles it is never
-            // registered, so it looks up as missing rather than disabled.
-            if (ApplicationInfo.I.Role == SpExec.Common.Environment.Role.Author)
+            // The carousel is registered only for the Typist role, the only one it acts for. For
+            // other roles it is never registered, so it looks up as missing rather than disabled.
+            if (ApplicationInfo.I.Role == SpExec.Common.Environment.Role.Typist)
             {
                 func.addFunctionality(FunctionalityID.MNU_VIEW_CAROUSEL, true, FunctionalityHandlers.DisplayCarousel);
             }

@@ -24,6 +24,19 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Forms
             MinimizeBox = MaximizeBox = false;
         }
 
+        /// <summary>The entries to pick from.</summary>
+        public object DataSource
+        {
+            get { return listBox.DataSource; }
+            set { listBox.DataSource = value; }
+        }
+
+        public int SelectedIndex
+        {
+            get { return listBox.SelectedIndex; }
+            set { listBox.SelectedIndex = value; }
+        }
+
         /// <summary>The entry picked (null if none).</summary>
         public object SelectedItem
         {
