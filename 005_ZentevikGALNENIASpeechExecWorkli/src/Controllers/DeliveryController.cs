@@ -327,7 +327,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         /// <summary>The mail: recipients, subject and body from the mail contents (To, Cc, Subject, Body), the files attached.</summary>
         private static MailMessage createMail(IEnumerable<string> attachments, string mailContentsXml, string defaultSubject)
         {
-            var mail = new MailMessage { From = new MailAddress(Environment.UserName + "@localhost"), Subject = defaultSubject };
+            var mail = new MailMessage { From = new MailAddress(Environment.UserName + "@localhost"), Subject = defaultSubject, Body = "" };
             if (!string.IsNullOrEmpty(mailContentsXml))
             {
                 XElement contents = XElement.Parse(mailContentsXml);

@@ -30,16 +30,15 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Forms
             TopMost = true;
             StartPosition = FormStartPosition.Manual;
 
+            // The title bar's parts lie on the form itself, above the bar (derived forms order and
+            // place them); the buttons keep to the right edge.
+            int width = ClientSize.Width;
             panTitleBar = new Panel { Dock = DockStyle.Top, Height = 24, Name = "panTitleBar" };
-            pictIcon = new PictureBox { Dock = DockStyle.Left, Width = 24, SizeMode = PictureBoxSizeMode.CenterImage, Name = "pictIcon" };
-            lblTitle = new Label { Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleLeft, Name = "lblTitle" };
-            panContextMenuButton = new TitleBarButton { Dock = DockStyle.Right, Width = 24, Name = "panContextMenuButton" };
-            panCloseButton = new TitleBarButton { Dock = DockStyle.Right, Width = 24, Name = "panCloseButton" };
-            panTitleBar.Controls.Add(lblTitle);
-            panTitleBar.Controls.Add(pictIcon);
-            panTitleBar.Controls.Add(panContextMenuButton);
-            panTitleBar.Controls.Add(panCloseButton);
-            Controls.Add(panTitleBar);
+            pictIcon = new PictureBox { Bounds = new Rectangle(0, 0, 24, 24), SizeMode = PictureBoxSizeMode.CenterImage, Name = "pictIcon" };
+            lblTitle = new Label { Bounds = new Rectangle(24, 0, width - 72, 24), Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right, TextAlign = ContentAlignment.MiddleLeft, Name = "lblTitle" };
+            panContextMenuButton = new TitleBarButton { Bounds = new Rectangle(width - 48, 0, 24, 24), Anchor = AnchorStyles.Top | AnchorStyles.Right, Name = "panContextMenuButton" };
+            panCloseButton = new TitleBarButton { Bounds = new Rectangle(width - 24, 0, 24, 24), Anchor = AnchorStyles.Top | AnchorStyles.Right, Name = "panCloseButton" };
+            Controls.AddRange(new Control[] { lblTitle, pictIcon, panContextMenuButton, panCloseButton, panTitleBar });
 
             panContextMenuButton.Click += (s, e) => ContextMenuButtonClick?.Invoke(this, e);
             panCloseButton.Click += (s, e) => Close();

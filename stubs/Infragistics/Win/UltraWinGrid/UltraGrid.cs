@@ -401,7 +401,7 @@ namespace Infragistics.Win.UltraWinGrid
         public int Index { get; internal set; }
         public CellsCollection Cells { get; }
         internal List<UltraGridRow> ChildRows { get; } = new List<UltraGridRow>();
-        public Appearance Appearance { get; set; }
+        public Appearance Appearance { get; set; } = new Appearance();
         public bool Expanded { get => _expanded; set { _expanded = value; _grid.Invalidate(); } }
         private bool _expanded;
         /// <summary>Whether the row is selected; setting it adds it to or removes it from the selection.</summary>

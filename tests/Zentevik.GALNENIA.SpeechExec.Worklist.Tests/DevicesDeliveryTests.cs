@@ -1,0 +1,179 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using DeliveryServers;
+using SpExec.Common.Environment;
+using SpExec.Common.Profiles;
+using Xunit;
+using Zentevik.GALNENIA.SpeechExec.Common.Constants;
+using Zentevik.GALNENIA.SpeechExec.Common.IDs;
+using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
+using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings.SettingItems;
+using Zentevik.GALNENIA.SpeechExec.DictController;
+using Zentevik.GALNENIA.SpeechExec.Worklist;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Forms.DataSets;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Forms.NotificationDialogs;
+
+
+public class DevicesDeliveryTests : IDisposable
+{
+    private readonly string _dir = Path.Combine(Path.GetTempPath(), "dd" + Guid.NewGuid().ToString("N"));
+
+    private string sub(string name) => Path.Combine(_dir, name);
+
+    public DevicesDeliveryTests()
+    {
+        Directory.CreateDirectory(_dir);
+        SpeechExecEnvironment.I.ApplicationDirectory = _dir;
+        SpeechExecEnvironment.I.UserDataDirectory = sub("user");
+        SpeechExecEnvironment.I.UserName = "tester";
+        ApplicationInfo.I.Role = Role.Author;
+        File.Copy(Path.Combine(Path.GetDirectoryName(typeof(DevicesDeliveryTests).Assembly.Location), DictationPropertyConfiguration.DEFAULT_FILE_NAME),
+            SpeechExecEnvironment.I.DictationPropertyConfigurationFilePath);
+        DictContWrapper.loadConfiguration();
+        var defaults = new SettingsBase();
+        defaults.getFolders(0).Add(new FolderItem("f", FolderType.AUTH_FINISH_FOLDER, sub("finished"), "Finished"));
+        defaults.getFolders(0).Add(new FolderItem("o", FolderType.OUTBOX_FOLDER, sub("outbox"), "Outbox"));
+        defaults.getFolders(0).Add(new FolderItem("s", FolderType.SENT_FOLDER, sub("sent"), "Sent"));
+        foreach (SettingID id in new[] { SettingIDs.ManDel_EMailEnabled, SettingIDs.ManDel_FTPEnabled, SettingIDs.DPM_AutoDownloadEnabled, SettingIDs.DPM_AssignPathAutomaticallyEnabled })
+            defaults.setItem(new SettingItemBase(id, 0, "true", false));
+        defaults.save(SpeechExecEnvironment.I.SystemDefaultSettingsFilePath);
+        UserSettController.initialize();
+    }
+
+    public void Dispose()
+    {
+        Directory.Delete(_dir, true);
+    }
+
+    private string dictation(string folder, string name, string author = null)
+    {
+        Directory.CreateDirectory(folder);
+        string audio = Path.Combine(folder, name + ".wav");
+        File.WriteAllText(audio, "audio " + name);
+        DictContWrapper.DictFileMan.CreateXMLFile(audio + ".xml");
+        IDictationProperty props = DictContWrapper.getDictationPropertyObject(audio);
+        props.Author = author;
+        props.SaveDictationProperties();
+        return audio;
+    }
+
+    private void setProfiles(int smtpPort, int ftpPort)
+    {
+        UserSettController.I.setStringItemValue(SettingIDs.ManDel_ActiveMailProfileID, "smtp://localhost:" + smtpPort + "/typist@example.com");
+        UserSettController.I.setStringItemValue(SettingIDs.WL_FTPActiveProfileID, "ftp://localhost:" + ftpPort + "/");
+    }
+
+    // W15: a connected recorder is downloaded at once: each dictation into the folder of its
+    // author's profile when that exists, else into the finished folder; its download settings
+    // travel to the recorder and back.
+    [Fact]
+    public void RecorderDownloadFollowsAuthorProfilesAndSettingsTravel()
+    {
+        Directory.CreateDirectory(sub("ann"));
+        UserSettController.I.addNewAuthorProfile(new AuthorProfile("Ann") { DestinationFolder = sub("ann") });
+        UserSettController.I.addNewAuthorProfile(new AuthorProfile("Bob") { DestinationFolder = sub("missing") });
+        dictation(sub("recorder"), "rec1", "Ann");
+        dictation(Path.Combine(sub("recorder"), "FOLDER_A"), "rec2", "Bob");
+
+        // The program's main object is there behind the licence check (no main window here).
+        typeof(WorklistMainClass).GetProperty("I", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, new WorklistMainClass());
+        DPMController.I.DPM.Attach(1, sub("recorder"));
+        try
+        {
+            Assert.True(File.Exists(Path.Combine(sub("ann"), "rec1.wav")) && File.Exists(Path.Combine(sub("ann"), "rec1.wav.xml")));
+            Assert.True(File.Exists(Path.Combine(sub("finished"), "rec2.wav")));
+            Assert.True(File.Exists(Path.Combine(sub("recorder"), "rec1.wav")));
+
+            DPMController.I.transferSettingsToDPM();
+            UserSettController.I.setBoolItemValue(SettingIDs.DPM_AutoDownloadEnabled, false);
+            DPMController.I.transferSettingsFromDPM();
+            Assert.True(UserSettController.QuickAccess.DPM_AutoDownloadEnabled);
+        }
+        finally
+        {
+            DPMController.I.DPM.Detach(1);
+            typeof(WorklistMainClass).GetProperty("I", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+        }
+        Assert.Equal("", DPMController.I.DriveLetter);
+    }
+
+    // W14: manual delivery sends the dictation's files by mail to the profile's recipient and
+    // uploads them by FTP; the system check reaches both servers.
+    [Fact]
+    public void ManualDeliveryByMailAndFtpAndSystemCheck()
+    {
+        using (var smtp = new SmtpServer(sub("mails")))
+        using (var ftp = new FtpServer(sub("ftp")))
+        {
+            setProfiles(smtp.Port, ftp.Port);
+            string dict = dictation(sub("finished"), "d1");
+
+            Assert.True(DeliveryController.I.manualEMailDeliverDictationIfConfigured(dict));
+            string mail = File.ReadAllText(Directory.GetFiles(sub("mails")).Single());
+            Assert.Contains("typist@example.com", mail);
+            Assert.Contains("d1.wav.xml", mail);
+
+            Assert.True(DeliveryController.I.manualFTPDeliverDictationIfConfigured(dict));
+            Assert.Equal("audio d1", File.ReadAllText(Path.Combine(sub("ftp"), "d1.wav")));
+            Assert.True(File.Exists(Path.Combine(sub("ftp"), "d1.wav.xml")));
+
+            var results = new ArrayList();
+            DeliveryController.I.TestPlugins(results);
+            Assert.All(results.Cast<LogItem>(), item => Assert.StartsWith("OK", item.Description));
+        }
+    }
+
+    // W14 rule: a mail that cannot go out after its tries answers false and waits in the outbox;
+    // send now delivers it once the server answers and moves it to the sent items; a way of
+    // delivery that is switched off sends nothing.
+    [Fact]
+    public void FailedDeliveryWaitsInOutboxUntilSendNow()
+    {
+        int port;
+        using (var probe = new SmtpServer(sub("probe")))
+            port = probe.Port;
+        setProfiles(port, port);
+        string dict = dictation(sub("finished"), "d2");
+        Assert.False(DeliveryController.I.dictFinishEMailDeliverDictationIfConfigured(dict));
+        Assert.False(DeliveryController.I.manualEMailDeliverDictationIfConfigured(dict));
+        Assert.True(File.Exists(Path.Combine(sub("outbox"), "d2.wav.delivery")));
+
+        using (new SmtpServer(sub("mails"), port))
+        {
+            DeliveryController.I.start();
+            for (int i = 0; i < 100 && DeliveryController.I.IsDeliveryRunning; i++)
+                Thread.Sleep(100);
+        }
+        Assert.Single(Directory.GetFiles(sub("mails")));
+        Assert.True(File.Exists(Path.Combine(sub("sent"), "d2.wav")));
+        Assert.Empty(Directory.GetFiles(sub("outbox")));
+    }
+
+    // W13 rule: the notification lists urgent dictations first, each group in the order given,
+    // and a new urgent dictation goes to the top; counts below zero show as zero.
+    [Fact]
+    public void NotificationListsUrgentFirstAndCountsNeverNegative()
+    {
+        var table = new DSNotifDictations.DictationsDataTable();
+        foreach (var d in new[] { ("a", false), ("b", true), ("c", false), ("d", true) })
+            table.AddDictationsRow(d.Item1, DateTime.Now, TimeSpan.Zero, d.Item1 + ".wav", d.Item2);
+        using (var frm = new FrmNewDictNotif())
+        {
+            frm.SetNotificationDictations(table);
+            var shown = (DSNotifDictations)typeof(FrmNewDictNotif).GetField("dsNotifDictations", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(frm);
+            Assert.Equal(new[] { "b", "d", "a", "c" }, shown.Dictations.Rows.Cast<DSNotifDictations.DictationsRow>().Select(r => r.Author));
+
+            IDictationProperty urgent = DictContWrapper.getDictationPropertyObject(dictation(sub("pending"), "e"));
+            urgent.Priority = 15;
+            frm.AddNotificationDication(urgent);
+            Assert.Equal(urgent.DictationFileName, shown.Dictations[0].FilePath);
+
+            frm.NumOfWaitingDictValueLocal = -3;
+            Assert.Equal(0, frm.NumOfWaitingDictValueLocal);
+        }
+    }
+}
