@@ -98,20 +98,18 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         /// <summary>
         /// Reads whether the recognition licence is held - it comes with a web licence (a logon
         /// to SpeechLive or to a speech profile) - and keeps it for the settings that depend on
-        /// it; gives whether the licence flags allow the installed engine; without, a running
-        /// offline queue is stopped.
+        /// it, and gives it; without it, a running offline queue is stopped.
         /// </summary>
         internal bool UpdateAndReturnSrLicenseState()
         {
             Trace.LogEnter("UserSettController", "UpdateAndReturnSrLicenseState");
             SpeechExecLicenseType licenseType = Licensing.LicenseChecker.I.LicenseType;
             QuickAccess.IsSrLicenseAvailable = licenseType == SpeechExecLicenseType.SpeechLive || licenseType == SpeechExecLicenseType.SpeechProfile;
-            bool licensed = SingletonManager.DragonEnvironment.DragonProductInfo.IsDragonProductCompatibleWithLicense(QuickAccess.IsSrLicenseAvailable, QuickAccess.IsDrLicenseAvailable);
-            if (!licensed)
+            if (!QuickAccess.IsSrLicenseAvailable)
             {
                 SRController.I.SRLicenseRevoked();
             }
-            return licensed;
+            return QuickAccess.IsSrLicenseAvailable;
         }
 
         // The hotkeys (W9) and the recognition command bindings (W16) come with those jobs.
