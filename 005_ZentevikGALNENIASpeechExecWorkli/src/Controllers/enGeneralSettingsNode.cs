@@ -14,5 +14,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         SR_Troubleshooting,
         Dragon,
         SpeechLiveSR,
+        Folders,
     }
 }

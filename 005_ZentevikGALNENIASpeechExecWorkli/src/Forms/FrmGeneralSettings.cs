@@ -36,7 +36,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
             ClientSize = new Size(680, 440);
 
             TreeNode general = addPage(WLStrings.TEXT_SETT_PAGE_GENERAL, createGeneralPage());
-            addPage(WLStrings.TEXT_SETT_PAGE_FOLDERS, createFoldersPage());
+            TreeNode folders = addPage(WLStrings.TEXT_SETT_PAGE_FOLDERS, createFoldersPage());
             TreeNode audio = addPage(WLStrings.TEXT_SETT_PAGE_AUDIO, createSettingsPage(
                 s => s.addString(SettingIDs.PR_RecordingDevice, WLStrings.TEXT_SETT_PR_RecordingDevice),
                 s => s.addString(SettingIDs.PR_PlaybackDevice, WLStrings.TEXT_SETT_PR_PlaybackDevice),
@@ -61,6 +61,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
 
             switch (node)
             {
+                case enGeneralSettingsNode.Folders: _pages.SelectedNode = folders; break;
                 case enGeneralSettingsNode.Filters: _pages.SelectedNode = filters; break;
                 case enGeneralSettingsNode.SoundsAndAudioDevices: _pages.SelectedNode = audio; break;
                 case enGeneralSettingsNode.DPMAdvSettings:
