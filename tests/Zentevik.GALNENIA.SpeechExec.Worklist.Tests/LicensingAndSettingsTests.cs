@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using SpExec.Common.Environment;
 using SpExec.Common.Profiles;
@@ -66,6 +67,19 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Tests
                 action(form);
             };
             Application.Idle += idle;
+        }
+
+        /// <summary>
+        /// The main window attaches the list's grid to its controller and makes it the active
+        /// list; here the grid is put in place.
+        /// </summary>
+        private static FileListGrid fileList()
+        {
+            const BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+            var grid = new FileListGrid();
+            typeof(GridControllerBase).GetField("m_griMain", flags).SetValue(FileListController.Instance, grid);
+            typeof(MainGridController).GetField("m_activeController", flags).SetValue(null, FileListController.Instance);
+            return grid;
         }
 
         private string dictation(string folder, string name, Action<IDictationProperty> set)
@@ -191,9 +205,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Tests
             Assert.False(DictUnarchiveHelper.isInArchive(held));
             Assert.True(DictUnarchiveHelper.isHeldByOtherUser(held));
 
-            // The main window attaches the list's grid to its controller; here the grid is put in place.
-            var grid = new FileListGrid();
-            typeof(GridControllerBase).GetField("m_griMain", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(FileListController.Instance, grid);
+            var grid = fileList();
             FolderDSManager.initialize();
             var archiveNode = new PhysFolderNode("a", Path.Combine(archive, "2026-01-02"), FolderType.AUTH_ARCHIVE_FOLDER, null);
             archiveNode.refreshInfo();
@@ -214,6 +226,51 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Tests
             IDictationProperty takenOver = DictContWrapper.getDictationPropertyObject(held);
             Assert.Equal("tester", takenOver.LastUserName);
             Assert.False(DictUnarchiveHelper.isHeldByOtherUser(held));
+        }
+
+        // W19 search: the search panel selects the next dictation holding the text (from the top
+        // again after the last), and tells when none does.
+        [Fact]
+        public void SearchPanelSelectsTheNextMatchingDictation()
+        {
+            defaults(s => { });
+            string folder = Path.Combine(_dir, "list");
+            dictation(folder, "a.wav", d => d.Author = "Smith");
+            dictation(folder, "b.wav", d => d.Author = "Jones");
+            dictation(folder, "c.wav", d => d.Author = "Smithers");
+            FileListGrid grid = fileList();
+            FolderDSManager.initialize();
+            var node = new PhysFolderNode("l", folder, FolderType.GENERIC_FOLDER, null);
+            node.refreshInfo();
+            grid.setDS(node.DictationList);
+            // Row changes switch the dictation commands (and the toolbar of the running program).
+            typeof(WorklistMainClass).GetProperty("I", BindingFlags.NonPublic | BindingFlags.Static)
+                .SetValue(null, System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(WorklistMainClass)));
+            try
+            {
+                DictSearchHelper.InitializeSearchPanel();
+                var panel = (FrmDictSearch)DictSearchHelper.SearchPanel;
+                panel.Show();
+                panel.SearchText = "smith";
+                panel.FindNext();
+                string first = FileListController.Instance.SelectedDictationFileSpec;
+                panel.FindNext();
+                string second = FileListController.Instance.SelectedDictationFileSpec;
+                panel.FindNext();
+                Assert.Equal(new[] { "a.wav", "c.wav" }, new[] { first, second }.Select(Path.GetFileName).OrderBy(n => n));
+                Assert.Equal(first, FileListController.Instance.SelectedDictationFileSpec);
+                Assert.Equal("", panel.ResultText);
+
+                panel.SearchText = "Miller";
+                panel.FindNext();
+                Assert.Equal("No dictation in the list contains \"Miller\".", panel.ResultText);
+                panel.Close();
+                Assert.Null(DictSearchHelper.SearchPanel);
+            }
+            finally
+            {
+                typeof(WorklistMainClass).GetProperty("I", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            }
         }
 
         // W19 purge and archive: dictations of the archive older than the days set go, newer ones
