@@ -44,7 +44,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             {
                 using (var frm = new Forms.FrmGeneralSettings(node))
                 {
-                    frm.ShowDialog(Forms.FormManager.I?.TopMostForm);
+                    frm.ShowDialog(Forms.FormManager.I.TopMostForm);
                 }
             }
             finally
