@@ -12,7 +12,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
     /// reports through <see cref="IProgressCallback"/> (any thread) and closes the window with End;
     /// Cancel asks the worker to stop (IsAborting).
     /// </summary>
-    public class FrmProgressWindow : FrmBase, IProgressCallback
+    public class FrmProgressWindow : FrmBase, IProgressCallback, IBeginEndCallback
     {
         private readonly Label _lblProgress = new Label { Dock = DockStyle.Top, Height = 36, AutoEllipsis = true };
         private readonly ProgressBar _progressBar = new ProgressBar { Dock = DockStyle.Top, Height = 18 };

@@ -142,6 +142,14 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition
         /// </summary>
         public void Remove(List<string> dictationPaths, OfflineRecognitionView view, List<DateTime> lastStateChangeDates, bool onlyRemovableStates)
         {
+            // A host that handles removals (with its progress and cloud synchronisation) removes
+            // them itself through this method without the flag.
+            if (onlyRemovableStates && QueueRemoveStart != null)
+            {
+                QueueRemoveStart(dictationPaths, view, lastStateChangeDates);
+                return;
+            }
+            var removedActive = new List<string>();
             lock (_lock)
             {
                 for (int i = 0; i < dictationPaths.Count; i++)
@@ -155,10 +163,20 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition
                     {
                         continue;
                     }
+                    // The host may refuse to remove an active item (its cloud copy could not be synchronised).
+                    if (view == OfflineRecognitionView.Active && QueueSingleActiveItemRemoveStart != null && !QueueSingleActiveItemRemoveStart(row.DictationPath))
+                    {
+                        continue;
+                    }
+                    if (view == OfflineRecognitionView.Active)
+                    {
+                        removedActive.Add(row.DictationPath);
+                    }
                     row.Delete();
                 }
                 Queue.AcceptChanges();
             }
+            removedActive.ForEach(path => QueueSingleActiveItemRemoveFinish?.Invoke(path));
             OnContentChanged(null);
         }
 
