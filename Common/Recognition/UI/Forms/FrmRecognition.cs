@@ -17,7 +17,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.UI.Forms
     {
         private readonly RichTextBox _document = new RichTextBox { Name = "rtbDocument", Dock = DockStyle.Fill };
         private readonly TextBox _microphone = new TextBox { Name = "txtMicrophone", Dock = DockStyle.Bottom };
-        private readonly CheckBox _record = new CheckBox { Name = "chkRecord", Text = "Record", Appearance = Appearance.Button, AutoSize = true };
+        private readonly CheckBox _record = new CheckBox { Name = "chkRecord", Text = Resources.SRUIStrings.TEXT_BUTTON_RECORD, Appearance = Appearance.Button, AutoSize = true };
 
         public FrmRecognition(string profileLanguage)
         {
@@ -25,9 +25,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.UI.Forms
             OnlineViewModel = new OnlineViewModel();
             var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true };
             buttons.Controls.Add(_record);
-            buttons.Controls.Add(FinishButton("btnFinish", "Finish", FormFinishReason.FinishAsFinished));
-            buttons.Controls.Add(FinishButton("btnSuspend", "Suspend", FormFinishReason.CloseAsSuspended));
-            buttons.Controls.Add(FinishButton("btnCancel", "Cancel", FormFinishReason.Abort));
+            buttons.Controls.Add(FinishButton("btnFinish", Resources.SRUIStrings.TEXT_BUTTON_FINISH, FormFinishReason.FinishAsFinished));
+            buttons.Controls.Add(FinishButton("btnSuspend", Resources.SRUIStrings.TEXT_BUTTON_SUSPEND, FormFinishReason.CloseAsSuspended));
+            buttons.Controls.Add(FinishButton("btnCancel", Resources.SRUIStrings.TEXT_BUTTON_CANCEL, FormFinishReason.Abort));
             Controls.AddRange(new Control[] { _document, _microphone, buttons });
             ClientSize = new System.Drawing.Size(500, 350);
             // The microphone stand-in: the author's spoken words, taken on Enter.

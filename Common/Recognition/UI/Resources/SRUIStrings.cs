@@ -20,6 +20,14 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.UI.Resources
 
         public static string MESSAGE_CONFIRM_CANCEL_PLAYER_RECORDER_IN_WORKFLOW => ResourceManager.GetString("MESSAGE_CONFIRM_CANCEL_PLAYER_RECORDER_IN_WORKFLOW", Culture);
 
+        public static string TEXT_BUTTON_RECORD => ResourceManager.GetString("TEXT_BUTTON_RECORD", Culture);
+
+        public static string TEXT_BUTTON_FINISH => ResourceManager.GetString("TEXT_BUTTON_FINISH", Culture);
+
+        public static string TEXT_BUTTON_SUSPEND => ResourceManager.GetString("TEXT_BUTTON_SUSPEND", Culture);
+
+        public static string TEXT_BUTTON_CANCEL => ResourceManager.GetString("TEXT_BUTTON_CANCEL", Culture);
+
         public static string ERROR_DICTATION_STATE_CHANGE_DURING_OFFLINE => ResourceManager.GetString("ERROR_DICTATION_STATE_CHANGE_DURING_OFFLINE", Culture);
     }
 }

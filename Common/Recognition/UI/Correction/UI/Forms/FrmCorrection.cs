@@ -20,9 +20,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.UI.Correction.UI.Forms
             CorrectionViewModel = new CorrectionVM();
             CorrectionControl = new CorrectionControl { Name = "correctionControl", Dock = DockStyle.Fill };
             var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true };
-            buttons.Controls.Add(FinishButton("btnFinish", "Finish", FormFinishReason.FinishedWithSuccess));
-            buttons.Controls.Add(FinishButton("btnSuspend", "Suspend", FormFinishReason.CloseAsSuspended));
-            buttons.Controls.Add(FinishButton("btnCancel", "Cancel", FormFinishReason.Cancel));
+            buttons.Controls.Add(FinishButton("btnFinish", Resources.SRUIStrings.TEXT_BUTTON_FINISH, FormFinishReason.FinishedWithSuccess));
+            buttons.Controls.Add(FinishButton("btnSuspend", Resources.SRUIStrings.TEXT_BUTTON_SUSPEND, FormFinishReason.CloseAsSuspended));
+            buttons.Controls.Add(FinishButton("btnCancel", Resources.SRUIStrings.TEXT_BUTTON_CANCEL, FormFinishReason.Cancel));
             Controls.AddRange(new Control[] { CorrectionControl, buttons });
             ClientSize = new System.Drawing.Size(500, 350);
             Shown += (s, e) =>
