@@ -135,6 +135,9 @@ public class SpeechRecognitionTests : IDisposable
         WaitUntilStopped(queue);
 
         Assert.Equal("the patient was seen today", File.ReadAllText(QueueManager.GetRecognizedTextPath(letter)));
+        IDictationProperty recognised = DictContWrapper.getDictationPropertyObject(letter);
+        Assert.Equal(enDictationState.FOR_TRANSCRIPTION, recognised.State);
+        Assert.Equal("letter.rec.txt", recognised.MainDocumentFileName);
         Assert.Contains("letter.wav", UserSettController.QuickAccess.SR_Offline_Queue_Content);
         SRController.deinitialize();
         var reloaded = new QueueManager();

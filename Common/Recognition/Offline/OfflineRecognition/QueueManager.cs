@@ -393,7 +393,10 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition
                 {
                     throw new RecognitionEngineException(string.Format(Strings.QUEUE_PROFILE_NOT_FOUND, profile));
                 }
-                text = Engine.Recognize(profile, row.DictationPath, percent =>
+                // The host may split the spoken instructions off; then only the dictation part is recognised.
+                var separation = new SpokenInstructionSeparationEventArgs(row.DictationPath);
+                RequestSpokenInstructionsSeparation?.Invoke(this, separation);
+                text = separation.IsDictationLengthNullAfterSeparation ? string.Empty : Engine.Recognize(profile, separation.TempDictationFilePath ?? row.DictationPath, percent =>
                 {
                     ChangeRecognizedItemProgress(percent);
                     return !_abortCurrent;
@@ -401,6 +404,14 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition
                 if (text != null)
                 {
                     File.WriteAllText(GetRecognizedTextPath(row.DictationPath), text);
+                    // The recognised text becomes the dictation's document, in the state the host chose.
+                    if (DictPropControl != null && GetDictStateAfterRecognition != null)
+                    {
+                        DictController.IDictationProperty dictation = DictPropControl.GetDictationProperty(row.DictationPath);
+                        dictation.State = GetDictStateAfterRecognition();
+                        dictation.MainDocumentFileName = Path.GetFileName(GetRecognizedTextPath(row.DictationPath));
+                        dictation.SaveDictationProperties();
+                    }
                 }
             }
             catch (Exception ex) when (ex is RecognitionEngineException || ex is IOException || ex is UnauthorizedAccessException)
