@@ -147,7 +147,8 @@ public class SpeechRecognitionTests : IDisposable
 
     // Rules of the queue: a missing dictation and one already waiting are refused with their
     // reason, a recognised one may be queued again; removing from the pane goes through the
-    // controller's removal (progress window) and leaves the other views alone.
+    // controller's removal (progress window) and leaves the other views alone; an aborted
+    // recognition leaves its item queued.
     [Fact]
     public void QueueRefusesAndRemovesThroughTheController()
     {
@@ -167,6 +168,19 @@ public class SpeechRecognitionTests : IDisposable
         Assert.Equal(OfflineRecognitionState.Finished, queue.Queue.Single().RecognitionState);
         Assert.DoesNotContain("b.wav", UserSettController.QuickAccess.SR_Offline_Queue_Content);
         Assert.Null(queue.Add(a));
+        queue.Remove(new[] { a }.ToList(), OfflineRecognitionView.Active, new[] { queue.Queue.Last().LastStateChangeDate }.ToList(), true);
+
+        // Stopped with abort while recognising: the item waits in the queue again, no text is written.
+        string longer = Dictation("long", string.Join(" ", Enumerable.Repeat("the patiant", 200000)));
+        queue.QueueStopping += () => OfflineRecognitionQueueStopType.Abort;
+        queue.Add(longer);
+        queue.Start();
+        Assert.True(Until(() => queue.Queue.Any(r => r.RecognitionState == OfflineRecognitionState.Recognizing)));
+        queue.Stop();
+        WaitUntilStopped(queue);
+        Assert.False(queue.IsQueueRunning);
+        Assert.Equal(OfflineRecognitionState.Queued, queue.Queue.Single(r => r.DictationPath == longer).RecognitionState);
+        Assert.False(File.Exists(QueueManager.GetRecognizedTextPath(longer)));
     }
 
     // Scheduled adaptation: a run postponed while the program was busy stays when the settings
