@@ -16,12 +16,19 @@ namespace Zentevik.GALNENIA.SpeechExec.DictController
         public string FileSpec { get; private set; }
 
         /// <summary>
-        /// The file is a DSS dictation recorded by a DPM2 recorder (job W16 reads this from the
-        /// file's header).
+        /// The file is a DSS dictation of the second recorder generation: its header starts with
+        /// the version byte 2 and "dss".
         /// </summary>
         public bool IsDpm2DSSFile
         {
-            get { throw new NotImplementedException("W16: the DSS header's recorder type is not read yet."); }
+            get
+            {
+                byte[] header = new byte[4];
+                using (FileStream stream = File.OpenRead(FileSpec))
+                {
+                    return stream.Read(header, 0, 4) == 4 && header[0] == 2 && header[1] == 'd' && header[2] == 's' && header[3] == 's';
+                }
+            }
         }
 
         /// <summary>

@@ -14,7 +14,11 @@ using Zentevik.GALNENIA.SpeechExec.Recognition.Adaptation.Enums;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Dragon;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Enums;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Helpers;
+using Zentevik.GALNENIA.SpeechExec.Common.IDs;
+using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings.SettingItems;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Models;
+using Zentevik.GALNENIA.SpeechExec.Recognition.Offline.Adaptation;
+using Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Adaptation;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition;
 using Zentevik.GALNENIA.SpeechExec.Recognition.UI.Correction.UI.Forms;
 using Zentevik.GALNENIA.SpeechExec.Recognition.UI.Enums;
@@ -319,5 +323,31 @@ public class SpeechRecognitionTests : IDisposable
             }
             Assert.Equal(button == "btnFinish" ? "the patient" : "the patent", File.ReadAllText(document));
         }
+    }
+
+    // Adaptation: a corrected dictation is copied with its document into the adaptation folder;
+    // the acoustic adaptation then learns its words for the profile of the SR settings.
+    [Fact]
+    public void CorrectedDictationAdaptsTheProfile()
+    {
+        string adaptationFolder = Path.Combine(_dir, "adaptation");
+        UserSettController.I.setFolderItem(new FolderItem("adaptationfoldidauth23zt5fzu3gpo", FolderType.GENERIC_FOLDER, adaptationFolder, "Adaptation"));
+        UserSettController.I.setStringItemValue(SettingIDs.SR_DragonUserName, "Ann");
+        string audio = Dictation("adapt", "the patient has a fever");
+        IDictationProperty dictation = DictContWrapper.getDictationPropertyObject(audio);
+        dictation.MainDocumentFileName = "adapt.wav.rtf";
+        dictation.SaveDictationProperties();
+        File.WriteAllText(audio + ".rtf", "the patient has a fever");
+
+        DictCopyHelper.copyDictationsForAdaptation(audio);
+        AdaptationManager.I.AdaptationFolderPath = adaptationFolder;
+        AdaptationManager.I.AutoCloseProgressFormAfterSuccessfulAdaptation = true;
+        using (var owner = new Form())
+        {
+            AdaptationUIHelper.StartAcousticAdaptation(owner);
+        }
+        Assert.Contains("fever\t1", File.ReadAllText(Path.Combine(_dir, "profiles", "Ann", "acoustic.txt")));
+        // The vocabulary extension is still to do.
+        Assert.Contains("Mode=" + (int)AdaptationMode.VocabularyExtension, File.ReadAllText(Path.Combine(adaptationFolder, "adapt.adp")));
     }
 }

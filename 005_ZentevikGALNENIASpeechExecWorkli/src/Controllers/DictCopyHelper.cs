@@ -1,5 +1,7 @@
 using System;
 using Zentevik.GALNENIA.SpeechExec.DictController;
+using Zentevik.GALNENIA.SpeechExec.Recognition.Adaptation.Enums;
+using Zentevik.GALNENIA.SpeechExec.Recognition.Offline.Adaptation.ExecDictMetaDataHandling;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Forms.FileOpDialogs;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Workflow;
 
@@ -45,6 +47,17 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         /// <summary>
         /// Copies the dictation to the adaptation folder of the recognition (job W16).
         /// </summary>
-        internal static void copyDictationsForAdaptation(string dictFileSpec) { throw new NotImplementedException(); }
+        internal static void copyDictationsForAdaptation(string dictFileSpec)
+        {
+            Trace.LogEnter("DictCopyHelper", "copyDictationsForAdaptation", "{0}", dictFileSpec);
+            // The audio and the corrected document wait in the adaptation folder for both adaptations.
+            string folder = UserSettController.QuickAccess.USER_ADAPTATION_FOLDER_PATH;
+            System.IO.Directory.CreateDirectory(folder);
+            string audio = System.IO.Path.Combine(folder, System.IO.Path.GetFileNameWithoutExtension(dictFileSpec) + ExecDictMetaData.AudioExtension);
+            System.IO.File.Copy(dictFileSpec, audio, true);
+            IDictationProperty dictProp = DictContWrapper.getDictationPropertyObject(dictFileSpec);
+            System.IO.File.Copy(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(dictFileSpec), dictProp.MainDocumentFileName), System.IO.Path.ChangeExtension(audio, ExecDictMetaData.TextExtension), true);
+            ExecDictMetaData.Create(audio, UserSettController.QuickAccess.SR_DragonUserName, AdaptationMode.VocabularyExtension | AdaptationMode.AcousticAdaptation);
+        }
     }
 }

@@ -179,7 +179,13 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
         internal static void backupEntireWebDriveFolder() { throw new NotImplementedException("W17: back up a cloud folder"); }
         private static void RefreshWebDriveFolder(object threadParam) { throw new NotImplementedException("W17: refresh a cloud folder"); }
         private static string[] DetermineRelevantSELiveFolderPaths(FolderNodeBase folderNode) { throw new NotImplementedException("W17: cloud folders of a folder node"); }
-        internal static void SendSynchronizedSpeechLiveDictationsToSRQueue(string[] downloadedFiles, string[] deletedFiles, Guid syncId) { throw new NotImplementedException("W16: queue synchronised dictations for recognition"); }
+        internal static void SendSynchronizedSpeechLiveDictationsToSRQueue(string[] downloadedFiles, string[] deletedFiles, Guid syncId)
+        {
+            Trace.LogEnter("FunctionalityHandlers", "SendSynchronizedSpeechLiveDictationsToSRQueue", "{0}", syncId);
+            var validator = new Zentevik.GALNENIA.SpeechExec.Worklist.SR.SRQueueDictationValidator();
+            validator.SendDownloadedDictationsToSRQueue(downloadedFiles, syncId);
+            validator.SendDeletedDictationsToSRQueue(deletedFiles, syncId);
+        }
 
         #endregion
     }

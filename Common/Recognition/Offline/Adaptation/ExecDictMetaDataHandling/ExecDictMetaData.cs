@@ -53,6 +53,14 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.Adaptation.ExecDictMe
             return data;
         }
 
+        /// <summary>Makes the data of a dictation put into the adaptation folder, waiting for the modes.</summary>
+        public static ExecDictMetaData Create(string audioFile, string profile, AdaptationMode mode)
+        {
+            var data = new ExecDictMetaData(audioFile) { Profile = profile, Mode = mode, State = DictAdaptationState.Pending };
+            data.Write();
+            return data;
+        }
+
         public void Write()
         {
             File.WriteAllLines(MetaDataFile, new[] { "Profile=" + Profile, "Mode=" + (int)Mode, "State=" + State });
