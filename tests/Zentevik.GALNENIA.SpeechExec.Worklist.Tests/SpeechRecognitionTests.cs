@@ -246,18 +246,25 @@ public class SpeechRecognitionTests : IDisposable
         SRController.I.StopWatchingAutomaticTranscriptionQueue();
     }
 
-    // Training: the engine's training (the text read out) teaches the profile its words; it
-    // runs only while the recognition licence flags allow it.
+    // Profiles: the engine's new-profile dialog makes a profile and tells it closed; its
+    // training (the text read out) teaches the profile its words.
     [Fact]
-    public void TrainingTeachesTheProfile()
+    public void NewProfileIsMadeAndTrained()
     {
         Queue();
-        var profile = new DragonProfile("Ann");
-        Assert.False(TrainManager.I.IsProfileTrained("", "Ann", 0));
+        var closed = new System.Collections.Generic.List<RecognitionState>();
+        SingletonManager.DragonWrapper.DialogClosed += closed.Add;
+        AnswerEngineDialog("Bob");
+        SingletonManager.DragonWrapper.CreateDragonProfile(null);
+        SingletonManager.DragonWrapper.DialogClosed -= closed.Add;
+        Assert.Equal(RecognitionState.Unavailable, closed.Single());
+        Assert.Contains("Bob", RecognitionEngine.Instance.GetProfileNames());
+
+        Assert.False(TrainManager.I.IsProfileTrained("", "Bob", 0));
         AnswerEngineDialog("the patient has a fever");
-        TrainManager.I.TrainUser(null, profile);
-        Assert.True(TrainManager.I.IsProfileTrained("", "Ann", 0));
-        Assert.Contains("fever", RecognitionEngine.Instance.GetVocabulary("Ann"));
+        TrainManager.I.TrainUser(null, new DragonProfile("Bob"));
+        Assert.True(TrainManager.I.IsProfileTrained("", "Bob", 0));
+        Assert.Contains("fever", RecognitionEngine.Instance.GetVocabulary("Bob"));
         Assert.Throws<Zentevik.GALNENIA.SpeechExec.Recognition.DragonCallException>(() => TrainManager.I.TrainUser(null, new DragonProfile("Nobody")));
     }
 

@@ -44,6 +44,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.UI.Forms
             _record.CheckedChanged += (s, e) => OnlineViewModel.SimulateAction(global::SpeechExec.Controls.Wpf.Toolbar.ItemsControls.RecorderToolbarItems.Record, _record.Checked, false);
             Shown += (s, e) =>
             {
+                // Closed by the window frame, it ends as cancelled.
+                FinishReason = FormFinishReason.Abort;
                 _document.Text = OnlineViewModel.Text;
                 _document.ReadOnly = OnlineViewModel.IsReadOnly;
                 _record.Checked = OnlineViewModel.IsRecording;

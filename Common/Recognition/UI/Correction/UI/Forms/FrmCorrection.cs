@@ -27,6 +27,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.UI.Correction.UI.Forms
             ClientSize = new System.Drawing.Size(500, 350);
             Shown += (s, e) =>
             {
+                // Closed by the window frame, it ends as cancelled.
+                FinishReason = FormFinishReason.Cancel;
                 CorrectionControl.Text = System.IO.File.ReadAllText(CorrectionViewModel.DocumentFilePath);
                 CorrectionControl.ReadOnly = IsReadOnly;
                 CorrectionControl.SelectionStart = Math.Min(CorrectionPosition, CorrectionControl.TextLength);
