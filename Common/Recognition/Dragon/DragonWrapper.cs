@@ -30,7 +30,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Dragon
         /// <summary>The main window the engine's dialogs belong to.</summary>
         public static int MainWindowHandle { get; set; }
 
-        /// <summary>The profile opened in the engine for online recognition .</summary>
+        /// <summary>The profile opened in the engine for online recognition.</summary>
         public DragonProfile ActualDragonProfile { get; private set; }
 
         /// <summary>The audio settings online recognition records and plays with.</summary>

@@ -91,8 +91,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.UI.ViewModel
         /// <summary>The recognised text of the document.</summary>
         public string Text { get; set; }
 
-        public IDictionary<string, string> DictationPropertyValues { get; private set; }
-
         /// <summary>While set, what the author says is recognised into the document.</summary>
         public bool IsRecording { get; private set; }
 
@@ -101,7 +99,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.UI.ViewModel
         {
             DraFilePath = draFilePath;
             DocumentPath = documentPath;
-            DictationPropertyValues = dictationPropertyValues;
             Text = File.Exists(documentPath) ? File.ReadAllText(documentPath)
                 : !string.IsNullOrEmpty(TemplateDocumentPath) && File.Exists(TemplateDocumentPath) ? File.ReadAllText(TemplateDocumentPath) : string.Empty;
         }
