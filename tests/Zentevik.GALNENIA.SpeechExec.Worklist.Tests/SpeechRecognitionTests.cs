@@ -151,8 +151,8 @@ public class SpeechRecognitionTests : IDisposable
 
     // Rules of the queue: a missing dictation and one already waiting are refused with their
     // reason, a recognised one may be queued again; removing from the pane goes through the
-    // controller's removal (progress window) and leaves the other views alone; an aborted
-    // recognition leaves its item queued.
+    // controller's removal (progress window) and leaves the other views alone; without a
+    // recognition licence the queue does not start; an aborted recognition leaves its item queued.
     [Fact]
     public void QueueRefusesAndRemovesThroughTheController()
     {
@@ -172,7 +172,23 @@ public class SpeechRecognitionTests : IDisposable
         Assert.Equal(OfflineRecognitionState.Finished, queue.Queue.Single().RecognitionState);
         Assert.DoesNotContain("b.wav", UserSettController.QuickAccess.SR_Offline_Queue_Content);
         Assert.Null(queue.Add(a));
-        queue.Remove(new[] { a }.ToList(), OfflineRecognitionView.Active, new[] { queue.Queue.Last().LastStateChangeDate }.ToList(), true);
+
+        // Without a recognition licence the start is refused with a message; the item waits.
+        UserSettController.QuickAccess.IsSrLicenseAvailable = UserSettController.QuickAccess.IsDrLicenseAvailable = false;
+        var closer = new System.Windows.Forms.Timer { Interval = 50 };
+        closer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList().ForEach(f => f.Close());
+        closer.Start();
+        try
+        {
+            queue.Start();
+        }
+        finally
+        {
+            closer.Dispose();
+            UserSettController.QuickAccess.IsSrLicenseAvailable = UserSettController.QuickAccess.IsDrLicenseAvailable = true;
+        }
+        Assert.False(queue.IsQueueRunning);
+        Assert.Equal(1, queue.ActiveCount);
 
         // Stopped with abort while recognising: the item waits in the queue again, no text is written.
         string longer = Dictation("long", string.Join(" ", Enumerable.Repeat("the patiant", 200000)));
