@@ -1,6 +1,8 @@
 using System;
 using System.Linq;
 using Zentevik.GALNENIA.SpeechExec.DictController;
+using Zentevik.GALNENIA.SpeechExec.Recognition.Adaptation.Enums;
+using Zentevik.GALNENIA.SpeechExec.Recognition.Offline.Adaptation.ExecDictMetaDataHandling;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Forms.FileOpDialogs;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Workflow;
 
@@ -64,18 +66,19 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
 
         /// <summary>
         /// Copies the corrected dictation into the role's adaptation folder, where the adaptation
-        /// folder monitor collects it; nothing without such a folder.
+        /// folder monitor collects it.
         /// </summary>
         internal static void copyDictationsForAdaptation(string dictFileSpec)
         {
             Trace.LogEnter("DictCopyHelper", "copyDictationsForAdaptation", "{0}", dictFileSpec);
-            string sAdaptationFolder = UserSettController.QuickAccess.USER_ADAPTATION_FOLDER_PATH;
-            if (string.IsNullOrEmpty(sAdaptationFolder))
-            {
-                return;
-            }
-            System.IO.Directory.CreateDirectory(sAdaptationFolder);
-            copyDictations(sAdaptationFolder, new[] { dictFileSpec }, false, false);
+            // The audio and the corrected document wait in the adaptation folder for both adaptations.
+            string folder = UserSettController.QuickAccess.USER_ADAPTATION_FOLDER_PATH;
+            System.IO.Directory.CreateDirectory(folder);
+            string audio = System.IO.Path.Combine(folder, System.IO.Path.GetFileNameWithoutExtension(dictFileSpec) + ExecDictMetaData.AudioExtension);
+            System.IO.File.Copy(dictFileSpec, audio, true);
+            IDictationProperty dictProp = DictContWrapper.getDictationPropertyObject(dictFileSpec);
+            System.IO.File.Copy(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(dictFileSpec), dictProp.MainDocumentFileName), System.IO.Path.ChangeExtension(audio, ExecDictMetaData.TextExtension), true);
+            ExecDictMetaData.Create(audio, UserSettController.QuickAccess.SR_DragonUserName, AdaptationMode.VocabularyExtension | AdaptationMode.AcousticAdaptation);
         }
     }
 }

@@ -231,11 +231,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
 
         #endregion
 
-        #region Later jobs
-
-
-        #endregion
-
         #region Columns and help
 
         /// <summary>
@@ -296,10 +291,16 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
 
         #endregion
 
-        #region Later jobs
+        #region Recognition of synchronised cloud dictations
 
-        // W16/W17: cloud backup and server recognition of synchronised dictations.
-        internal static void SendSynchronizedSpeechLiveDictationsToSRQueue(string[] downloadedFiles, string[] deletedFiles, Guid syncId) { throw new NotImplementedException("W16: queue synchronised dictations for recognition"); }
+        /// <summary>Hands the dictations a cloud synchronisation brought or took away to the recognition queue.</summary>
+        internal static void SendSynchronizedSpeechLiveDictationsToSRQueue(string[] downloadedFiles, string[] deletedFiles, Guid syncId)
+        {
+            Trace.LogEnter("FunctionalityHandlers", "SendSynchronizedSpeechLiveDictationsToSRQueue", "{0}", syncId);
+            var validator = new Zentevik.GALNENIA.SpeechExec.Worklist.SR.SRQueueDictationValidator();
+            validator.SendDownloadedDictationsToSRQueue(downloadedFiles, syncId);
+            validator.SendDeletedDictationsToSRQueue(deletedFiles, syncId);
+        }
 
         #endregion
     }

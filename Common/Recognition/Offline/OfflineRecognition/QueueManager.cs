@@ -142,6 +142,14 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition
         /// </summary>
         public void Remove(List<string> dictationPaths, OfflineRecognitionView view, List<DateTime> lastStateChangeDates, bool onlyRemovableStates)
         {
+            // A host that handles removals (with its progress and cloud synchronisation) removes
+            // them itself through this method without the flag.
+            if (onlyRemovableStates && QueueRemoveStart != null)
+            {
+                QueueRemoveStart(dictationPaths, view, lastStateChangeDates);
+                return;
+            }
+            var removedActive = new List<string>();
             lock (_lock)
             {
                 for (int i = 0; i < dictationPaths.Count; i++)
@@ -155,10 +163,20 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition
                     {
                         continue;
                     }
+                    // The host may refuse to remove an active item (its cloud copy could not be synchronised).
+                    if (view == OfflineRecognitionView.Active && QueueSingleActiveItemRemoveStart != null && !QueueSingleActiveItemRemoveStart(row.DictationPath))
+                    {
+                        continue;
+                    }
+                    if (view == OfflineRecognitionView.Active)
+                    {
+                        removedActive.Add(row.DictationPath);
+                    }
                     row.Delete();
                 }
                 Queue.AcceptChanges();
             }
+            removedActive.ForEach(path => QueueSingleActiveItemRemoveFinish?.Invoke(path));
             OnContentChanged(null);
         }
 
@@ -375,7 +393,10 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition
                 {
                     throw new RecognitionEngineException(string.Format(Strings.QUEUE_PROFILE_NOT_FOUND, profile));
                 }
-                text = Engine.Recognize(profile, row.DictationPath, percent =>
+                // The host may split the spoken instructions off; then only the dictation part is recognised.
+                var separation = new SpokenInstructionSeparationEventArgs(row.DictationPath);
+                RequestSpokenInstructionsSeparation?.Invoke(this, separation);
+                text = separation.IsDictationLengthNullAfterSeparation ? string.Empty : Engine.Recognize(profile, separation.TempDictationFilePath ?? row.DictationPath, percent =>
                 {
                     ChangeRecognizedItemProgress(percent);
                     return !_abortCurrent;
@@ -383,6 +404,14 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition
                 if (text != null)
                 {
                     File.WriteAllText(GetRecognizedTextPath(row.DictationPath), text);
+                    // The recognised text becomes the dictation's document, in the state the host chose.
+                    if (DictPropControl != null && GetDictStateAfterRecognition != null)
+                    {
+                        DictController.IDictationProperty dictation = DictPropControl.GetDictationProperty(row.DictationPath);
+                        dictation.State = GetDictStateAfterRecognition();
+                        dictation.MainDocumentFileName = Path.GetFileName(GetRecognizedTextPath(row.DictationPath));
+                        dictation.SaveDictationProperties();
+                    }
                 }
             }
             catch (Exception ex) when (ex is RecognitionEngineException || ex is IOException || ex is UnauthorizedAccessException)
