@@ -124,7 +124,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controls
 
         #region dock layout
 
-        /// <summary>Creates the recognition queue and a dock pane for every side panel.</summary>
+        /// <summary>Creates the recognition queue, initialises the filter panel and makes a dock
+        /// pane for every side panel.</summary>
         internal void InitializeDockLayout()
         {
             Trace.LogEnter("WorklistDockContainer", "InitializeDockLayout");
@@ -133,6 +134,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controls
             m_recognitionQueuePanel.Height = 150;
             Controls.Add(m_recognitionQueuePanel);
             Controls.SetChildIndex(m_recognitionQueuePanel, Controls.GetChildIndex(m_uploadQueuePanel));
+            m_filterPanel.Initialize();
 
             m_dockManager.AddPane(WorklistPanelType.FolderTree.ToString(), "", m_folderTree);
             m_dockManager.AddPane(WorklistPanelType.DevicesTree.ToString(), "", m_devicesTree);

@@ -778,7 +778,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Panels.Filter
                         {
                             if (currentFilter.Guid == item.Name)
                             {
-                                currentFilter.Name = item.Text;
+                                currentFilter.Name = (string)item.Tag;
                                 break;
                             }
                         }
@@ -824,6 +824,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Panels.Filter
                     string itemName = filter.Name.Length <= MaxContextMenuTextLength ? filter.Name : filter.Name.Substring(0, MaxContextMenuTextLength-5) + "...";
                     System.Windows.Forms.ToolStripItem item = ctxMenuFilters.Items.Add(itemName);
                     item.Name = filter.Guid;
+                    item.Tag = filter.Name;
                     item.AutoSize = false;
                 }
                 ctxMenuFilters.Items.Add(new System.Windows.Forms.ToolStripSeparator() { AutoSize = false });
@@ -935,7 +936,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Panels.Filter
                     {
                         if (currentFilter.Guid == item.Name)
                         {
-                            currentFilter.Name = item.Text;
+                            currentFilter.Name = (string)item.Tag;
                             break;
                         }
                     }
