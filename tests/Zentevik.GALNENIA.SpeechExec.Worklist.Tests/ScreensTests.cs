@@ -101,4 +101,18 @@ public class ScreensTests : IDisposable
         }
         Assert.Equal("Mary", UserSettController.I.getStringItem(SettingIDs.User_DisplayedName).Value);
     }
+
+    // W20: the start shows the splash screen, without a border, until it hides it.
+    [Fact]
+    public void SplashScreenShowsUntilTheStartHidesIt()
+    {
+        var main = new Zentevik.GALNENIA.SpeechExec.Worklist.WorklistMainClass();
+        main.GetType().GetMethod("showSplashScreen", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, null);
+        FrmStaticSplashScreen splash = Application.OpenForms.OfType<FrmStaticSplashScreen>().Single();
+        Assert.True(splash.Visible);
+        Assert.Equal(FormBorderStyle.None, splash.FormBorderStyle);
+        main.hideSplashScreen();
+        Assert.True(splash.IsDisposed);
+        Assert.Empty(Application.OpenForms.OfType<FrmStaticSplashScreen>());
+    }
 }

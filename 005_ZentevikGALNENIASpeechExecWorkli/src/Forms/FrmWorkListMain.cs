@@ -1220,7 +1220,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
 
                     if (folderItem != null)
                     {
-                        authorFinishedFolder = folderItem.Path;
+                        authorFinishedFolder = DirectoryHelper.resolvePath(folderItem.Path);
                     }
 
                     // An existing sample in the target counts as already copied. Nothing is

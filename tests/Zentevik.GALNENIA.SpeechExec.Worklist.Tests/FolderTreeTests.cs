@@ -1,0 +1,140 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using SpExec.WebDrive.Client.Folders.Controls.Treenodes;
+using SpExec.WebDrive.Client.Folders.FolderTree;
+using Xunit;
+using Zentevik.GALNENIA.SpeechExec.Common.IDs;
+using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
+using Zentevik.GALNENIA.SpeechExec.DictController;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Controls;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Treenodes;
+using Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement;
+using Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive.FolderTree;
+using Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive.FolderTree.Treenodes;
+
+// W4: the folder tree's nodes and commands (drop of dictations, folder properties, cloud folders).
+public class FolderTreeTests : IDisposable
+{
+    private readonly string _dir = Path.Combine(Path.GetTempPath(), "wltree" + Guid.NewGuid().ToString("N"));
+    private readonly Form _form = new Form { ClientSize = new Size(300, 300) };
+    private readonly DictationFoldersTree _tree = new DictationFoldersTree { Dock = DockStyle.Fill };
+
+    public FolderTreeTests()
+    {
+        Directory.CreateDirectory(_dir);
+        SpeechExecEnvironment.I.ApplicationDirectory = _dir;
+        SpeechExecEnvironment.I.UserDataDirectory = Path.Combine(_dir, "user");
+        new DictationPropertyConfiguration().Save(SpeechExecEnvironment.I.DictationPropertyConfigurationFilePath);
+        DictContWrapper.loadConfiguration();
+        FolderDSManager.initialize();
+        _form.Controls.Add(_tree);
+    }
+
+    public void Dispose()
+    {
+        _form.Dispose();
+        FolderDSManager.deinitialize();
+        Directory.Delete(_dir, true);
+    }
+
+    private PhysFolderNode addFolder(string name, FolderType type)
+    {
+        Directory.CreateDirectory(Path.Combine(_dir, name));
+        var node = new PhysFolderNode(name, Path.Combine(_dir, name), type, null) { BaseText = name };
+        _tree.Nodes.Add(node);
+        return node;
+    }
+
+    private void drop(TreeNode node, string file, DragDropEffects effect)
+    {
+        Point onNode = _tree.PointToScreen(new Point(node.Bounds.Left + 2, node.Bounds.Top + node.Bounds.Height / 2));
+        var data = new DataObject(DataFormats.FileDrop, new[] { file });
+        var args = new DragEventArgs(data, 0, onNode.X, onNode.Y, DragDropEffects.Copy | DragDropEffects.Move, effect);
+        typeof(Control).GetMethod("OnDragDrop", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(_tree, new object[] { args });
+    }
+
+    // Dictation files dropped on a physical folder are copied there (moved with the move
+    // effect); a folder that is no physical folder takes no drop.
+    [Fact]
+    public void DroppedDictationsAreCopiedOrMovedIntoTheFolder()
+    {
+        PhysFolderNode target = addFolder("target", FolderType.AUTH_FINISH_FOLDER);
+        var virtualNode = new VirtualFolderNode("todo") { BaseText = "To do" };
+        _tree.Nodes.Add(virtualNode);
+        _form.Show();
+        CopyPasteController.I.Initialize(new[] { ".dss" });
+        TreeDragDropController.I.attachControl(_tree);
+        string a = Path.Combine(_dir, "a.dss"), b = Path.Combine(_dir, "b.dss");
+        File.WriteAllText(a, "x");
+        File.WriteAllText(b, "y");
+
+        drop(target, a, DragDropEffects.Copy);
+        Assert.True(File.Exists(Path.Combine(_dir, "target", "a.dss")) && File.Exists(a));
+        drop(target, b, DragDropEffects.Move);
+        Assert.True(File.Exists(Path.Combine(_dir, "target", "b.dss")) && !File.Exists(b));
+        Assert.Equal("target (2)", target.Text);
+
+        File.WriteAllText(b, "y");
+        Assert.Null(TreeDragDropController.I.getDropTarget(_tree, _tree.PointToScreen(new Point(virtualNode.Bounds.Left + 2, virtualNode.Bounds.Top + 2)), new DataObject(DataFormats.FileDrop, new[] { b })));
+    }
+
+    // The folder properties of an added subfolder: a new name entered there renames the folder
+    // on disk.
+    [Fact]
+    public void FolderPropertiesRenameTheFolder()
+    {
+        PhysFolderNode parent = addFolder("pending", FolderType.TRAN_PENDING_FOLDER);
+        Directory.CreateDirectory(Path.Combine(_dir, "pending", "old"));
+        var sub = new PurePhysFolderNode("pending|old", Path.Combine(_dir, "pending", "old"), FolderType.TRAN_PENDING_FOLDER, true) { BaseText = "old" };
+        sub.SetFlags(true, false, true);
+        parent.Nodes.Add(sub);
+        _form.Show();
+
+        Timer timer = new Timer { Interval = 50 };
+        timer.Tick += (s, e) =>
+        {
+            Form dlg = Application.OpenForms.OfType<Zentevik.GALNENIA.SpeechExec.UICommon.Forms.FrmPropertyList>().FirstOrDefault();
+            if (dlg == null) return;
+            timer.Stop();
+            DataGridView grid = dlg.Controls.OfType<DataGridView>().Single();
+            grid.Rows[1].Cells[1].Value = "new";
+            dlg.AcceptButton.PerformClick();
+        };
+        timer.Start();
+        FolderTreeController.showActiveFolderNodeProperties(sub);
+
+        Assert.True(Directory.Exists(Path.Combine(_dir, "pending", "new")));
+        Assert.False(Directory.Exists(Path.Combine(_dir, "pending", "old")));
+        Assert.Equal("new (0)", sub.Text);
+    }
+
+    // Cloud folders get their nodes from the folder tree: added folders may be renamed and
+    // removed, the cloud's workflow folders are fixed, the to-do list is virtual; each node is
+    // online or offline and keeps that state when copied.
+    [Fact]
+    public void CloudFoldersGetNodesOfTheirKind()
+    {
+        var performer = new WebDriveFolderTreeNodeOperationPerformer();
+        var key = new SELiveFolderKey(7, Guid.NewGuid());
+        var added = (FolderNodeBase)performer.CreateFolderTreeNode(new SELiveFolderItem(key, FolderType.GENERIC_FOLDER, _dir, "Shared"));
+        var inbox = (FolderNodeBase)performer.CreateFolderTreeNode(new SELiveFolderItem(new SELiveFolderKey(7, Guid.NewGuid()), FolderType.TRAN_PENDING_FOLDER, _dir, "Inbox"));
+        var todo = (FolderNodeBase)performer.CreateFolderTreeNode(new SELiveFolderItem(new SELiveFolderKey(7, Guid.NewGuid()), FolderType.VIRTUAL_FOLDER, "", "To do"));
+
+        Assert.IsType<WebDriveSpecialPhysFolderNode>(added);
+        Assert.Equal(key.FolderKey, added.Key);
+        Assert.True(added.Renamable && added.Removable);
+        Assert.IsType<WebDrivePurePhysFolderNode>(inbox);
+        Assert.False(inbox.Renamable || inbox.Removable || inbox.Deletable);
+        Assert.Equal(_dir, ((PhysFolderNode)inbox).FolderPath);
+        Assert.IsType<WebDriveToDoFolderNode>(todo);
+        Assert.Equal("Shared", added.BaseText);
+
+        ((IOnlineOfflineTreenode)inbox).OnlineOfflineBehavior.IsOnline = true;
+        Assert.True(((IOnlineOfflineTreenode)inbox.cloneNode()).OnlineOfflineBehavior.IsOnline);
+    }
+}
