@@ -124,8 +124,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controls
 
         #region dock layout
 
-        /// <summary>Creates the recognition queue, initialises the filter panel and makes a dock
-        /// pane for every side panel.</summary>
+        /// <summary>Creates the recognition queue, initialises the filter panel (its "filter
+        /// options" entry opens the filter settings) and makes a dock pane for every side panel.</summary>
         internal void InitializeDockLayout()
         {
             Trace.LogEnter("WorklistDockContainer", "InitializeDockLayout");
@@ -135,6 +135,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controls
             Controls.Add(m_recognitionQueuePanel);
             Controls.SetChildIndex(m_recognitionQueuePanel, Controls.GetChildIndex(m_uploadQueuePanel));
             m_filterPanel.Initialize();
+            m_filterPanel.FilterOptionsSelected += (s, e) => FunctionalityController.executeFunctionality(FunctionalityID.MNU_VIEW_EDIT_FILTER);
 
             m_dockManager.AddPane(WorklistPanelType.FolderTree.ToString(), "", m_folderTree);
             m_dockManager.AddPane(WorklistPanelType.DevicesTree.ToString(), "", m_devicesTree);
