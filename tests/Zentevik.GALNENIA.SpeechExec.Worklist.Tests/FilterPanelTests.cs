@@ -143,4 +143,36 @@ public class FilterPanelTests : IDisposable
         Assert.True(find<Control>("panFilterCriteria").Controls.Cast<FilterCriteriaControl>().All(c => c.Locked));
         Assert.Equal(1, applyDisplayedFilter());
     }
+
+    // Criteria entered on the panel are saved as a new filter under the name given; the saved
+    // filters setting then holds it and the menu offers it.
+    [Fact]
+    public void EnteredCriteriaAreSavedAsANamedFilter()
+    {
+        loadSettings(false);
+        ContextMenuStrip menu = find<ContextMenuStrip>("ctxMenuFilters");
+        choose(menu, menu.Items[0].Name); // "New filter"
+        Assert.Null(_panel.SelectedFilter);
+        ((Button)find<Control>("btnAddCriteria")).PerformClick();
+        FilterCriteriaControl added = find<Control>("panFilterCriteria").Controls.Cast<FilterCriteriaControl>().Last();
+        added.FilterItem = new GridFilterItem("Priority", "Priority", FilterOperatorEnum.IsEqualTo, "2");
+
+        Timer timer = new Timer { Interval = 50 };
+        timer.Tick += (s, e) =>
+        {
+            Form dlg = Application.OpenForms.OfType<FrmFilterName>().FirstOrDefault();
+            if (dlg == null) return;
+            timer.Stop();
+            dlg.Controls.OfType<TextBox>().Single().Text = "Low priority";
+            dlg.AcceptButton.PerformClick();
+        };
+        timer.Start();
+        ((Button)find<Control>("btnSaveFilter")).PerformClick();
+
+        GridFilter saved = UserSettController.I.getFilterList().Filters.Single(f => f.Name == "Low priority");
+        Assert.Equal("2", saved.FilterItems.Single().Value);
+        Assert.Equal(3, UserSettController.I.getFilterList().Filters.Length);
+        Assert.Equal(saved.Guid, UserSettController.I.getDefaultFilter().Guid);
+        Assert.NotNull(menu.Items[saved.Guid]);
+    }
 }

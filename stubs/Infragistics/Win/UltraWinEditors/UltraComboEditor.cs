@@ -13,6 +13,9 @@ namespace Infragistics.Win.UltraWinEditors
     {
         private bool _bound;
         private bool _readOnly;
+        // A bound list whose selection was cleared: its currency manager keeps a position, the
+        // editor shows no selection.
+        private bool _cleared, _clearing;
 
         public UltraComboEditor()
         {
@@ -44,6 +47,18 @@ namespace Infragistics.Win.UltraWinEditors
         public event EventHandler SelectionChanged;
         public event EventHandler AfterCloseUp;
         public event CancelEventHandler BeforeDropDown;
+
+        public override int SelectedIndex
+        {
+            get => _cleared ? -1 : base.SelectedIndex;
+            set
+            {
+                if (_clearing) return; // the currency manager going back to its position
+                _cleared = _clearing = value < 0 && DataSource != null;
+                try { base.SelectedIndex = value; }
+                finally { _clearing = false; }
+            }
+        }
 
         /// <summary>The selected item's value (the bound ValueMember, or the item's data value).</summary>
         public object Value
@@ -77,7 +92,7 @@ namespace Infragistics.Win.UltraWinEditors
             get
             {
                 object item = base.SelectedItem;
-                if (item == null) return null;
+                if (item == null || _cleared) return null;
                 return item as ValueListItem ?? new ValueListItem(Value, GetItemText(item), item);
             }
             set
