@@ -9,6 +9,7 @@ using SpExec.WebDrive.Client.Folders.FolderTree;
 using Xunit;
 using Zentevik.GALNENIA.SpeechExec.Common.IDs;
 using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
+using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings.SettingItems;
 using Zentevik.GALNENIA.SpeechExec.DictController;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controls;
@@ -29,6 +30,7 @@ public class FolderTreeTests : IDisposable
         Directory.CreateDirectory(_dir);
         SpeechExecEnvironment.I.ApplicationDirectory = _dir;
         SpeechExecEnvironment.I.UserDataDirectory = Path.Combine(_dir, "user");
+        SpExec.Common.Environment.ApplicationInfo.I.Role = SpExec.Common.Environment.Role.Author;
         new DictationPropertyConfiguration().Save(SpeechExecEnvironment.I.DictationPropertyConfigurationFilePath);
         DictContWrapper.loadConfiguration();
         FolderDSManager.initialize();
@@ -136,5 +138,52 @@ public class FolderTreeTests : IDisposable
 
         ((IOnlineOfflineTreenode)inbox).OnlineOfflineBehavior.IsOnline = true;
         Assert.True(((IOnlineOfflineTreenode)inbox.cloneNode()).OnlineOfflineBehavior.IsOnline);
+    }
+
+    // The user's folders fill the trees (added folders with their subfolders, the portable
+    // recorder in the devices tree, hidden and temporary folders left out); a subfolder created
+    // under an added folder is named by the label edit and renamed on disk; an added folder
+    // removed from the tree leaves the user's folders but stays on disk.
+    [Fact]
+    public void UserFoldersFillTheTreesAndFolderCommandsWork()
+    {
+        Directory.CreateDirectory(Path.Combine(_dir, "letters", "2026"));
+        var defaults = new SettingsBase();
+        defaults.getFolders(0).AddRange(new[]
+        {
+            new FolderItem("fin", FolderType.AUTH_FINISH_FOLDER, _dir, "Finished"),
+            new FolderItem("add", FolderType.GENERIC_FOLDER, Path.Combine(_dir, "letters"), "Letters", true, false, true),
+            new FolderItem("hid", FolderType.AUTH_ARCHIVE_FOLDER, _dir, "Archive", false, false, false),
+            new FolderItem("tmp", FolderType.TEMP_FOLDER, _dir, "Temp"),
+            new FolderItem("dpm", FolderType.DPM_FOLDER, _dir, "Recorder"),
+        });
+        defaults.save(SpeechExecEnvironment.I.SystemDefaultSettingsFilePath);
+        UserSettController.initialize();
+        var devices = new DictationFoldersTree();
+        _form.Controls.Add(devices);
+        _form.Show();
+
+        FolderTreeController.initialize(_tree, devices);
+        TreeNode top = _tree.Nodes.Cast<TreeNode>().Single();
+        Assert.Equal(new[] { "fin", "add" }, top.Nodes.Cast<FolderNodeBase>().Select(n => n.Key));
+        FolderNodeBase letters = FolderTreeController.getNode("add");
+        Assert.Equal("add|2026", letters.Nodes.Cast<FolderNodeBase>().Single().Key);
+        Assert.Same(DPMNode.I, devices.Nodes.Cast<TreeNode>().Single());
+        Assert.False(FolderTreeController.getNode("fin").Renamable);
+
+        letters.Selected = true;
+        FolderTreeController.createSubFolderUnderActiveFolderNode();
+        FolderNodeBase created = FolderTreeController.SelectedFolderNode;
+        Assert.True(Directory.Exists(Path.Combine(_dir, "letters", created.BaseText)));
+        typeof(TreeView).GetMethod("OnAfterLabelEdit", BindingFlags.Instance | BindingFlags.NonPublic)
+            .Invoke(_tree, new object[] { new NodeLabelEditEventArgs(created, " Invoices ") });
+        Assert.True(Directory.Exists(Path.Combine(_dir, "letters", "Invoices")));
+        Assert.Equal("Invoices (0)", created.Text);
+
+        letters.Selected = true;
+        FolderTreeController.removeActiveFolderNodeFromTree();
+        Assert.Null(FolderTreeController.getNode("add"));
+        Assert.DoesNotContain(UserSettController.I.getFolderItems(), f => f.ID == "add");
+        Assert.True(Directory.Exists(Path.Combine(_dir, "letters", "Invoices")));
     }
 }
