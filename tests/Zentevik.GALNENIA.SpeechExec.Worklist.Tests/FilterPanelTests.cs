@@ -175,4 +175,28 @@ public class FilterPanelTests : IDisposable
         Assert.Equal(saved.Guid, UserSettController.I.getDefaultFilter().Guid);
         Assert.NotNull(menu.Items[saved.Guid]);
     }
+
+    // The filter string: each criterion on an offered column, typed by that column, joined by
+    // the filter's operator; a criterion on a column not offered is left out and reported.
+    [Fact]
+    public void FilterStringIsBuiltFromTheOfferedColumnsCriteria()
+    {
+        var columns = new GridColumnCollection
+        {
+            new GridColumn("Author", "Author") { Datatype = enGridColumnDataTypes.String },
+            new GridColumn("Priority", "Priority") { Datatype = enGridColumnDataTypes.Int },
+        };
+        GridFilter filter = GridFilterManager.createGridFilter(FilterLogicalOperatorEnum.OR, new[]
+        {
+            new GridFilterItem("Author", "Author", FilterOperatorEnum.IsEqualTo, "O'Neil"),
+            new GridFilterItem("Priority", "Priority", FilterOperatorEnum.GreateOrEqualThan, "7"),
+            new GridFilterItem("Gone", "Gone", FilterOperatorEnum.IsNull, ""),
+        }, "f", "g");
+        StringCollection unmatched = null;
+        string rowFilter = GridFilterStringFactory.createGridFilterString(filter, columns, ref unmatched);
+        Assert.Equal("([Author] = 'O''Neil') OR ([Priority] >= 7)", rowFilter);
+        Assert.Equal(new[] { "Gone" }, unmatched.Cast<string>());
+        FolderDSManager.I.setFileListFilter(filter, rowFilter);
+        Assert.Equal(1, _list.DICTATION.DefaultView.Count);
+    }
 }
