@@ -1153,7 +1153,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
                         }
                         else if (gridColumn.UniqueID == "WL_RESTRICTION")
                         {
-                            gridColumn.Datatype = enGridColumnDataTypes.DateTime;
+                            gridColumn.Datatype = enGridColumnDataTypes.Int;
                             EnumValueCollection values = new EnumValueCollection();
                             values.Add(new EnumValue(1,
                                                          WLStrings.TOOLTIP_RESTRICTION_NONE));

@@ -672,7 +672,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
                     return;
                 }
             }
-            DisplayFinishConfirmationDialog(e, true, true, true);
+            if (DisplayFinishConfirmationDialog(e, true, true, true))
+                return;
             if (!e.Cancel)
             {
                 try
@@ -685,8 +686,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
                 {
                 }
             }
-            // The flags and the audio-related properties are written even when the finish dialog
-            // cancelled the finish.
+            // The flags and the audio-related properties are written once the finish is confirmed.
             m_bProcExistingCanceled = false;
             m_bProcExistingSuspended = false;
 

@@ -205,14 +205,15 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
                 {
                     return m_OrigDictFileSpec;
                 }
-                // Setting this property does not recompute the derived name, path or companion
-                // specs. Those keep their values from construction.
+                // Setting this property recomputes the XML companion spec; the derived name and
+                // path keep their values from construction.
                 set
                 {
                     //make file name and path lower-case since the WebDrive function requires it this way
                     m_OrigDictFileSpec = value.Trim().ToLower();
                     // A null value throws here, because Trim is called on it.
                     m_OrigDictFileSpecCaseSensitive = value.Trim();
+                    m_OrigXmlFileSpec = m_OrigDictFileSpec + ".xml";
                 }
             }
 

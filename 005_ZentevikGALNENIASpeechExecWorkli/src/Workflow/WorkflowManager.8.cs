@@ -347,11 +347,11 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
             bool startedFromWaitingList, bool synchronizeFromSpeechDrive)
         {
             Trace.LogEnter("WorkflowManager", "processExistingDictation", "{0}, {1}, {2}", sDictFileSpec, bDictating, startedFromWaitingList);
+            if (IsDictationRunning)
+                return;
+
             try
             {
-                if (IsDictationRunning)
-                    return;
-
                 IsDictationRunning = true;
                 processExistingDictationInner(sDictFileSpec, bDictating, startingDictPropObj, startedFromWaitingList, synchronizeFromSpeechDrive);
             }
