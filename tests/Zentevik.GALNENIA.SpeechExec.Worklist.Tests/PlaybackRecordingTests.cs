@@ -1,12 +1,15 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using Xunit;
 using Zentevik.GALNENIA.SpeechExec.Common.Audio.SupportedFormats;
+using Zentevik.GALNENIA.SpeechExec.Common.Constants;
 using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
 using Zentevik.GALNENIA.SpeechExec.Core;
 using Zentevik.GALNENIA.SpeechExec.DictController;
+using Zentevik.GALNENIA.SpeechExec.UICommon.UserSettings;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Helpers;
 
@@ -31,6 +34,18 @@ public class PlaybackRecordingTests : IDisposable
     }
 
     private static int audioLength(string file) => DictContWrapper.getDictationAudioInfoObject(file).Length;
+
+    // A dictation recorded for the test (the recorder's own path, as W7 checks it).
+    private string recorded(string name, int milliseconds)
+    {
+        string file = Path.Combine(_dir, name);
+        Player.createNewDictationFile(file, SupportedAudioFormats.PCM16Bit16kHzMono.WaveFormatEx, "");
+        Player.openFile(file, null, null, true);
+        Player.prRecStopDictToggle();
+        Thread.Sleep(milliseconds);
+        Player.prSuspend();
+        return file;
+    }
 
     private static void waitFor(Func<bool> condition)
     {
@@ -76,12 +91,7 @@ public class PlaybackRecordingTests : IDisposable
     [Fact]
     public void QuickPlayRunsToTheEndAndCloses()
     {
-        string file = Path.Combine(_dir, "play.wav");
-        Player.createNewDictationFile(file, SupportedAudioFormats.PCM16Bit16kHzMono.WaveFormatEx, "");
-        Player.openFile(file, null, null, true);
-        Player.prRecStopDictToggle();
-        Thread.Sleep(500);
-        Player.prSuspend();
+        string file = recorded("play.wav", 500);
         int length = audioLength(file);
 
         PlayStopToggleHelper.playSelectedDictation(file, false);
@@ -91,5 +101,144 @@ public class PlaybackRecordingTests : IDisposable
         Assert.InRange(Player.Position, 100, length - 1);
         waitFor(() => !Player.IsFileOpen);
         Assert.Equal(AudioControls.enAudioState.Stop, Player.Dictation.State);
+    }
+
+    // W8: an existing dictation opens in the recorder to dictate on (appended at its end,
+    // overwritten at its start); a refused suspend keeps it open; closing without finishing
+    // leaves the file as it was; the transcription player cannot record.
+    [Fact]
+    public void ExistingDictationIsDictatedOnOrLeftAsItWas()
+    {
+        string file = recorded("exist.wav", 600);
+        int length = audioLength(file);
+        bool refuse = true;
+        PlayRecCancelEventHandler onSuspend = e => e.Cancel = refuse;
+        Player.SuspendClicked += onSuspend;
+        try
+        {
+            Player.openFile(file, null, DictContWrapper.getDictationPropertyObject(file), true);
+            Player.prGoToEndOfDict();
+            Player.prRecStopDictToggle();
+            Thread.Sleep(300);
+            Player.prStop();
+            Player.prGoToBeginningOfDict();
+            Player.prInsOverwriteToggle();
+            Player.prRecStopDictToggle();
+            Thread.Sleep(200);
+            Player.prRecStopDictToggle();
+            Player.prSuspend();
+            Assert.True(Player.IsFileOpen);
+            refuse = false;
+            Player.prSuspend();
+        }
+        finally
+        {
+            Player.SuspendClicked -= onSuspend;
+        }
+        int dictated = audioLength(file);
+        Assert.InRange(dictated, length + 300, length + 700);
+
+        Player.openFile(file, null, null, true);
+        Player.prRecStopDictToggle();
+        Thread.Sleep(200);
+        Player.prCancel();
+        Assert.Equal(dictated, audioLength(file));
+
+        Player.openFile(file, null, null, false);
+        Player.prRecStopDictToggle();
+        Assert.Equal(AudioControls.enAudioState.Stop, Player.Dictation.State);
+        Player.close();
+
+        // After an audio extract the workflow points the dictation at another file: its
+        // properties file follows.
+        var files = new Zentevik.GALNENIA.SpeechExec.Worklist.Workflow.WorkflowManager.DictFiles(file);
+        files.OrigDictFileSpec = Path.Combine(_dir, "extract.wav");
+        Assert.Equal(Path.Combine(_dir, "extract.wav") + ".xml", files.OrigXmlFileSpec);
+    }
+
+    // W9 recorder commands: a marked passage is deleted and the deletion undone; spoken
+    // instructions are found again; speed stays within its range.
+    [Fact]
+    public void RecorderCommandsEditAndFindPassages()
+    {
+        string file = recorded("edit.wav", 1000);
+        int length = audioLength(file);
+        var states = new System.Collections.Generic.List<AudioControls.enAudioState>();
+        AudioControls.AudioStateEventHandler onState = states.Add;
+        Player.StateEvent += onState;
+        try
+        {
+            Player.openFile(file, null, null, true);
+            Player.prMarkBeginningOfSelection();
+            Player.prPlay();
+            Thread.Sleep(400);
+            Player.prStop();
+            Player.prMarkEndOfSelection();
+            int marked = Player.Position;
+            Player.prDeleteMarkedSelection();
+            Assert.InRange(Player.Length, length - marked - 5, length - marked + 5);
+            Assert.Contains(AudioControls.enAudioState.StopAfterDelete, states);
+            Player.prUndoDeleteSelection();
+            Assert.Equal(length, Player.Length);
+
+            Player.prGoToEndOfDict();
+            Player.prRecStopSpokenInstrToggle();
+            Thread.Sleep(100);
+            Player.prRecStopSpokenInstrToggle();
+            Player.prGoToBeginningOfDict();
+            Player.prGoToNextSpokenInstr();
+            Assert.Equal(length, Player.Position);
+
+            Player.adjustSpeed(1000);
+            Player.prGoToBeginningOfDict();
+            Player.prPlay();
+            Thread.Sleep(300);
+            Assert.InRange(Player.Position, 500, 800);
+            Player.prFinish();
+        }
+        finally
+        {
+            Player.StateEvent -= onState;
+        }
+        Assert.InRange(audioLength(file), length + 100, length + 400);
+    }
+
+    // Finish destinations: plain finish and what is available, the transcription services for
+    // authors only; no dialog when there is nothing to choose or a choice is remembered.
+    [Fact]
+    public void FinishOptionsOfferWhatIsAvailable()
+    {
+        int sendLater = (int)DictFinishOption.SendLater, offline = (int)DictFinishOption.SendToOfflineVoiceRecognition;
+        Assert.Equal(new[] { sendLater, offline, (int)DictFinishOption.SendForTranscriptionAndOfflineVoiceRecognition, (int)DictFinishOption.SendForTranscriptionAndVoiceRecognition },
+            DictationFinishHelper.GetAvailableFinishOptions(true, true, true, true, -1).Select(o => o.OptionId));
+        Assert.Equal(new[] { sendLater, offline }, DictationFinishHelper.GetAvailableFinishOptions(false, true, true, true, -1).Select(o => o.OptionId));
+        Assert.Empty(DictationFinishHelper.GetAvailableFinishOptions(false, false, true, true, -1));
+        Assert.Empty(DictationFinishHelper.GetAvailableFinishOptions(true, true, false, false, offline));
+    }
+
+    // Renaming by properties: the configured values joined by the separator, a taken name
+    // numbered, all files of the dictation moved; nothing when the rule is off.
+    [Fact]
+    public void FinishedDictationIsRenamedByItsProperties()
+    {
+        new SettingsBase().save(SpeechExecEnvironment.I.SystemDefaultSettingsFilePath);
+        UserSettController.initialize();
+        string first = recorded("d1.wav", 50), second = recorded("d2.wav", 50);
+        foreach (string file in new[] { first, second })
+        {
+            IDictationProperty dict = DictContWrapper.getDictationPropertyObject(file);
+            dict.Author = "Smith";
+            dict.SetCustomProperty("Ref", "A/7");
+            dict.SaveDictationProperties();
+        }
+        Assert.False(RenameByDictPropsHelper.I.renameByDictProps(first).OperationHappened);
+
+        UserSettController.I.setBoolItemValue(SettingIDs.Dict_RenameNewDictFilenameUsingDictProps, true);
+        UserSettController.I.setStringItemValue(SettingIDs.Dict_RenameNewDictFilenameDictPropIDs, "Author,Missing,Ref");
+        UserSettController.I.setStringItemValue(SettingIDs.Dict_RenameNewDictFilenameSeparator, "-");
+        FileOperationResult result = RenameByDictPropsHelper.I.renameByDictProps(first);
+        Assert.Equal(Path.Combine(_dir, "Smith-A7.wav"), result.DestinationFileInfo.FullName);
+        Assert.True(File.Exists(Path.Combine(_dir, "Smith-A7.wav.xml")) && !File.Exists(first));
+        Assert.Equal(Path.Combine(_dir, "Smith-A7_1.wav"), RenameByDictPropsHelper.I.renameByDictProps(second).DestinationFileInfo.FullName);
     }
 }
