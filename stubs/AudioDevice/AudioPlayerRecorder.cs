@@ -27,6 +27,7 @@ namespace AudioDevice
         private Timer m_timer;
         private DateTime m_started;
         private int m_startPosition;
+        private int m_speed = 100;
 
         public event Action<DeviceState> StateChanged;
 
@@ -42,7 +43,25 @@ namespace AudioDevice
         public bool Modified { get; private set; }
 
         /// <summary>Playback speed in percent of normal (100).</summary>
-        public int Speed { get; set; } = 100;
+        public int Speed
+        {
+            get { return m_speed; }
+            set
+            {
+                lock (m_lock)
+                {
+                    if (State == DeviceState.Play)
+                    {
+                        // The position reached so far stays; the new speed counts from now.
+                        m_startPosition = Position;
+                        m_started = DateTime.UtcNow;
+                        m_speed = value;
+                        scheduleEnd();
+                    }
+                    m_speed = value;
+                }
+            }
+        }
         public int Volume { get; set; } = 50;
         public int Tone { get; set; } = 50;
         public int RecordingVolume { get; set; } = 50;
@@ -147,10 +166,14 @@ namespace AudioDevice
             {
                 lock (m_lock)
                 {
-                    DeviceState state = State;
-                    if (state != DeviceState.Stop) { Stop(); }
+                    if (State == DeviceState.Record) { Stop(); }
                     m_startPosition = Math.Max(0, Math.Min(value, toMs(m_data.Count)));
-                    if (state == DeviceState.Play) { Play(); }
+                    if (State == DeviceState.Play)
+                    {
+                        // Playing goes on from the new position.
+                        m_started = DateTime.UtcNow;
+                        scheduleEnd();
+                    }
                 }
             }
         }
@@ -163,10 +186,17 @@ namespace AudioDevice
                 Stop();
                 if (m_startPosition >= toMs(m_data.Count)) { m_startPosition = 0; }
                 start(DeviceState.Play);
-                int rest = (toMs(m_data.Count) - m_startPosition) * 100 / Math.Max(1, Speed);
-                m_timer = new Timer(o => { if (State == DeviceState.Play && Position >= toMs(m_data.Count)) { Stop(); } }, null, rest, 20);
+                scheduleEnd();
             }
             StateChanged?.Invoke(DeviceState.Play);
+        }
+
+        /// <summary>Playing stops by itself at the end of the data.</summary>
+        private void scheduleEnd()
+        {
+            m_timer?.Dispose();
+            int rest = (toMs(m_data.Count) - m_startPosition) * 100 / Math.Max(1, Speed);
+            m_timer = new Timer(o => { if (State == DeviceState.Play && Position >= toMs(m_data.Count)) { Stop(); } }, null, rest, 20);
         }
 
         public void Record()

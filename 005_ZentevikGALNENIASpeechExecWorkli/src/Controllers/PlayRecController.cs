@@ -235,6 +235,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             m_device.Open(dictFileSpec);
             m_dictProp = dictProp;
             m_bRecorder = recording;
+            m_result = null;
             if (string.IsNullOrEmpty(specInstrFileSpec))
             {
                 DictContWrapper.DictFileMan.GetSpecialInstructionFileName(ref specInstrFileSpec, dictFileSpec);
@@ -401,12 +402,12 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             m_form?.updateDisplay();
         }
 
-        /// <summary>Adaptive playback: speed changed and playback stepped back by as many seconds, to hear the passage again.</summary>
+        /// <summary>Adaptive playback: steps back by the given seconds and plays on, to hear the passage again.</summary>
         internal void doAdaptivePB(int changeBy)
         {
             Trace.LogEnter("PlayRecController", "doAdaptivePB", "{0}", changeBy);
-            adjustSpeed(changeBy);
-            m_device.Position = m_device.Position - Math.Abs(changeBy) * 1000;
+            ActiveDevice.Position = ActiveDevice.Position - changeBy * 1000;
+            ActiveDevice.Play();
         }
 
         /// <summary>The audio device of the player/recorder: the stand-in has one, the default (0).</summary>
