@@ -12,6 +12,7 @@ using Zentevik.GALNENIA.SpeechExec.DictController;
 using Zentevik.GALNENIA.SpeechExec.UICommon.UserSettings;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Helpers;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Workflow;
 
 public class PlaybackRecordingTests : IDisposable
 {
@@ -101,6 +102,38 @@ public class PlaybackRecordingTests : IDisposable
         Assert.InRange(Player.Position, 100, length - 1);
         waitFor(() => !Player.IsFileOpen);
         Assert.Equal(AudioControls.enAudioState.Stop, Player.Dictation.State);
+    }
+
+    // W7 sequenced: each new sequence saves the part recorded and goes on in the next part; the
+    // parts become dictations of their own and are joined into the full dictation.
+    [Fact]
+    public void SequencedRecordingMakesPartsAndTheirJoin()
+    {
+        string first = Path.Combine(_dir, "AB0001_part001.dss");
+        DictContWrapper.DictFileMan.CreateXMLFile(first + ".xml");
+        Player.createNewDictationFile(first, SupportedAudioFormats.STANDARDPLAY.WaveFormatEx, "");
+        Player.Dictation.SequencedRecording = true;
+        Player.openFile(first, null, null, true);
+        Player.prRecStopDictToggle();
+        Thread.Sleep(200);
+        Player.prStartNewSequence();
+        Thread.Sleep(300);
+        Player.prFinish();
+        var parts = new System.Collections.Generic.List<string> { first };
+        parts.AddRange(Player.SequenceFileSpecs);
+        Player.SequenceFileSpecs.Clear();
+        Player.Dictation.SequencedRecording = false;
+        Assert.Equal(new[] { first, Path.Combine(_dir, "AB0001_part002.dss") }, parts);
+
+        SequencedRecordingManager.I.CreateFullDictationFromParts = true;
+        SequencedRecordingManager.I.finishParts(first + ".xml", parts, enDictationState.stateTranscribed, new PlayRecResult());
+        SequencedRecordingManager.I.CreateFullDictationFromParts = false;
+        int part1 = audioLength(first), part2 = audioLength(parts[1]);
+        Assert.InRange(part1, 200, 500);
+        Assert.InRange(part2, 300, 600);
+        string full = Path.Combine(_dir, "AB0001.dss");
+        Assert.InRange(audioLength(full), part1 + part2 - 1, part1 + part2 + 1);
+        Assert.Equal(enDictationState.stateTranscribed, DictContWrapper.getDictationPropertyObject(full).State);
     }
 
     // W8: an existing dictation opens in the recorder to dictate on (appended at its end,

@@ -90,7 +90,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         private FrmPlayerRecorder m_form;
         private PlayRecResult m_result;
         private bool m_bRecorder;
-        private object m_hotkeyItems;
         private SynchronizationContext m_syncContext;
         private IDictationProperty m_dictProp;
         private readonly List<int> m_indexMarks = new List<int>();
@@ -156,8 +155,11 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         internal void UpdateHotkeys(object hotkeyItems)
         {
             Trace.LogEnter("PlayRecController", "UpdateHotkeys");
-            m_hotkeyItems = hotkeyItems;
+            HotkeyItems = hotkeyItems;
         }
+
+        /// <summary>The user's hotkeys the player/recorder answers to (none while unregistered).</summary>
+        internal object HotkeyItems { get; private set; }
 
         /// <summary>
         /// The dictation licence: one taken from a smart key must still be held; a refused one
@@ -196,7 +198,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             result.WLWindowVisibleBeforeRecStart = startingInfo.WLWindowVisibleBeforeRecStart;
             result.DSSPassword = startingInfo.DSSPassword;
             Dictation.IsDSSEncrypted = !string.IsNullOrEmpty(startingInfo.DSSPassword);
-            Dictation.SequencedRecording = startingInfo.SequencedRecorderControl != null || startingInfo.CreateSequencesAutomatically;
+            Dictation.SequencedRecording |= startingInfo.SequencedRecorderControl != null || startingInfo.CreateSequencesAutomatically;
             openFile(startingInfo.DictationFileSpec, startingInfo.SpecialInstructionFileSpec, startingInfo.DictationProperty, recording);
             m_result = result;
             if (startingInfo.UseStartingFilePosition)
@@ -216,10 +218,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             if (startingInfo.BarcodeScanArgs != null)
             {
                 BarcodeScanned?.Invoke(startingInfo.BarcodeScanArgs);
-            }
-            if (startingInfo.NewDictationRecordingState == enNewDictRecordingState.RECORD_PAUSE)
-            {
-                setStatusLabel(enNewDictRecordingState.RECORD_PAUSE.ToString());
             }
             showWindow();
             return result;

@@ -80,16 +80,25 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
                 PlayRecController.I.SequenceFileSpecs.Clear();
             }
 
-            enDictationState state = suspended ? enDictationState.stateSuspended : enDictationState.stateTranscribed;
+            finishParts(firstXml, parts, suspended ? enDictationState.stateSuspended : enDictationState.stateTranscribed, result);
+        }
+
+        /// <summary>
+        /// Each part becomes a dictation with the first part's properties, its own length and the
+        /// state; joined into the full dictation as well when chosen.
+        /// </summary>
+        internal void finishParts(string propertiesFileSpec, List<string> parts, enDictationState state, PlayRecResult result)
+        {
+            Trace.LogEnter("SequencedRecordingManager", "finishParts", "{0}, {1}", parts.Count, state);
             foreach (string part in parts)
             {
-                finishPart(firstXml, part, state, result);
+                finishPart(propertiesFileSpec, part, state, result);
             }
             if (CreateFullDictationFromParts && parts.Count > 1)
             {
-                string full = getSequenceFileSpec(firstPart, -1);
+                string full = getSequenceFileSpec(parts[0], -1);
                 AudioPlayerRecorder.Join(full, parts.ToArray());
-                finishPart(firstXml, full, state, result);
+                finishPart(propertiesFileSpec, full, state, result);
             }
         }
 
