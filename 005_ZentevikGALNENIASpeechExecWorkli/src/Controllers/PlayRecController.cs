@@ -193,6 +193,11 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
 
         private PlayRecResult openVisible(PlayRecStartingInfo startingInfo, bool recording)
         {
+            // A simple player still open gives way (keeping the mode asked for now).
+            bool simplePlayer = Dictation.SimplePlayer, sequencedRecording = Dictation.SequencedRecording;
+            close();
+            Dictation.SimplePlayer = simplePlayer;
+            Dictation.SequencedRecording = sequencedRecording;
             PlayRecResult result = new PlayRecResult();
             result.Recording = recording;
             result.WLWindowVisibleBeforeRecStart = startingInfo.WLWindowVisibleBeforeRecStart;
@@ -244,29 +249,49 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             IsFileOpen = true;
         }
 
+        /// <summary>
+        /// The recorder and the workflow's player are modal: they return when the user ends them.
+        /// The simple player only listens and stays open beside the worklist.
+        /// </summary>
         private void showWindow()
         {
-            m_form = new FrmPlayerRecorder(this, m_bRecorder);
-            m_form.Text = System.IO.Path.GetFileName(m_device.FileName);
-            m_form.setCompact(UIMode == enUIMode.COMPACT_MODE);
+            FrmPlayerRecorder form = new FrmPlayerRecorder(this, m_bRecorder && !Dictation.SimplePlayer);
+            form.Text = System.IO.Path.GetFileName(m_device.FileName);
+            form.setCompact(UIMode == enUIMode.COMPACT_MODE);
+            form.FormClosed += (s, e) => onWindowClosed(form);
+            m_form = form;
             IsPlayerVisible = true;
+            if (Dictation.SimplePlayer)
+            {
+                form.Show();
+                return;
+            }
             try
             {
-                m_form.ShowDialog();
+                form.ShowDialog();
             }
             finally
             {
-                m_form.Dispose();
-                m_form = null;
-                IsPlayerVisible = false;
-                if (IsFileOpen)
-                {
-                    // Closed without finish, suspend or cancel (e.g. the program ends): nothing is saved.
-                    closeDevices();
-                }
-                Dictation.SimplePlayer = false;
-                Dictation.SequencedRecording = false;
+                form.Dispose();
+                onWindowClosed(form);
             }
+        }
+
+        private void onWindowClosed(FrmPlayerRecorder form)
+        {
+            if (m_form != form)
+            {
+                return;
+            }
+            m_form = null;
+            IsPlayerVisible = false;
+            if (IsFileOpen)
+            {
+                // Closed without finish, suspend or cancel (e.g. the program ends): nothing is saved.
+                closeDevices();
+            }
+            Dictation.SimplePlayer = false;
+            Dictation.SequencedRecording = false;
         }
 
         /// <summary>Quick play of a dictation or special instruction without the player window.</summary>
