@@ -88,7 +88,8 @@ public class PlaybackRecordingTests : IDisposable
         Assert.InRange(audioLength(Path.Combine(_dir, "newi.dss")), 200, 800);
     }
 
-    // W9: quick play runs over the dictation's real length, then stops and closes by itself.
+    // W9: quick play runs over the dictation's real length, then stops and closes by itself; the
+    // quick play of the special instruction plays its file, and stops when asked.
     [Fact]
     public void QuickPlayRunsToTheEndAndCloses()
     {
@@ -102,6 +103,15 @@ public class PlaybackRecordingTests : IDisposable
         Assert.InRange(Player.Position, 100, length - 1);
         waitFor(() => !Player.IsFileOpen);
         Assert.Equal(AudioControls.enAudioState.Stop, Player.Dictation.State);
+
+        // The special instruction plays from its own file; without one nothing plays.
+        PlayStopToggleHelper.playSelectedDictation(file, true);
+        Assert.False(Player.IsFileOpen);
+        File.Copy(file, Path.Combine(_dir, "playi.wav"));
+        PlayStopToggleHelper.playSelectedDictation(file, true);
+        Assert.Equal(AudioControls.enAudioState.Play, Player.Dictation.State);
+        PlayStopToggleHelper.stop();
+        waitFor(() => !Player.IsFileOpen);
     }
 
     // W7 sequenced: each new sequence saves the part recorded and goes on in the next part; the

@@ -33,6 +33,10 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
             {
                 addButton("(o)", m_controller.prRecStopDictToggle);
                 addButton("(i)", m_controller.prRecStopSpecInstrToggle);
+                if (m_controller.Dictation.SequencedRecording)
+                {
+                    addButton("+", m_controller.prStartNewSequence);
+                }
             }
             addButton(">>", m_controller.prFFWD);
             addButton(">|", m_controller.prGoToEndOfDict);
