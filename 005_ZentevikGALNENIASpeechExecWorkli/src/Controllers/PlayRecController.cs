@@ -131,6 +131,12 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             get { return m_device.InsertMode; }
         }
 
+        /// <summary>Speed (percent), volume and tone as the player shows them.</summary>
+        internal string AudioSettingsText
+        {
+            get { return string.Format("{0}% / {1} / {2}", m_device.Speed, m_device.Volume, m_device.Tone); }
+        }
+
         internal void registerEventHandlers()
         {
             Trace.LogEnter("PlayRecController", "registerEventHandlers");

@@ -77,8 +77,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
             {
                 return;
             }
-            m_lblPosition.Text = string.Format("{0:mm\\:ss} / {1:mm\\:ss}   {2}   {3}", TimeSpan.FromMilliseconds(m_controller.Position), TimeSpan.FromMilliseconds(m_controller.Length),
-                m_controller.Dictation.State, m_controller.InsertMode ? WLStrings.PLAYER_LABEL_INSERT : WLStrings.PLAYER_LABEL_OVERWRITE);
+            m_lblPosition.Text = string.Format("{0:mm\\:ss} / {1:mm\\:ss}   {2}   {3}   {4}", TimeSpan.FromMilliseconds(m_controller.Position), TimeSpan.FromMilliseconds(m_controller.Length),
+                m_controller.Dictation.State, m_controller.InsertMode ? WLStrings.PLAYER_LABEL_INSERT : WLStrings.PLAYER_LABEL_OVERWRITE, m_controller.AudioSettingsText);
             m_lblStatus.Text = m_controller.StatusText;
         }
 
