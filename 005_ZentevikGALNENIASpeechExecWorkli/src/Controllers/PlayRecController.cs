@@ -90,7 +90,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         private FrmPlayerRecorder m_form;
         private PlayRecResult m_result;
         private bool m_bRecorder;
-        private object m_hotkeyItems;
         private SynchronizationContext m_syncContext;
         private IDictationProperty m_dictProp;
         private readonly List<int> m_indexMarks = new List<int>();
@@ -132,6 +131,12 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             get { return m_device.InsertMode; }
         }
 
+        /// <summary>Speed (percent), volume and tone as the player shows them.</summary>
+        internal string AudioSettingsText
+        {
+            get { return string.Format("{0}% / {1} / {2}", m_device.Speed, m_device.Volume, m_device.Tone); }
+        }
+
         internal void registerEventHandlers()
         {
             Trace.LogEnter("PlayRecController", "registerEventHandlers");
@@ -156,8 +161,11 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         internal void UpdateHotkeys(object hotkeyItems)
         {
             Trace.LogEnter("PlayRecController", "UpdateHotkeys");
-            m_hotkeyItems = hotkeyItems;
+            HotkeyItems = hotkeyItems;
         }
+
+        /// <summary>The user's hotkeys the player/recorder answers to (none while unregistered).</summary>
+        internal object HotkeyItems { get; private set; }
 
         /// <summary>
         /// The dictation licence: one taken from a smart key must still be held; a refused one
@@ -191,12 +199,17 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
 
         private PlayRecResult openVisible(PlayRecStartingInfo startingInfo, bool recording)
         {
+            // A simple player still open gives way (keeping the mode asked for now).
+            bool simplePlayer = Dictation.SimplePlayer, sequencedRecording = Dictation.SequencedRecording;
+            close();
+            Dictation.SimplePlayer = simplePlayer;
+            Dictation.SequencedRecording = sequencedRecording;
             PlayRecResult result = new PlayRecResult();
             result.Recording = recording;
             result.WLWindowVisibleBeforeRecStart = startingInfo.WLWindowVisibleBeforeRecStart;
             result.DSSPassword = startingInfo.DSSPassword;
             Dictation.IsDSSEncrypted = !string.IsNullOrEmpty(startingInfo.DSSPassword);
-            Dictation.SequencedRecording = startingInfo.SequencedRecorderControl != null || startingInfo.CreateSequencesAutomatically;
+            Dictation.SequencedRecording |= startingInfo.SequencedRecorderControl != null || startingInfo.CreateSequencesAutomatically;
             openFile(startingInfo.DictationFileSpec, startingInfo.SpecialInstructionFileSpec, startingInfo.DictationProperty, recording);
             m_result = result;
             if (startingInfo.UseStartingFilePosition)
@@ -217,10 +230,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             {
                 BarcodeScanned?.Invoke(startingInfo.BarcodeScanArgs);
             }
-            if (startingInfo.NewDictationRecordingState == enNewDictRecordingState.RECORD_PAUSE)
-            {
-                setStatusLabel(enNewDictRecordingState.RECORD_PAUSE.ToString());
-            }
             showWindow();
             return result;
         }
@@ -235,6 +244,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             m_device.Open(dictFileSpec);
             m_dictProp = dictProp;
             m_bRecorder = recording;
+            m_result = null;
             if (string.IsNullOrEmpty(specInstrFileSpec))
             {
                 DictContWrapper.DictFileMan.GetSpecialInstructionFileName(ref specInstrFileSpec, dictFileSpec);
@@ -245,29 +255,49 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             IsFileOpen = true;
         }
 
+        /// <summary>
+        /// The recorder and the workflow's player are modal: they return when the user ends them.
+        /// The simple player only listens and stays open beside the worklist.
+        /// </summary>
         private void showWindow()
         {
-            m_form = new FrmPlayerRecorder(this, m_bRecorder);
-            m_form.Text = System.IO.Path.GetFileName(m_device.FileName);
-            m_form.setCompact(UIMode == enUIMode.COMPACT_MODE);
+            FrmPlayerRecorder form = new FrmPlayerRecorder(this, m_bRecorder && !Dictation.SimplePlayer);
+            form.Text = System.IO.Path.GetFileName(m_device.FileName);
+            form.setCompact(UIMode == enUIMode.COMPACT_MODE);
+            form.FormClosed += (s, e) => onWindowClosed(form);
+            m_form = form;
             IsPlayerVisible = true;
+            if (Dictation.SimplePlayer)
+            {
+                form.Show();
+                return;
+            }
             try
             {
-                m_form.ShowDialog();
+                form.ShowDialog();
             }
             finally
             {
-                m_form.Dispose();
-                m_form = null;
-                IsPlayerVisible = false;
-                if (IsFileOpen)
-                {
-                    // Closed without finish, suspend or cancel (e.g. the program ends): nothing is saved.
-                    closeDevices();
-                }
-                Dictation.SimplePlayer = false;
-                Dictation.SequencedRecording = false;
+                form.Dispose();
+                onWindowClosed(form);
             }
+        }
+
+        private void onWindowClosed(FrmPlayerRecorder form)
+        {
+            if (m_form != form)
+            {
+                return;
+            }
+            m_form = null;
+            IsPlayerVisible = false;
+            if (IsFileOpen)
+            {
+                // Closed without finish, suspend or cancel (e.g. the program ends): nothing is saved.
+                closeDevices();
+            }
+            Dictation.SimplePlayer = false;
+            Dictation.SequencedRecording = false;
         }
 
         /// <summary>Quick play of a dictation or special instruction without the player window.</summary>
@@ -401,12 +431,12 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             m_form?.updateDisplay();
         }
 
-        /// <summary>Adaptive playback: speed changed and playback stepped back by as many seconds, to hear the passage again.</summary>
+        /// <summary>Adaptive playback: steps back by the given seconds and plays on, to hear the passage again.</summary>
         internal void doAdaptivePB(int changeBy)
         {
             Trace.LogEnter("PlayRecController", "doAdaptivePB", "{0}", changeBy);
-            adjustSpeed(changeBy);
-            m_device.Position = m_device.Position - Math.Abs(changeBy) * 1000;
+            ActiveDevice.Position = ActiveDevice.Position - changeBy * 1000;
+            ActiveDevice.Play();
         }
 
         /// <summary>The audio device of the player/recorder: the stand-in has one, the default (0).</summary>
