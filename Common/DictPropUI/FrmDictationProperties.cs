@@ -69,12 +69,18 @@ namespace Zentevik.GALNENIA.SpeechExec.DictPropUI
             CancelButton = btnCancel;
             btnOK.Click += (s, e) => close(enDictPropDialogPressedButtonEnum.OK, DialogResult.OK);
             btnCancel.Click += (s, e) => close(enDictPropDialogPressedButtonEnum.Cancel, DialogResult.Cancel);
-            btnOrder.Click += (s, e) => { m_ui.raiseEditVisibilityAndOrder(); fillGrid(); };
+            btnOrder.Click += (s, e) =>
+            {
+                m_ui.raiseEditVisibilityAndOrder();
+                m_grid.CellValueChanged -= onCellValueChanged;
+                fillGrid();
+                m_grid.CellValueChanged += onCellValueChanged;
+            };
 
             m_grid.Columns.Add(new DataGridViewTextBoxColumn { Name = "Name", ReadOnly = true });
             m_grid.Columns.Add(new DataGridViewTextBoxColumn { Name = "Value" });
-            m_grid.CellEndEdit += onCellEndEdit;
             fillGrid();
+            m_grid.CellValueChanged += onCellValueChanged;
         }
 
         private void fillGrid()
@@ -113,7 +119,7 @@ namespace Zentevik.GALNENIA.SpeechExec.DictPropUI
             return values.Select(e => new KeyValuePair<string, string>(e.Value.ToString(), e.Identifier));
         }
 
-        private void onCellEndEdit(object sender, DataGridViewCellEventArgs e)
+        private void onCellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
             DataGridViewRow row = m_grid.Rows[e.RowIndex];
             DictationPropertyInformation info = (DictationPropertyInformation)row.Tag;

@@ -9,6 +9,7 @@ using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
 using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings.SettingItems;
 using Zentevik.GALNENIA.SpeechExec.Common.Utility;
 using Zentevik.GALNENIA.SpeechExec.DictController;
+using Zentevik.GALNENIA.SpeechExec.DictPropUI;
 using Zentevik.GALNENIA.SpeechExec.Shared;
 using Zentevik.GALNENIA.SpeechExec.Shared.Exceptions;
 using Zentevik.GALNENIA.SpeechExec.UICommon.Forms;
@@ -31,7 +32,10 @@ public class DictationFileOperationsTests : IDisposable
         SpeechExecEnvironment.I.UserDataDirectory = Path.Combine(_dir, "user");
         SpeechExecEnvironment.I.UserName = "tester";
         ApplicationInfo.I.Role = Role.Author;
-        new DictationPropertyConfiguration().Save(SpeechExecEnvironment.I.DictationPropertyConfigurationFilePath);
+        var config = new DictationPropertyConfiguration();
+        config.Properties.Add(new DictationPropertyInformation { PropertyIdentifier = "Author", DisplayName = "Author", Type = enBasicTypes.String, EditableByAuthor = true });
+        config.Properties.Add(new DictationPropertyInformation { PropertyIdentifier = "Worktype", DisplayName = "Worktype", Type = enBasicTypes.String, EditableByAuthor = true, RequiredByAuthor = true });
+        config.Save(SpeechExecEnvironment.I.DictationPropertyConfigurationFilePath);
         DictContWrapper.loadConfiguration();
         var defaults = new SettingsBase();
         defaults.setItem(new SettingItemBase(SettingIDs.WL_AutoResolveFilenameConflicts, 0, "true", false));
@@ -178,5 +182,86 @@ public class DictationFileOperationsTests : IDisposable
         DocumentDetachOption suspended = DictationHelper.GetDictationStateOptionForDocumentDetach(enDictationState.DR_SUSPEND);
         Assert.Equal(enDictationState.DR_SUSPEND, suspended.DestinationState);
         Assert.False(suspended.HasWarning);
+    }
+
+    // W10 properties dialog: a value entered for several dictations goes into all of them, the
+    // close handler sees it, and saving writes only the dictations asked for; a cancel keeps the
+    // files' values.
+    [Fact]
+    public void PropertiesDialogEditsSeveralDictations()
+    {
+        string a = dictation("a.wav", 500), b = dictation("b.wav", 500);
+        DictationPropertyUI ui = DictContWrapper.DictPropUI;
+        ui.Role = enWorklistUserRoleEnum.Author;
+        ui.PrepareDialogBox(new[] { a, b }, true, false);
+        bool requiredFilledBefore = true;
+        string seen = null;
+        DictPropDialogButtonPressedEventHandler onClose = e => { requiredFilledBefore = e.AllRequiredPropertiesFilledBeforeShow; seen = e.Properties[1].Worktype; };
+        ui.CloseDialogBox += onClose;
+        try
+        {
+            showAndPress(ui, "Worktype", "Letter", "OK");
+        }
+        finally
+        {
+            ui.CloseDialogBox -= onClose;
+        }
+        Assert.False(ui.DialogCanceled);
+        Assert.False(requiredFilledBefore);
+        Assert.Equal("Letter", seen);
+        ui.SaveDictationProperties(enPropertySaveMode.EditMode, new System.Collections.Generic.List<string> { a });
+        Assert.Equal("Letter", new DictationProperty(a, null).Worktype);
+        Assert.Equal("", new DictationProperty(b, null).Worktype);
+
+        ui.PrepareDialogBox(b, true);
+        showAndPress(ui, "Author", "Bob", "Cancel");
+        Assert.True(ui.DialogCanceled);
+        Assert.Equal("Ann", ui.getDictationPropertyObject(b, true).Author);
+    }
+
+    /// <summary>Shows the dialog, enters the value in the property's row and presses the button.</summary>
+    private static void showAndPress(DictationPropertyUI ui, string property, string value, string button)
+    {
+        var timer = new System.Windows.Forms.Timer { Interval = 100 };
+        timer.Tick += (s, e) =>
+        {
+            var form = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(f => f.GetType().Name == "FrmDictationProperties");
+            if (form == null) return;
+            timer.Stop();
+            var all = descendants(form).ToList();
+            var grid = all.OfType<System.Windows.Forms.DataGridView>().Single();
+            grid.Rows.Cast<System.Windows.Forms.DataGridViewRow>().Single(r => ((string)r.Cells[0].Value).StartsWith(property)).Cells[1].Value = value;
+            all.OfType<System.Windows.Forms.Button>().Single(c => c.Text == button).PerformClick();
+        };
+        timer.Start();
+        ui.ShowDialogBox(null);
+        timer.Dispose();
+    }
+
+    private static System.Collections.Generic.IEnumerable<System.Windows.Forms.Control> descendants(System.Windows.Forms.Control parent)
+    {
+        foreach (System.Windows.Forms.Control c in parent.Controls)
+        {
+            yield return c;
+            foreach (var d in descendants(c)) yield return d;
+        }
+    }
+
+    // W10 change state of several dictations: only the states every one of them may go to are
+    // offered (a recognizer dictation without the recognizer: no pending or finished).
+    [Fact]
+    public void StateOptionsOfSeveralDictationsAreTheCommonOnes()
+    {
+        string pending = dictation("p.wav", 500), recognized = dictation("r.dra", 500);
+        IDictationProperty dict = DictContWrapper.getDictationPropertyObject(recognized);
+        dict.State = enDictationState.Corrected;
+        dict.SaveDictationProperties();
+
+        Zentevik.GALNENIA.SpeechExec.Worklist.ViewModel.ChangeDictationStateVM vm = Zentevik.GALNENIA.SpeechExec.Worklist.ViewModel.ChangeDictationStateVM.I;
+        vm.Initialize(true, false);
+        vm.DictationFilePaths = new[] { pending };
+        Assert.Equal(4, vm.StateOptions.Count);
+        vm.DictationFilePaths = new[] { pending, recognized };
+        Assert.Equal(new[] { enDictationState.EditInProgress, enDictationState.Corrected }, vm.StateOptions.Select(o => o.State).OrderBy(x => x).ToArray());
     }
 }
