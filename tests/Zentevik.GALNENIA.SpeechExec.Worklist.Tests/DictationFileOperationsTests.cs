@@ -264,4 +264,40 @@ public class DictationFileOperationsTests : IDisposable
         vm.DictationFilePaths = new[] { pending, recognized };
         Assert.Equal(new[] { enDictationState.EditInProgress, enDictationState.Corrected }, vm.StateOptions.Select(o => o.State).OrderBy(x => x).ToArray());
     }
+
+    // W12: a scanned barcode finds the dictation whose (configured) barcode property holds it, as
+    // the main window's scan handler looks it up in the list; the author notification window
+    // stays open while its attachments are unsaved and the user does not want to discard them.
+    [Fact]
+    public void BarcodeFindsDictationAndNotificationKeepsUnsavedAttachments()
+    {
+        UserSettController.I.setStringItemValue(SettingIDs.BarCode_ScanToPropertyIDs, "Barcode,Author");
+        string propertyID = UserSettController.QuickAccess.BarCode_CreateOrOpenDictationWithPropertyID;
+        Assert.Equal("DPMBarcode", propertyID);
+        var table = new System.Data.DataTable();
+        table.Columns.Add(propertyID);
+        table.Columns.Add("WL_FILENAME");
+        table.Columns.Add("WL_FILEPATH");
+        table.Rows.Add("111", "a.wav", Folder + Path.DirectorySeparatorChar);
+        table.Rows.Add("222", "b.wav", Folder + Path.DirectorySeparatorChar);
+        using (var grid = new Infragistics.Win.UltraWinGrid.UltraGrid())
+        {
+            grid.SetDataBinding(table, "");
+            Assert.Equal("b.wav", Zentevik.GALNENIA.SpeechExec.UICommon.UIHelper.GridHelper.getColumnValue(grid, propertyID, "222", "WL_FILENAME"));
+            Assert.Equal("", Zentevik.GALNENIA.SpeechExec.UICommon.UIHelper.GridHelper.getColumnValue(grid, propertyID, "333", "WL_FILENAME"));
+        }
+
+        using (var notification = new Zentevik.GALNENIA.SpeechExec.Worklist.Forms.NotificationDialogs.FrmNewNotifReceived())
+        {
+            int asked = 0;
+            notification.setAttachments(Folder, new[] { Path.Combine(Folder, "reply.txt") });
+            notification.UnsavedAttachmentsQuery += (o, e) => { asked++; e.Cancel = asked == 1; };
+            notification.Show();
+            notification.Close();
+            Assert.True(notification.Visible);
+            notification.Close();
+            Assert.Equal(2, asked);
+            Assert.True(notification.IsDisposed || !notification.Visible);
+        }
+    }
 }
