@@ -58,31 +58,40 @@ public class DictationFileOperationsTests : IDisposable
         dict.Author = "Ann";
         dict.State = enDictationState.Pending;
         dict.SaveDictationProperties();
+        DictContWrapper.DictFileMan.UpdateDictationPropertiesWithSoundfileInformation(audio + ".xml", audio, true);
         return audio;
     }
 
     private static int lengthOf(string audio) => DictContWrapper.getDictationAudioInfoObject(audio).Length;
 
-    // W10 split: the parts (each after the first starting the overlap earlier) get the
-    // original's properties with their own length, and are copied next to the original.
+    // W10 split, through the split wizard: at most one part per minute; three parts of a
+    // three-minute dictation (each after the first starting the overlap earlier) join the folder
+    // with the original's properties and their own length.
     [Fact]
-    public void SplitPartsJoinTheFolderWithTheirOwnLength()
+    public void SplitWizardStoresPartsWithTheirOwnLength()
     {
-        string audio = dictation("long.wav", 120000);
-
-        string tempDir = DictContWrapper.DictFileMan.SplitDictation(audio, "part", "", 3, 10);
-        string[] parts = Directory.GetFiles(tempDir).OrderBy(f => f).ToArray();
-        Assert.Equal(new[] { "part001.wav", "part002.wav", "part003.wav" }, parts.Select(Path.GetFileName));
-        Assert.Equal(new[] { 40000, 50000, 50000 }, parts.Select(lengthOf));
-
-        foreach (string part in parts)
+        string audio = dictation("long.wav", 180000);
+        using (var wizard = new Zentevik.GALNENIA.SpeechExec.Worklist.Forms.FrmDictSplitWiz(audio))
         {
-            File.Copy(audio + ".xml", part + ".xml");
-            DictContWrapper.DictFileMan.UpdateDictationPropertiesWithSoundfileInformation(part + ".xml", part, true);
+            Func<string, object> field = name => typeof(Zentevik.GALNENIA.SpeechExec.Worklist.Forms.FrmDictSplitWiz)
+                .GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(wizard);
+            var next = (System.Windows.Forms.Button)field("btnNext");
+            wizard.Show();
+            next.PerformClick();
+            var parts = (Infragistics.Win.UltraWinEditors.UltraNumericEditor)field("nupdSplitNumber");
+            parts.Value = 5;
+            Assert.Equal(3, parts.Value);
+            ((System.Windows.Forms.CheckBox)field("chkEnableOverlap")).Checked = true;
+            ((Infragistics.Win.UltraWinEditors.UltraNumericEditor)field("nupdOverlapTime")).Value = 10;
+            next.PerformClick();
+            Assert.Equal("", ((System.Windows.Forms.TextBox)field("txtErrorResults")).Text);
+            next.PerformClick();
         }
-        DictCopyHelper.copyDictations(Folder, parts, false, false);
-        IDictationProperty second = DictContWrapper.getDictationPropertyObject(Path.Combine(Folder, "part002.wav"));
-        Assert.Equal(50000, second.DictationLength);
+
+        string[] stored = Enumerable.Range(1, 3).Select(i => Path.Combine(Folder, "long_part00" + i + ".wav")).ToArray();
+        Assert.Equal(new[] { 60000, 70000, 70000 }, stored.Select(lengthOf));
+        IDictationProperty second = DictContWrapper.getDictationPropertyObject(stored[1]);
+        Assert.Equal(70000, second.DictationLength);
         Assert.Equal("Ann", second.Author);
         Assert.Equal(4, DictContWrapper.DictPropController.GetDictationPaths(Folder, false, true).Length);
     }

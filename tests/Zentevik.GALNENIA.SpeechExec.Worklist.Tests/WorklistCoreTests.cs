@@ -45,7 +45,7 @@ public class WorklistCoreTests : IDisposable
     internal static void writeWav(string path, int milliseconds)
     {
         const int rate = 8000, bytesPerSec = rate * 2;
-        int dataSize = bytesPerSec * milliseconds / 1000;
+        int dataSize = (int)((long)bytesPerSec * milliseconds / 1000);
         using (var w = new BinaryWriter(File.Create(path)))
         {
             w.Write("RIFF".ToCharArray()); w.Write(36 + dataSize); w.Write("WAVE".ToCharArray());

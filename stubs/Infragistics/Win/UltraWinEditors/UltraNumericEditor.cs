@@ -26,9 +26,10 @@ namespace Infragistics.Win.UltraWinEditors
         public string StyleSetName { get; set; }
         public ButtonDisplayStyle SpinButtonDisplayStyle { get; set; }
 
+        /// <summary>An int while no decimal places are shown (the editor's integer type), else the decimal.</summary>
         public new object Value
         {
-            get => base.Value;
+            get => DecimalPlaces == 0 ? (object)(int)base.Value : base.Value;
             set => base.Value = Math.Max(Minimum, Math.Min(Maximum, Convert.ToDecimal(value)));
         }
 
