@@ -494,10 +494,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
                             successfullySentDictationSpecs.Add(dictationSpec);
                         }
                     }
-                    // After the loop, bResult holds the result for the last dictation only. The
-                    // completion message therefore depends on that one, while the success list
-                    // covers each dictation on its own.
-                    if (bResult)
+                    // The completion message is shown only when every dictation was delivered.
+                    if (successfullySentDictationSpecs.Count == selectedDictationSpecs.Length)
                     {
                         WLMainForm.showMsgBoxInWLThread(bEmail ? WLStrings.MESSAGE_MANUAL_EMAIL_DELIVERY_DONE : WLStrings.MESSAGE_MANUAL_FTP_DELIVERY_DONE,
                             WLResourcesHelper.FORM_TITLE_APP_ROLE_SPECIFIC, MessageBoxButtons.OK, MessageBoxIcon.Information);
