@@ -171,6 +171,8 @@ namespace Infragistics.Win.UltraWinTabControl
         protected override void OnHandleCreated(EventArgs e)
         {
             base.OnHandleCreated(e);
+            // A size set while the layout was suspended (ResumeLayout(false)) still lays out the strip and pages.
+            PerformLayout();
             _selected?.TabPage?.BringToFront();
             bringSharedPageToFront();
         }
