@@ -12,7 +12,9 @@ using Zentevik.GALNENIA.SpeechExec.Common.EventHandling;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Helpers;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Offline.Helpers;
 using Zentevik.GALNENIA.SpeechExec.Shared;
+using Zentevik.GALNENIA.SpeechExec.Core;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
+using Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive.UploadQueue;
 
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
 {
@@ -79,7 +81,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
 
         /// <summary>
         /// Converts the dictations next to themselves into the target format; the result maps
-        /// each converted source to its new file. A failing dictation is reported and skipped.
+        /// each converted source to its new file (queued for upload when synchronised with the
+        /// cloud). A failing dictation is reported and skipped.
         /// </summary>
         internal static NameValueCollection convertDictations(string[] arrFileSpecs, bool bShowProgress, bool bDeleteSource, WAVEFORMATEX targetFormat,
             bool ignoreDssProModeCheck, enWebDriveSynchronizationMode webDriveSyncMode)
@@ -93,6 +96,10 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
                 {
                     ConvertDictationAsynchronously(sFileSpec, Path.GetDirectoryName(sFileSpec), targetFormat, ref sTarget, bDeleteSource, null);
                     converted.Add(sFileSpec, sTarget);
+                    if (webDriveSyncMode != enWebDriveSynchronizationMode.Off && ObjectFactory.GetInstance<WebDriveUtility>().IsWebDrivePath(sTarget))
+                    {
+                        WebDriveQueueUploader.I.AddDictationToQueue(sTarget);
+                    }
                 }
                 catch (Exception ex)
                 {
