@@ -96,8 +96,9 @@ public class DictationFileOperationsTests : IDisposable
         Assert.Equal(4, DictContWrapper.DictPropController.GetDictationPaths(Folder, false, true).Length);
     }
 
-    // W11: an encrypted dictation opens only with its password; DSS files get the format's
-    // encryption, others the program's own; decryption gives back the original audio.
+    // W11: an encrypted dictation (marked so in its properties) opens only with its password; DSS
+    // files get the format's encryption, others the program's own; decryption gives back the
+    // original audio.
     [Fact]
     public void EncryptedDictationOpensOnlyWithItsPassword()
     {
@@ -107,6 +108,7 @@ public class DictationFileOperationsTests : IDisposable
 
         Assert.True(DictContWrapper.DictFileMan.IsFileSpeechExecEncrypted(audio));
         Assert.False(DictContWrapper.DictFileMan.IsFileDSSEncrypted(audio));
+        Assert.True(DictContWrapper.getDictationPropertyObject(audio).Encrypted);
         Assert.True(EncryptionHelper.checkPwd(audio, FrmPwdDlg.EncryptionObject.EncryptString("pw1")));
         Assert.False(EncryptionHelper.checkPwd(audio, FrmPwdDlg.EncryptionObject.EncryptString("pw2")));
         Assert.Throws<ExArgument>(() => new EncryptionPerformer(audio, audio, "pw2", enEncryptMode.Encrypt, null).Decrypt());
@@ -114,6 +116,7 @@ public class DictationFileOperationsTests : IDisposable
         int progress = 0;
         new EncryptionPerformer(audio, audio, "pw1", enEncryptMode.Encrypt, p => progress = p).Decrypt();
         Assert.Equal(plain, File.ReadAllBytes(audio));
+        Assert.False(DictContWrapper.getDictationPropertyObject(audio).Encrypted);
         Assert.Equal(100, progress);
 
         string dss = Path.Combine(Folder, "secret.dss");

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using AudioCodec;
+using Zentevik.GALNENIA.SpeechExec.DictController;
 using Zentevik.GALNENIA.SpeechExec.Shared.Exceptions;
 
 namespace Zentevik.GALNENIA.SpeechExec.Common.Utility
@@ -34,7 +35,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Common.Utility
         {
             string extension = Path.GetExtension(m_destFileSpec).ToLowerInvariant();
             bool formatEncryption = m_mode == enEncryptMode.DMENC_FORMAT_DS2 || extension == ".dss" || extension == ".ds2";
-            perform(temp => AudioEdit.Encrypt(m_sourceFileSpec, temp, m_password, formatEncryption));
+            perform(temp => AudioEdit.Encrypt(m_sourceFileSpec, temp, m_password, formatEncryption), true);
         }
 
         /// <exception cref="ExArgument">The password does not open the file.</exception>
@@ -50,11 +51,14 @@ namespace Zentevik.GALNENIA.SpeechExec.Common.Utility
                 {
                     throw new ExArgument(ex.Message);
                 }
-            });
+            }, false);
         }
 
-        /// <summary>Writes through a temporary file, so source and target may be the same file.</summary>
-        private void perform(Action<string> operation)
+        /// <summary>
+        /// Writes through a temporary file, so source and target may be the same file. The
+        /// dictation's properties go with it and tell whether it is encrypted.
+        /// </summary>
+        private void perform(Action<string> operation, bool encrypted)
         {
             m_onProgress?.Invoke(0);
             string temp = m_destFileSpec + ".tmp";
@@ -65,6 +69,17 @@ namespace Zentevik.GALNENIA.SpeechExec.Common.Utility
                 File.Delete(m_destFileSpec);
             }
             File.Move(temp, m_destFileSpec);
+            string sourceXml = m_sourceFileSpec + DictationProperty.XML_EXTENSION;
+            if (File.Exists(sourceXml))
+            {
+                if (!string.Equals(m_sourceFileSpec, m_destFileSpec, StringComparison.OrdinalIgnoreCase))
+                {
+                    File.Copy(sourceXml, m_destFileSpec + DictationProperty.XML_EXTENSION, true);
+                }
+                DictationProperty properties = new DictationProperty(m_destFileSpec, null);
+                properties.Encrypted = encrypted;
+                properties.SaveDictationProperties();
+            }
             m_onProgress?.Invoke(100);
         }
     }
