@@ -5,6 +5,7 @@ using SpExec.Common.Environment;
 using Xunit;
 using Zentevik.GALNENIA.SpeechExec.Common.Audio.SupportedFormats;
 using Zentevik.GALNENIA.SpeechExec.Common.Constants;
+using Zentevik.GALNENIA.SpeechExec.Common.IDs;
 using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
 using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings.SettingItems;
 using Zentevik.GALNENIA.SpeechExec.Common.Utility;
@@ -311,5 +312,35 @@ public class DictationFileOperationsTests : IDisposable
             Assert.Equal(2, asked);
             Assert.True(notification.IsDisposed || !notification.Visible);
         }
+    }
+
+    // W10 cut and paste: the dictation's files go on the clipboard; pasting into the selected
+    // folder moves the dictation there with its properties and instruction.
+    [Fact]
+    public void CutDictationIsPastedIntoTheSelectedFolder()
+    {
+        string audio = dictation("cut.wav", 500);
+        File.WriteAllText(Path.Combine(Folder, "cuti.wav"), "instruction");
+        string target = Path.Combine(_dir, "target");
+        Directory.CreateDirectory(target);
+        var defaults = new SettingsBase();
+        defaults.setItem(new SettingItemBase(SettingIDs.WL_AutoResolveFilenameConflicts, 0, "true", false));
+        defaults.getFolders(0).Add(new FolderItem("t1", FolderType.GENERIC_FOLDER, target, "Target"));
+        defaults.save(SpeechExecEnvironment.I.SystemDefaultSettingsFilePath);
+        UserSettController.initialize();
+        var tree = new Zentevik.GALNENIA.SpeechExec.Worklist.Controls.DictationFoldersTree();
+        FolderTreeController.initialize(tree, new Zentevik.GALNENIA.SpeechExec.Worklist.Controls.DictationFoldersTree());
+        tree.Nodes[0].Nodes.Cast<object>().OfType<Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Treenodes.PhysFolderNode>().Single().Selected = true;
+
+        CopyPasteController.I.Initialize(new[] { ".wav", ".xml" });
+        string[] files = null;
+        DictContWrapper.DictFileMan.GetDictationFiles(ref files, audio);
+        CopyPasteController.I.CutFilesToClipboard(files);
+        Assert.True(CopyPasteController.I.CanPaste);
+        CopyPasteController.I.PasteFilesFromClipboard();
+
+        Assert.False(File.Exists(audio));
+        Assert.True(File.Exists(Path.Combine(target, "cut.wav.xml")) && File.Exists(Path.Combine(target, "cuti.wav")));
+        Assert.Equal(new[] { "cut.wav" }, DictContWrapper.DictPropController.GetDictationPaths(target, false, true).Select(Path.GetFileName));
     }
 }
