@@ -215,8 +215,17 @@ namespace SpExec.WebDrive.Client.Tests
             Assert.True(author.CheckOut(Local("letter.dss")));
             Assert.True(author.Cancel(Local("letter.dss")));
             Assert.Equal("", _Server.GetFile(_Folder, "", "letter.dss").CheckedOutBy);
-            Assert.True(author.Delete(Local("letter.dss")));
+            Assert.True(author.CheckOut(Local("letter.dss")));
+            File.Move(Local("letter.dss"), Local("letter.ds2"));
+            File.Move(Local("letter.dss.xml"), Local("letter.ds2.xml"));
+            Assert.True(author.FinishOrSuspendWithNewName(Local("letter.dss"), Local("letter.ds2")));
+            Assert.Equal(Local("letter.ds2"), _View.DictationFileSpec);
             Assert.Null(ServerText("letter.dss"));
+            Assert.Equal("audio recorded longer", ServerText("letter.ds2"));
+
+            Assert.True(author.Delete(Local("letter.ds2")));
+            Assert.Null(ServerText("letter.ds2"));
+            Assert.Empty(_Repo.GetCacheItemsForFolder(_Subscription, _Folder));
         }
 
         [Fact]

@@ -39,7 +39,7 @@ namespace SpExec.WebDrive.Client.ViewModels.SingleDictationOperations
                 {
                     dictation.CheckOut(client);
                 }
-                catch (Exception)
+                catch (Exception ex) when (WebDriveDictation.IsCheckedOutByOther(ex))
                 {
                     _view.IsCheckOutStopped = true;
                     throw;
@@ -60,7 +60,7 @@ namespace SpExec.WebDrive.Client.ViewModels.SingleDictationOperations
 
         /// <summary>
         /// The dictation was saved under a new name: the old one is checked in and deleted on the
-        /// server, the new one uploaded.
+        /// server, the new one uploaded; the view learns the new path.
         /// </summary>
         public bool FinishOrSuspendWithNewName(string dictationFilePath, string newDictationFilePath)
         {
@@ -70,6 +70,7 @@ namespace SpExec.WebDrive.Client.ViewModels.SingleDictationOperations
                 dictation.CheckIn(client);
                 dictation.Upload(client, true);
                 WebDriveDictation.Of(newDictationFilePath).Upload(client, true);
+                _view.SetDictationFileSpec(newDictationFilePath);
             });
         }
 
