@@ -201,4 +201,31 @@ public class CloudWorklistTests : IDisposable
         Assert.True(File.Exists(Path.Combine(finished, "b.wav")));
         Assert.Empty(Directory.GetFiles(localWork));
     }
+
+    // A cloud operation runs in its own thread and reports to a progress form the process gives
+    // it (shown while the operation takes long); an operation that fails ends as aborted.
+    [Fact]
+    public void CloudProcessRunsTheOperationInItsThreadWithAProgressForm()
+    {
+        var threadParam = new SpExec.WebDrive.Client.ThreadParams.WebDriveThreadParamBase();
+        int operationThread = 0;
+        Zentevik.GALNENIA.SpeechExec.Common.Interfaces.IProgressCallback progressForm = null;
+        new WebDriveProcess().Start(p =>
+        {
+            operationThread = Thread.CurrentThread.ManagedThreadId;
+            progressForm = ((SpExec.WebDrive.Client.ThreadParams.WebDriveThreadParamBase)p).ProgressForm;
+            progressForm.Begin();
+            progressForm.StepTo(50);
+            Thread.Sleep(800);
+            progressForm.End();
+        }, threadParam, false, true);
+
+        Assert.NotEqual(0, operationThread);
+        Assert.NotEqual(Thread.CurrentThread.ManagedThreadId, operationThread);
+        Assert.IsType<Zentevik.GALNENIA.SpeechExec.Worklist.Forms.FrmProgressWindow>(progressForm);
+        Assert.False(threadParam.IsAborted);
+
+        new WebDriveProcess().Start("memo.dss", p => { throw new IOException("no server"); }, threadParam);
+        Assert.True(threadParam.IsAborted);
+    }
 }

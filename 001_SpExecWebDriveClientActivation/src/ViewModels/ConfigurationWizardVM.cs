@@ -3,13 +3,15 @@ using System.Windows.Threading;
 using Zentevik.GALNENIA.SpeechExec;
 using SpExec.WebDrive.Client.Activation.ClientSettings;
 using SpExec.WebDrive.Client.WebDriveServer;
+using Zentevik.GALNENIA.SpeechExec.Common.Utility;
+using Zentevik.GALNENIA.SpeechExec.Core;
 
 namespace SpExec.WebDrive.Client.Activation.ViewModels
 {
     /// <summary>
     /// The WebDrive configuration wizard: it starts from a role and the stored credentials and,
-    /// once an account is signed in, holds that account's settings in WebDriveSettings (null
-    /// until then).
+    /// once an account is signed in (SignIn), holds that account's settings in WebDriveSettings
+    /// (null until then).
     /// </summary>
     public class ConfigurationWizardVM : IDisposable
     {
@@ -39,6 +41,28 @@ namespace SpExec.WebDrive.Client.Activation.ViewModels
         public DSAPPSETTINGS WebDriveSettings { get; private set; }
 
         public bool IsAccountSuspended { get; private set; }
+
+        /// <summary>
+        /// Signs the account in (asking first when it replaces the account signed in so far) and
+        /// takes over its settings: the cloud switched on, its subscription and folders. Errors of
+        /// the server or the network are thrown to the window.
+        /// </summary>
+        public bool SignIn(string email, string password)
+        {
+            Trace.LogEnter("ConfigurationWizardVM", "SignIn", "{0}", email);
+            var settingsController = ObjectFactory.GetInstance<WebDriveSettingsController>();
+            string currentUser = settingsController.Settings == null ? "" : settingsController.Settings.APPSETTINGS.GetSettingValue("WebDrive_AccountName");
+            if (currentUser != "" && !String.Equals(currentUser, email, StringComparison.OrdinalIgnoreCase)
+                && PreviewChangingUser != null && !PreviewChangingUser())
+            {
+                return false;
+            }
+            // The wizard's own controller: the settings in use stay until the wizard has ended.
+            var wizardSettingsController = new WebDriveSettingsController();
+            wizardSettingsController.UpdateSettingsSilently(-1, email, Encryption.I.EncryptString(password));
+            WebDriveSettings = wizardSettingsController.Settings;
+            return true;
+        }
 
         public void Dispose()
         {

@@ -785,6 +785,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
                         // initialized, because the later steps use the configuration they set up.
                         // Going online comes last.
                         wdController.LoadSettings(settings);
+                        ObjectFactory.GetInstance<SpExec.WebDrive.Client.Activation.ClientState.ClientStateController>().UpdateClientState(false);
                         ObjectFactory.RegisterInstance<SpExec.WebDrive.Client.Interfaces.IWebDriveViewBase>(new WebDrive.Views.OfflineSRSyncView());
                         WebDrive.UploadQueue.WebDriveQueueUploader.I.Initialize(ObjectFactory.GetInstance<ILocalCacheRepository>());
                         WebDriveFunctionality.I.UpdateSendToTSToolbarTool();

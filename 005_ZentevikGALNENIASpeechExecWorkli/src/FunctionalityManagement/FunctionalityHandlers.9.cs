@@ -92,6 +92,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
                 // change. This one flag drives the queue reinitialization, both toolbar refreshes
                 // and going online below.
                 bool userChanged = (oldUser != newUser || oldSubscription != newSubscription);
+                // A changed account has its folders refreshed anew; switching the cloud on or off
+                // changes the state by itself.
+                ObjectFactory.GetInstance<ClientStateController>().UpdateClientState(userChanged ? false : (bool?)null);
                 if (userChanged)
                 {
                     // The uploader is reinitialized only for a changed account or subscription.
