@@ -94,6 +94,14 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive.UploadQueue
                     return;
                 }
                 _cancelRequested = false;
+                // A restarted queue tries the dictations in conflict again.
+                lock (_uploadQueue)
+                {
+                    foreach (var row in _uploadQueue.UploadQueue.Rows.Cast<DSUploadQueue.UploadQueueRow>().Where(r => r.State == (int)UploadState.InConflict))
+                    {
+                        row.State = (int)UploadState.Waiting;
+                    }
+                }
                 _uploadThread = new Thread(Upload);
                 _uploadThread.Name = "WebDriveUploadQueueThread";
                 _uploadThread.IsBackground = true;
@@ -259,11 +267,18 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive.UploadQueue
             lock (_uploadQueue)
             {
                 var table = _uploadQueue.UploadQueue;
+                // A dictation gone from the queue leaves the rows unless it is uploading; one queued
+                // again after its upload waits again.
                 foreach (var row in table.Rows.Cast<DSUploadQueue.UploadQueueRow>().ToArray())
                 {
-                    if (row.State == (int)UploadState.Waiting && !queue.Any(i => i.CacheItemInfo.DictationId == row.DictationId))
+                    bool queued = queue.Any(i => i.CacheItemInfo.DictationId == row.DictationId);
+                    if (!queued && row.State != (int)UploadState.Uploading)
                     {
                         table.Rows.Remove(row);
+                    }
+                    else if (queued && row.State == (int)UploadState.Uploaded)
+                    {
+                        row.State = (int)UploadState.Waiting;
                     }
                 }
                 foreach (var item in queue.Where(i => !table.Rows.Cast<DSUploadQueue.UploadQueueRow>().Any(r => r.DictationId == i.CacheItemInfo.DictationId)))
