@@ -228,4 +228,27 @@ public class CloudWorklistTests : IDisposable
         new WebDriveProcess().Start("memo.dss", p => { throw new IOException("no server"); }, threadParam);
         Assert.True(threadParam.IsAborted);
     }
+
+    // The state a cloud state change sets is written to the dictation; its last user stays.
+    [Fact]
+    public void CloudStateChangeSetsTheStateAndKeepsTheLastUser()
+    {
+        SpeechExecEnvironment.I.ApplicationDirectory = _dir;
+        SpeechExecEnvironment.I.UserDataDirectory = Path.Combine(_dir, "user");
+        new DictationPropertyConfiguration().Save(SpeechExecEnvironment.I.DictationPropertyConfigurationFilePath);
+        DictContWrapper.loadConfiguration();
+        string audio = Path.Combine(_dir, "memo.wav");
+        File.WriteAllText(audio, "audio");
+        DictContWrapper.DictFileMan.CreateXMLFile(audio + ".xml");
+        IDictationProperty dictation = DictContWrapper.getDictationPropertyObject(audio);
+        dictation.LastUserName = "ann";
+        dictation.SaveDictationProperties();
+
+        var threadParam = new ChangeDictationStateThreadParam { NewState = enDictationState.STATE_REQTS };
+        new Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive.Views.ChangeDictationStateView(threadParam).SetDictationState(audio);
+
+        dictation = DictContWrapper.getDictationPropertyObject(audio, false);
+        Assert.Equal(enDictationState.STATE_REQTS, dictation.State);
+        Assert.Equal("ann", dictation.LastUserName);
+    }
 }
