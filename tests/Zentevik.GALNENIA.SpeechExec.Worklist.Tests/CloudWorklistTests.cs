@@ -201,4 +201,54 @@ public class CloudWorklistTests : IDisposable
         Assert.True(File.Exists(Path.Combine(finished, "b.wav")));
         Assert.Empty(Directory.GetFiles(localWork));
     }
+
+    // A cloud operation runs in its own thread and reports to a progress form the process gives
+    // it (shown while the operation takes long); an operation that fails ends as aborted.
+    [Fact]
+    public void CloudProcessRunsTheOperationInItsThreadWithAProgressForm()
+    {
+        var threadParam = new SpExec.WebDrive.Client.ThreadParams.WebDriveThreadParamBase();
+        int operationThread = 0;
+        Zentevik.GALNENIA.SpeechExec.Common.Interfaces.IProgressCallback progressForm = null;
+        new WebDriveProcess().Start(p =>
+        {
+            operationThread = Thread.CurrentThread.ManagedThreadId;
+            progressForm = ((SpExec.WebDrive.Client.ThreadParams.WebDriveThreadParamBase)p).ProgressForm;
+            progressForm.Begin();
+            progressForm.StepTo(50);
+            Thread.Sleep(800);
+            progressForm.End();
+        }, threadParam, false, true);
+
+        Assert.NotEqual(0, operationThread);
+        Assert.NotEqual(Thread.CurrentThread.ManagedThreadId, operationThread);
+        Assert.IsType<Zentevik.GALNENIA.SpeechExec.Worklist.Forms.FrmProgressWindow>(progressForm);
+        Assert.False(threadParam.IsAborted);
+
+        new WebDriveProcess().Start("memo.dss", p => { throw new IOException("no server"); }, threadParam);
+        Assert.True(threadParam.IsAborted);
+    }
+
+    // The state a cloud state change sets is written to the dictation; its last user stays.
+    [Fact]
+    public void CloudStateChangeSetsTheStateAndKeepsTheLastUser()
+    {
+        SpeechExecEnvironment.I.ApplicationDirectory = _dir;
+        SpeechExecEnvironment.I.UserDataDirectory = Path.Combine(_dir, "user");
+        new DictationPropertyConfiguration().Save(SpeechExecEnvironment.I.DictationPropertyConfigurationFilePath);
+        DictContWrapper.loadConfiguration();
+        string audio = Path.Combine(_dir, "memo.wav");
+        File.WriteAllText(audio, "audio");
+        DictContWrapper.DictFileMan.CreateXMLFile(audio + ".xml");
+        IDictationProperty dictation = DictContWrapper.getDictationPropertyObject(audio);
+        dictation.LastUserName = "ann";
+        dictation.SaveDictationProperties();
+
+        var threadParam = new ChangeDictationStateThreadParam { NewState = enDictationState.STATE_REQTS };
+        new Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive.Views.ChangeDictationStateView(threadParam).SetDictationState(audio);
+
+        dictation = DictContWrapper.getDictationPropertyObject(audio, false);
+        Assert.Equal(enDictationState.STATE_REQTS, dictation.State);
+        Assert.Equal("ann", dictation.LastUserName);
+    }
 }
