@@ -68,8 +68,8 @@ public class DevicesDeliveryTests : IDisposable
     }
 
     // W15: a connected recorder is downloaded at once: each dictation into the folder of its
-    // author's profile when that exists, else into the finished folder; its download settings
-    // travel to the recorder and back.
+    // author's profile when that exists, else into the finished folder, without overwriting; its
+    // download settings travel to the recorder and back.
     [Fact]
     public void RecorderDownloadFollowsAuthorProfilesAndSettingsTravel()
     {
@@ -99,6 +99,41 @@ public class DevicesDeliveryTests : IDisposable
             typeof(WorklistMainClass).GetProperty("I", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         }
         Assert.Equal("", DPMController.I.DriveLetter);
+
+        // Without a recorder, the manually assigned path is downloaded (and emptied when so set).
+        UserSettController.I.setBoolItemValue(SettingIDs.DPM_AssignPathAutomaticallyEnabled, false);
+        UserSettController.I.setStringItemValue(SettingIDs.DPM_ManuallyAssignedPath, sub("manual"));
+        UserSettController.I.setBoolItemValue(SettingIDs.DPM_DeleteFilesFromManualPath, true);
+        string manual = dictation(sub("manual"), "rec1", "Ann");
+        DPMController.I.startManualPathDPMDownloadIfNotRunning();
+        Assert.True(File.Exists(Path.Combine(sub("ann"), "rec1_1.wav")));
+        Assert.False(File.Exists(manual));
+    }
+
+    // W15 rule: the SpeechAir download takes only the dictations of the author the filter
+    // names and removes them from the recorder when so set.
+    [Fact]
+    public void SpeechAirDownloadTakesTheMatchingAuthorOnly()
+    {
+        UserSettController.I.setIntItemValue(SettingIDs.SpeechAir_DownloadFilterType, (int)Zentevik.GALNENIA.SpeechExec.DPM.Enums.enDownloadFilter.AuthorMatch);
+        UserSettController.I.setStringItemValue(SettingIDs.SpeechAir_DownloadFilterAuthorMatchValue, "ann");
+        UserSettController.I.setBoolItemValue(SettingIDs.SpeechAir_DeleteFilesAfterDownload, true);
+        string ann = dictation(sub("speechair"), "s1", "Ann");
+        string bob = dictation(sub("speechair"), "s2", "Bob");
+        SpeechAirController.Initialize();
+        SpeechAirDevice.UsbConnection.Attach(new SpeechAirDevice.Recorder { DictationPath = sub("speechair") });
+        try
+        {
+            DPMAutoDownloadHelper.I.performDPMAutoDownload(enDPMDownloadType.FromSpeechAir);
+        }
+        finally
+        {
+            SpeechAirDevice.UsbConnection.Detach();
+            SpeechAirController.Deinitialize();
+        }
+        Assert.Equal(new[] { "s1.wav", "s1.wav.xml" }, Directory.GetFiles(sub("finished")).Select(Path.GetFileName).OrderBy(f => f));
+        Assert.False(File.Exists(ann));
+        Assert.True(File.Exists(bob));
     }
 
     // W14: manual delivery sends the dictation's files by mail to the profile's recipient and

@@ -137,7 +137,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
                     types.AddRange(Enum.GetValues(typeof(enDpmDeviceType)).Cast<enDpmDeviceType>().Select(t => new EnumValue((int)t, t.ToString())));
                     frm.DataSource = types;
                     frm.SelectedIndex = types.GetIndexToValue(new ExecId((int)UserSettController.QuickAccess.DPM_DeviceType));
-                    if (frm.ShowDialog(FormManager.I.TopMostForm) == DialogResult.OK && frm.SelectedItem is EnumValue)
+                    if (frm.ShowDialog(FormManager.I?.TopMostForm) == DialogResult.OK && frm.SelectedItem is EnumValue)
                         UserSettController.QuickAccess.DPM_DeviceType = (enDpmDeviceType)((EnumValue)frm.SelectedItem).Value.Id;
                 }
                 return;
@@ -169,7 +169,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             Trace.LogEnter("DPMController", "importDPMSettingsFromFile");
             using (OpenFileDialog dlg = new OpenFileDialog { Filter = "XML (*.xml)|*.xml" })
             {
-                if (dlg.ShowDialog(FormManager.I.TopMostForm) == DialogResult.OK)
+                if (dlg.ShowDialog(FormManager.I?.TopMostForm) == DialogResult.OK)
                     File.Copy(dlg.FileName, RecorderSettingsFile, true);
             }
         }
@@ -180,7 +180,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             Trace.LogEnter("DPMController", "exportDPMSettingsToFile");
             using (SaveFileDialog dlg = new SaveFileDialog { Filter = "XML (*.xml)|*.xml", FileName = DPM_SETTINGS_FILE_NAME })
             {
-                if (dlg.ShowDialog(FormManager.I.TopMostForm) != DialogResult.OK)
+                if (dlg.ShowDialog(FormManager.I?.TopMostForm) != DialogResult.OK)
                     return;
                 if (File.Exists(RecorderSettingsFile))
                     File.Copy(RecorderSettingsFile, dlg.FileName, true);

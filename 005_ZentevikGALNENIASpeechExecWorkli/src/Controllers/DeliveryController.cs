@@ -134,7 +134,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             {
                 using (var dlg = new OpenFileDialog { Multiselect = true })
                 {
-                    if (dlg.ShowDialog(FormManager.I.TopMostForm) == DialogResult.OK)
+                    if (dlg.ShowDialog(FormManager.I?.TopMostForm) == DialogResult.OK)
                         files.AddRange(dlg.FileNames);
                 }
             }
@@ -181,7 +181,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         internal void showDictationDeliveryPropDialog(string dictFileSpec, string delivery)
         {
             Trace.LogEnter("DeliveryController", "showDictationDeliveryPropDialog", "{0}", dictFileSpec);
-            MessageBox.Show(FormManager.I.TopMostForm, Path.GetFileName(dictFileSpec) + Environment.NewLine + Environment.NewLine + delivery,
+            MessageBox.Show(FormManager.I?.TopMostForm, Path.GetFileName(dictFileSpec) + Environment.NewLine + Environment.NewLine + delivery,
                 WLStrings.MESSAGE_TITLE_DELIVERY_GENERIC, MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
