@@ -1,8 +1,9 @@
 // Stand-in for the FTP server that dictation delivery uploads dictations to: an FTP server on this
 // machine (passive mode) whose root is its folder; uploaded files are stored there under the path
-// given, and folders can be made and changed into.
+// given, and can be listed, fetched and deleted; folders can be made and changed into.
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 
@@ -25,7 +26,8 @@ namespace DeliveryServers
                 while ((line = reader.ReadLine()) != null)
                 {
                     string argument;
-                    switch (split(line, out argument))
+                    string verb = split(line, out argument);
+                    switch (verb)
                     {
                         case "USER": writer.WriteLine("331 Password required"); break;
                         case "PASS": writer.WriteLine("230 Logged in"); break;
@@ -71,6 +73,35 @@ namespace DeliveryServers
                             data.Stop();
                             data = null;
                             writer.WriteLine("226 Transfer complete");
+                            break;
+                        case "NLST":
+                        case "RETR":
+                            string path = local(combine(current, argument));
+                            if (data == null || (verb == "NLST" ? !Directory.Exists(path) : !File.Exists(path)))
+                            {
+                                writer.WriteLine("550 Not found");
+                                break;
+                            }
+                            writer.WriteLine("150 Opening data connection");
+                            using (TcpClient client = data.AcceptTcpClient())
+                            using (NetworkStream output = client.GetStream())
+                            {
+                                if (verb == "RETR")
+                                    using (FileStream input = File.OpenRead(path))
+                                        input.CopyTo(output);
+                                else
+                                {
+                                    byte[] names = System.Text.Encoding.UTF8.GetBytes(string.Join("\r\n", Directory.GetFiles(path).Select(Path.GetFileName)) + "\r\n");
+                                    output.Write(names, 0, names.Length);
+                                }
+                            }
+                            data.Stop();
+                            data = null;
+                            writer.WriteLine("226 Transfer complete");
+                            break;
+                        case "DELE":
+                            File.Delete(local(combine(current, argument)));
+                            writer.WriteLine("250 Deleted");
                             break;
                         case "QUIT":
                             writer.WriteLine("221 Bye");

@@ -38,6 +38,7 @@ public class DevicesDeliveryTests : IDisposable
         defaults.getFolders(0).Add(new FolderItem("f", FolderType.AUTH_FINISH_FOLDER, sub("finished"), "Finished"));
         defaults.getFolders(0).Add(new FolderItem("o", FolderType.OUTBOX_FOLDER, sub("outbox"), "Outbox"));
         defaults.getFolders(0).Add(new FolderItem("s", FolderType.SENT_FOLDER, sub("sent"), "Sent"));
+        defaults.getFolders(1).Add(new FolderItem("i", FolderType.INBOX_FOLDER, sub("inbox"), "Inbox"));
         foreach (SettingID id in new[] { SettingIDs.ManDel_EMailEnabled, SettingIDs.ManDel_FTPEnabled, SettingIDs.DPM_AutoDownloadEnabled, SettingIDs.DPM_AssignPathAutomaticallyEnabled })
             defaults.setItem(new SettingItemBase(id, 0, "true", false));
         defaults.save(SpeechExecEnvironment.I.SystemDefaultSettingsFilePath);
@@ -46,6 +47,7 @@ public class DevicesDeliveryTests : IDisposable
 
     public void Dispose()
     {
+        ApplicationInfo.I.Role = Role.Author;
         Directory.Delete(_dir, true);
     }
 
@@ -137,9 +139,9 @@ public class DevicesDeliveryTests : IDisposable
     }
 
     // W14: manual delivery sends the dictation's files by mail to the profile's recipient and
-    // uploads them by FTP; the system check reaches both servers.
+    // uploads them by FTP; the system check reaches both servers; a typist receives from FTP.
     [Fact]
-    public void ManualDeliveryByMailAndFtpAndSystemCheck()
+    public void ManualDeliveryByMailAndFtpSystemCheckAndReceive()
     {
         using (var smtp = new SmtpServer(sub("mails")))
         using (var ftp = new FtpServer(sub("ftp")))
@@ -159,6 +161,20 @@ public class DevicesDeliveryTests : IDisposable
             var results = new ArrayList();
             DeliveryController.I.TestPlugins(results);
             Assert.All(results.Cast<LogItem>(), item => Assert.StartsWith("OK", item.Description));
+
+            // The typist's send/receive fetches the dictation into his inbox, marked as delivered.
+            ApplicationInfo.I.Role = Role.Typist;
+            UserSettController.initialize();
+            setProfiles(smtp.Port, ftp.Port);
+            DeliveryController.I.start();
+            for (int i = 0; i < 100 && DeliveryController.I.IsDeliveryRunning; i++)
+                Thread.Sleep(100);
+            Assert.Empty(Directory.GetFiles(sub("ftp")));
+            IDictationProperty received = DictContWrapper.getDictationPropertyObject(Path.Combine(sub("inbox"), "d1.wav"));
+            Assert.Equal(DictationType.Delivery_Remote, received.DictationType);
+            object delivery = null;
+            received.GetCustomProperty("Delivery", ref delivery);
+            Assert.StartsWith("FTP localhost:" + ftp.Port, (string)delivery);
         }
     }
 

@@ -10,7 +10,9 @@ using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
+using Zentevik.GALNENIA.SpeechExec.Common.IDs;
 using Zentevik.GALNENIA.SpeechExec.Common.Utility;
+using Zentevik.GALNENIA.SpeechExec.DictController;
 using Zentevik.GALNENIA.SpeechExec.Shared;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Forms;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Resources;
@@ -22,8 +24,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
     /// mail program): it sends dictations to the mail account and the FTP server of the active
     /// profiles (ManDel_ActiveMailProfileID "smtp://host:port/recipient", WL_FTPActiveProfileID
     /// "ftp://[user:password@]host:port/folder/"), tries each delivery DELIVERY_ATTEMPTS times,
-    /// keeps what could not be sent in the outbox folder and sends the outbox again in the
-    /// background (send now), moving what went out to the sent items folder.
+    /// keeps what could not be sent in the outbox folder; send/receive now sends the outbox again
+    /// in the background, moving what went out to the sent items folder, and receives what waits
+    /// on the FTP server (typists).
     /// </summary>
     internal class DeliveryController
     {
@@ -57,7 +60,11 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             m_stopRequested = false;
             new Thread(() =>
             {
-                try { sendOutbox(); }
+                try
+                {
+                    sendOutbox();
+                    receiveFromFTP();
+                }
                 catch (Exception e) { Trace.LogError(e); }
                 finally { IsDeliveryRunning = false; }
             }) { IsBackground = true, Name = "Delivery" }.Start();
@@ -277,6 +284,44 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             }
         }
 
+        /// <summary>
+        /// Typists receive: the files waiting in the FTP server's folder are fetched into the inbox
+        /// (else the pending folder) and removed there; each dictation among them is marked as
+        /// delivered, its Delivery property telling from where and when.
+        /// </summary>
+        private void receiveFromFTP()
+        {
+            Trace.LogEnter("DeliveryController", "receiveFromFTP");
+            Uri uri = profileUri(UserSettController.QuickAccess.WL_FTPActiveProfileID, "ftp");
+            if (uri == null || !RoleInfo.IsTranscriptionist)
+                return;
+            string inbox = UserSettController.QuickAccess.USER_INBOX_PATH;
+            if (inbox == "")
+                inbox = UserSettController.QuickAccess.GetLocalFolderPathForType(FolderType.TRAN_PENDING_FOLDER);
+            Directory.CreateDirectory(inbox);
+            string[] names;
+            using (WebResponse response = ftpRequest(uri, WebRequestMethods.Ftp.ListDirectory).GetResponse())
+            using (var reader = new StreamReader(response.GetResponseStream()))
+                names = reader.ReadToEnd().Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+            foreach (string name in names)
+            {
+                if (m_stopRequested)
+                    return;
+                Uri file = new Uri(uri, Uri.EscapeDataString(name));
+                using (WebResponse response = ftpRequest(file, WebRequestMethods.Ftp.DownloadFile).GetResponse())
+                using (FileStream target = File.Create(Path.Combine(inbox, name)))
+                    response.GetResponseStream().CopyTo(target);
+                using (ftpRequest(file, WebRequestMethods.Ftp.DeleteFile).GetResponse()) { }
+            }
+            foreach (string name in names.Where(n => names.Contains(n + DictationProperty.XML_EXTENSION)))
+            {
+                IDictationProperty props = DictContWrapper.getDictationPropertyObject(Path.Combine(inbox, name));
+                props.DictationType = DictationType.Delivery_Remote;
+                props.SetCustomProperty("Delivery", "FTP " + uri.Host + ":" + uri.Port + uri.AbsolutePath + ", " + DateTime.Now);
+                props.SaveDictationProperties();
+            }
+        }
+
         /// <summary>Runs the sending up to DELIVERY_ATTEMPTS times; true when one succeeded.</summary>
         private static bool trySend(Action send)
         {
@@ -309,19 +354,26 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             Uri uri = profileUri(UserSettController.QuickAccess.WL_FTPActiveProfileID, "ftp");
             foreach (string file in dictationFiles(dictFileSpec))
             {
-                var request = (FtpWebRequest)WebRequest.Create(new Uri(uri, Uri.EscapeDataString(Path.GetFileName(file))));
-                request.Method = WebRequestMethods.Ftp.UploadFile;
-                request.UsePassive = true;
-                if (uri.UserInfo != "")
-                {
-                    string[] user = uri.UserInfo.Split(new[] { ':' }, 2);
-                    request.Credentials = new NetworkCredential(Uri.UnescapeDataString(user[0]), user.Length > 1 ? Uri.UnescapeDataString(user[1]) : "");
-                }
+                FtpWebRequest request = ftpRequest(new Uri(uri, Uri.EscapeDataString(Path.GetFileName(file))), WebRequestMethods.Ftp.UploadFile);
                 using (Stream target = request.GetRequestStream())
                 using (FileStream source = File.OpenRead(file))
                     source.CopyTo(target);
                 using (request.GetResponse()) { }
             }
+        }
+
+        /// <summary>A passive FTP request, with the profile's user and password when it names them.</summary>
+        private static FtpWebRequest ftpRequest(Uri uri, string method)
+        {
+            var request = (FtpWebRequest)WebRequest.Create(uri);
+            request.Method = method;
+            request.UsePassive = true;
+            if (uri.UserInfo != "")
+            {
+                string[] user = uri.UserInfo.Split(new[] { ':' }, 2);
+                request.Credentials = new NetworkCredential(Uri.UnescapeDataString(user[0]), user.Length > 1 ? Uri.UnescapeDataString(user[1]) : "");
+            }
+            return request;
         }
 
         /// <summary>The mail: recipients, subject and body from the mail contents (To, Cc, Subject, Body), the files attached.</summary>
