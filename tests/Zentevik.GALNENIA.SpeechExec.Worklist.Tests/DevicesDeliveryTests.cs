@@ -38,6 +38,7 @@ public class DevicesDeliveryTests : IDisposable
         defaults.getFolders(0).Add(new FolderItem("f", FolderType.AUTH_FINISH_FOLDER, sub("finished"), "Finished"));
         defaults.getFolders(0).Add(new FolderItem("o", FolderType.OUTBOX_FOLDER, sub("outbox"), "Outbox"));
         defaults.getFolders(0).Add(new FolderItem("s", FolderType.SENT_FOLDER, sub("sent"), "Sent"));
+        defaults.getFolders(1).Add(new FolderItem("i", FolderType.INBOX_FOLDER, sub("inbox"), "Inbox"));
         foreach (SettingID id in new[] { SettingIDs.ManDel_EMailEnabled, SettingIDs.ManDel_FTPEnabled, SettingIDs.DPM_AutoDownloadEnabled, SettingIDs.DPM_AssignPathAutomaticallyEnabled })
             defaults.setItem(new SettingItemBase(id, 0, "true", false));
         defaults.save(SpeechExecEnvironment.I.SystemDefaultSettingsFilePath);
@@ -46,6 +47,7 @@ public class DevicesDeliveryTests : IDisposable
 
     public void Dispose()
     {
+        ApplicationInfo.I.Role = Role.Author;
         Directory.Delete(_dir, true);
     }
 
@@ -68,8 +70,8 @@ public class DevicesDeliveryTests : IDisposable
     }
 
     // W15: a connected recorder is downloaded at once: each dictation into the folder of its
-    // author's profile when that exists, else into the finished folder; its download settings
-    // travel to the recorder and back.
+    // author's profile when that exists, else into the finished folder, without overwriting; its
+    // download settings travel to the recorder and back.
     [Fact]
     public void RecorderDownloadFollowsAuthorProfilesAndSettingsTravel()
     {
@@ -99,12 +101,47 @@ public class DevicesDeliveryTests : IDisposable
             typeof(WorklistMainClass).GetProperty("I", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         }
         Assert.Equal("", DPMController.I.DriveLetter);
+
+        // Without a recorder, the manually assigned path is downloaded (and emptied when so set).
+        UserSettController.I.setBoolItemValue(SettingIDs.DPM_AssignPathAutomaticallyEnabled, false);
+        UserSettController.I.setStringItemValue(SettingIDs.DPM_ManuallyAssignedPath, sub("manual"));
+        UserSettController.I.setBoolItemValue(SettingIDs.DPM_DeleteFilesFromManualPath, true);
+        string manual = dictation(sub("manual"), "rec1", "Ann");
+        DPMController.I.startManualPathDPMDownloadIfNotRunning();
+        Assert.True(File.Exists(Path.Combine(sub("ann"), "rec1_1.wav")));
+        Assert.False(File.Exists(manual));
+    }
+
+    // W15 rule: the SpeechAir download takes only the dictations of the author the filter
+    // names and removes them from the recorder when so set.
+    [Fact]
+    public void SpeechAirDownloadTakesTheMatchingAuthorOnly()
+    {
+        UserSettController.I.setIntItemValue(SettingIDs.SpeechAir_DownloadFilterType, (int)Zentevik.GALNENIA.SpeechExec.DPM.Enums.enDownloadFilter.AuthorMatch);
+        UserSettController.I.setStringItemValue(SettingIDs.SpeechAir_DownloadFilterAuthorMatchValue, "ann");
+        UserSettController.I.setBoolItemValue(SettingIDs.SpeechAir_DeleteFilesAfterDownload, true);
+        string ann = dictation(sub("speechair"), "s1", "Ann");
+        string bob = dictation(sub("speechair"), "s2", "Bob");
+        SpeechAirController.Initialize();
+        SpeechAirDevice.UsbConnection.Attach(new SpeechAirDevice.Recorder { DictationPath = sub("speechair") });
+        try
+        {
+            DPMAutoDownloadHelper.I.performDPMAutoDownload(enDPMDownloadType.FromSpeechAir);
+        }
+        finally
+        {
+            SpeechAirDevice.UsbConnection.Detach();
+            SpeechAirController.Deinitialize();
+        }
+        Assert.Equal(new[] { "s1.wav", "s1.wav.xml" }, Directory.GetFiles(sub("finished")).Select(Path.GetFileName).OrderBy(f => f));
+        Assert.False(File.Exists(ann));
+        Assert.True(File.Exists(bob));
     }
 
     // W14: manual delivery sends the dictation's files by mail to the profile's recipient and
-    // uploads them by FTP; the system check reaches both servers.
+    // uploads them by FTP; the system check reaches both servers; a typist receives from FTP.
     [Fact]
-    public void ManualDeliveryByMailAndFtpAndSystemCheck()
+    public void ManualDeliveryByMailAndFtpSystemCheckAndReceive()
     {
         using (var smtp = new SmtpServer(sub("mails")))
         using (var ftp = new FtpServer(sub("ftp")))
@@ -124,6 +161,20 @@ public class DevicesDeliveryTests : IDisposable
             var results = new ArrayList();
             DeliveryController.I.TestPlugins(results);
             Assert.All(results.Cast<LogItem>(), item => Assert.StartsWith("OK", item.Description));
+
+            // The typist's send/receive fetches the dictation into his inbox, marked as delivered.
+            ApplicationInfo.I.Role = Role.Typist;
+            UserSettController.initialize();
+            setProfiles(smtp.Port, ftp.Port);
+            DeliveryController.I.start();
+            for (int i = 0; i < 100 && DeliveryController.I.IsDeliveryRunning; i++)
+                Thread.Sleep(100);
+            Assert.Empty(Directory.GetFiles(sub("ftp")));
+            IDictationProperty received = DictContWrapper.getDictationPropertyObject(Path.Combine(sub("inbox"), "d1.wav"));
+            Assert.Equal(DictationType.Delivery_Remote, received.DictationType);
+            object delivery = null;
+            received.GetCustomProperty("Delivery", ref delivery);
+            Assert.StartsWith("FTP localhost:" + ftp.Port, (string)delivery);
         }
     }
 
