@@ -8,6 +8,7 @@ using SpExec.Common.Environment;
 using SpeechRecognitionEngine;
 using Xunit;
 using Zentevik.GALNENIA.SpeechExec.Common.Constants;
+using Zentevik.GALNENIA.SpeechExec.Common.Enums;
 using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
 using Zentevik.GALNENIA.SpeechExec.DictController;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Adaptation.Enums;
@@ -27,6 +28,7 @@ using Zentevik.GALNENIA.SpeechExec.UICommon.Controls.Scheduling;
 using Zentevik.GALNENIA.SpeechExec.Worklist;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Forms;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Licensing;
 
 // W16: the speech recognition jobs on the recognition engine stand-in, whose "audio" is the text
 // of the spoken words and whose profiles are folders with a vocabulary.
@@ -51,10 +53,13 @@ public class SpeechRecognitionTests : IDisposable
         UserSettController.initialize();
         UserSettController.I.setBoolItemValue(SettingIDs.SR_UseDragonRecognition, true);
         FormManager.initialize(new Form());
+        // Behind the licence check: a logon whose web licence carries the recognition licence.
+        LicenseChecker.Initialize(SpeechExecLicenseType.SpeechLive, null);
     }
 
     public void Dispose()
     {
+        LicenseChecker.Initialize(SpeechExecLicenseType.None, null);
         SRController.deinitialize();
         RecognitionEngine.Instance.ProfilesRoot = _oldProfilesRoot;
         Directory.Delete(_dir, true);
@@ -174,7 +179,7 @@ public class SpeechRecognitionTests : IDisposable
         Assert.Null(queue.Add(a));
 
         // Without a recognition licence the start is refused with a message; the item waits.
-        UserSettController.QuickAccess.IsSrLicenseAvailable = UserSettController.QuickAccess.IsDrLicenseAvailable = false;
+        LicenseChecker.Initialize(SpeechExecLicenseType.None, null);
         var closer = new System.Windows.Forms.Timer { Interval = 50 };
         closer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList().ForEach(f => f.Close());
         closer.Start();
@@ -185,7 +190,7 @@ public class SpeechRecognitionTests : IDisposable
         finally
         {
             closer.Dispose();
-            UserSettController.QuickAccess.IsSrLicenseAvailable = UserSettController.QuickAccess.IsDrLicenseAvailable = true;
+            LicenseChecker.Initialize(SpeechExecLicenseType.SpeechLive, null);
         }
         Assert.False(queue.IsQueueRunning);
         Assert.Equal(1, queue.ActiveCount);
