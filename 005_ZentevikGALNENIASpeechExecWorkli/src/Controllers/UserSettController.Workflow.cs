@@ -112,8 +112,14 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             return QuickAccess.IsSrLicenseAvailable;
         }
 
-        // The hotkeys (W9) and the recognition command bindings (W16) come with those jobs.
-        internal object getAllHotkeyItems() { throw new NotImplementedException(); }
-        internal object getDragonCommandBindings() { throw new NotImplementedException(); }
+        /// <summary>
+        /// The user's hotkeys: no setting holds any (no settings page defines them), so none.
+        /// </summary>
+        internal object getAllHotkeyItems() => new object[0];
+
+        /// <summary>
+        /// The recogniser's command bindings: no setting holds any, so none.
+        /// </summary>
+        internal object getDragonCommandBindings() => new object[0];
     }
 }
