@@ -15,7 +15,7 @@ using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Forms.NewUserWizard;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Forms;
 
-// s-ui: the screens of W20 (error list, splash, new-user wizard) and the folder commands of W4.
+// The screens of W20 (error list, splash, new-user wizard) and the folder commands of W4.
 public class ScreensTests : IDisposable
 {
     private readonly string _dir = Path.Combine(Path.GetTempPath(), "wlscr" + Guid.NewGuid().ToString("N"));
