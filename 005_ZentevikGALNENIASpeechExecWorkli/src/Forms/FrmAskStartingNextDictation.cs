@@ -16,23 +16,12 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
 
         private FrmAskStartingNextDictation()
         {
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterScreen;
-            MinimizeBox = MaximizeBox = false;
+            DialogLayout.SetFixedDialog(this, FormStartPosition.CenterScreen, new Size(420, 120));
             ShowInTaskbar = false;
             TopMost = true;
-            ClientSize = new Size(420, 120);
             Text = WLResourcesHelper.FORM_TITLE_APP_ROLE_SPECIFIC;
-            Label message = new Label { Dock = DockStyle.Fill, Padding = new Padding(8), TextAlign = ContentAlignment.MiddleLeft, Text = WLStrings.MESSAGE_CONFIRM_AUTOSTART_NEXT_DICTATION };
-            Button yes = new Button { Text = "Yes", DialogResult = DialogResult.Yes };
-            Button no = new Button { Text = "No", DialogResult = DialogResult.No };
-            FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 36 };
-            buttons.Controls.Add(no);
-            buttons.Controls.Add(yes);
-            Controls.Add(message);
-            Controls.Add(buttons);
-            AcceptButton = yes;
-            CancelButton = no;
+            Controls.Add(new Label { Dock = DockStyle.Fill, Padding = new Padding(8), TextAlign = ContentAlignment.MiddleLeft, Text = WLStrings.MESSAGE_CONFIRM_AUTOSTART_NEXT_DICTATION });
+            DialogLayout.AddButtonRow(this, new Button { Text = "Yes", DialogResult = DialogResult.Yes }, new Button { Text = "No", DialogResult = DialogResult.No });
         }
 
         /// <summary>Whether the question is being shown.</summary>

@@ -22,23 +22,14 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
         public FrmDictationStates()
         {
             Trace.LogEnter("FrmDictationStates", "FrmDictationStates");
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterParent;
-            MinimizeBox = MaximizeBox = false;
+            DialogLayout.SetFixedDialog(this, FormStartPosition.CenterParent, new Size(360, 300));
             ShowInTaskbar = false;
-            ClientSize = new Size(360, 300);
             Padding = new Padding(8);
             Text = WLStrings.MESSAGE_TITLE_CHANGING_DICT_STATES;
-            Button btnCancel = new Button { Text = WLStrings.TEXT_CANCEL, DialogResult = DialogResult.Cancel };
-            FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 36 };
-            buttons.Controls.Add(btnCancel);
-            buttons.Controls.Add(btnOK);
             Controls.Add(lstStates);
             Controls.Add(lblWarning);
             Controls.Add(chkResetPosition);
-            Controls.Add(buttons);
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
+            DialogLayout.AddButtonRow(this, btnOK, new Button { Text = WLStrings.TEXT_CANCEL, DialogResult = DialogResult.Cancel });
 
             ChangeDictationStateVM.I.SelectedStateOption = null;
             lstStates.DisplayMember = "Name";

@@ -28,23 +28,14 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
         {
             Trace.LogEnter("FrmProxySettings", "FrmProxySettings");
             Text = "Proxy Settings";
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MinimizeBox = MaximizeBox = false;
+            DialogLayout.SetFixedDialog(this, FormStartPosition.WindowsDefaultLocation, new Size(380, 300));
             ShowInTaskbar = false;
-            ClientSize = new Size(380, 300);
             FlowLayoutPanel panel = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown, Padding = new Padding(10), WrapContents = false };
             panel.Controls.AddRange(new Control[] { rbNoProxy, rbSystemProxy, rbCustomProxy,
                 new Label { Text = "Address:", AutoSize = true }, txtAddress, new Label { Text = "Port:", AutoSize = true }, numPort,
                 chkAuthentication, new Label { Text = "User name:", AutoSize = true }, txtUserName, new Label { Text = "Password:", AutoSize = true }, txtPassword });
-            Button btnOK = new Button { Text = "OK", DialogResult = DialogResult.OK };
-            Button btnCancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
-            FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 36 };
-            buttons.Controls.Add(btnCancel);
-            buttons.Controls.Add(btnOK);
             Controls.Add(panel);
-            Controls.Add(buttons);
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
+            DialogLayout.AddButtonRow(this, new Button { Text = "OK", DialogResult = DialogResult.OK }, new Button { Text = "Cancel", DialogResult = DialogResult.Cancel });
             rbNoProxy.Checked = true;
             EventHandler update = (s, e) => updateEnabledState();
             rbCustomProxy.CheckedChanged += update;

@@ -10,15 +10,8 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Forms
         public FrmList()
         {
             listBox = new ListBox { Dock = DockStyle.Fill, Name = "listBox" };
-            Button ok = new Button { Text = "OK", DialogResult = DialogResult.OK };
-            Button cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
-            FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 36 };
-            buttons.Controls.Add(cancel);
-            buttons.Controls.Add(ok);
             Controls.Add(listBox);
-            Controls.Add(buttons);
-            AcceptButton = ok;
-            CancelButton = cancel;
+            DialogLayout.AddButtonRow(this, new Button { Text = "OK", DialogResult = DialogResult.OK }, new Button { Text = "Cancel", DialogResult = DialogResult.Cancel });
             FormBorderStyle = FormBorderStyle.FixedDialog;
             StartPosition = FormStartPosition.CenterParent;
             MinimizeBox = MaximizeBox = false;

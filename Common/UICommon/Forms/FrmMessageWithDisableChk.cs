@@ -18,11 +18,8 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Forms
 
         public FrmMessageWithDisableChk()
         {
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = MinimizeBox = false;
+            DialogLayout.SetFixedDialog(this, FormStartPosition.CenterParent, new Size(420, 150));
             ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
-            ClientSize = new Size(420, 150);
             Padding = new Padding(10);
             var bottom = new Panel { Dock = DockStyle.Bottom, Height = 30 };
             bottom.Controls.Add(_btnOK);

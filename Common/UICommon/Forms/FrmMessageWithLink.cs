@@ -20,11 +20,8 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Forms
 
         public FrmMessageWithLink()
         {
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MinimizeBox = MaximizeBox = false;
+            DialogLayout.SetFixedDialog(this, FormStartPosition.CenterParent, new Size(440, 170));
             ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
-            ClientSize = new Size(440, 170);
             Controls.Add(_lblMessage);
             Controls.Add(_picIcon);
             Controls.Add(_lnk);

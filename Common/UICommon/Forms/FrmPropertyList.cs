@@ -38,13 +38,8 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Forms
             m_grid.Columns.Add("Caption", "");
             m_grid.Columns.Add("Value", "");
             m_grid.Columns[0].ReadOnly = true;
-            FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 36 };
-            buttons.Controls.Add(m_btnCancel);
-            buttons.Controls.Add(m_btnOK);
             Controls.Add(m_grid);
-            Controls.Add(buttons);
-            AcceptButton = m_btnOK;
-            CancelButton = m_btnCancel;
+            DialogLayout.AddButtonRow(this, m_btnOK, m_btnCancel);
             m_btnOK.Click += (s, e) => onOK();
         }
 

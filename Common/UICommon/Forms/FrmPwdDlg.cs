@@ -27,19 +27,11 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Forms
 
         public FrmPwdDlg()
         {
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterParent;
-            MinimizeBox = MaximizeBox = false;
-            ClientSize = new Size(360, 150);
-            FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 36 };
-            buttons.Controls.Add(m_btnCancel);
-            buttons.Controls.Add(m_btnOK);
+            DialogLayout.SetFixedDialog(this, FormStartPosition.CenterParent, new Size(360, 150));
             Controls.Add(m_txtConfirm);
             Controls.Add(m_txtPassword);
             Controls.Add(m_lblDescription);
-            Controls.Add(buttons);
-            AcceptButton = m_btnOK;
-            CancelButton = m_btnCancel;
+            DialogLayout.AddButtonRow(this, m_btnOK, m_btnCancel);
             m_btnOK.Click += onOKClick;
         }
 

@@ -21,21 +21,11 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms.AutoDismiss
 
         private FrmAskQuestion()
         {
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterScreen;
-            MinimizeBox = MaximizeBox = false;
-            ClientSize = new Size(420, 150);
-            Button yes = new Button { Text = "Yes", DialogResult = DialogResult.Yes };
-            Button no = new Button { Text = "No", DialogResult = DialogResult.No };
-            FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 36 };
-            buttons.Controls.Add(no);
-            buttons.Controls.Add(yes);
+            DialogLayout.SetFixedDialog(this, FormStartPosition.CenterScreen, new Size(420, 150));
             Controls.Add(m_lblMessage);
             Controls.Add(m_picIcon);
             Controls.Add(m_lblCountdown);
-            Controls.Add(buttons);
-            AcceptButton = yes;
-            CancelButton = no;
+            DialogLayout.AddButtonRow(this, new Button { Text = "Yes", DialogResult = DialogResult.Yes }, new Button { Text = "No", DialogResult = DialogResult.No });
             m_timer.Tick += onTick;
         }
 

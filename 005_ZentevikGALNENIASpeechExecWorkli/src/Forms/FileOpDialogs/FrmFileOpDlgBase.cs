@@ -20,10 +20,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms.FileOpDialogs
 
         internal FrmFileOpDlgBase()
         {
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterParent;
-            MinimizeBox = MaximizeBox = false;
-            ClientSize = new Size(460, 160);
+            DialogLayout.SetFixedDialog(this, FormStartPosition.CenterParent, new Size(460, 160));
             m_btnCancel = addButton("Cancel", enFileOpDialogResult.CANCEL);
             m_btnNoAll = addButton("No to all", enFileOpDialogResult.NO_ALL);
             m_btnYesAll = addButton("Yes to all", enFileOpDialogResult.YES_ALL);

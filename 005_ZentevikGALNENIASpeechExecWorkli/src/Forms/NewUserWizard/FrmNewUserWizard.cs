@@ -19,10 +19,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms.NewUserWizard
 
         internal FrmNewUserWizard()
         {
-            StartPosition = FormStartPosition.CenterScreen;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MinimizeBox = MaximizeBox = false;
-            ClientSize = new Size(640, 480);
+            DialogLayout.SetFixedDialog(this, FormStartPosition.CenterScreen, new Size(640, 480));
             FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 40 };
             buttons.Controls.Add(m_btnCancel);
             buttons.Controls.Add(m_btnNext);

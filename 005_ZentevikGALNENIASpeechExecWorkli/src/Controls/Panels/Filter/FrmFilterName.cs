@@ -19,19 +19,10 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Panels.Filter
         internal FrmFilterName(string sFilterName, List<string> existingNamesLowerCase)
         {
             m_existingNames = existingNamesLowerCase ?? new List<string>();
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterParent;
-            MinimizeBox = MaximizeBox = false;
-            ClientSize = new Size(320, 80);
+            DialogLayout.SetFixedDialog(this, FormStartPosition.CenterParent, new Size(320, 80));
             Padding = new Padding(8);
-            Button cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
-            FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 36 };
-            buttons.Controls.Add(cancel);
-            buttons.Controls.Add(m_btnOK);
             Controls.Add(m_txtName);
-            Controls.Add(buttons);
-            AcceptButton = m_btnOK;
-            CancelButton = cancel;
+            DialogLayout.AddButtonRow(this, m_btnOK, new Button { Text = "Cancel", DialogResult = DialogResult.Cancel });
             m_txtName.TextChanged += (s, e) => updateOK();
             m_txtName.Text = sFilterName ?? "";
             updateOK();
