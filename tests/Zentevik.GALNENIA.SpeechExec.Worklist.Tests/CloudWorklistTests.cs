@@ -33,7 +33,7 @@ using Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive.UploadQueue;
 public class CloudWorklistTests : IDisposable
 {
     private static readonly Guid Folder = Guid.NewGuid();
-    private readonly string _dir = Path.Combine(Path.GetTempPath(), "cw" + Guid.NewGuid().ToString("N"));
+    private readonly string _dir = TestEnvironment.NewTempFolder("cw");
     private readonly WebDriveSettingsController _settings = new WebDriveSettingsController();
     private readonly ConnectionManager _connection = new ConnectionManager();
     private readonly ClientStateController _clientState = new ClientStateController();
@@ -172,12 +172,9 @@ public class CloudWorklistTests : IDisposable
     [Fact]
     public void LocalWorkDictationsMoveOnToTheirFolders()
     {
-        SpeechExecEnvironment.I.ApplicationDirectory = _dir;
-        SpeechExecEnvironment.I.UserDataDirectory = Path.Combine(_dir, "user");
-        new DictationPropertyConfiguration().Save(SpeechExecEnvironment.I.DictationPropertyConfigurationFilePath);
-        DictContWrapper.loadConfiguration();
-        new SettingsBase().save(SpeechExecEnvironment.I.SystemDefaultSettingsFilePath);
-        UserSettController.initialize();
+        TestEnvironment.UseFolder(_dir);
+        TestEnvironment.LoadConfiguration();
+        TestEnvironment.LoadSettings();
         string localWork = Path.Combine(_dir, "LocalWork"), suspended = Path.Combine(_dir, "Suspended"), finished = Path.Combine(_dir, "Finished");
         foreach (var folder in new[] { new FolderItem("lw", FolderType.LOCAL_WORK_FOLDER, localWork, "LocalWork"),
                                        new FolderItem("su", FolderType.AUTH_SUSPENDED_FOLDER, suspended, "Suspended"),
@@ -233,10 +230,8 @@ public class CloudWorklistTests : IDisposable
     [Fact]
     public void CloudStateChangeSetsTheStateAndKeepsTheLastUser()
     {
-        SpeechExecEnvironment.I.ApplicationDirectory = _dir;
-        SpeechExecEnvironment.I.UserDataDirectory = Path.Combine(_dir, "user");
-        new DictationPropertyConfiguration().Save(SpeechExecEnvironment.I.DictationPropertyConfigurationFilePath);
-        DictContWrapper.loadConfiguration();
+        TestEnvironment.UseFolder(_dir);
+        TestEnvironment.LoadConfiguration();
         string audio = Path.Combine(_dir, "memo.wav");
         File.WriteAllText(audio, "audio");
         DictContWrapper.DictFileMan.CreateXMLFile(audio + ".xml");

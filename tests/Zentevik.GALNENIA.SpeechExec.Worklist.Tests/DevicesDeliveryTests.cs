@@ -20,17 +20,13 @@ using Zentevik.GALNENIA.SpeechExec.Worklist.Forms.NotificationDialogs;
 
 public class DevicesDeliveryTests : IDisposable
 {
-    private readonly string _dir = Path.Combine(Path.GetTempPath(), "dd" + Guid.NewGuid().ToString("N"));
+    private readonly string _dir = TestEnvironment.NewTempFolder("dd");
 
     private string sub(string name) => Path.Combine(_dir, name);
 
     public DevicesDeliveryTests()
     {
-        Directory.CreateDirectory(_dir);
-        SpeechExecEnvironment.I.ApplicationDirectory = _dir;
-        SpeechExecEnvironment.I.UserDataDirectory = sub("user");
-        SpeechExecEnvironment.I.UserName = "tester";
-        ApplicationInfo.I.Role = Role.Author;
+        TestEnvironment.UseFolderAsAuthor(_dir);
         File.Copy(Path.Combine(Path.GetDirectoryName(typeof(DevicesDeliveryTests).Assembly.Location), DictationPropertyConfiguration.DEFAULT_FILE_NAME),
             SpeechExecEnvironment.I.DictationPropertyConfigurationFilePath);
         DictContWrapper.loadConfiguration();
@@ -41,8 +37,7 @@ public class DevicesDeliveryTests : IDisposable
         defaults.getFolders(1).Add(new FolderItem("i", FolderType.INBOX_FOLDER, sub("inbox"), "Inbox"));
         foreach (SettingID id in new[] { SettingIDs.ManDel_EMailEnabled, SettingIDs.ManDel_FTPEnabled, SettingIDs.DPM_AutoDownloadEnabled, SettingIDs.DPM_AssignPathAutomaticallyEnabled })
             defaults.setItem(new SettingItemBase(id, 0, "true", false));
-        defaults.save(SpeechExecEnvironment.I.SystemDefaultSettingsFilePath);
-        UserSettController.initialize();
+        TestEnvironment.LoadSettings(defaults);
     }
 
     public void Dispose()

@@ -23,25 +23,20 @@ using Zentevik.GALNENIA.SpeechExec.Worklist.Helpers;
 // W10-W12: the dictation file operations the commands call, on WAV dictations made for the test.
 public class DictationFileOperationsTests : IDisposable
 {
-    private readonly string _dir = Path.Combine(Path.GetTempPath(), "fo" + Guid.NewGuid().ToString("N"));
+    private readonly string _dir = TestEnvironment.NewTempFolder("fo");
     private string Folder => Path.Combine(_dir, "dict");
 
     public DictationFileOperationsTests()
     {
         Directory.CreateDirectory(Folder);
-        SpeechExecEnvironment.I.ApplicationDirectory = _dir;
-        SpeechExecEnvironment.I.UserDataDirectory = Path.Combine(_dir, "user");
-        SpeechExecEnvironment.I.UserName = "tester";
-        ApplicationInfo.I.Role = Role.Author;
+        TestEnvironment.UseFolderAsAuthor(_dir);
         var config = new DictationPropertyConfiguration();
         config.Properties.Add(new DictationPropertyInformation { PropertyIdentifier = "Author", DisplayName = "Author", Type = enBasicTypes.String, EditableByAuthor = true });
         config.Properties.Add(new DictationPropertyInformation { PropertyIdentifier = "Worktype", DisplayName = "Worktype", Type = enBasicTypes.String, EditableByAuthor = true, RequiredByAuthor = true });
-        config.Save(SpeechExecEnvironment.I.DictationPropertyConfigurationFilePath);
-        DictContWrapper.loadConfiguration();
+        TestEnvironment.LoadConfiguration(config);
         var defaults = new SettingsBase();
         defaults.setItem(new SettingItemBase(SettingIDs.WL_AutoResolveFilenameConflicts, 0, "true", false));
-        defaults.save(SpeechExecEnvironment.I.SystemDefaultSettingsFilePath);
-        UserSettController.initialize();
+        TestEnvironment.LoadSettings(defaults);
         FolderDSManager.initialize();
     }
 
@@ -326,8 +321,7 @@ public class DictationFileOperationsTests : IDisposable
         var defaults = new SettingsBase();
         defaults.setItem(new SettingItemBase(SettingIDs.WL_AutoResolveFilenameConflicts, 0, "true", false));
         defaults.getFolders(0).Add(new FolderItem("t1", FolderType.GENERIC_FOLDER, target, "Target"));
-        defaults.save(SpeechExecEnvironment.I.SystemDefaultSettingsFilePath);
-        UserSettController.initialize();
+        TestEnvironment.LoadSettings(defaults);
         var tree = new Zentevik.GALNENIA.SpeechExec.Worklist.Controls.DictationFoldersTree();
         FolderTreeController.initialize(tree, new Zentevik.GALNENIA.SpeechExec.Worklist.Controls.DictationFoldersTree());
         tree.Nodes[0].Nodes.Cast<object>().OfType<Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Treenodes.PhysFolderNode>().Single().Selected = true;

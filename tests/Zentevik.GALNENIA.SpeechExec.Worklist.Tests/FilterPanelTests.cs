@@ -24,20 +24,15 @@ using Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement;
 public class FilterPanelTests : IDisposable
 {
     private const string LongName = "Urgent dictations of all authors, to type first";
-    private readonly string _dir = Path.Combine(Path.GetTempPath(), "wlflt" + Guid.NewGuid().ToString("N"));
+    private readonly string _dir = TestEnvironment.NewTempFolder("wlflt");
     private readonly DSFILELIST _list;
     private readonly Form _form = new Form();
     private readonly FilterPanel _panel = new FilterPanel { Dock = DockStyle.Fill };
 
     public FilterPanelTests()
     {
-        Directory.CreateDirectory(_dir);
-        SpeechExecEnvironment.I.ApplicationDirectory = _dir;
-        SpeechExecEnvironment.I.UserDataDirectory = Path.Combine(_dir, "user");
-        SpeechExecEnvironment.I.UserName = "tester";
-        ApplicationInfo.I.Role = Role.Author;
-        new DictationPropertyConfiguration().Save(SpeechExecEnvironment.I.DictationPropertyConfigurationFilePath);
-        DictContWrapper.loadConfiguration();
+        TestEnvironment.UseFolderAsAuthor(_dir);
+        TestEnvironment.LoadConfiguration();
         foreach (string author in new[] { "Jones", "Smith" })
         {
             string file = Path.Combine(_dir, author + ".dss");
@@ -75,8 +70,7 @@ public class FilterPanelTests : IDisposable
             new[] { new GridFilterItem("Priority", "Priority", FilterOperatorEnum.GreaterThan, "5") }, LongName, "g1"));
         var defaults = new SettingsBase();
         defaults.setItem(new SettingItemBase(SettingIDs.WL_Filters, 0, filters.ToBase64(), locked));
-        defaults.save(SpeechExecEnvironment.I.SystemDefaultSettingsFilePath);
-        UserSettController.initialize();
+        TestEnvironment.LoadSettings(defaults);
 
         _panel.SelectableColumns = FileListController.Instance.FilterableGridColumns;
         _panel.FilterList = UserSettController.I.getFilterList();

@@ -21,18 +21,15 @@ using Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive.FolderTree.Treenodes;
 // W4: the folder tree's nodes and commands (drop of dictations, folder properties, cloud folders).
 public class FolderTreeTests : IDisposable
 {
-    private readonly string _dir = Path.Combine(Path.GetTempPath(), "wltree" + Guid.NewGuid().ToString("N"));
+    private readonly string _dir = TestEnvironment.NewTempFolder("wltree");
     private readonly Form _form = new Form { ClientSize = new Size(300, 300) };
     private readonly DictationFoldersTree _tree = new DictationFoldersTree { Dock = DockStyle.Fill };
 
     public FolderTreeTests()
     {
-        Directory.CreateDirectory(_dir);
-        SpeechExecEnvironment.I.ApplicationDirectory = _dir;
-        SpeechExecEnvironment.I.UserDataDirectory = Path.Combine(_dir, "user");
+        TestEnvironment.UseFolder(_dir);
         SpExec.Common.Environment.ApplicationInfo.I.Role = SpExec.Common.Environment.Role.Author;
-        new DictationPropertyConfiguration().Save(SpeechExecEnvironment.I.DictationPropertyConfigurationFilePath);
-        DictContWrapper.loadConfiguration();
+        TestEnvironment.LoadConfiguration();
         FolderDSManager.initialize();
         _form.Controls.Add(_tree);
     }
@@ -157,8 +154,7 @@ public class FolderTreeTests : IDisposable
             new FolderItem("tmp", FolderType.TEMP_FOLDER, _dir, "Temp"),
             new FolderItem("dpm", FolderType.DPM_FOLDER, _dir, "Recorder"),
         });
-        defaults.save(SpeechExecEnvironment.I.SystemDefaultSettingsFilePath);
-        UserSettController.initialize();
+        TestEnvironment.LoadSettings(defaults);
         var devices = new DictationFoldersTree();
         _form.Controls.Add(devices);
         _form.Show();

@@ -26,17 +26,12 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Tests
 {
     public class LicensingAndSettingsTests : IDisposable
     {
-        private readonly string _dir = Path.Combine(Path.GetTempPath(), "wlls" + Guid.NewGuid().ToString("N"));
+        private readonly string _dir = TestEnvironment.NewTempFolder("wlls");
 
         public LicensingAndSettingsTests()
         {
-            Directory.CreateDirectory(_dir);
-            SpeechExecEnvironment.I.ApplicationDirectory = _dir;
-            SpeechExecEnvironment.I.UserDataDirectory = Path.Combine(_dir, "user");
-            SpeechExecEnvironment.I.UserName = "tester";
-            ApplicationInfo.I.Role = Role.Author;
-            new DictationPropertyConfiguration().Save(SpeechExecEnvironment.I.DictationPropertyConfigurationFilePath);
-            DictContWrapper.loadConfiguration();
+            TestEnvironment.UseFolderAsAuthor(_dir);
+            TestEnvironment.LoadConfiguration();
             FormManager.initialize(new Form());
         }
 
@@ -51,8 +46,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Tests
         {
             var settings = new SettingsBase();
             fill(settings);
-            settings.save(SpeechExecEnvironment.I.SystemDefaultSettingsFilePath);
-            UserSettController.initialize();
+            TestEnvironment.LoadSettings(settings);
         }
 
         /// <summary>Runs the action on the first open window of the type once the dialog is shown.</summary>

@@ -18,7 +18,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Tests
 {
     public class LicensingTests : IDisposable
     {
-        private readonly string _folder = Path.Combine(Path.GetTempPath(), "wltest-" + Guid.NewGuid().ToString("N"));
+        private readonly string _folder = TestEnvironment.NewTempFolder("wltest-");
 
         public LicensingTests()
         {

@@ -13,15 +13,12 @@ using Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement;
 
 public class MainWindowPartsTests : IDisposable
 {
-    private readonly string _dir = Path.Combine(Path.GetTempPath(), "wlui" + Guid.NewGuid().ToString("N"));
+    private readonly string _dir = TestEnvironment.NewTempFolder("wlui");
 
     public MainWindowPartsTests()
     {
-        Directory.CreateDirectory(_dir);
-        SpeechExecEnvironment.I.ApplicationDirectory = _dir;
-        SpeechExecEnvironment.I.UserDataDirectory = Path.Combine(_dir, "user");
-        new DictationPropertyConfiguration().Save(SpeechExecEnvironment.I.DictationPropertyConfigurationFilePath);
-        DictContWrapper.loadConfiguration();
+        TestEnvironment.UseFolder(_dir);
+        TestEnvironment.LoadConfiguration();
         FolderDSManager.initialize();
     }
 

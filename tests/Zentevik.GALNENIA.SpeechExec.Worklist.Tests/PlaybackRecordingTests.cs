@@ -16,16 +16,13 @@ using Zentevik.GALNENIA.SpeechExec.Worklist.Workflow;
 
 public class PlaybackRecordingTests : IDisposable
 {
-    private readonly string _dir = Path.Combine(Path.GetTempPath(), "pr" + Guid.NewGuid().ToString("N"));
+    private readonly string _dir = TestEnvironment.NewTempFolder("pr");
     private static PlayRecController Player => PlayRecController.I;
 
     public PlaybackRecordingTests()
     {
-        Directory.CreateDirectory(_dir);
-        SpeechExecEnvironment.I.ApplicationDirectory = _dir;
-        SpeechExecEnvironment.I.UserDataDirectory = Path.Combine(_dir, "user");
-        new DictationPropertyConfiguration().Save(SpeechExecEnvironment.I.DictationPropertyConfigurationFilePath);
-        DictContWrapper.loadConfiguration();
+        TestEnvironment.UseFolder(_dir);
+        TestEnvironment.LoadConfiguration();
     }
 
     public void Dispose()
@@ -264,8 +261,7 @@ public class PlaybackRecordingTests : IDisposable
     [Fact]
     public void FinishedDictationIsRenamedByItsProperties()
     {
-        new SettingsBase().save(SpeechExecEnvironment.I.SystemDefaultSettingsFilePath);
-        UserSettController.initialize();
+        TestEnvironment.LoadSettings();
         string first = recorded("d1.wav", 50), second = recorded("d2.wav", 50);
         foreach (string file in new[] { first, second })
         {

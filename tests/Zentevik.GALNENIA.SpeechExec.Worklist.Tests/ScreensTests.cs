@@ -18,16 +18,13 @@ using Zentevik.GALNENIA.SpeechExec.Worklist.Forms;
 // s-ui: the screens of W20 (error list, splash, new-user wizard) and the folder commands of W4.
 public class ScreensTests : IDisposable
 {
-    private readonly string _dir = Path.Combine(Path.GetTempPath(), "wlscr" + Guid.NewGuid().ToString("N"));
+    private readonly string _dir = TestEnvironment.NewTempFolder("wlscr");
 
     public ScreensTests()
     {
-        Directory.CreateDirectory(_dir);
-        SpeechExecEnvironment.I.ApplicationDirectory = _dir;
-        SpeechExecEnvironment.I.UserDataDirectory = Path.Combine(_dir, "user");
+        TestEnvironment.UseFolder(_dir);
         SpeechExecEnvironment.I.UserName = "tester";
-        new DictationPropertyConfiguration().Save(SpeechExecEnvironment.I.DictationPropertyConfigurationFilePath);
-        DictContWrapper.loadConfiguration();
+        TestEnvironment.LoadConfiguration();
     }
 
     public void Dispose()
@@ -80,8 +77,7 @@ public class ScreensTests : IDisposable
         ApplicationInfo.I.Role = Role.Transcriptionist;
         var defaults = new SettingsBase();
         defaults.getFolders(1).Add(new FolderItem("p1", FolderType.TRAN_PENDING_FOLDER, _dir, "Pending"));
-        defaults.save(SpeechExecEnvironment.I.SystemDefaultSettingsFilePath);
-        UserSettController.initialize();
+        TestEnvironment.LoadSettings(defaults);
 
         using (FrmNewUserWizard form = new FrmNewUserWizard())
         {

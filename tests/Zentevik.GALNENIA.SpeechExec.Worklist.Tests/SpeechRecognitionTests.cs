@@ -34,7 +34,7 @@ using Zentevik.GALNENIA.SpeechExec.Worklist.Licensing;
 // of the spoken words and whose profiles are folders with a vocabulary.
 public class SpeechRecognitionTests : IDisposable
 {
-    private readonly string _dir = Path.Combine(Path.GetTempPath(), "sr" + Guid.NewGuid().ToString("N"));
+    private readonly string _dir = TestEnvironment.NewTempFolder("sr");
     private readonly string _oldProfilesRoot = RecognitionEngine.Instance.ProfilesRoot;
 
     public SpeechRecognitionTests()
@@ -43,14 +43,9 @@ public class SpeechRecognitionTests : IDisposable
         File.WriteAllLines(Path.Combine(_dir, "profiles", "Ann", "vocabulary.txt"), new[] { "the", "patient", "was", "seen", "today" });
         File.WriteAllText(Path.Combine(_dir, "profiles", "Ann", "sources.txt"), "Microphone");
         RecognitionEngine.Instance.ProfilesRoot = Path.Combine(_dir, "profiles");
-        SpeechExecEnvironment.I.ApplicationDirectory = _dir;
-        SpeechExecEnvironment.I.UserDataDirectory = Path.Combine(_dir, "user");
-        SpeechExecEnvironment.I.UserName = "tester";
-        ApplicationInfo.I.Role = Role.Author;
-        new DictationPropertyConfiguration().Save(SpeechExecEnvironment.I.DictationPropertyConfigurationFilePath);
-        DictContWrapper.loadConfiguration();
-        new SettingsBase().save(SpeechExecEnvironment.I.SystemDefaultSettingsFilePath);
-        UserSettController.initialize();
+        TestEnvironment.UseFolderAsAuthor(_dir);
+        TestEnvironment.LoadConfiguration();
+        TestEnvironment.LoadSettings();
         UserSettController.I.setBoolItemValue(SettingIDs.SR_UseDragonRecognition, true);
         FormManager.initialize(new Form());
         // Behind the licence check: a logon whose web licence carries the recognition licence.

@@ -8,16 +8,14 @@ using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
 
 public class WorkflowFilesTests : IDisposable
 {
-    private readonly string _dir = Path.Combine(Path.GetTempPath(), "wf" + Guid.NewGuid().ToString("N"));
+    private readonly string _dir = TestEnvironment.NewTempFolder("wf");
     private string Folder => Path.Combine(_dir, "dict");
 
     public WorkflowFilesTests()
     {
         Directory.CreateDirectory(Folder);
-        SpeechExecEnvironment.I.ApplicationDirectory = _dir;
-        SpeechExecEnvironment.I.UserDataDirectory = Path.Combine(_dir, "user");
-        new DictationPropertyConfiguration().Save(SpeechExecEnvironment.I.DictationPropertyConfigurationFilePath);
-        DictContWrapper.loadConfiguration();
+        TestEnvironment.UseFolder(_dir);
+        TestEnvironment.LoadConfiguration();
     }
 
     public void Dispose()

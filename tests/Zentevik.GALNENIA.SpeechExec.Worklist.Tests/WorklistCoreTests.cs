@@ -17,22 +17,17 @@ using Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement;
 
 public class WorklistCoreTests : IDisposable
 {
-    private readonly string _dir = Path.Combine(Path.GetTempPath(), "wl" + Guid.NewGuid().ToString("N"));
+    private readonly string _dir = TestEnvironment.NewTempFolder("wl");
 
     public WorklistCoreTests()
     {
-        Directory.CreateDirectory(_dir);
-        SpeechExecEnvironment.I.ApplicationDirectory = _dir;
-        SpeechExecEnvironment.I.UserDataDirectory = Path.Combine(_dir, "user");
-        SpeechExecEnvironment.I.UserName = "tester";
-        ApplicationInfo.I.Role = Role.Author;
+        TestEnvironment.UseFolderAsAuthor(_dir);
         var config = new DictationPropertyConfiguration();
         config.Properties.Add(new DictationPropertyInformation { PropertyIdentifier = "Status", DisplayName = "State", Type = enBasicTypes.ENUM,
             EnumValues = new IEnumDescription[] { new EnumDescription(5, "Pending"), new EnumDescription(8, "Finished") } });
         config.Properties.Add(new DictationPropertyInformation { PropertyIdentifier = "Urgent", DisplayName = "Urgent", Type = enBasicTypes.Bool, CustomProperty = true });
         config.Properties.Add(new DictationPropertyInformation { PropertyIdentifier = "Due", DisplayName = "Due", Type = enBasicTypes.DateTime, CustomProperty = true });
-        config.Save(SpeechExecEnvironment.I.DictationPropertyConfigurationFilePath);
-        DictContWrapper.loadConfiguration();
+        TestEnvironment.LoadConfiguration(config);
     }
 
     public void Dispose()
@@ -59,8 +54,7 @@ public class WorklistCoreTests : IDisposable
     [Fact]
     public void AuthorProfilesAreKeptAndSwitched()
     {
-        new SettingsBase().save(SpeechExecEnvironment.I.SystemDefaultSettingsFilePath);
-        UserSettController.initialize();
+        TestEnvironment.LoadSettings();
         UserSettController.I.addNewAuthorProfile(new SpExec.Common.Profiles.AuthorProfile("Ann") { FileNamePrefix = "AN" });
         UserSettController.I.addNewAuthorProfile(new SpExec.Common.Profiles.AuthorProfile("Bob") { FileNamePrefix = "BO" });
         UserSettController.I.addNewAuthorProfile(new SpExec.Common.Profiles.AuthorProfile("ann") { FileNamePrefix = "A2" });
@@ -83,9 +77,8 @@ public class WorklistCoreTests : IDisposable
         defaults.setItem(new SettingItemBase(SettingIDs.List_PollingInterval, 1, "60", false));
         defaults.setItem(new SettingItemBase(SettingIDs.List_PollingEnabled, 0, "true", true));
         defaults.getFolders(0).Add(new FolderItem("f1", FolderType.AUTH_FINISH_FOLDER, "%TEMP%", "Finished"));
-        defaults.save(SpeechExecEnvironment.I.SystemDefaultSettingsFilePath);
+        TestEnvironment.LoadSettings(defaults);
 
-        UserSettController.initialize();
         int changes = 0;
         Action<UserSettingsChangedEventArgs> handler = e => changes++;
         UserSettController.UserSettingsChanged += handler;

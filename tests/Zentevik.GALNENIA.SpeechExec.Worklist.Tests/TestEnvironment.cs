@@ -1,0 +1,43 @@
+using System;
+using System.IO;
+using SpExec.Common.Environment;
+using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
+using Zentevik.GALNENIA.SpeechExec.DictController;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
+
+/// <summary>The set-up the Worklist tests share: a temporary program folder, the dictation property configuration and the settings.</summary>
+internal static class TestEnvironment
+{
+    /// <summary>A new folder name in the temporary folder, starting with the prefix.</summary>
+    internal static string NewTempFolder(string prefix) => Path.Combine(Path.GetTempPath(), prefix + Guid.NewGuid().ToString("N"));
+
+    /// <summary>Creates the folder and makes it the application folder, its "user" subfolder the user data folder.</summary>
+    internal static void UseFolder(string dir)
+    {
+        Directory.CreateDirectory(dir);
+        SpeechExecEnvironment.I.ApplicationDirectory = dir;
+        SpeechExecEnvironment.I.UserDataDirectory = Path.Combine(dir, "user");
+    }
+
+    /// <summary><see cref="UseFolder"/>, for the author "tester".</summary>
+    internal static void UseFolderAsAuthor(string dir)
+    {
+        UseFolder(dir);
+        SpeechExecEnvironment.I.UserName = "tester";
+        ApplicationInfo.I.Role = Role.Author;
+    }
+
+    /// <summary>Saves the dictation property configuration (an empty one when none is given) where the program reads it, and loads it.</summary>
+    internal static void LoadConfiguration(DictationPropertyConfiguration config = null)
+    {
+        (config ?? new DictationPropertyConfiguration()).Save(SpeechExecEnvironment.I.DictationPropertyConfigurationFilePath);
+        DictContWrapper.loadConfiguration();
+    }
+
+    /// <summary>Saves the settings (empty ones when none are given) as the system defaults and loads the user settings from them.</summary>
+    internal static void LoadSettings(SettingsBase defaults = null)
+    {
+        (defaults ?? new SettingsBase()).save(SpeechExecEnvironment.I.SystemDefaultSettingsFilePath);
+        UserSettController.initialize();
+    }
+}
