@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using Zentevik.GALNENIA.SpeechExec.DictController;
+using Zentevik.GALNENIA.SpeechExec.Internal;
 using Zentevik.GALNENIA.SpeechExec.Shared;
 
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
@@ -30,11 +31,10 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             Merge(newData, false);
         }
 
-        public class DICTATIONDataTable : DataTable
+        public class DICTATIONDataTable : TypedDataTable<DICTATIONRow>
         {
-            public DICTATIONDataTable()
+            public DICTATIONDataTable() : base("DICTATION", builder => new DICTATIONRow(builder))
             {
-                TableName = "DICTATION";
                 DataColumn fileSpec = Columns.Add("FILESPEC", typeof(string));
                 Columns.Add("FILENAME", typeof(string));
                 Columns.Add("FOLDER_ID", typeof(string));
@@ -92,21 +92,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             public DICTATIONRow NewDICTATIONRow()
             {
                 return (DICTATIONRow)NewRow();
-            }
-
-            protected override DataTable CreateInstance()
-            {
-                return new DICTATIONDataTable();
-            }
-
-            protected override Type GetRowType()
-            {
-                return typeof(DICTATIONRow);
-            }
-
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
-            {
-                return new DICTATIONRow(builder);
             }
         }
 

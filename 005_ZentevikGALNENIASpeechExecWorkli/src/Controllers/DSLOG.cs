@@ -1,5 +1,5 @@
-using System;
 using System.Data;
+using Zentevik.GALNENIA.SpeechExec.Internal;
 
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
 {
@@ -19,11 +19,10 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             get { return (LOGENTRYDataTable)Tables["LOGENTRY"]; }
         }
 
-        public class LOGENTRYDataTable : DataTable
+        public class LOGENTRYDataTable : TypedDataTable<LOGENTRYRow>
         {
-            public LOGENTRYDataTable()
+            public LOGENTRYDataTable() : base("LOGENTRY", builder => new LOGENTRYRow(builder))
             {
-                TableName = "LOGENTRY";
                 DataColumn id = Columns.Add("LOG_ID", typeof(string));
                 Columns.Add("LOG_NAME", typeof(string));
                 Columns.Add("LOG_DESC", typeof(string));
@@ -43,21 +42,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             public void AddLOGENTRYRow(LOGENTRYRow row)
             {
                 Rows.Add(row);
-            }
-
-            protected override DataTable CreateInstance()
-            {
-                return new LOGENTRYDataTable();
-            }
-
-            protected override Type GetRowType()
-            {
-                return typeof(LOGENTRYRow);
-            }
-
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
-            {
-                return new LOGENTRYRow(builder);
             }
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using Zentevik.GALNENIA.SpeechExec.Internal;
 
 namespace Zentevik.GALNENIA.SpeechExec.DeviceConfigurationWizard
 {
@@ -37,9 +38,9 @@ namespace Zentevik.GALNENIA.SpeechExec.DeviceConfigurationWizard
             }
         }
 
-        public class DeviceDataTable : DataTable
+        public class DeviceDataTable : TypedDataTable<DeviceRow>
         {
-            public DeviceDataTable() : base("Device")
+            public DeviceDataTable() : base("Device", builder => new DeviceRow(builder))
             {
                 AddColumns(this, typeof(int), "LFH");
                 PrimaryKey = new[] { Columns["LFH"] };
@@ -49,10 +50,6 @@ namespace Zentevik.GALNENIA.SpeechExec.DeviceConfigurationWizard
             {
                 return (DeviceRow)Rows.Find(LFH);
             }
-
-            protected override Type GetRowType() { return typeof(DeviceRow); }
-
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new DeviceRow(builder); }
         }
 
         public class DeviceRow : DataRow
@@ -72,18 +69,14 @@ namespace Zentevik.GALNENIA.SpeechExec.DeviceConfigurationWizard
             }
         }
 
-        public class ButtonConfigurationDataTable : DataTable
+        public class ButtonConfigurationDataTable : TypedDataTable<ButtonConfigurationRow>
         {
-            public ButtonConfigurationDataTable() : base("ButtonConfiguration")
+            public ButtonConfigurationDataTable() : base("ButtonConfiguration", builder => new ButtonConfigurationRow(builder))
             {
                 AddColumns(this, typeof(int), "LFH");
                 AddColumns(this, typeof(string), "ButtonId", "EventId");
                 AddColumns(this, typeof(bool), "MapBarcode");
             }
-
-            protected override Type GetRowType() { return typeof(ButtonConfigurationRow); }
-
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new ButtonConfigurationRow(builder); }
         }
 
         public class ButtonConfigurationRow : DataRow
@@ -95,9 +88,9 @@ namespace Zentevik.GALNENIA.SpeechExec.DeviceConfigurationWizard
             public bool MapBarcode { get { return (bool)this["MapBarcode"]; } }
         }
 
-        public class DeviceConfigurationDataTable : DataTable
+        public class DeviceConfigurationDataTable : TypedDataTable<DeviceConfigurationRow>
         {
-            public DeviceConfigurationDataTable() : base("DeviceConfiguration")
+            public DeviceConfigurationDataTable() : base("DeviceConfiguration", builder => new DeviceConfigurationRow(builder))
             {
                 AddColumns(this, typeof(int), "LFH", "TrackballSpeed", "PickAndDropDelay", "SleepModeTime", "PowerOffTime",
                     "OORDisconnectTimeoutSec", "MicrophoneMotionControl");
@@ -105,10 +98,6 @@ namespace Zentevik.GALNENIA.SpeechExec.DeviceConfigurationWizard
                     "EnableButtonClickSuppression", "StandardPowerMode", "LockDeviceSettings", "BarcodeScanModeHIDEvent",
                     "EnableDynamicCursor", "EnableHapticalWarning", "EnableAcousticWarning");
             }
-
-            protected override Type GetRowType() { return typeof(DeviceConfigurationRow); }
-
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new DeviceConfigurationRow(builder); }
         }
 
         public class DeviceConfigurationRow : DataRow

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using Zentevik.GALNENIA.SpeechExec.Internal;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Dragon;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Enums;
 
@@ -38,9 +39,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Data
             public DataRowAction Action { get; private set; }
         }
 
-        public class UnknownWordsDataTable : DataTable, IEnumerable<UnknownWordsRow>
+        public class UnknownWordsDataTable : TypedDataTable<UnknownWordsRow>, IEnumerable<UnknownWordsRow>
         {
-            public UnknownWordsDataTable() : base("UnknownWords")
+            public UnknownWordsDataTable() : base("UnknownWords", builder => new UnknownWordsRow(builder))
             {
                 AddToVocabularyColumn = Columns.Add("AddToVocabulary", typeof(int));
                 WrittenFormColumn = Columns.Add("WrittenForm", typeof(string));
@@ -78,12 +79,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Data
             }
 
             public UnknownWordsRow this[int index] => (UnknownWordsRow)Rows[index];
-
-            protected override Type GetRowType() => typeof(UnknownWordsRow);
-
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) => new UnknownWordsRow(builder);
-
-            protected override DataTable CreateInstance() => new UnknownWordsDataTable();
 
             protected override void OnRowChanging(DataRowChangeEventArgs e)
             {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Data;
+using Zentevik.GALNENIA.SpeechExec.Internal;
 
 namespace Zentevik.GALNENIA.SpeechExec.UICommon.Utils
 {
@@ -18,9 +19,9 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Utils
 
         public T_DomainComboDataTable T_DomainCombo { get; private set; }
 
-        public class T_DomainComboDataTable : DataTable, IEnumerable
+        public class T_DomainComboDataTable : TypedDataTable<T_DomainComboRow>, IEnumerable
         {
-            public T_DomainComboDataTable() : base("T_DomainCombo")
+            public T_DomainComboDataTable() : base("T_DomainCombo", builder => new T_DomainComboRow(builder))
             {
                 Columns.Add("C_ItemValue", typeof(int));
                 Columns.Add("C_ItemTextValue", typeof(string));
@@ -30,16 +31,6 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Utils
             public IEnumerator GetEnumerator()
             {
                 return Rows.GetEnumerator();
-            }
-
-            protected override Type GetRowType()
-            {
-                return typeof(T_DomainComboRow);
-            }
-
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
-            {
-                return new T_DomainComboRow(builder);
             }
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using Zentevik.GALNENIA.SpeechExec.Internal;
 
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms.DataSets
 {
@@ -20,11 +21,10 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms.DataSets
             get { return (DictationsDataTable)Tables["Dictations"]; }
         }
 
-        public class DictationsDataTable : DataTable
+        public class DictationsDataTable : TypedDataTable<DictationsRow>
         {
-            public DictationsDataTable()
+            public DictationsDataTable() : base("Dictations", builder => new DictationsRow(builder))
             {
-                TableName = "Dictations";
                 Columns.Add("Author", typeof(string));
                 Columns.Add("Created", typeof(DateTime));
                 Columns.Add("AudioLength", typeof(TimeSpan));
@@ -63,21 +63,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms.DataSets
             public DictationsRow NewDictationsRow()
             {
                 return (DictationsRow)NewRow();
-            }
-
-            protected override DataTable CreateInstance()
-            {
-                return new DictationsDataTable();
-            }
-
-            protected override Type GetRowType()
-            {
-                return typeof(DictationsRow);
-            }
-
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
-            {
-                return new DictationsRow(builder);
             }
         }
 

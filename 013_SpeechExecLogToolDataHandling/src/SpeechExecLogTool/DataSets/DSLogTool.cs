@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using Zentevik.GALNENIA.SpeechExec.Internal;
 
 namespace SpeechExecLogTool.DataSets
 {
@@ -27,9 +28,9 @@ namespace SpeechExecLogTool.DataSets
             return column;
         }
 
-        internal class T_ComponentsDataTable : DataTable
+        internal class T_ComponentsDataTable : TypedDataTable<T_ComponentsRow>
         {
-            internal T_ComponentsDataTable() : base("T_Components")
+            internal T_ComponentsDataTable() : base("T_Components", builder => new T_ComponentsRow(builder))
             {
                 AddColumn(this, "C_ComponentName", typeof(string), "");
                 AddColumn(this, "C_LogLevel", typeof(string), "");
@@ -39,15 +40,11 @@ namespace SpeechExecLogTool.DataSets
             internal T_ComponentsRow NewT_ComponentsRow() { return (T_ComponentsRow)NewRow(); }
 
             internal void AddT_ComponentsRow(T_ComponentsRow row) { Rows.Add(row); }
-
-            protected override Type GetRowType() { return typeof(T_ComponentsRow); }
-
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new T_ComponentsRow(builder); }
         }
 
-        internal class T_SubComponentsDataTable : DataTable
+        internal class T_SubComponentsDataTable : TypedDataTable<T_SubComponentsRow>
         {
-            internal T_SubComponentsDataTable() : base("T_SubComponents")
+            internal T_SubComponentsDataTable() : base("T_SubComponents", builder => new T_SubComponentsRow(builder))
             {
                 AddColumn(this, "C_ParentComponentName", typeof(string), "");
                 AddColumn(this, "C_ComponentName", typeof(string), "");
@@ -59,10 +56,6 @@ namespace SpeechExecLogTool.DataSets
             internal T_SubComponentsRow NewT_SubComponentsRow() { return (T_SubComponentsRow)NewRow(); }
 
             internal void AddT_SubComponentsRow(T_SubComponentsRow row) { Rows.Add(row); }
-
-            protected override Type GetRowType() { return typeof(T_SubComponentsRow); }
-
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new T_SubComponentsRow(builder); }
         }
 
         internal class T_ComponentsRow : DataRow

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Linq;
+using Zentevik.GALNENIA.SpeechExec.Internal;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Adaptation.Enums;
 
 namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition.Data
@@ -24,9 +25,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition.Da
 
         public SubOperationDataTable SubOperation { get; private set; }
 
-        public class MainOperationDataTable : DataTable
+        public class MainOperationDataTable : TypedDataTable<MainOperationRow>
         {
-            public MainOperationDataTable() : base("MainOperation")
+            public MainOperationDataTable() : base("MainOperation", builder => new MainOperationRow(builder))
             {
                 IDColumn = Columns.Add("ID", typeof(int));
                 DescriptionColumn = Columns.Add("Description", typeof(string));
@@ -35,15 +36,11 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition.Da
 
             public DataColumn IDColumn { get; private set; }
             public DataColumn DescriptionColumn { get; private set; }
-
-            protected override Type GetRowType() => typeof(MainOperationRow);
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) => new MainOperationRow(builder);
-            protected override DataTable CreateInstance() => new MainOperationDataTable();
         }
 
-        public class SubOperationDataTable : DataTable
+        public class SubOperationDataTable : TypedDataTable<SubOperationRow>
         {
-            public SubOperationDataTable() : base("SubOperation")
+            public SubOperationDataTable() : base("SubOperation", builder => new SubOperationRow(builder))
             {
                 ParentIDColumn = Columns.Add("ParentID", typeof(int));
                 OperationTypeColumn = Columns.Add("OperationType", typeof(int));
@@ -55,10 +52,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition.Da
             public DataColumn OperationTypeColumn { get; private set; }
             public DataColumn OperationStateColumn { get; private set; }
             public DataColumn DescriptionColumn { get; private set; }
-
-            protected override Type GetRowType() => typeof(SubOperationRow);
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) => new SubOperationRow(builder);
-            protected override DataTable CreateInstance() => new SubOperationDataTable();
         }
 
         public class MainOperationRow : DataRow

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using Zentevik.GALNENIA.SpeechExec.Internal;
 
 namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition.Data
 {
@@ -19,9 +20,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition.Da
 
         public QueueDataTable Queue { get; private set; }
 
-        public class QueueDataTable : DataTable, IEnumerable<QueueRow>
+        public class QueueDataTable : TypedDataTable<QueueRow>, IEnumerable<QueueRow>
         {
-            public QueueDataTable() : base("Queue")
+            public QueueDataTable() : base("Queue", builder => new QueueRow(builder))
             {
                 DictationFileNameColumn = Columns.Add("DictationFileName", typeof(string));
                 RecognitionStateColumn = Columns.Add("RecognitionState", typeof(int));
@@ -48,12 +49,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition.Da
             public DataColumn WorkstationColumn { get; private set; }
 
             public QueueRow this[int index] => (QueueRow)Rows[index];
-
-            protected override Type GetRowType() => typeof(QueueRow);
-
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) => new QueueRow(builder);
-
-            protected override DataTable CreateInstance() => new QueueDataTable();
 
             public IEnumerator<QueueRow> GetEnumerator() => Rows.Cast<QueueRow>().GetEnumerator();
 
