@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using Zentevik.GALNENIA.SpeechExec.Internal;
 
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive.UploadQueue
 {
@@ -16,21 +17,16 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive.UploadQueue
 
         public UploadQueueDataTable UploadQueue => (UploadQueueDataTable)Tables["UploadQueue"];
 
-        public class UploadQueueDataTable : DataTable
+        public class UploadQueueDataTable : TypedDataTable<UploadQueueRow>
         {
-            public UploadQueueDataTable()
+            public UploadQueueDataTable() : base("UploadQueue", builder => new UploadQueueRow(builder))
             {
-                TableName = "UploadQueue";
                 Columns.Add("DictationId", typeof(Guid));
                 Columns.Add("State", typeof(int));
                 Columns.Add("Filename", typeof(string));
                 Columns.Add("Hierarchy", typeof(string));
                 Columns.Add("WebFolderId", typeof(Guid));
             }
-
-            protected override Type GetRowType() => typeof(UploadQueueRow);
-
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) => new UploadQueueRow(builder);
         }
 
         public class UploadQueueRow : DataRow
