@@ -3,6 +3,7 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using Zentevik.GALNENIA.SpeechExec.Common.Utility;
+using Zentevik.GALNENIA.SpeechExec.UICommon.Forms;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Forms;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Resources;
 
@@ -57,21 +58,14 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
 
         private static string askName(string dictFileSpec, string proposal, string hint)
         {
-            using (Form dlg = new Form { Text = WLStrings.FORM_TITLE_RENAME_DICTATION, FormBorderStyle = FormBorderStyle.FixedDialog, MinimizeBox = false, MaximizeBox = false,
-                StartPosition = FormStartPosition.CenterParent, ClientSize = new Size(380, 110) })
+            using (Form dlg = new Form { Text = WLStrings.FORM_TITLE_RENAME_DICTATION })
             {
+                DialogLayout.SetFixedDialog(dlg, FormStartPosition.CenterParent, new Size(380, 110));
                 Label lblHint = new Label { Text = hint, Dock = DockStyle.Top, Height = 40, Padding = new Padding(6) };
                 TextBox txtName = new TextBox { Text = proposal, Dock = DockStyle.Top };
-                Button btnOK = new Button { Text = "OK", DialogResult = DialogResult.OK };
-                Button btnCancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
-                FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 34 };
-                buttons.Controls.Add(btnCancel);
-                buttons.Controls.Add(btnOK);
                 dlg.Controls.Add(txtName);
                 dlg.Controls.Add(lblHint);
-                dlg.Controls.Add(buttons);
-                dlg.AcceptButton = btnOK;
-                dlg.CancelButton = btnCancel;
+                DialogLayout.AddButtonRow(dlg, new Button { Text = "OK", DialogResult = DialogResult.OK }, new Button { Text = "Cancel", DialogResult = DialogResult.Cancel });
                 while (dlg.ShowDialog(FormManager.I.TopMostForm) == DialogResult.OK)
                 {
                     string sName = txtName.Text.Trim();

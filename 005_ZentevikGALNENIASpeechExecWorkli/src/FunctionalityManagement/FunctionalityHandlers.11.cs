@@ -6,6 +6,7 @@ using Zentevik.GALNENIA.SpeechExec.Common.Audio.SupportedFormats;
 using Zentevik.GALNENIA.SpeechExec.Common.Utility;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Treenodes;
 using Zentevik.GALNENIA.SpeechExec.UICommon.Filtering;
+using Zentevik.GALNENIA.SpeechExec.UICommon.Forms;
 using Zentevik.GALNENIA.SpeechExec.UICommon.UserSettings;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement;
@@ -183,20 +184,14 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
             }
             SupportedAudioFormat[] formats = { SupportedAudioFormats.STANDARDPLAY, SupportedAudioFormats.QUALITYPLAY, SupportedAudioFormats.PCM16Bit16kHzMono };
             string[] names = { WLStrings.TEXT_CONVERT_FORMAT_DSS, WLStrings.TEXT_CONVERT_FORMAT_DS2, WLStrings.TEXT_CONVERT_FORMAT_WAV };
-            using (Form dlg = new Form { Text = WLStrings.FORM_TITLE_CONVERT_DICTATIONS, FormBorderStyle = FormBorderStyle.FixedDialog, MinimizeBox = false, MaximizeBox = false,
-                StartPosition = FormStartPosition.CenterParent, ClientSize = new Size(320, 80) })
+            using (Form dlg = new Form { Text = WLStrings.FORM_TITLE_CONVERT_DICTATIONS })
             {
+                DialogLayout.SetFixedDialog(dlg, FormStartPosition.CenterParent, new Size(320, 80));
                 ComboBox cboFormat = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Dock = DockStyle.Top };
                 cboFormat.Items.AddRange(names);
                 cboFormat.SelectedIndex = 0;
-                Button btnOK = new Button { Text = "OK", DialogResult = DialogResult.OK };
-                Button btnCancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
-                FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 34 };
-                buttons.Controls.AddRange(new Control[] { btnCancel, btnOK });
                 dlg.Controls.Add(cboFormat);
-                dlg.Controls.Add(buttons);
-                dlg.AcceptButton = btnOK;
-                dlg.CancelButton = btnCancel;
+                DialogLayout.AddButtonRow(dlg, new Button { Text = "OK", DialogResult = DialogResult.OK }, new Button { Text = "Cancel", DialogResult = DialogResult.Cancel });
                 if (dlg.ShowDialog(FormManager.I.TopMostForm) != DialogResult.OK)
                 {
                     return;
