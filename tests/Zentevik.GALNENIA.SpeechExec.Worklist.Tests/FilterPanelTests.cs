@@ -151,16 +151,11 @@ public class FilterPanelTests : IDisposable
         FilterCriteriaControl added = find<Control>("panFilterCriteria").Controls.Cast<FilterCriteriaControl>().Last();
         added.FilterItem = new GridFilterItem("Priority", "Priority", FilterOperatorEnum.IsEqualTo, "2");
 
-        Timer timer = new Timer { Interval = 50 };
-        timer.Tick += (s, e) =>
+        TestEnvironment.OnDialog<FrmFilterName>(dlg =>
         {
-            Form dlg = Application.OpenForms.OfType<FrmFilterName>().FirstOrDefault();
-            if (dlg == null) return;
-            timer.Stop();
             dlg.Controls.OfType<TextBox>().Single().Text = "Low priority";
             dlg.AcceptButton.PerformClick();
-        };
-        timer.Start();
+        });
         ((Button)find<Control>("btnSaveFilter")).PerformClick();
 
         GridFilter saved = UserSettController.I.getFilterList().Filters.Single(f => f.Name == "Low priority");

@@ -94,17 +94,12 @@ public class FolderTreeTests : IDisposable
         parent.Nodes.Add(sub);
         _form.Show();
 
-        Timer timer = new Timer { Interval = 50 };
-        timer.Tick += (s, e) =>
+        TestEnvironment.OnDialog<Zentevik.GALNENIA.SpeechExec.UICommon.Forms.FrmPropertyList>(dlg =>
         {
-            Form dlg = Application.OpenForms.OfType<Zentevik.GALNENIA.SpeechExec.UICommon.Forms.FrmPropertyList>().FirstOrDefault();
-            if (dlg == null) return;
-            timer.Stop();
             DataGridView grid = dlg.Controls.OfType<DataGridView>().Single();
             grid.Rows[1].Cells[1].Value = "new";
             dlg.AcceptButton.PerformClick();
-        };
-        timer.Start();
+        });
         FolderTreeController.showActiveFolderNodeProperties(sub);
 
         Assert.True(Directory.Exists(Path.Combine(_dir, "pending", "new")));

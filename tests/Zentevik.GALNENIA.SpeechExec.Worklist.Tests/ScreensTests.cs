@@ -53,16 +53,11 @@ public class ScreensTests : IDisposable
                 .First(p => grid.CellElementFromPoint(p) != null);
 
             string shown = null;
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
+            TestEnvironment.OnDialog<FrmWarningList>(dlg =>
             {
-                FrmWarningList dlg = Application.OpenForms.OfType<FrmWarningList>().FirstOrDefault();
-                if (dlg == null) return;
-                timer.Stop();
                 shown = dlg.Text + ": " + dlg.textWarnings.Text;
                 dlg.Close();
-            };
-            timer.Start();
+            });
             invoke(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 2, onRow.X, onRow.Y, 0));
             invoke(grid, "OnDoubleClick", EventArgs.Empty);
             Assert.Equal("a.dss: not added: the file is locked", shown);

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using SpExec.Common.Environment;
 using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
 using Zentevik.GALNENIA.SpeechExec.DictController;
@@ -39,5 +41,19 @@ internal static class TestEnvironment
     {
         (defaults ?? new SettingsBase()).save(SpeechExecEnvironment.I.SystemDefaultSettingsFilePath);
         UserSettController.initialize();
+    }
+
+    /// <summary>Runs the action once on the first open window of the type, as soon as the step a test takes next opens it.</summary>
+    internal static void OnDialog<T>(Action<T> action) where T : Form
+    {
+        Timer timer = new Timer { Interval = 50 };
+        timer.Tick += (s, e) =>
+        {
+            T dlg = Application.OpenForms.OfType<T>().FirstOrDefault();
+            if (dlg == null) return;
+            timer.Stop();
+            action(dlg);
+        };
+        timer.Start();
     }
 }
