@@ -70,17 +70,12 @@ namespace Zentevik.GALNENIA.SpeechExec.Common.API
         }
 
         /// <summary>
-        /// Draws the user's attention to a window that is not active.
+        /// Draws the user's attention to a window that is not active (by activating it, as
+        /// <see cref="SetForegroundWindow"/>).
         /// </summary>
         public static bool FlashWindow(IntPtr hWnd)
         {
-            Form window = Control.FromHandle(hWnd) as Form;
-            if (window == null)
-            {
-                return false;
-            }
-            window.Activate();
-            return true;
+            return SetForegroundWindow(hWnd);
         }
 
         /// <summary>
