@@ -21,18 +21,15 @@ using Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive.FolderTree.Treenodes;
 // W4: the folder tree's nodes and commands (drop of dictations, folder properties, cloud folders).
 public class FolderTreeTests : IDisposable
 {
-    private readonly string _dir = Path.Combine(Path.GetTempPath(), "wltree" + Guid.NewGuid().ToString("N"));
+    private readonly string _dir = TestEnvironment.NewTempFolder("wltree");
     private readonly Form _form = new Form { ClientSize = new Size(300, 300) };
     private readonly DictationFoldersTree _tree = new DictationFoldersTree { Dock = DockStyle.Fill };
 
     public FolderTreeTests()
     {
-        Directory.CreateDirectory(_dir);
-        SpeechExecEnvironment.I.ApplicationDirectory = _dir;
-        SpeechExecEnvironment.I.UserDataDirectory = Path.Combine(_dir, "user");
+        TestEnvironment.UseFolder(_dir);
         SpExec.Common.Environment.ApplicationInfo.I.Role = SpExec.Common.Environment.Role.Author;
-        new DictationPropertyConfiguration().Save(SpeechExecEnvironment.I.DictationPropertyConfigurationFilePath);
-        DictContWrapper.loadConfiguration();
+        TestEnvironment.LoadConfiguration();
         FolderDSManager.initialize();
         _form.Controls.Add(_tree);
     }
@@ -97,17 +94,12 @@ public class FolderTreeTests : IDisposable
         parent.Nodes.Add(sub);
         _form.Show();
 
-        Timer timer = new Timer { Interval = 50 };
-        timer.Tick += (s, e) =>
+        TestEnvironment.OnDialog<Zentevik.GALNENIA.SpeechExec.UICommon.Forms.FrmPropertyList>(dlg =>
         {
-            Form dlg = Application.OpenForms.OfType<Zentevik.GALNENIA.SpeechExec.UICommon.Forms.FrmPropertyList>().FirstOrDefault();
-            if (dlg == null) return;
-            timer.Stop();
             DataGridView grid = dlg.Controls.OfType<DataGridView>().Single();
             grid.Rows[1].Cells[1].Value = "new";
             dlg.AcceptButton.PerformClick();
-        };
-        timer.Start();
+        });
         FolderTreeController.showActiveFolderNodeProperties(sub);
 
         Assert.True(Directory.Exists(Path.Combine(_dir, "pending", "new")));
@@ -157,8 +149,7 @@ public class FolderTreeTests : IDisposable
             new FolderItem("tmp", FolderType.TEMP_FOLDER, _dir, "Temp"),
             new FolderItem("dpm", FolderType.DPM_FOLDER, _dir, "Recorder"),
         });
-        defaults.save(SpeechExecEnvironment.I.SystemDefaultSettingsFilePath);
-        UserSettController.initialize();
+        TestEnvironment.LoadSettings(defaults);
         var devices = new DictationFoldersTree();
         _form.Controls.Add(devices);
         _form.Show();

@@ -18,16 +18,13 @@ using Zentevik.GALNENIA.SpeechExec.Worklist.Forms;
 // The screens of W20 (error list, splash, new-user wizard) and the folder commands of W4.
 public class ScreensTests : IDisposable
 {
-    private readonly string _dir = Path.Combine(Path.GetTempPath(), "wlscr" + Guid.NewGuid().ToString("N"));
+    private readonly string _dir = TestEnvironment.NewTempFolder("wlscr");
 
     public ScreensTests()
     {
-        Directory.CreateDirectory(_dir);
-        SpeechExecEnvironment.I.ApplicationDirectory = _dir;
-        SpeechExecEnvironment.I.UserDataDirectory = Path.Combine(_dir, "user");
+        TestEnvironment.UseFolder(_dir);
         SpeechExecEnvironment.I.UserName = "tester";
-        new DictationPropertyConfiguration().Save(SpeechExecEnvironment.I.DictationPropertyConfigurationFilePath);
-        DictContWrapper.loadConfiguration();
+        TestEnvironment.LoadConfiguration();
     }
 
     public void Dispose()
@@ -56,16 +53,11 @@ public class ScreensTests : IDisposable
                 .First(p => grid.CellElementFromPoint(p) != null);
 
             string shown = null;
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
+            TestEnvironment.OnDialog<FrmWarningList>(dlg =>
             {
-                FrmWarningList dlg = Application.OpenForms.OfType<FrmWarningList>().FirstOrDefault();
-                if (dlg == null) return;
-                timer.Stop();
                 shown = dlg.Text + ": " + dlg.textWarnings.Text;
                 dlg.Close();
-            };
-            timer.Start();
+            });
             invoke(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 2, onRow.X, onRow.Y, 0));
             invoke(grid, "OnDoubleClick", EventArgs.Empty);
             Assert.Equal("a.dss: not added: the file is locked", shown);
@@ -80,8 +72,7 @@ public class ScreensTests : IDisposable
         ApplicationInfo.I.Role = Role.Transcriptionist;
         var defaults = new SettingsBase();
         defaults.getFolders(1).Add(new FolderItem("p1", FolderType.TRAN_PENDING_FOLDER, _dir, "Pending"));
-        defaults.save(SpeechExecEnvironment.I.SystemDefaultSettingsFilePath);
-        UserSettController.initialize();
+        TestEnvironment.LoadSettings(defaults);
 
         using (FrmNewUserWizard form = new FrmNewUserWizard())
         {
