@@ -5,7 +5,8 @@
 // the account and password in the headers X-Account and X-Password, file contents as the body.
 // Answers are tab-separated text lines (or the file bytes); a refusal is an HTTP error status
 // with its reason as the body: 401 unknown account or wrong password, 403 subscription
-// suspended, 404 no such folder or file, 409 the file is checked out by another user.
+// suspended, 404 no such folder or file, 409 the file is checked out by another user. The
+// broker's POST <address>accounts (a form with email and password) makes a new account.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -211,6 +212,10 @@ namespace WebDriveServer
 
         private byte[] Answer(HttpListenerRequest request, byte[] body)
         {
+            if (request.Url.AbsolutePath.TrimEnd('/').EndsWith("/accounts"))
+            {
+                return Text(CreateAccount(System.Web.HttpUtility.ParseQueryString(Encoding.UTF8.GetString(body))).ToString());
+            }
             Account account = GetAccount(request.Headers["X-Account"] ?? "");
             if (account == null || account.Password != request.Headers["X-Password"])
             {
@@ -287,6 +292,25 @@ namespace WebDriveServer
                     return Text("");
             }
             throw new ServerFault(404, "Unknown operation " + operation + ".");
+        }
+
+        /// <summary>
+        /// The broker's accounts address: a new account (e-mail and password of the form posted)
+        /// in a subscription of its own with an author folder; answers the subscription's id.
+        /// </summary>
+        private int CreateAccount(System.Collections.Specialized.NameValueCollection form)
+        {
+            if (string.IsNullOrEmpty(form["email"]) || string.IsNullOrEmpty(form["password"]))
+            {
+                throw new ServerFault(400, "An e-mail address and a password are needed.");
+            }
+            if (GetAccount(form["email"]) != null)
+            {
+                throw new ServerFault(409, "There is an account for " + form["email"] + " already.");
+            }
+            int subscriptionId = AddAccount(form["email"], form["password"], "Account of " + form["email"]);
+            AddFolder(subscriptionId, "Dictations", 0, 1, true);
+            return subscriptionId;
         }
 
         private static byte[] Text(string text)

@@ -1,0 +1,196 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Threading;
+using SpExec.Common.Environment;
+using SpExec.WebDrive.Client;
+using SpExec.WebDrive.Client.Activation.ClientSettings;
+using SpExec.WebDrive.Client.Activation.ClientState;
+using SpExec.WebDrive.Client.Activation.ViewModels;
+using SpExec.WebDrive.Client.Controllers;
+using SpExec.WebDrive.Client.ThreadParams;
+using SpExec.WebDrive.Client.ViewModels.MultipleDictationOperations;
+using SpExec.WebDrive.Client.WebDriveServer;
+using SpExec.WebDrive.LocalCache.Helpers;
+using SpExec.WebDrive.LocalCache.Interfaces;
+using SpExec.WebDrive.LocalCache.Repositories;
+using Xunit;
+using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
+using Zentevik.GALNENIA.SpeechExec.Core;
+using Zentevik.GALNENIA.SpeechExec.DictController;
+using Zentevik.GALNENIA.SpeechExec.UICommon.Windows.CreateAccountWizard;
+using Zentevik.GALNENIA.SpeechExec.Worklist;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Helpers;
+using Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive;
+using Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive.UploadQueue;
+using Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive.Views;
+using Server = global::WebDriveServer.WebDriveServer;
+
+/// <summary>
+/// W17 from the Worklist side against the cloud server stand-in on this machine (reached through
+/// the broker address setting): an account "anna" of the subscription "Practice" with a folder of
+/// each kind, and a dictation (memo.dss) in its author folder.
+/// </summary>
+public class CloudServerTests : IDisposable
+{
+    private readonly string _dir = Path.Combine(Path.GetTempPath(), "cs" + Guid.NewGuid().ToString("N"));
+    private readonly Server _server;
+    private readonly int _subscription;
+    private readonly Guid _dictations, _reports, _newTranscription, _archive, _shared;
+    private readonly WebDriveSettingsController _settings = new WebDriveSettingsController();
+    private readonly ConnectionManager _connection = new ConnectionManager();
+    private readonly ClientStateController _clientState = new ClientStateController();
+    private readonly WebDriveUtility _utility;
+    private readonly LocalCacheRepository _repo;
+    private readonly ApplicationLevel _level = ApplicationInfo.I.Level;
+
+    public CloudServerTests()
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        _server = new Server("http://localhost:" + port + "/");
+        _subscription = _server.AddAccount("anna@example.com", "secret", "Practice");
+        // Listed by the server in this order; folder types: 0 WebDrive, 1 new transcription,
+        // 2 processor, 3 shared transcription, 4 shared written reports, 5 archive.
+        _dictations = _server.AddFolder(_subscription, "Dictations", 0, 1, true);
+        _reports = _server.AddFolder(_subscription, "Reports", 4, 1, false);
+        _server.AddFolder(_subscription, "Processor", 2, 2, false);
+        _newTranscription = _server.AddFolder(_subscription, "New transcription", 1, 2, false);
+        _archive = _server.AddFolder(_subscription, "Archive", 5, 3, true);
+        _shared = _server.AddFolder(_subscription, "Shared", 3, 2, false);
+        _server.Start();
+        AzureController.BrokerServerAddress = _server.Address;
+
+        Directory.CreateDirectory(_dir);
+        SpeechExecEnvironment.I.ApplicationDirectory = _dir;
+        SpeechExecEnvironment.I.UserDataDirectory = Path.Combine(_dir, "user");
+        new DictationPropertyConfiguration().Save(SpeechExecEnvironment.I.DictationPropertyConfigurationFilePath);
+        DictContWrapper.loadConfiguration();
+        string memo = Path.Combine(_dir, "memo.dss");
+        DictContWrapper.DictFileMan.CreateXMLFile(memo + ".xml");
+        _server.PutFile(_dictations, "", "memo.dss", new byte[] { 1, 2, 3 });
+        _server.PutFile(_dictations, "", "memo.dss.xml", File.ReadAllBytes(memo + ".xml"));
+
+        _utility = new WebDriveUtility(Path.Combine(_dir, "WebDrive"));
+        ObjectFactory.RegisterInstance(_settings);
+        ObjectFactory.RegisterInstance(_connection);
+        ObjectFactory.RegisterInstance(_clientState);
+        ObjectFactory.RegisterInstance(_utility);
+        ObjectFactory.RegisterInstance(new LocalCacheFolderPathProvider(_dir));
+        _repo = new LocalCacheRepository();
+        _repo.Initialize();
+        ObjectFactory.RegisterInstance<ILocalCacheRepository>(_repo);
+    }
+
+    public void Dispose()
+    {
+        WebDriveQueueUploader.I.Initialize(null);
+        ApplicationInfo.I.Level = _level;
+        AzureController.BrokerServerAddress = null;
+        _repo.Dispose();
+        _server.Dispose();
+        ObjectFactory.UnregisterInstance(_settings);
+        ObjectFactory.UnregisterInstance(_connection);
+        ObjectFactory.UnregisterInstance(_clientState);
+        ObjectFactory.UnregisterInstance(_utility);
+        ObjectFactory.UnregisterInstance(typeof(LocalCacheFolderPathProvider));
+        ObjectFactory.UnregisterInstance(typeof(ILocalCacheRepository));
+        Directory.Delete(_dir, true);
+    }
+
+    private string Local(Guid folder, string name) => Path.Combine(_utility.GetLocalPathForWebfolderId(_subscription, folder), name);
+
+    /// <summary>The configuration wizard signs the account in; its settings are taken over as ShowSpeechLiveWizard does.</summary>
+    private void SignInWithTheWizard()
+    {
+        using (var wizard = new ConfigurationWizardVM(SpExec.WebDrive.Client.WebDriveServer.UserRole.Author, null, null, Dispatcher.CurrentDispatcher))
+        {
+            Assert.True(wizard.SignIn("anna@example.com", "secret"));
+            _settings.LoadSettings(wizard.WebDriveSettings);
+        }
+        _clientState.UpdateClientState(false);
+    }
+
+    /// <summary>A background synchronisation pass (its thread's work) in a cloud process; returns the folders in the order refreshed.</summary>
+    private List<Guid> Synchronize()
+    {
+        var refreshed = new List<Guid>();
+        var synchronizator = new WebDriveAutoSynchronizator();
+        synchronizator.SynchronizationFinishedForFolder = (downloaded, deleted, folder) => refreshed.Add(folder);
+        MethodInfo synchronize = typeof(WebDriveAutoSynchronizator).GetMethod("Synchronize", BindingFlags.Instance | BindingFlags.NonPublic);
+        new WebDriveProcess().Start(p => synchronize.Invoke(synchronizator, new[] { p }), new WebDriveThreadParamBase(), false, false);
+        return refreshed;
+    }
+
+    // The wizard's sign-in switches the cloud on with the account's subscription and folders and
+    // brings the client online; the background synchronisation refreshes transcription folders
+    // first, drops processor folders, and (Premium) takes the author folders and the archive; the
+    // server's dictation arrives in its local folder.
+    [Fact]
+    public void W17_WizardSignsInAndTheSynchronisationRefreshesTheFoldersInPriorityOrder()
+    {
+        ApplicationInfo.I.Level = ApplicationLevel.Premium;
+        SignInWithTheWizard();
+
+        Assert.True(_settings.IsWebDriveEnabled);
+        Assert.Equal(_subscription, _settings.Settings.APPSETTINGS.GetSettingValue("WebDrive_SubscriptionId", -1));
+        Assert.Equal(6, _settings.Settings.LIVEFOLDERS.Rows.Count);
+        Assert.Equal(AggregatedClientState.Online, _clientState.ClientState);
+
+        Assert.Equal(new[] { _shared, _newTranscription, _reports, _dictations, _archive }, Synchronize().ToArray());
+        Assert.True(File.Exists(Local(_dictations, "memo.dss.xml")));
+
+        // Pro: the author folders and the archive stay out of the background synchronisation.
+        ApplicationInfo.I.Level = ApplicationLevel.Pro;
+        Assert.Equal(new[] { _shared, _newTranscription, _reports }, Synchronize().ToArray());
+    }
+
+    // A dictation changed here goes into the upload queue, which uploads it to the server while
+    // online; sending it to the transcription service sets the state on the server's copy.
+    [Fact]
+    public void W17_UploadQueueAndSendToTranscriptionServiceReachTheServer()
+    {
+        ApplicationInfo.I.Level = ApplicationLevel.Premium;
+        SignInWithTheWizard();
+        Synchronize();
+        WebDriveQueueUploader.I.Initialize(_repo);
+        string memo = Local(_dictations, "memo.dss");
+        IDictationProperty dictation = DictContWrapper.getDictationPropertyObject(memo);
+        dictation.Worktype = "Letter";
+        dictation.SaveDictationProperties();
+
+        Assert.True(new CommonDictationUploadVM(new OfflineSRSyncView(), GetWebDriveFileTypes.Dictation).AddDictationToUploadQueue(memo));
+        for (int i = 0; i < 100 && (WebDriveQueueUploader.I.IsRunningAndHasItems || _repo.GetUploadQueueContent(_subscription, "anna@example.com", null).Any()); i++) Thread.Sleep(100);
+        Assert.Equal(File.ReadAllBytes(memo + ".xml"), _server.GetFile(_dictations, "", "memo.dss.xml").Content);
+        Assert.Empty(_repo.GetUploadQueueContent(_subscription, "anna@example.com", null));
+        Assert.Empty(WebDriveQueueUploader.I.QueuedItems);
+
+        var threadParam = new ChangeDictationStateThreadParam { NewState = enDictationState.STATE_REQTS };
+        Assert.True(new ChangeDictationStateVM(new ChangeDictationStateView(threadParam)).SetDictationState(memo, false));
+        Assert.Equal(enDictationState.STATE_REQTS, DictContWrapper.getDictationPropertyObject(memo, false).State);
+        Assert.Equal(File.ReadAllBytes(memo + ".xml"), _server.GetFile(_dictations, "", "memo.dss.xml").Content);
+        Assert.Equal("", _server.GetFile(_dictations, "", "memo.dss.xml").CheckedOutBy);
+    }
+
+    // The create-account wizard has the broker make the account; it can sign in at once; an
+    // address that has an account already is refused.
+    [Fact]
+    public void W17_CreateAccountMakesAnAccountAtTheBroker()
+    {
+        var createAccount = new CreateAccountVM(AzureController.BrokerServerAddress, null, new Dictionary<string, string> { { "country", "DE" } });
+
+        Assert.True(createAccount.CreateAccount("ben@example.com", "pw"));
+        Assert.Equal(_server.GetAccount("ben@example.com").SubscriptionId, createAccount.CreatedAccount.AccountID);
+        _connection.SetAccount("ben@example.com", Zentevik.GALNENIA.SpeechExec.Common.Utility.Encryption.I.EncryptString("pw"));
+        _connection.Connect();
+        Assert.Equal(createAccount.CreatedAccount.AccountID, _connection.SubscriptionId);
+    }
+}
