@@ -6,6 +6,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
 using System.Windows.Threading;
 using SpExec.Common.Environment;
 using SpExec.WebDrive.Client;
@@ -20,13 +21,17 @@ using SpExec.WebDrive.LocalCache.Helpers;
 using SpExec.WebDrive.LocalCache.Interfaces;
 using SpExec.WebDrive.LocalCache.Repositories;
 using Xunit;
+using Zentevik.GALNENIA.SpeechExec.Common.Enums;
 using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
 using Zentevik.GALNENIA.SpeechExec.Core;
 using Zentevik.GALNENIA.SpeechExec.DictController;
 using Zentevik.GALNENIA.SpeechExec.UICommon.Windows.CreateAccountWizard;
 using Zentevik.GALNENIA.SpeechExec.Worklist;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Forms;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Helpers;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Licensing;
+using Zentevik.GALNENIA.SpeechExec.Worklist.SR;
 using Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive;
 using Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive.UploadQueue;
 using Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive.Views;
@@ -192,5 +197,64 @@ public class CloudServerTests : IDisposable
         _connection.SetAccount("ben@example.com", Zentevik.GALNENIA.SpeechExec.Common.Utility.Encryption.I.EncryptString("pw"));
         _connection.Connect();
         Assert.Equal(createAccount.CreatedAccount.AccountID, _connection.SubscriptionId);
+    }
+
+    // W16 with W17: a dictation the synchronisation brings into a transcription folder is queued
+    // for recognition (author, recogniser on, automatic queueing on) by its audio file, and the
+    // server gets the queued dictation's properties back; one in an author folder is not queued.
+    [Fact]
+    public void W16_SynchronisedDictationOfATranscriptionFolderIsQueuedForRecognition()
+    {
+        Directory.CreateDirectory(Path.Combine(_dir, "profiles", "Ann"));
+        File.WriteAllLines(Path.Combine(_dir, "profiles", "Ann", "vocabulary.txt"), new[] { "the", "patient", "was", "seen", "today" });
+        string oldProfilesRoot = SpeechRecognitionEngine.RecognitionEngine.Instance.ProfilesRoot;
+        SpeechRecognitionEngine.RecognitionEngine.Instance.ProfilesRoot = Path.Combine(_dir, "profiles");
+        ApplicationInfo.I.Role = Role.Author;
+        new SettingsBase().save(SpeechExecEnvironment.I.SystemDefaultSettingsFilePath);
+        UserSettController.initialize();
+        UserSettController.I.setBoolItemValue(Zentevik.GALNENIA.SpeechExec.Common.Constants.SettingIDs.SR_UseDragonRecognition, true);
+        UserSettController.I.setBoolItemValue(Zentevik.GALNENIA.SpeechExec.Common.Constants.SettingIDs.SR_Dragon_SpeechLiveAutoQueueDictations, true);
+        FormManager.initialize(new Form());
+        var main = (WorklistMainClass)Activator.CreateInstance(typeof(WorklistMainClass), true);
+        typeof(WorklistMainClass).GetField("m_MainForm", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(main, new Form());
+        typeof(WorklistMainClass).GetProperty("I", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, main);
+        LicenseChecker.Initialize(SpeechExecLicenseType.SpeechLive, null);
+        string letter = Path.Combine(_dir, "letter.wav");
+        File.WriteAllText(letter, "the patiant was seen todai");
+        DictContWrapper.DictFileMan.CreateXMLFile(letter + ".xml");
+        IDictationProperty ready = DictContWrapper.getDictationPropertyObject(letter);
+        ready.State = enDictationState.Ready;
+        ready.SaveDictationProperties();
+        foreach (Guid folder in new[] { _newTranscription, _dictations })
+        {
+            _server.PutFile(folder, "", "letter.wav", File.ReadAllBytes(letter));
+            _server.PutFile(folder, "", "letter.wav.xml", File.ReadAllBytes(letter + ".xml"));
+        }
+        try
+        {
+            ApplicationInfo.I.Level = ApplicationLevel.Premium;
+            SignInWithTheWizard();
+            SRController.I.InitializeOfflineQueue();
+            var downloaded = new Dictionary<Guid, string[]>();
+            var synchronizator = new WebDriveAutoSynchronizator();
+            synchronizator.SynchronizationFinishedForFolder = (files, deleted, folder) => downloaded[folder] = files;
+            typeof(WebDriveAutoSynchronizator).GetMethod("Synchronize", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(synchronizator, new object[] { new WebDriveThreadParamBase { ProgressForm = new FrmProgressWindow() } });
+
+            // As the main window hands each synchronised folder on (SendSynchronizedSpeechLiveDictationsToSRQueue).
+            foreach (Guid folder in new[] { _newTranscription, _dictations })
+            {
+                new SRQueueDictationValidator().SendDownloadedDictationsToSRQueue(downloaded[folder], folder);
+            }
+
+            var queued = SRController.I.QueueManager.Queue.Single();
+            Assert.Equal(Local(_newTranscription, "letter.wav"), queued.DictationPath);
+            Assert.Equal(File.ReadAllBytes(Local(_newTranscription, "letter.wav.xml")), _server.GetFile(_newTranscription, "", "letter.wav.xml").Content);
+        }
+        finally
+        {
+            SRController.deinitialize();
+            LicenseChecker.Initialize(SpeechExecLicenseType.None, null);
+            SpeechRecognitionEngine.RecognitionEngine.Instance.ProfilesRoot = oldProfilesRoot;
+        }
     }
 }

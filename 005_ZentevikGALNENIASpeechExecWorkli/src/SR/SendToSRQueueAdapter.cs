@@ -162,7 +162,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.SR
                                     (WLStrings.TEXT_ADDING_FILE_TO_THE_SEECH_RECOGNITION_QUEUE,
                                     Path.GetFileName(filePath)));
 
-                            var originalDictationPath = filePath;
+                            // A synchronised cloud dictation comes by its information file; the queue takes its audio file.
+                            var originalDictationPath = utility.GetAudioFileNameForDictation(filePath);
                             var displayedFilePath = string.Format("{0} ({1})", System.IO.Path.GetFileName(filePath),
                                 FolderTreeController.SpeechLiveTopNodeWithAccountName);
                             // A failed sync skips the file without moving the progress bar, so the
