@@ -28,6 +28,9 @@ using Zentevik.GALNENIA.SpeechExec.DictController;
 using Zentevik.GALNENIA.SpeechExec.UICommon.Windows.CreateAccountWizard;
 using Zentevik.GALNENIA.SpeechExec.Worklist;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Controls;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Treenodes;
+using Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Forms;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Helpers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Licensing;
@@ -159,7 +162,8 @@ public class CloudServerTests : IDisposable
     }
 
     // A dictation changed here goes into the upload queue, which uploads it to the server while
-    // online; sending it to the transcription service sets the state on the server's copy.
+    // online; sending it to the transcription service sets the state on the server's copy, and a
+    // recall sets it back to pending there too.
     [Fact]
     public void W17_UploadQueueAndSendToTranscriptionServiceReachTheServer()
     {
@@ -183,6 +187,21 @@ public class CloudServerTests : IDisposable
         Assert.Equal(enDictationState.STATE_REQTS, DictContWrapper.getDictationPropertyObject(memo, false).State);
         Assert.Equal(File.ReadAllBytes(memo + ".xml"), _server.GetFile(_dictations, "", "memo.dss.xml").Content);
         Assert.Equal("", _server.GetFile(_dictations, "", "memo.dss.xml").CheckedOutBy);
+
+        // Recalled (the selected dictation in the list): pending again, on the server too.
+        new SettingsBase().save(SpeechExecEnvironment.I.SystemDefaultSettingsFilePath);
+        UserSettController.initialize();
+        FolderDSManager.initialize();
+        var grid = new FileListGrid();
+        typeof(GridControllerBase).GetField("m_griMain", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(FileListController.Instance, grid);
+        var node = new PhysFolderNode("d", Path.GetDirectoryName(memo), Zentevik.GALNENIA.SpeechExec.Common.IDs.FolderType.GENERIC_FOLDER, null);
+        node.refreshInfo();
+        grid.setDS(node.DictationList);
+        grid.Selected.Rows.All = grid.Rows.Cast<object>().ToArray();
+        DictUnarchiveHelper.TakeOverDictation(true);
+        for (int i = 0; i < 100 && (WebDriveQueueUploader.I.IsRunningAndHasItems || _repo.GetUploadQueueContent(_subscription, "anna@example.com", null).Any()); i++) Thread.Sleep(100);
+        Assert.Equal(enDictationState.Pending, DictContWrapper.getDictationPropertyObject(memo, false).State);
+        Assert.Equal(File.ReadAllBytes(memo + ".xml"), _server.GetFile(_dictations, "", "memo.dss.xml").Content);
     }
 
     // The create-account wizard has the broker make the account; it can sign in at once; an

@@ -5,6 +5,7 @@ using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
 using Zentevik.GALNENIA.SpeechExec.Common.Utility;
 using Zentevik.GALNENIA.SpeechExec.DictController;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
+using Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive.UploadQueue;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Forms.FileOpDialogs;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Workflow;
 
@@ -66,6 +67,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
                 dictProp.Locked = false;
                 dictProp.LastUserName = SpeechExecEnvironment.I.UserName;
                 dictProp.SaveDictationProperties();
+                // A cloud dictation's change goes to the server with the upload queue.
+                WebDriveQueueUploader.I.AddDictationToQueue(sDictFileSpec);
             }
             FileListController.Instance.RefreshSelectedRows();
         }
