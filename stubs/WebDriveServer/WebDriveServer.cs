@@ -227,14 +227,15 @@ namespace WebDriveServer
             {
                 return Text(account.SubscriptionId + "\t" + account.SubscriptionName + "\t" + (account.IsSuspended ? 1 : 0));
             }
-            if (account.IsSuspended)
-            {
-                throw new ServerFault(403, "The subscription " + account.SubscriptionName + " is suspended.");
-            }
+            // A suspended subscription still lists its folders; its files are refused.
             if (operation == "Folders")
             {
                 return Text(string.Join("\n", _folders.Where(f => f.SubscriptionId == account.SubscriptionId)
                     .Select(f => f.FolderId + "\t" + f.Name + "\t" + f.FolderType + "\t" + f.FolderTypeForUser + "\t" + (f.IsOwned ? 1 : 0))));
+            }
+            if (account.IsSuspended)
+            {
+                throw new ServerFault(403, "The subscription " + account.SubscriptionName + " is suspended.");
             }
             Folder folder = _folders.FirstOrDefault(f => f.SubscriptionId == account.SubscriptionId && f.FolderId.ToString() == request.QueryString["folder"]);
             if (folder == null)

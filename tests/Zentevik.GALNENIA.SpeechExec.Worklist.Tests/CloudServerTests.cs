@@ -205,7 +205,8 @@ public class CloudServerTests : IDisposable
     }
 
     // The create-account wizard has the broker make the account; it can sign in at once; an
-    // address that has an account already is refused.
+    // address that has an account already is refused. The configuration wizard signs in an
+    // account of a suspended subscription with its folders, telling it is suspended.
     [Fact]
     public void W17_CreateAccountMakesAnAccountAtTheBroker()
     {
@@ -216,6 +217,20 @@ public class CloudServerTests : IDisposable
         _connection.SetAccount("ben@example.com", Zentevik.GALNENIA.SpeechExec.Common.Utility.Encryption.I.EncryptString("pw"));
         _connection.Connect();
         Assert.Equal(createAccount.CreatedAccount.AccountID, _connection.SubscriptionId);
+        var closer = new System.Windows.Forms.Timer { Interval = 50 };
+        closer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList().ForEach(f => f.Close());
+        closer.Start();
+        Assert.False(createAccount.CreateAccount("ben@example.com", "other"));
+        closer.Dispose();
+
+        _server.GetAccount("ben@example.com").IsSuspended = true;
+        _connection.Disconnect();
+        using (var wizard = new ConfigurationWizardVM(SpExec.WebDrive.Client.WebDriveServer.UserRole.Author, null, null, Dispatcher.CurrentDispatcher))
+        {
+            Assert.True(wizard.SignIn("ben@example.com", "pw"));
+            Assert.True(wizard.IsAccountSuspended);
+            Assert.Equal(1, wizard.WebDriveSettings.LIVEFOLDERS.Rows.Count);
+        }
     }
 
     // W16 with W17: a dictation the synchronisation brings into a transcription folder is queued

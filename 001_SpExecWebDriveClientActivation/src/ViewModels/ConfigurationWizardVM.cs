@@ -61,6 +61,7 @@ namespace SpExec.WebDrive.Client.Activation.ViewModels
             var wizardSettingsController = new WebDriveSettingsController();
             wizardSettingsController.UpdateSettingsSilently(-1, email, Encryption.I.EncryptString(password));
             WebDriveSettings = wizardSettingsController.Settings;
+            IsAccountSuspended = ObjectFactory.GetInstance<Controllers.ConnectionManager>().IsSubscriptionSuspended;
             return true;
         }
 
