@@ -234,8 +234,8 @@ public class CloudServerTests : IDisposable
     }
 
     // W16 with W17: a dictation the synchronisation brings into a transcription folder is queued
-    // for recognition (author, recogniser on, automatic queueing on) by its audio file, and the
-    // server gets the queued dictation's properties back; one in an author folder is not queued.
+    // for recognition (author, recogniser on, automatic queueing on) once, by its audio file, and
+    // the server gets the queued dictation's properties back; one in an author folder is not queued.
     [Fact]
     public void W16_SynchronisedDictationOfATranscriptionFolderIsQueuedForRecognition()
     {
@@ -264,6 +264,9 @@ public class CloudServerTests : IDisposable
             _server.PutFile(folder, "", "letter.wav", File.ReadAllBytes(letter));
             _server.PutFile(folder, "", "letter.wav.xml", File.ReadAllBytes(letter + ".xml"));
         }
+        // An older recording of it is here already: the synchronisation fetches audio and information file.
+        Directory.CreateDirectory(Path.GetDirectoryName(Local(_newTranscription, "letter.wav")));
+        File.WriteAllText(Local(_newTranscription, "letter.wav"), "the patient");
         try
         {
             ApplicationInfo.I.Level = ApplicationLevel.Premium;
@@ -282,6 +285,7 @@ public class CloudServerTests : IDisposable
 
             var queued = SRController.I.QueueManager.Queue.Single();
             Assert.Equal(Local(_newTranscription, "letter.wav"), queued.DictationPath);
+            Assert.True(string.IsNullOrEmpty(DictContWrapper.getDictationPropertyObject(queued.DictationPath, false).SELiveLastDictationErrorText));
             Assert.Equal(File.ReadAllBytes(Local(_newTranscription, "letter.wav.xml")), _server.GetFile(_newTranscription, "", "letter.wav.xml").Content);
         }
         finally

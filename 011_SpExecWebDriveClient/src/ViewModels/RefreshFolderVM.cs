@@ -66,7 +66,11 @@ namespace SpExec.WebDrive.Client.ViewModels
                     CacheItem cached = mapping.GetItem(subscriptionId, folder.FolderId, localXmlPath);
                     if (cached == null || !File.Exists(localXmlPath) || (cached.Operation == null && WebDriveDictation.Hex(cached.Hash) != xmlFile.Hash))
                     {
-                        downloaded.AddRange(WebDriveDictation.Of(localXmlPath).Download(client, false));
+                        // A dictation fetched counts once, by its information file.
+                        if (WebDriveDictation.Of(localXmlPath).Download(client, false).Length > 0)
+                        {
+                            downloaded.Add(localXmlPath);
+                        }
                     }
                 }
 
