@@ -141,7 +141,7 @@ public class CloudServerTests : IDisposable
     // The wizard's sign-in switches the cloud on with the account's subscription and folders and
     // brings the client online; the background synchronisation refreshes transcription folders
     // first, drops processor folders, and (Premium) takes the author folders and the archive; the
-    // server's dictation arrives in its local folder.
+    // server's dictation arrives in its local folder. Without the server the client is offline.
     [Fact]
     public void W17_WizardSignsInAndTheSynchronisationRefreshesTheFoldersInPriorityOrder()
     {
@@ -159,6 +159,12 @@ public class CloudServerTests : IDisposable
         // Pro: the author folders and the archive stay out of the background synchronisation.
         ApplicationInfo.I.Level = ApplicationLevel.Pro;
         Assert.Equal(new[] { _shared, _newTranscription, _reports }, Synchronize().ToArray());
+
+        // The server gone, the synchronisation finds no folders and the client is offline.
+        _server.Dispose();
+        Assert.Empty(Synchronize());
+        _clientState.UpdateClientState(false);
+        Assert.Equal(AggregatedClientState.Offline, _clientState.ClientState);
     }
 
     // A dictation changed here goes into the upload queue, which uploads it to the server while

@@ -34,6 +34,8 @@ namespace SpExec.WebDrive.Client.ViewModels
             }
             catch (Exception ex)
             {
+                // Without the account's folders the client is not connected: offline until it signs in again.
+                ObjectFactory.GetInstance<ConnectionManager>().Disconnect();
                 _view.HandleException(ex);
                 return null;
             }
