@@ -90,5 +90,12 @@ namespace Zentevik.GALNENIA.SpeechExec.AudioManager
         {
             ConnectedDevices.WriteBarcodeTrigger(deviceId, button.ToString(), enable);
         }
+
+        /// <summary>A barcode read by a device's scanner (device id, barcode).</summary>
+        public event Action<int, string> BarcodeScanned
+        {
+            add { ConnectedDevices.BarcodeRead += value; }
+            remove { ConnectedDevices.BarcodeRead -= value; }
+        }
     }
 }

@@ -118,5 +118,18 @@ namespace SpeechMikeDevice
             if (enable) device.BarcodeTriggerButtons.Add(button);
             else device.BarcodeTriggerButtons.Remove(button);
         }
+
+        /// <summary>A device's scanner read a barcode (device instance id, barcode).</summary>
+        public static event Action<int, string> BarcodeRead;
+
+        /// <summary>
+        /// The user presses a button while the scanner sees a barcode: a button set to trigger
+        /// the scan reads it, any other reads nothing.
+        /// </summary>
+        public static void PressBarcodeTrigger(int instanceId, string button, string barcode)
+        {
+            if (Get(instanceId).BarcodeTriggerButtons.Contains(button))
+                BarcodeRead?.Invoke(instanceId, barcode);
+        }
     }
 }

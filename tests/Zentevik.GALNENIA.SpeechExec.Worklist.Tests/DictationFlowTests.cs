@@ -2,13 +2,19 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using SpExec.Common.Environment;
 using Xunit;
+using Zentevik.GALNENIA.SpeechExec.AudioManager.Enums;
+using Zentevik.GALNENIA.SpeechExec.Common.Constants;
 using Zentevik.GALNENIA.SpeechExec.Common.Audio.SupportedFormats;
 using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
 using Zentevik.GALNENIA.SpeechExec.Common.Utility;
+using Zentevik.GALNENIA.SpeechExec.UICommon.UserSettings;
 using Zentevik.GALNENIA.SpeechExec.DictController;
+using Zentevik.GALNENIA.SpeechExec.Shared;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Helpers;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Workflow;
 
 // W7-W12 on the merged code: a dictation as the recorder writes it goes through the codec's file work.
 public class DictationFlowTests : IDisposable
@@ -20,8 +26,36 @@ public class DictationFlowTests : IDisposable
         Directory.CreateDirectory(_dir);
         SpeechExecEnvironment.I.ApplicationDirectory = _dir;
         SpeechExecEnvironment.I.UserDataDirectory = Path.Combine(_dir, "user");
-        new DictationPropertyConfiguration().Save(SpeechExecEnvironment.I.DictationPropertyConfigurationFilePath);
+        ApplicationInfo.I.Role = Role.Author;
+        var config = new DictationPropertyConfiguration();
+        foreach (string id in new[] { "Ref", "Dept" })
+            config.Properties.Add(new DictationPropertyInformation { PropertyIdentifier = id, DisplayName = id, Type = enBasicTypes.String, CustomProperty = true, EditableByAuthor = true });
+        config.Save(SpeechExecEnvironment.I.DictationPropertyConfigurationFilePath);
         DictContWrapper.loadConfiguration();
+        new SettingsBase().save(SpeechExecEnvironment.I.SystemDefaultSettingsFilePath);
+        UserSettController.initialize();
+    }
+
+    private string recorded(string name, WAVEFORMATEX format, int milliseconds)
+    {
+        string file = Path.Combine(_dir, name);
+        PlayRecController.I.createNewDictationFile(file, format, "");
+        PlayRecController.I.openFile(file, null, null, true);
+        PlayRecController.I.prRecStopDictToggle();
+        Thread.Sleep(milliseconds);
+        PlayRecController.I.prSuspend();
+        return file;
+    }
+
+    private static object workflow(string member, object value = null)
+    {
+        const System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
+        if (value != null)
+        {
+            typeof(WorkflowManager).GetField(member, flags).SetValue(null, value);
+            return null;
+        }
+        return typeof(WorkflowManager).GetMethod(member, flags).Invoke(null, null);
     }
 
     public void Dispose()
@@ -38,12 +72,7 @@ public class DictationFlowTests : IDisposable
     [Fact]
     public void RecordedDssIsSplitConvertedAndEncrypted()
     {
-        string dss = Path.Combine(_dir, "rec.dss");
-        PlayRecController.I.createNewDictationFile(dss, SupportedAudioFormats.STANDARDPLAY.WaveFormatEx, "");
-        PlayRecController.I.openFile(dss, null, null, true);
-        PlayRecController.I.prRecStopDictToggle();
-        Thread.Sleep(600);
-        PlayRecController.I.prSuspend();
+        string dss = recorded("rec.dss", SupportedAudioFormats.STANDARDPLAY.WaveFormatEx, 600);
         int length = lengthOf(dss);
         Assert.InRange(length, 600, 2000);
 
@@ -58,13 +87,48 @@ public class DictationFlowTests : IDisposable
         Assert.Equal(1, DictContWrapper.getDictationAudioInfoObject(wav).FormatTag);
         Assert.InRange(lengthOf(wav), length - 1, length + 1);
 
-        byte[] recorded = File.ReadAllBytes(dss);
+        byte[] written = File.ReadAllBytes(dss);
         new EncryptionPerformer(dss, dss, "pw", enEncryptMode.Encrypt, null).Encrypt();
         Assert.True(DictContWrapper.DictFileMan.IsFileDSSEncrypted(dss));
         new EncryptionPerformer(dss, dss, "pw", enEncryptMode.Encrypt, null).Decrypt();
-        Assert.Equal(recorded, File.ReadAllBytes(dss));
+        Assert.Equal(written, File.ReadAllBytes(dss));
         PlayRecController.I.openFile(dss, null, null, false);
         Assert.Equal(length, PlayRecController.I.Length);
         PlayRecController.I.close();
+    }
+
+    // W12 barcode scan: the hand microphone's scan button reads a barcode into the dictation open
+    // in the recorder, through the new-dictation workflow's handler: each scan fills the next
+    // property of the configured list; another button reads nothing.
+    [Fact]
+    public void DeviceScanFillsTheRecordedDictationsProperties()
+    {
+        UserSettController.I.setBoolItemValue(SettingIDs.BarCode_EnableEventTriggeredScan, true);
+        UserSettController.I.setStringItemValue(SettingIDs.BarCode_ScanToPropertyIDs, "Ref,Dept");
+        string file = recorded("scan.wav", SupportedAudioFormats.PCM16Bit16kHzMono.WaveFormatEx, 50);
+        DictContWrapper.getDictationPropertyObject(file).SaveDictationProperties();
+        var device = SpeechMikeDevice.ConnectedDevices.Connect(new SpeechMikeDevice.Device { LFHNumber = 3300 });
+        try
+        {
+            Zentevik.GALNENIA.SpeechExec.AudioManager.SpeechMikeManager.I.EnableBarcodeTriggerForButton(device.InstanceId, SpeechMikeButton.ButtonCommand, true);
+            workflow("m_sTmpDictXMLFullFileSpec", file + ".xml");
+            workflow("registerNewDictationRecorderEvents");
+            PlayRecController.I.openFile(file, null, DictContWrapper.getDictationPropertyObject(file), true);
+            foreach (string code in new[] { "111", "222", "333" })
+                SpeechMikeDevice.ConnectedDevices.PressBarcodeTrigger(device.InstanceId, SpeechMikeButton.ButtonCommand.ToString(), code);
+            SpeechMikeDevice.ConnectedDevices.PressBarcodeTrigger(device.InstanceId, SpeechMikeButton.ButtonPlay.ToString(), "444");
+        }
+        finally
+        {
+            workflow("unregisterNewDictationRecorderEvents");
+            SpeechMikeDevice.ConnectedDevices.Disconnect(device);
+            PlayRecController.I.close();
+        }
+        IDictationProperty dict = new DictationProperty(file, null);
+        object reference = null, dept = null;
+        dict.GetCustomProperty("Ref", ref reference);
+        dict.GetCustomProperty("Dept", ref dept);
+        Assert.Equal("111", reference);
+        Assert.Equal("222", dept);
     }
 }

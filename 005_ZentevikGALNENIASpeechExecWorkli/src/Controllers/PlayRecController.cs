@@ -38,6 +38,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             if (m_instance != null)
             {
                 m_instance.close();
+                AudioManager.SpeechMikeManager.I.BarcodeScanned -= m_instance.onDeviceBarcodeScanned;
                 m_instance = null;
             }
         }
@@ -142,6 +143,35 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             Trace.LogEnter("PlayRecController", "registerEventHandlers");
             m_device.StateChanged -= onDeviceStateChanged;
             m_device.StateChanged += onDeviceStateChanged;
+            AudioManager.SpeechMikeManager.I.BarcodeScanned -= onDeviceBarcodeScanned;
+            AudioManager.SpeechMikeManager.I.BarcodeScanned += onDeviceBarcodeScanned;
+        }
+
+        /// <summary>
+        /// A barcode read by the hand microphone's scanner goes into the dictation open in the
+        /// player/recorder, else to the main window (open or create a dictation with it).
+        /// </summary>
+        private void onDeviceBarcodeScanned(int deviceId, string barcode)
+        {
+            Trace.LogEnter("PlayRecController", "onDeviceBarcodeScanned", "{0}", barcode);
+            BarcodeScanArgs args = new BarcodeScanArgs
+            {
+                ScannedBarcode = barcode,
+                EventTriggeredScan = UserSettController.QuickAccess.BarCode_EnableEventTriggeredScan,
+                ConfirmScan = UserSettController.QuickAccess.BarCode_ConfirmScan,
+                ScanToPropertyIDs = UserSettController.QuickAccess.BarCode_ScanToPropertyIDs
+            };
+            post(() =>
+            {
+                if (IsFileOpen) { BarcodeScanned?.Invoke(args); }
+                else { scanIntoMainWindow(args); }
+            });
+        }
+
+        private static void scanIntoMainWindow(BarcodeScanArgs args)
+        {
+            FrmWorkListMain main = FormManager.I?.WLMain;
+            main?.BeginInvoke(new Action(() => main.NewBarcodeScanned(args)));
         }
 
         /// <summary>The hand microphone and foot control drive the open player/recorder.</summary>
