@@ -6,6 +6,8 @@ using SpExec.Common.Environment;
 using Xunit;
 using Zentevik.GALNENIA.SpeechExec.AudioManager.Enums;
 using Zentevik.GALNENIA.SpeechExec.Common.Constants;
+using Zentevik.GALNENIA.SpeechExec.Common.IDs;
+using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings.SettingItems;
 using Zentevik.GALNENIA.SpeechExec.Common.Audio.SupportedFormats;
 using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
 using Zentevik.GALNENIA.SpeechExec.Common.Utility;
@@ -130,5 +132,44 @@ public class DictationFlowTests : IDisposable
         dict.GetCustomProperty("Dept", ref dept);
         Assert.Equal("111", reference);
         Assert.Equal("222", dept);
+    }
+
+    // W12 author mail notification: the transcriptionist's notification (the dictation's
+    // properties file without audio, a document named after it) come into the author's inbox;
+    // send/receive hands it on to the author's notification with its state and attachment, and
+    // moves the sent dictation into the archive as set.
+    [Fact]
+    public void AuthorNotificationIsHandedOnAndTheSentDictationArchived()
+    {
+        string inbox = Path.Combine(_dir, "in"), sent = Path.Combine(_dir, "sent");
+        foreach (var folder in new[] { new FolderItem("in", FolderType.INBOX_FOLDER, inbox, "In"), new FolderItem("sent", FolderType.SENT_FOLDER, sent, "Sent"),
+            new FolderItem("arch", FolderType.AUTH_ARCHIVE_FOLDER, Path.Combine(_dir, "arch"), "Archive") })
+        {
+            Directory.CreateDirectory(folder.Path);
+            UserSettController.I.setFolderItem(folder);
+        }
+        UserSettController.I.setBoolItemValue(SettingIDs.Dict_AuthorNotifReceivedMoveToArchiveFromSentItems, true);
+        string sentDictation = Path.Combine(sent, "rep.wav");
+        WorklistCoreTests.writeWav(sentDictation, 100);
+        IDictationProperty dict = DictContWrapper.getDictationPropertyObject(sentDictation);
+        dict.SaveDictationProperties();
+        File.Copy(sentDictation + ".xml", Path.Combine(inbox, "rep.wav.xml"));
+        dict = new DictationProperty(Path.Combine(inbox, "rep.wav"), null);
+        dict.State = enDictationState.Finished;
+        dict.SaveDictationProperties();
+        File.WriteAllText(Path.Combine(inbox, "rep.txt"), "transcript");
+
+        var received = new System.Collections.Generic.List<AuthorMailNotifParam>();
+        AuthorMailNotifHelper.receiveNotifications(received.Add);
+
+        AuthorMailNotifParam notification = Assert.Single(received);
+        Assert.Equal("rep.wav", notification.DictationName);
+        Assert.Equal(enDictationState.Finished, notification.DictationState);
+        Assert.True(notification.SaveAttachmentsEnabled);
+        Assert.Equal(new[] { Path.Combine(inbox, "rep.txt") }, notification.Attachments);
+        Assert.False(File.Exists(Path.Combine(inbox, "rep.wav.xml")) || File.Exists(sentDictation));
+        Assert.True(File.Exists(Path.Combine(ArchiveHelper.createTodaysArchiveFolder(false), "rep.wav")));
+        AuthorMailNotifHelper.receiveNotifications(received.Add);
+        Assert.Single(received);
     }
 }

@@ -26,7 +26,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
     /// "ftp://[user:password@]host:port/folder/"), tries each delivery DELIVERY_ATTEMPTS times,
     /// keeps what could not be sent in the outbox folder; send/receive now sends the outbox again
     /// in the background, moving what went out to the sent items folder, and receives what waits
-    /// on the FTP server (typists).
+    /// on the FTP server (typists) and the notifications come into an author's inbox.
     /// </summary>
     internal class DeliveryController
     {
@@ -64,6 +64,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
                 {
                     sendOutbox();
                     receiveFromFTP();
+                    if (RoleInfo.IsAuthor)
+                        Helpers.AuthorMailNotifHelper.receiveNotifications(p => FormManager.I.WLMain.doAuthorMailNotifInWLThread(p));
                 }
                 catch (Exception e) { Trace.LogError(e); }
                 finally { IsDeliveryRunning = false; }
