@@ -15,6 +15,8 @@ namespace AudioCodec
     {
         private const ushort WAVE_FORMAT_PCM = 1;
         private static readonly byte[] s_encryptedMagic = Encoding.ASCII.GetBytes("SPXENC1");
+        /// <summary>The clear format header of the DSS/DS2 encryption (AudioFormat's fields).</summary>
+        private const int FORMAT_HEADER_SIZE = 22;
 
         #region Split
 
@@ -126,10 +128,12 @@ namespace AudioCodec
 
         /// <summary>
         /// Encrypts source into target with the password. formatEncryption marks the encryption
-        /// the DSS/DS2 formats carry in their header, else the program's own file encryption.
+        /// the DSS/DS2 formats carry in their header (the audio format and length stay readable
+        /// there), else the program's own file encryption.
         /// </summary>
         public static void Encrypt(string source, string target, string password, bool formatEncryption)
         {
+            AudioFormat format = formatEncryption ? AudioFile.Read(source) : null;
             byte[] plain = File.ReadAllBytes(source);
             byte[] salt = new byte[16];
             using (RandomNumberGenerator rng = RandomNumberGenerator.Create()) rng.GetBytes(salt);
@@ -143,6 +147,11 @@ namespace AudioCodec
                 {
                     w.Write(s_encryptedMagic);
                     w.Write(formatEncryption);
+                    if (formatEncryption)
+                    {
+                        w.Write(format.FormatTag); w.Write(format.Channels); w.Write(format.SamplesPerSec); w.Write(format.AvgBytesPerSec);
+                        w.Write(format.BlockAlign); w.Write(format.BitsPerSample); w.Write(format.ExtraSize); w.Write(format.LengthMilliseconds);
+                    }
                     w.Write(salt);
                     w.Write(verifier);
                     w.Write(cipher);
@@ -192,6 +201,19 @@ namespace AudioCodec
             return sameBytes(expected, verifier);
         }
 
+        /// <summary>The audio format a file in the DSS/DS2 encryption shows in its header; null for any other file.</summary>
+        internal static AudioFormat ReadEncryptedFormat(string path)
+        {
+            bool formatEncryption;
+            if (!IsEncrypted(path, out formatEncryption) || !formatEncryption) return null;
+            using (BinaryReader r = new BinaryReader(File.OpenRead(path)))
+            {
+                r.ReadBytes(s_encryptedMagic.Length + 1);
+                return new AudioFormat { FormatTag = r.ReadUInt16(), Channels = r.ReadUInt16(), SamplesPerSec = r.ReadUInt32(), AvgBytesPerSec = r.ReadUInt32(),
+                    BlockAlign = r.ReadUInt16(), BitsPerSample = r.ReadUInt16(), ExtraSize = r.ReadUInt16(), LengthMilliseconds = r.ReadInt32() };
+            }
+        }
+
         private static bool readEncrypted(string path, out byte[] salt, out byte[] verifier, out byte[] cipher)
         {
             salt = verifier = cipher = null;
@@ -199,7 +221,7 @@ namespace AudioCodec
             if (!IsEncrypted(path, out formatEncryption)) return false;
             using (BinaryReader r = new BinaryReader(File.OpenRead(path)))
             {
-                r.ReadBytes(s_encryptedMagic.Length + 1);
+                r.ReadBytes(s_encryptedMagic.Length + 1 + (formatEncryption ? FORMAT_HEADER_SIZE : 0));
                 salt = r.ReadBytes(16);
                 verifier = r.ReadBytes(32);
                 cipher = r.ReadBytes((int)(r.BaseStream.Length - r.BaseStream.Position));

@@ -1,6 +1,7 @@
 // Stand-in for the dictation audio codec, the outside library that reads dictation audio files
 // (DSS, DS2, WAV, M4A). It reads the format and the length from the file's own data: WAV from
 // its RIFF "fmt " and "data" chunks, M4A from its movie header; DSS and DS2 it cannot decode.
+// A file in the DSS/DS2 encryption shows its format and length in its clear header.
 using System;
 using System.IO;
 using System.Text;
@@ -25,11 +26,16 @@ namespace AudioCodec
     public static class AudioFile
     {
         /// <summary>
-        /// Reads format and length from the file's data.
+        /// Reads format and length from the file's data (of a DSS/DS2 encrypted file, from its header).
         /// </summary>
         /// <exception cref="NotSupportedException">The data is neither WAV nor M4A.</exception>
         public static AudioFormat Read(string path)
         {
+            AudioFormat encrypted = AudioEdit.ReadEncryptedFormat(path);
+            if (encrypted != null)
+            {
+                return encrypted;
+            }
             using (BinaryReader reader = new BinaryReader(File.OpenRead(path)))
             {
                 byte[] head = reader.ReadBytes(12);

@@ -70,7 +70,8 @@ public class DictationFlowTests : IDisposable
 
     // A DSS dictation recorded by the recorder is split, converted and encrypted by the codec:
     // the parts keep the dictation format and add up to its length, the conversion keeps the
-    // length in the new format, and the format's encryption gives back the recorded file.
+    // length in the new format, the format's encryption keeps the length readable and gives back
+    // the recorded file; a DS2 recorded with a password is written in that encryption.
     [Fact]
     public void RecordedDssIsSplitConvertedAndEncrypted()
     {
@@ -92,11 +93,27 @@ public class DictationFlowTests : IDisposable
         byte[] written = File.ReadAllBytes(dss);
         new EncryptionPerformer(dss, dss, "pw", enEncryptMode.Encrypt, null).Encrypt();
         Assert.True(DictContWrapper.DictFileMan.IsFileDSSEncrypted(dss));
+        Assert.Equal(length, lengthOf(dss));
         new EncryptionPerformer(dss, dss, "pw", enEncryptMode.Encrypt, null).Decrypt();
         Assert.Equal(written, File.ReadAllBytes(dss));
         PlayRecController.I.openFile(dss, null, null, false);
         Assert.Equal(length, PlayRecController.I.Length);
         PlayRecController.I.close();
+
+        // A DS2 recorded with a password is written in the format's encryption, marked so.
+        string ds2 = Path.Combine(_dir, "pro.ds2");
+        DictContWrapper.DictFileMan.CreateXMLFile(ds2 + ".xml");
+        PlayRecController.I.createNewDictationFile(ds2, SupportedAudioFormats.QUALITYPLAY.WaveFormatEx, Zentevik.GALNENIA.SpeechExec.UICommon.Forms.FrmPwdDlg.EncryptionObject.EncryptString("pw"));
+        PlayRecController.I.openFile(ds2, null, null, true);
+        PlayRecController.I.prRecStopDictToggle();
+        Thread.Sleep(300);
+        PlayRecController.I.prFinish();
+        Assert.True(DictContWrapper.DictFileMan.IsFileDSSEncrypted(ds2));
+        Assert.True(DictContWrapper.getDictationPropertyObject(ds2).Encrypted);
+        int recordedLength = lengthOf(ds2);
+        Assert.InRange(recordedLength, 300, 1500);
+        new EncryptionPerformer(ds2, ds2, "pw", enEncryptMode.Encrypt, null).Decrypt();
+        Assert.Equal(recordedLength, lengthOf(ds2));
     }
 
     // W12 barcode scan: the hand microphone's scan button reads a barcode into the dictation open
@@ -123,6 +140,7 @@ public class DictationFlowTests : IDisposable
         finally
         {
             workflow("unregisterNewDictationRecorderEvents");
+            workflow("m_sTmpDictXMLFullFileSpec", "");
             SpeechMikeDevice.ConnectedDevices.Disconnect(device);
             PlayRecController.I.close();
         }

@@ -90,6 +90,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         private bool m_bSpecInstrActive;
         private FrmPlayerRecorder m_form;
         private PlayRecResult m_result;
+        private string m_sDSSPassword;
         private bool m_bRecorder;
         private SynchronizationContext m_syncContext;
         private IDictationProperty m_dictProp;
@@ -239,6 +240,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             result.WLWindowVisibleBeforeRecStart = startingInfo.WLWindowVisibleBeforeRecStart;
             result.DSSPassword = startingInfo.DSSPassword;
             Dictation.IsDSSEncrypted = !string.IsNullOrEmpty(startingInfo.DSSPassword);
+            m_sDSSPassword = startingInfo.DSSPassword;
             Dictation.SequencedRecording |= startingInfo.SequencedRecorderControl != null || startingInfo.CreateSequencesAutomatically;
             openFile(startingInfo.DictationFileSpec, startingInfo.SpecialInstructionFileSpec, startingInfo.DictationProperty, recording);
             m_result = result;
@@ -344,6 +346,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             Trace.LogEnter("PlayRecController", "createNewDictationFile", "{0}", dictFileSpec);
             AudioPlayerRecorder.Create(dictFileSpec, waveFormat.wFormatTag, waveFormat.nChannels, waveFormat.nSamplesPerSec, waveFormat.nAvgBytesPerSec, waveFormat.nBlockAlign, waveFormat.wBitsPerSample);
             Dictation.IsDSSEncrypted = !string.IsNullOrEmpty(password);
+            m_sDSSPassword = password;
         }
 
         /// <summary>Closes the dictation if it is the one open in the player (before it is deleted or encrypted).</summary>
@@ -738,6 +741,12 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
                 if (m_device.Modified)
                 {
                     m_device.Save();
+                    if (Dictation.IsDSSEncrypted)
+                    {
+                        // Recorded with a password: the DSS/DS2 is written in its format's encryption.
+                        new Common.Utility.EncryptionPerformer(m_device.FileName, m_device.FileName,
+                            UICommon.Forms.FrmPwdDlg.EncryptionObject.DecryptString(m_sDSSPassword), Common.Utility.enEncryptMode.Encrypt, null).Encrypt();
+                    }
                 }
                 if (m_specInstr.FileModified)
                 {
