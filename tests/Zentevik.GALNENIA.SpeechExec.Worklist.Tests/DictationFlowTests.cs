@@ -190,4 +190,25 @@ public class DictationFlowTests : IDisposable
         AuthorMailNotifHelper.receiveNotifications(received.Add);
         Assert.Single(received);
     }
+
+    // W8: a second start of processing while a dictation runs returns at once and leaves the
+    // running one's guard in place.
+    [Fact]
+    public void SecondProcessingStartLeavesTheRunningGuard()
+    {
+        const System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
+        var running = typeof(WorkflowManager).GetField("m_bIsDictationRunning", flags);
+        running.SetValue(null, true);
+        try
+        {
+            typeof(WorkflowManager).GetMethod("processExistingDictation", flags, null,
+                new[] { typeof(string), typeof(bool), typeof(IDictationProperty), typeof(bool), typeof(bool) }, null)
+                .Invoke(null, new object[] { Path.Combine(_dir, "x.wav"), true, null, false, false });
+            Assert.True((bool)running.GetValue(null));
+        }
+        finally
+        {
+            running.SetValue(null, false);
+        }
+    }
 }
