@@ -17,6 +17,7 @@ using Zentevik.GALNENIA.SpeechExec.Shared;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Helpers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Workflow;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Forms.FileOpDialogs;
 
 // W7-W12 on the merged code: a dictation as the recorder writes it goes through the codec's file work.
 public class DictationFlowTests : IDisposable
@@ -210,5 +211,28 @@ public class DictationFlowTests : IDisposable
         {
             running.SetValue(null, false);
         }
+    }
+
+    // W10 copy/move to folder (WorkflowManager.copyFile, as the commands call it): a name taken
+    // by another dictation is resolved automatically; a move takes the source away.
+    [Fact]
+    public void CopyToFolderRenamesOnAConflict()
+    {
+        UserSettController.I.setBoolItemValue(SettingIDs.WL_AutoResolveFilenameConflicts, true);
+        string target = Path.Combine(_dir, "target");
+        Directory.CreateDirectory(target);
+        WorklistCoreTests.writeWav(Path.Combine(target, "a.wav"), 200);
+        string source = recorded("a.wav", SupportedAudioFormats.PCM16Bit16kHzMono.WaveFormatEx, 50);
+        DictContWrapper.getDictationPropertyObject(source).SaveDictationProperties();
+
+        FileOperationResult copied = WorkflowManager.copyFile(source, target, true, false, enFileOpDialogResult.NONE, false);
+        Assert.True(copied.OperationHappened, copied.LastException?.ToString());
+        Assert.NotEqual(Path.Combine(target, "a.wav"), copied.DestinationFileInfo.FullName);
+        Assert.Equal(lengthOf(source), lengthOf(copied.DestinationFileInfo.FullName));
+        Assert.Equal(200, lengthOf(Path.Combine(target, "a.wav")));
+
+        FileOperationResult moved = WorkflowManager.copyFile(source, target, true, true, enFileOpDialogResult.NONE, false);
+        Assert.True(moved.OperationHappened && !File.Exists(source));
+        Assert.Equal(3, Directory.GetFiles(target, "*.wav").Length);
     }
 }
