@@ -741,9 +741,10 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
                 if (m_device.Modified)
                 {
                     m_device.Save();
-                    if (Dictation.IsDSSEncrypted)
+                    if (Dictation.IsDSSEncrypted && !Dictation.SequencedRecording)
                     {
-                        // Recorded with a password: the DSS/DS2 is written in its format's encryption.
+                        // Recorded with a password: the DSS/DS2 is written in its format's encryption
+                        // (sequence parts stay plain until they are joined).
                         new Common.Utility.EncryptionPerformer(m_device.FileName, m_device.FileName,
                             UICommon.Forms.FrmPwdDlg.EncryptionObject.DecryptString(m_sDSSPassword), Common.Utility.enEncryptMode.Encrypt, null).Encrypt();
                     }
