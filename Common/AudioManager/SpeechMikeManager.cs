@@ -21,7 +21,12 @@ namespace Zentevik.GALNENIA.SpeechExec.AudioManager
 
         private SpeechMikeManager()
         {
+            ConnectedDevices.ButtonEventRaised += (deviceId, evt) =>
+                ButtonPressed?.Invoke((SpeechMikeConfigurationEvent)Enum.Parse(typeof(SpeechMikeConfigurationEvent), evt), ConnectedDevices.Get(deviceId).FootControl);
         }
+
+        /// <summary>A button or pedal was pressed: the event it is set to, and whether a foot control sent it.</summary>
+        public event Action<SpeechMikeConfigurationEvent, bool> ButtonPressed;
 
         private static bool IsOfType(Device device, SpeechMikeDeviceType devType)
         {

@@ -119,6 +119,17 @@ namespace SpeechMikeDevice
             else device.BarcodeTriggerButtons.Remove(button);
         }
 
+        /// <summary>A device's button was pressed (device instance id, the event the button is set to).</summary>
+        public static event Action<int, string> ButtonEventRaised;
+
+        /// <summary>The user presses a button: the device sends the event the button is set to (nothing when unset).</summary>
+        public static void PressButton(int instanceId, string button)
+        {
+            string evt = ReadButtonEvent(instanceId, button);
+            if (evt != null)
+                ButtonEventRaised?.Invoke(instanceId, evt);
+        }
+
         /// <summary>A device's scanner read a barcode (device instance id, barcode).</summary>
         public static event Action<int, string> BarcodeRead;
 

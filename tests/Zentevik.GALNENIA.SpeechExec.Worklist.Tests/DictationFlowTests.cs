@@ -12,6 +12,7 @@ using Zentevik.GALNENIA.SpeechExec.Common.Audio.SupportedFormats;
 using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
 using Zentevik.GALNENIA.SpeechExec.Common.Utility;
 using Zentevik.GALNENIA.SpeechExec.UICommon.UserSettings;
+using Zentevik.GALNENIA.SpeechExec.Core;
 using Zentevik.GALNENIA.SpeechExec.DictController;
 using Zentevik.GALNENIA.SpeechExec.Shared;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
@@ -234,5 +235,41 @@ public class DictationFlowTests : IDisposable
         FileOperationResult moved = WorkflowManager.copyFile(source, target, true, true, enFileOpDialogResult.NONE, false);
         Assert.True(moved.OperationHappened && !File.Exists(source));
         Assert.Equal(3, Directory.GetFiles(target, "*.wav").Length);
+    }
+
+    // W9 device control: the hand microphone's buttons, as set up on the device, record into and
+    // play the dictation open in the player window; a button set to nothing does nothing.
+    [Fact]
+    public void HandMicrophoneButtonsDriveTheOpenPlayer()
+    {
+        string file = recorded("mike.wav", SupportedAudioFormats.PCM16Bit16kHzMono.WaveFormatEx, 50);
+        var device = SpeechMikeDevice.ConnectedDevices.Connect(new SpeechMikeDevice.Device { LFHNumber = 3500 });
+        device.ButtonEvents["ButtonRecord"] = "Record";
+        device.ButtonEvents["ButtonPlay"] = "Play";
+        var visible = typeof(PlayRecController).GetProperty("IsPlayerVisible", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+        Action<string> press = button => SpeechMikeDevice.ConnectedDevices.PressButton(device.InstanceId, button);
+        try
+        {
+            PlayRecController.I.openFile(file, null, null, true);
+            visible.SetValue(PlayRecController.I, true);
+            PlayRecController.I.activateDeviceControl();
+            int length = PlayRecController.I.Length;
+            press("ButtonRecord");
+            Thread.Sleep(300);
+            press("ButtonRecord");
+            Assert.InRange(PlayRecController.I.Length, length + 250, length + 1200);
+            press("ButtonEol");
+            Assert.Equal(AudioControls.enAudioState.Stop, PlayRecController.I.Dictation.State);
+            PlayRecController.I.prGoToBeginningOfDict();
+            press("ButtonPlay");
+            Assert.Equal(AudioControls.enAudioState.Play, PlayRecController.I.Dictation.State);
+        }
+        finally
+        {
+            PlayRecController.I.deactivateDeviceControl();
+            visible.SetValue(PlayRecController.I, false);
+            SpeechMikeDevice.ConnectedDevices.Disconnect(device);
+            PlayRecController.I.close();
+        }
     }
 }

@@ -39,6 +39,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             {
                 m_instance.close();
                 AudioManager.SpeechMikeManager.I.BarcodeScanned -= m_instance.onDeviceBarcodeScanned;
+                AudioManager.SpeechMikeManager.I.ButtonPressed -= m_instance.onDeviceButtonPressed;
                 m_instance = null;
             }
         }
@@ -146,6 +147,25 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             m_device.StateChanged += onDeviceStateChanged;
             AudioManager.SpeechMikeManager.I.BarcodeScanned -= onDeviceBarcodeScanned;
             AudioManager.SpeechMikeManager.I.BarcodeScanned += onDeviceBarcodeScanned;
+            AudioManager.SpeechMikeManager.I.ButtonPressed -= onDeviceButtonPressed;
+            AudioManager.SpeechMikeManager.I.ButtonPressed += onDeviceButtonPressed;
+        }
+
+        /// <summary>The transport buttons of the hand microphone and foot control, as set up on the device, are device control events.</summary>
+        private void onDeviceButtonPressed(AudioManager.Enums.SpeechMikeConfigurationEvent buttonEvent, bool footControl)
+        {
+            AudioControls.enAudioControlDeviceEvent controlEvent;
+            switch (buttonEvent)
+            {
+                case AudioManager.Enums.SpeechMikeConfigurationEvent.Record: controlEvent = AudioControls.enAudioControlDeviceEvent.dcRecordAndStop; break;
+                case AudioManager.Enums.SpeechMikeConfigurationEvent.Play: controlEvent = AudioControls.enAudioControlDeviceEvent.dcPlayAndStop; break;
+                case AudioManager.Enums.SpeechMikeConfigurationEvent.FastRewind: controlEvent = AudioControls.enAudioControlDeviceEvent.dcRew; break;
+                case AudioManager.Enums.SpeechMikeConfigurationEvent.FastForward: controlEvent = AudioControls.enAudioControlDeviceEvent.dcFF; break;
+                case AudioManager.Enums.SpeechMikeConfigurationEvent.Insert: controlEvent = AudioControls.enAudioControlDeviceEvent.dcInsertModeAndStop; break;
+                default: return;
+            }
+            post(() => Dictation.raiseDeviceControlEvent(controlEvent,
+                footControl ? AudioControls.enAudioControlDevice.FootControl : AudioControls.enAudioControlDevice.HandMicrophone));
         }
 
         /// <summary>

@@ -24,5 +24,10 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         internal ISpecialInstruction SpecialInstruction { get; set; }
 
         internal LicenseController EnterpriseLicensing { get; } = new LicenseController();
+
+        internal void raiseDeviceControlEvent(AudioControls.enAudioControlDeviceEvent controlDeviceEvent, AudioControls.enAudioControlDevice controlSource)
+        {
+            DeviceControlEvent?.Invoke(controlDeviceEvent, controlSource);
+        }
     }
 }
