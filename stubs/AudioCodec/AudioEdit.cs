@@ -133,7 +133,15 @@ namespace AudioCodec
         /// </summary>
         public static void Encrypt(string source, string target, string password, bool formatEncryption)
         {
-            AudioFormat format = formatEncryption ? AudioFile.Read(source) : null;
+            AudioFormat format = new AudioFormat();
+            try
+            {
+                if (formatEncryption) format = AudioFile.Read(source);
+            }
+            catch (Exception e) when (e is NotSupportedException || e is InvalidDataException)
+            {
+                // Data the codec cannot read: the header tells no format.
+            }
             byte[] plain = File.ReadAllBytes(source);
             byte[] salt = new byte[16];
             using (RandomNumberGenerator rng = RandomNumberGenerator.Create()) rng.GetBytes(salt);
@@ -201,7 +209,7 @@ namespace AudioCodec
             return sameBytes(expected, verifier);
         }
 
-        /// <summary>The audio format a file in the DSS/DS2 encryption shows in its header; null for any other file.</summary>
+        /// <summary>The audio format a file in the DSS/DS2 encryption shows in its header; null for any other file or when it tells none.</summary>
         internal static AudioFormat ReadEncryptedFormat(string path)
         {
             bool formatEncryption;
@@ -209,8 +217,9 @@ namespace AudioCodec
             using (BinaryReader r = new BinaryReader(File.OpenRead(path)))
             {
                 r.ReadBytes(s_encryptedMagic.Length + 1);
-                return new AudioFormat { FormatTag = r.ReadUInt16(), Channels = r.ReadUInt16(), SamplesPerSec = r.ReadUInt32(), AvgBytesPerSec = r.ReadUInt32(),
+                AudioFormat format = new AudioFormat { FormatTag = r.ReadUInt16(), Channels = r.ReadUInt16(), SamplesPerSec = r.ReadUInt32(), AvgBytesPerSec = r.ReadUInt32(),
                     BlockAlign = r.ReadUInt16(), BitsPerSample = r.ReadUInt16(), ExtraSize = r.ReadUInt16(), LengthMilliseconds = r.ReadInt32() };
+                return format.AvgBytesPerSec == 0 && format.LengthMilliseconds == 0 ? null : format;
             }
         }
 
