@@ -38,6 +38,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             if (m_instance != null)
             {
                 m_instance.close();
+                AudioManager.SpeechMikeManager.I.BarcodeScanned -= m_instance.onDeviceBarcodeScanned;
+                AudioManager.SpeechMikeManager.I.ButtonPressed -= m_instance.onDeviceButtonPressed;
                 m_instance = null;
             }
         }
@@ -89,6 +91,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         private bool m_bSpecInstrActive;
         private FrmPlayerRecorder m_form;
         private PlayRecResult m_result;
+        private string m_sDSSPassword;
         private bool m_bRecorder;
         private SynchronizationContext m_syncContext;
         private IDictationProperty m_dictProp;
@@ -142,6 +145,54 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             Trace.LogEnter("PlayRecController", "registerEventHandlers");
             m_device.StateChanged -= onDeviceStateChanged;
             m_device.StateChanged += onDeviceStateChanged;
+            AudioManager.SpeechMikeManager.I.BarcodeScanned -= onDeviceBarcodeScanned;
+            AudioManager.SpeechMikeManager.I.BarcodeScanned += onDeviceBarcodeScanned;
+            AudioManager.SpeechMikeManager.I.ButtonPressed -= onDeviceButtonPressed;
+            AudioManager.SpeechMikeManager.I.ButtonPressed += onDeviceButtonPressed;
+        }
+
+        /// <summary>The transport buttons of the hand microphone and foot control, as set up on the device, are device control events.</summary>
+        private void onDeviceButtonPressed(AudioManager.Enums.SpeechMikeConfigurationEvent buttonEvent, bool footControl)
+        {
+            AudioControls.enAudioControlDeviceEvent controlEvent;
+            switch (buttonEvent)
+            {
+                case AudioManager.Enums.SpeechMikeConfigurationEvent.Record: controlEvent = AudioControls.enAudioControlDeviceEvent.dcRecordAndStop; break;
+                case AudioManager.Enums.SpeechMikeConfigurationEvent.Play: controlEvent = AudioControls.enAudioControlDeviceEvent.dcPlayAndStop; break;
+                case AudioManager.Enums.SpeechMikeConfigurationEvent.FastRewind: controlEvent = AudioControls.enAudioControlDeviceEvent.dcRew; break;
+                case AudioManager.Enums.SpeechMikeConfigurationEvent.FastForward: controlEvent = AudioControls.enAudioControlDeviceEvent.dcFF; break;
+                case AudioManager.Enums.SpeechMikeConfigurationEvent.Insert: controlEvent = AudioControls.enAudioControlDeviceEvent.dcInsertModeAndStop; break;
+                default: return;
+            }
+            post(() => Dictation.raiseDeviceControlEvent(controlEvent,
+                footControl ? AudioControls.enAudioControlDevice.FootControl : AudioControls.enAudioControlDevice.HandMicrophone));
+        }
+
+        /// <summary>
+        /// A barcode read by the hand microphone's scanner goes into the dictation open in the
+        /// player/recorder, else to the main window (open or create a dictation with it).
+        /// </summary>
+        private void onDeviceBarcodeScanned(int deviceId, string barcode)
+        {
+            Trace.LogEnter("PlayRecController", "onDeviceBarcodeScanned", "{0}", barcode);
+            BarcodeScanArgs args = new BarcodeScanArgs
+            {
+                ScannedBarcode = barcode,
+                EventTriggeredScan = UserSettController.QuickAccess.BarCode_EnableEventTriggeredScan,
+                ConfirmScan = UserSettController.QuickAccess.BarCode_ConfirmScan,
+                ScanToPropertyIDs = UserSettController.QuickAccess.BarCode_ScanToPropertyIDs
+            };
+            post(() =>
+            {
+                if (IsFileOpen) { BarcodeScanned?.Invoke(args); }
+                else { scanIntoMainWindow(args); }
+            });
+        }
+
+        private static void scanIntoMainWindow(BarcodeScanArgs args)
+        {
+            FrmWorkListMain main = FormManager.I?.WLMain;
+            main?.BeginInvoke(new Action(() => main.NewBarcodeScanned(args)));
         }
 
         /// <summary>The hand microphone and foot control drive the open player/recorder.</summary>
@@ -209,6 +260,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             result.WLWindowVisibleBeforeRecStart = startingInfo.WLWindowVisibleBeforeRecStart;
             result.DSSPassword = startingInfo.DSSPassword;
             Dictation.IsDSSEncrypted = !string.IsNullOrEmpty(startingInfo.DSSPassword);
+            m_sDSSPassword = startingInfo.DSSPassword;
             Dictation.SequencedRecording |= startingInfo.SequencedRecorderControl != null || startingInfo.CreateSequencesAutomatically;
             openFile(startingInfo.DictationFileSpec, startingInfo.SpecialInstructionFileSpec, startingInfo.DictationProperty, recording);
             m_result = result;
@@ -314,6 +366,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             Trace.LogEnter("PlayRecController", "createNewDictationFile", "{0}", dictFileSpec);
             AudioPlayerRecorder.Create(dictFileSpec, waveFormat.wFormatTag, waveFormat.nChannels, waveFormat.nSamplesPerSec, waveFormat.nAvgBytesPerSec, waveFormat.nBlockAlign, waveFormat.wBitsPerSample);
             Dictation.IsDSSEncrypted = !string.IsNullOrEmpty(password);
+            m_sDSSPassword = password;
         }
 
         /// <summary>Closes the dictation if it is the one open in the player (before it is deleted or encrypted).</summary>
@@ -708,6 +761,13 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
                 if (m_device.Modified)
                 {
                     m_device.Save();
+                    if (Dictation.IsDSSEncrypted && !Dictation.SequencedRecording)
+                    {
+                        // Recorded with a password: the DSS/DS2 is written in its format's encryption
+                        // (sequence parts stay plain until they are joined).
+                        new Common.Utility.EncryptionPerformer(m_device.FileName, m_device.FileName,
+                            UICommon.Forms.FrmPwdDlg.EncryptionObject.DecryptString(m_sDSSPassword), Common.Utility.enEncryptMode.Encrypt, null).Encrypt();
+                    }
                 }
                 if (m_specInstr.FileModified)
                 {
