@@ -14,6 +14,7 @@ using SpExec.WebDrive.Client.Activation.ClientSettings;
 using SpExec.WebDrive.Client.Activation.ClientState;
 using SpExec.WebDrive.Client.Activation.ViewModels;
 using SpExec.WebDrive.Client.Controllers;
+using SpExec.WebDrive.Client.Interfaces;
 using SpExec.WebDrive.Client.ThreadParams;
 using SpExec.WebDrive.Client.ViewModels.MultipleDictationOperations;
 using SpExec.WebDrive.Client.WebDriveServer;
@@ -25,6 +26,7 @@ using Zentevik.GALNENIA.SpeechExec.Common.Enums;
 using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
 using Zentevik.GALNENIA.SpeechExec.Core;
 using Zentevik.GALNENIA.SpeechExec.DictController;
+using Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition;
 using Zentevik.GALNENIA.SpeechExec.UICommon.Windows.CreateAccountWizard;
 using Zentevik.GALNENIA.SpeechExec.Worklist;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
@@ -242,8 +244,9 @@ public class CloudServerTests : IDisposable
     // W16 with W17: a dictation the synchronisation brings into a transcription folder is queued
     // for recognition (author, recogniser on, automatic queueing on) once, by its audio file, and
     // the server gets the queued dictation's properties back; one in an author folder is not queued.
+    // The queue recognises it and uploads it with its recognised document and state.
     [Fact]
-    public void W16_SynchronisedDictationOfATranscriptionFolderIsQueuedForRecognition()
+    public void W16_SynchronisedDictationOfATranscriptionFolderIsRecognisedAndUploaded()
     {
         Directory.CreateDirectory(Path.Combine(_dir, "profiles", "Ann"));
         File.WriteAllLines(Path.Combine(_dir, "profiles", "Ann", "vocabulary.txt"), new[] { "the", "patient", "was", "seen", "today" });
@@ -293,9 +296,22 @@ public class CloudServerTests : IDisposable
             Assert.Equal(Local(_newTranscription, "letter.wav"), queued.DictationPath);
             Assert.True(string.IsNullOrEmpty(DictContWrapper.getDictationPropertyObject(queued.DictationPath, false).SELiveLastDictationErrorText));
             Assert.Equal(File.ReadAllBytes(Local(_newTranscription, "letter.wav.xml")), _server.GetFile(_newTranscription, "", "letter.wav.xml").Content);
+
+            // Recognised by the queue with the cloud view registered (as starting the cloud does),
+            // it goes back to the server after the wait, with its recognised document and state.
+            ObjectFactory.RegisterInstance<IWebDriveViewBase>(new OfflineSRSyncView());
+            typeof(QueueManager).GetField("QueueStateChange", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(SRController.I.QueueManager, null);
+            SRController.I.QueueManager.Start();
+            for (int i = 0; i < 400 && SRController.I.QueueManager.IsQueueRunning; i++) { Application.DoEvents(); Thread.Sleep(50); }
+            Assert.Equal(OfflineRecognitionState.Finished, queued.RecognitionState);
+            IDictationProperty recognised = DictContWrapper.getDictationPropertyObject(queued.DictationPath, false);
+            Assert.Equal("letter.rec.txt", recognised.MainDocumentFileName);
+            Assert.Equal(enDictationState.FOR_TRANSCRIPTION, recognised.State);
+            Assert.Equal(File.ReadAllBytes(Local(_newTranscription, "letter.wav.xml")), _server.GetFile(_newTranscription, "", "letter.wav.xml").Content);
         }
         finally
         {
+            ObjectFactory.UnregisterInstance(typeof(IWebDriveViewBase));
             SRController.deinitialize();
             LicenseChecker.Initialize(SpeechExecLicenseType.None, null);
             SpeechRecognitionEngine.RecognitionEngine.Instance.ProfilesRoot = oldProfilesRoot;

@@ -240,6 +240,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
                 }, processThreadParams, true, false);
                 return !processThreadParams.IsAborted;
             });
+            _queueManager.IsSpeechLiveDictation = new Func<string, bool>((filePath) => ObjectFactory.GetInstance<WebDriveSettingsController>(false).IsWebDriveEnabled && ObjectFactory.GetInstance<WebDriveUtility>(true).IsWebDrivePath(filePath));
+            _queueManager.SynchronizeSpeechLiveDictation = _queueManager_SynchronizeSpeechLiveDictation;
 
             // The queue is loaded only after every handler is attached, so events raised while
             // loading are not missed.
@@ -1302,6 +1304,25 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
                 {
                     WebDriveAutoSynchronizator.I.StartOrResumeSynchronization();
                 }
+            }
+        }
+
+        /// <summary>
+        /// Uploads a cloud dictation the queue recognised through the registered cloud view (the
+        /// OfflineSRSyncView, which shows the progress on the queue item); any error gives false.
+        /// </summary>
+        private bool _queueManager_SynchronizeSpeechLiveDictation(string filePath)
+        {
+            Trace.LogEnter("SRController", "_queueManager_SynchronizeSpeechLiveDictation", "{0}", filePath);
+            try
+            {
+                IWebDriveViewBase webDriveView = ObjectFactory.GetInstance<IWebDriveViewBase>(false);
+                return ObjectFactory.GetInstance<CommonDictationUploadVM>(false, webDriveView, GetWebDriveFileTypes.LightWebdriveFiles_Undownloaded).UploadChangedDictation(filePath, false);
+            }
+            catch (Exception e)
+            {
+                Trace.LogError(e);
+                return false;
             }
         }
 

@@ -60,6 +60,12 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition
         /// <summary>Waits before a cloud dictation is synchronised; false when the wait was aborted.</summary>
         public Func<bool> DelaySpeechLiveSynchronization { get; set; }
 
+        /// <summary>Tells whether the dictation lives in a cloud folder.</summary>
+        public Func<string, bool> IsSpeechLiveDictation { get; set; }
+
+        /// <summary>Uploads the recognised cloud dictation to the server; false when that failed.</summary>
+        public Func<string, bool> SynchronizeSpeechLiveDictation { get; set; }
+
         /// <summary>The recognised text of a dictation is kept beside it.</summary>
         public static string GetRecognizedTextPath(string dictationPath)
         {

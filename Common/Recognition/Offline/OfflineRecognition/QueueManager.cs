@@ -412,6 +412,11 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition
                         dictation.MainDocumentFileName = Path.GetFileName(GetRecognizedTextPath(row.DictationPath));
                         dictation.SaveDictationProperties();
                     }
+                    // A cloud dictation goes back to the server after the host's wait (an aborted wait skips it).
+                    if (IsSpeechLiveDictation != null && IsSpeechLiveDictation(row.DictationPath) && DelaySpeechLiveSynchronization() && !SynchronizeSpeechLiveDictation(row.DictationPath))
+                    {
+                        error = Resources.RecognitionErrorStrings.OFFLINE_RECOGNITION_REJECT_REASON_WEBDRIVE_UPLOAD_FAILED;
+                    }
                 }
             }
             catch (Exception ex) when (ex is RecognitionEngineException || ex is IOException || ex is UnauthorizedAccessException)
