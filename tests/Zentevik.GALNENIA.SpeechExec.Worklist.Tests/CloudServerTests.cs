@@ -244,7 +244,8 @@ public class CloudServerTests : IDisposable
     // W16 with W17: a dictation the synchronisation brings into a transcription folder is queued
     // for recognition (author, recogniser on, automatic queueing on) once, by its audio file, and
     // the server gets the queued dictation's properties back; one in an author folder is not queued.
-    // The queue recognises it and uploads it with its recognised document and state.
+    // The queue recognises it and uploads it with its recognised document and state; without
+    // the server it is rejected as not uploaded.
     [Fact]
     public void W16_SynchronisedDictationOfATranscriptionFolderIsRecognisedAndUploaded()
     {
@@ -300,7 +301,11 @@ public class CloudServerTests : IDisposable
             // Recognised by the queue with the cloud view registered (as starting the cloud does),
             // it goes back to the server after the wait, with its recognised document and state.
             ObjectFactory.RegisterInstance<IWebDriveViewBase>(new OfflineSRSyncView());
-            typeof(QueueManager).GetField("QueueStateChange", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(SRController.I.QueueManager, null);
+            foreach (string name in new[] { "QueueContentChanged", "QueueStateChange" })
+            {
+                // Their handlers refresh the main window, which cannot load under Mono.
+                typeof(QueueManager).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(SRController.I.QueueManager, null);
+            }
             SRController.I.QueueManager.Start();
             for (int i = 0; i < 400 && SRController.I.QueueManager.IsQueueRunning; i++) { Application.DoEvents(); Thread.Sleep(50); }
             Assert.Equal(OfflineRecognitionState.Finished, queued.RecognitionState);
@@ -308,6 +313,13 @@ public class CloudServerTests : IDisposable
             Assert.Equal("letter.rec.txt", recognised.MainDocumentFileName);
             Assert.Equal(enDictationState.FOR_TRANSCRIPTION, recognised.State);
             Assert.Equal(File.ReadAllBytes(Local(_newTranscription, "letter.wav.xml")), _server.GetFile(_newTranscription, "", "letter.wav.xml").Content);
+
+            // The server gone, the recognised dictation is rejected as not uploaded.
+            _server.Dispose();
+            Assert.Null(SRController.I.QueueManager.Add(queued.DictationPath));
+            SRController.I.QueueManager.Start();
+            for (int i = 0; i < 400 && SRController.I.QueueManager.IsQueueRunning; i++) { Application.DoEvents(); Thread.Sleep(50); }
+            Assert.Equal(Zentevik.GALNENIA.SpeechExec.Recognition.Resources.RecognitionErrorStrings.OFFLINE_RECOGNITION_REJECT_REASON_WEBDRIVE_UPLOAD_FAILED, SRController.I.QueueManager.Queue.Single(r => r.RecognitionState == OfflineRecognitionState.Rejected).ErrorMessage);
         }
         finally
         {
