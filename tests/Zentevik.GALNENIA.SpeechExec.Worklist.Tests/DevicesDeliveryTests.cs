@@ -69,6 +69,9 @@ public class DevicesDeliveryTests : IDisposable
         UserSettController.I.setStringItemValue(SettingIDs.WL_FTPActiveProfileID, "ftp://localhost:" + ftpPort + "/");
     }
 
+    private static void setMainObject(WorklistMainClass main) =>
+        typeof(WorklistMainClass).GetProperty("I", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, main);
+
     // W15: a connected recorder is downloaded at once: each dictation into the folder of its
     // author's profile when that exists, else into the finished folder, without overwriting; its
     // download settings travel to the recorder and back.
@@ -225,6 +228,88 @@ public class DevicesDeliveryTests : IDisposable
 
             frm.NumOfWaitingDictValueLocal = -3;
             Assert.Equal(0, frm.NumOfWaitingDictValueLocal);
+        }
+    }
+
+    // W20: the recorder wizard's device-type list offers the recorder types with the stored one
+    // chosen; while a recorder is connected it is locked to that recorder's type; OK stores the
+    // chosen type.
+    [Fact]
+    public void DeviceTypeListIsLockedToTheConnectedRecorderAndStoresTheChoice()
+    {
+        UserSettController.I.setIntItemValue(SettingIDs.DPM_DeviceType, 5);
+        Directory.CreateDirectory(sub("recorder"));
+        var seen = new System.Collections.Generic.List<string>();
+        var timer = new System.Windows.Forms.Timer { Interval = 50 };
+        timer.Tick += (s, e) =>
+        {
+            var frm = System.Windows.Forms.Application.OpenForms.OfType<Zentevik.GALNENIA.SpeechExec.Worklist.Forms.FrmDPMDeviceList>().FirstOrDefault();
+            if (frm == null) return;
+            timer.Stop();
+            var list = (System.Windows.Forms.ListBox)frm.Controls.Find("listBox", false)[0];
+            seen.Add(list.Items.Count + " " + list.SelectedIndex + " " + list.Enabled);
+            try
+            {
+                DPMController.I.DPM.Attach(3, sub("recorder"));
+                seen.Add(list.SelectedItem + " " + list.Enabled);
+            }
+            finally
+            {
+                DPMController.I.DPM.Detach(3);
+            }
+            seen.Add(list.Enabled.ToString());
+            frm.AcceptButton.PerformClick();
+        };
+        timer.Start();
+        setMainObject(new WorklistMainClass());
+        try
+        {
+            DPMController.I.showSettingsDialog(true);
+        }
+        finally
+        {
+            setMainObject(null);
+            timer.Dispose();
+        }
+        Assert.Equal(new[] { "1 -1 True", "Unknown False", "True" }, seen);
+        Assert.Equal(Zentevik.GALNENIA.SpeechExec.DPM.Enums.enDpmDeviceType.Unknown, UserSettController.QuickAccess.DPM_DeviceType);
+    }
+
+    // W15: the hand microphone wizard opened from the Worklist uploads the settings to the
+    // connected microphone; the foot control's pedal style is read through the same helper; a
+    // connected device that neither wizard supports is reported.
+    [Fact]
+    public void HandMicrophoneWizardFromTheWorklistUploadsToTheDevice()
+    {
+        SpeechMikeDevice.ConnectedDevices.DisconnectAll();
+        var mike = SpeechMikeDevice.ConnectedDevices.Connect(new SpeechMikeDevice.Device { LFHNumber = 3500, SerialNumber = "SN1" });
+        try
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                // Message boxes are closed; the wizard gets Next until it closes.
+                var forms = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToList();
+                var box = forms.FirstOrDefault(f => !(f is Zentevik.GALNENIA.SpeechExec.DeviceConfigurationWizard.FrmDialogWizard));
+                if (box != null) { box.Close(); return; }
+                var wiz = forms.OfType<Zentevik.GALNENIA.SpeechExec.DeviceConfigurationWizard.FrmDialogWizard>().FirstOrDefault();
+                var next = (System.Windows.Forms.Button)wiz?.GetType().GetField("btnNext", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(wiz);
+                if (next != null) wiz.BeginInvoke((Action)next.PerformClick);
+            };
+            timer.Start();
+            Zentevik.GALNENIA.SpeechExec.Worklist.Helpers.SpeechMike2ConfigHelper.I.showSpeechMikeDeviceConfigWizard(Zentevik.GALNENIA.SpeechExec.AudioManager.Enums.SpeechMikeDeviceType.All);
+            timer.Dispose();
+            Assert.True(mike.UploadCount > 0);
+            Assert.Contains("SN1", Zentevik.GALNENIA.SpeechExec.Worklist.Helpers.SpeechMike2ConfigHelper.I.ConnectedSpeechMikeInfo);
+
+            SpeechMikeDevice.ConnectedDevices.Connect(new SpeechMikeDevice.Device { LFHNumber = 2330, FootControl = true });
+            SpeechMikeDevice.ConnectedDevices.Connect(new SpeechMikeDevice.Device { LFHNumber = 1234 });
+            Assert.Equal(Zentevik.GALNENIA.SpeechExec.DeviceConfigurationWizard.enFootControlPedalStyle.kCustom, Zentevik.GALNENIA.SpeechExec.Worklist.Helpers.SpeechMike2ConfigHelper.I.FootControlPedalStyle);
+            Assert.Equal(new[] { 1234 }, Zentevik.GALNENIA.SpeechExec.Worklist.Helpers.SpeechMike2ConfigHelper.I.GetUnsupportedDevices());
+        }
+        finally
+        {
+            SpeechMikeDevice.ConnectedDevices.DisconnectAll();
         }
     }
 }
