@@ -181,8 +181,8 @@ public class DevicesDeliveryTests : IDisposable
         }
     }
 
-    // W14 rule: a mail that cannot go out after its tries answers false and waits in the outbox;
-    // send now delivers it once the server answers and moves it to the sent items; a way of
+    // W14 rule: a mail that cannot go out after its tries answers false and waits in the outbox
+    // (the system check reports both servers unreachable); send now delivers it once the server answers and moves it to the sent items; a way of
     // delivery that is switched off sends nothing.
     [Fact]
     public void FailedDeliveryWaitsInOutboxUntilSendNow()
@@ -195,6 +195,10 @@ public class DevicesDeliveryTests : IDisposable
         Assert.False(DeliveryController.I.dictFinishEMailDeliverDictationIfConfigured(dict));
         Assert.False(DeliveryController.I.manualEMailDeliverDictationIfConfigured(dict));
         Assert.True(File.Exists(Path.Combine(sub("outbox"), "d2.wav.delivery")));
+        // The system check tells that the servers do not answer.
+        var check = new ArrayList();
+        DeliveryController.I.TestPlugins(check);
+        Assert.Equal(new[] { "E-mail", "FTP" }, check.Cast<LogItem>().Where(item => !item.Description.StartsWith("OK")).Select(item => item.ItemName));
 
         using (new SmtpServer(sub("mails"), port))
         {
