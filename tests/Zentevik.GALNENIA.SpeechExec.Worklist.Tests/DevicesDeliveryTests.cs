@@ -316,4 +316,41 @@ public class DevicesDeliveryTests : IDisposable
             SpeechMikeDevice.ConnectedDevices.DisconnectAll();
         }
     }
+
+    // W15: the SpeechAir wizard refuses while no recorder is connected; with one connected it
+    // sets the recorder up for the active author once the user agrees.
+    [Fact]
+    public void SpeechAirWizardSetsTheRecorderUpForTheActiveAuthor()
+    {
+        UserSettController.I.setStringItemValue(SettingIDs.Rules_ActiveAuthorProfileName, "Ann");
+        var boxes = new System.Collections.Generic.List<string>();
+        var timer = new System.Windows.Forms.Timer { Interval = 50 };
+        timer.Tick += (s, e) =>
+        {
+            var box = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(f => f.Modal);
+            if (box == null) return;
+            boxes.Add(box.Controls.Cast<System.Windows.Forms.Control>().Count(c => c is System.Windows.Forms.Button) + " buttons");
+            box.Controls.OfType<System.Windows.Forms.Button>().First().PerformClick();
+        };
+        var recorder = new SpeechAirDevice.Recorder { ConfigurationAccessible = true };
+        SpeechAirController.Initialize();
+        Zentevik.GALNENIA.SpeechExec.Worklist.Forms.FormManager.initialize(null);
+        timer.Start();
+        try
+        {
+            SpeechAirController.I.ShowWizard();
+            Assert.Equal(new[] { "1 buttons" }, boxes);
+            SpeechAirDevice.UsbConnection.Attach(recorder);
+            SpeechAirController.I.ShowWizard();
+        }
+        finally
+        {
+            timer.Dispose();
+            SpeechAirDevice.UsbConnection.Detach();
+            SpeechAirController.Deinitialize();
+            typeof(Zentevik.GALNENIA.SpeechExec.Worklist.Forms.FormManager).GetProperty("I", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+        }
+        Assert.Equal(new[] { "1 buttons", "2 buttons" }, boxes);
+        Assert.Equal("Ann", recorder.AuthorName);
+    }
 }
