@@ -353,4 +353,31 @@ public class DevicesDeliveryTests : IDisposable
         Assert.Equal(new[] { "1 buttons", "2 buttons" }, boxes);
         Assert.Equal("Ann", recorder.AuthorName);
     }
+
+    // W15: the watcher of the manually assigned recorder path reports once when the path
+    // appears (the main window then starts the download), not again while it stays.
+    [Fact]
+    public void ManualRecorderPathIsReportedOnceWhenItAppears()
+    {
+        int reported = 0;
+        Action onAvailable = () => Interlocked.Increment(ref reported);
+        var watcher = Zentevik.GALNENIA.SpeechExec.Worklist.DPMPathWatcher.DPMPathWatcher.I;
+        watcher.Initialize(sub("manual"), null);
+        watcher.ManualPathAvailableEvent += onAvailable;
+        try
+        {
+            watcher.Start();
+            Thread.Sleep(300);
+            Assert.Equal(0, reported);
+            Directory.CreateDirectory(sub("manual"));
+            for (int i = 0; i < 50 && reported == 0; i++)
+                Thread.Sleep(100);
+            Thread.Sleep(2500);
+            Assert.Equal(1, reported);
+        }
+        finally
+        {
+            watcher.ManualPathAvailableEvent -= onAvailable;
+        }
+    }
 }
