@@ -194,12 +194,13 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
 
         /// <summary>
         /// The system check of the ways of delivery: for the mail account and the FTP server set
-        /// up, whether their server answers.
+        /// up, whether their server answers. The mail item bears the mail plugin's name, which the
+        /// system check leaves out for typists.
         /// </summary>
         internal void TestPlugins(ArrayList results)
         {
             Trace.LogEnter("DeliveryController", "TestPlugins");
-            foreach (var profile in new[] { new[] { "E-mail", UserSettController.QuickAccess.ManDel_ActiveMailProfileID, "smtp" },
+            foreach (var profile in new[] { new[] { WLStrings.DELIVERY_SIMPLE_MAPI, UserSettController.QuickAccess.ManDel_ActiveMailProfileID, "smtp" },
                                             new[] { "FTP", UserSettController.QuickAccess.WL_FTPActiveProfileID, "ftp" } })
             {
                 Uri uri = profileUri(profile[1], profile[2]);
