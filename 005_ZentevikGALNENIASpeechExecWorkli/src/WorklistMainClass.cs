@@ -141,6 +141,10 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist
             ObjectFactory.GetInstance<ILocalCacheRepository, LocalCacheRepository>();
             WebDriveFunctionality.I.InitializeAzureController();
 
+            // The SpeechAir recorder's controller, whose device handlers the main window
+            // registers once it is displayed.
+            SpeechAirController.Initialize();
+
             m_MainToolbarVM = new MainToolbarVM();
             FrmWorkListMain frmMain = new FrmWorkListMain();
             m_MainForm = frmMain;
@@ -167,6 +171,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist
             SRController.deinitialize();
 
             TypistTrayManager.deinitialize();
+            SpeechAirController.Deinitialize();
             FolderDSManager.deinitialize();
         }
 
