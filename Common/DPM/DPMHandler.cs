@@ -1,6 +1,6 @@
 // Stand-in for the connection layer of the portable recorders (DPM): no recorder driver exists
 // on this machine. A recorder is a folder that holds its dictation files (its drive); it is
-// connected through Attach and disconnected through Detach, which raise the events.
+// connected through Attach (with its type) and disconnected through Detach, which raise the events.
 using System.Collections.Generic;
 using Zentevik.GALNENIA.SpeechExec.DPM.Enums;
 
@@ -13,6 +13,7 @@ namespace Zentevik.GALNENIA.SpeechExec.DPM
     public class DPMHandler
     {
         private readonly Dictionary<long, string> _connectedDrives = new Dictionary<long, string>();
+        private readonly Dictionary<long, enDpmDeviceType> _connectedTypes = new Dictionary<long, enDpmDeviceType>();
 
         public event DeviceReadyEvent DeviceReady;
 
@@ -30,26 +31,27 @@ namespace Zentevik.GALNENIA.SpeechExec.DPM
             get { return _connectedDrives.Count == 1 ? new List<string>(_connectedDrives.Values)[0] : ""; }
         }
 
-        /// <summary>The type of the connected recorder; the stand-in knows no types, so Unknown.</summary>
+        /// <summary>The type of the only connected recorder; Unknown otherwise.</summary>
         public enDpmDeviceType DpmDeviceType
         {
-            get { return enDpmDeviceType.Unknown; }
+            get { return _connectedTypes.Count == 1 ? new List<enDpmDeviceType>(_connectedTypes.Values)[0] : enDpmDeviceType.Unknown; }
         }
 
-        /// <summary>No recorder that the stand-in connects is a DPM3.</summary>
         public bool DPMDeviceTypeIsDPM3
         {
-            get { return false; }
+            get { return DpmDeviceType == enDpmDeviceType.DPM3; }
         }
 
-        public void Attach(long id, string drive)
+        public void Attach(long id, string drive, enDpmDeviceType type = enDpmDeviceType.Unknown)
         {
             _connectedDrives[id] = drive;
+            _connectedTypes[id] = type;
             DeviceReady?.Invoke(id);
         }
 
         public void Detach(long id)
         {
+            _connectedTypes.Remove(id);
             if (_connectedDrives.Remove(id))
                 DeviceDisconnected?.Invoke(id);
         }

@@ -235,9 +235,9 @@ public class DevicesDeliveryTests : IDisposable
         }
     }
 
-    // W20: the recorder wizard's device-type list offers the recorder types with the stored one
-    // chosen; while a recorder is connected it is locked to that recorder's type; OK stores the
-    // chosen type.
+    // W20: the recorder wizard's device-type list offers the recorder types (none chosen, as the
+    // stored type is none of them); a recorder connecting locks it to that recorder's type until
+    // it goes; OK stores the chosen type.
     [Fact]
     public void DeviceTypeListIsLockedToTheConnectedRecorderAndStoresTheChoice()
     {
@@ -254,7 +254,7 @@ public class DevicesDeliveryTests : IDisposable
             seen.Add(list.Items.Count + " " + list.SelectedIndex + " " + list.Enabled);
             try
             {
-                DPMController.I.DPM.Attach(3, sub("recorder"));
+                DPMController.I.DPM.Attach(3, sub("recorder"), Zentevik.GALNENIA.SpeechExec.DPM.Enums.enDpmDeviceType.DPM3);
                 seen.Add(list.SelectedItem + " " + list.Enabled);
             }
             finally
@@ -275,8 +275,8 @@ public class DevicesDeliveryTests : IDisposable
             setMainObject(null);
             timer.Dispose();
         }
-        Assert.Equal(new[] { "1 -1 True", "Unknown False", "True" }, seen);
-        Assert.Equal(Zentevik.GALNENIA.SpeechExec.DPM.Enums.enDpmDeviceType.Unknown, UserSettController.QuickAccess.DPM_DeviceType);
+        Assert.Equal(new[] { "2 -1 True", "DPM3 False", "True" }, seen);
+        Assert.Equal(Zentevik.GALNENIA.SpeechExec.DPM.Enums.enDpmDeviceType.DPM3, UserSettController.QuickAccess.DPM_DeviceType);
     }
 
     // W15: the hand microphone wizard opened from the Worklist uploads the settings to the

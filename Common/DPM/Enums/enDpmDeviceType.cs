@@ -6,5 +6,6 @@ namespace Zentevik.GALNENIA.SpeechExec.DPM.Enums
     public enum enDpmDeviceType
     {
         Unknown = 0,
+        DPM3 = 1,
     }
 }
