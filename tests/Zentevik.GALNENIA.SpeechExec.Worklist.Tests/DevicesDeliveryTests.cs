@@ -64,6 +64,9 @@ public class DevicesDeliveryTests : IDisposable
         UserSettController.I.setStringItemValue(SettingIDs.WL_FTPActiveProfileID, "ftp://localhost:" + ftpPort + "/");
     }
 
+    private static void setMainObject(WorklistMainClass main) =>
+        typeof(WorklistMainClass).GetProperty("I", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, main);
+
     // W15: a connected recorder is downloaded at once: each dictation into the folder of its
     // author's profile when that exists, else into the finished folder, without overwriting; its
     // download settings travel to the recorder and back.
@@ -173,8 +176,8 @@ public class DevicesDeliveryTests : IDisposable
         }
     }
 
-    // W14 rule: a mail that cannot go out after its tries answers false and waits in the outbox;
-    // send now delivers it once the server answers and moves it to the sent items; a way of
+    // W14 rule: a mail that cannot go out after its tries answers false and waits in the outbox
+    // (the system check reports both servers unreachable); send now delivers it once the server answers and moves it to the sent items; a way of
     // delivery that is switched off sends nothing.
     [Fact]
     public void FailedDeliveryWaitsInOutboxUntilSendNow()
@@ -187,6 +190,10 @@ public class DevicesDeliveryTests : IDisposable
         Assert.False(DeliveryController.I.dictFinishEMailDeliverDictationIfConfigured(dict));
         Assert.False(DeliveryController.I.manualEMailDeliverDictationIfConfigured(dict));
         Assert.True(File.Exists(Path.Combine(sub("outbox"), "d2.wav.delivery")));
+        // The system check tells that the servers do not answer.
+        var check = new ArrayList();
+        DeliveryController.I.TestPlugins(check);
+        Assert.Equal(new[] { "E-mail", "FTP" }, check.Cast<LogItem>().Where(item => !item.Description.StartsWith("OK")).Select(item => item.ItemName));
 
         using (new SmtpServer(sub("mails"), port))
         {
@@ -220,6 +227,152 @@ public class DevicesDeliveryTests : IDisposable
 
             frm.NumOfWaitingDictValueLocal = -3;
             Assert.Equal(0, frm.NumOfWaitingDictValueLocal);
+        }
+    }
+
+    // W20: the recorder wizard's device-type list offers the recorder types (none chosen, as the
+    // stored type is none of them); a recorder connecting locks it to that recorder's type until
+    // it goes; OK stores the chosen type.
+    [Fact]
+    public void DeviceTypeListIsLockedToTheConnectedRecorderAndStoresTheChoice()
+    {
+        UserSettController.I.setIntItemValue(SettingIDs.DPM_DeviceType, 5);
+        Directory.CreateDirectory(sub("recorder"));
+        var seen = new System.Collections.Generic.List<string>();
+        var timer = new System.Windows.Forms.Timer { Interval = 50 };
+        timer.Tick += (s, e) =>
+        {
+            var frm = System.Windows.Forms.Application.OpenForms.OfType<Zentevik.GALNENIA.SpeechExec.Worklist.Forms.FrmDPMDeviceList>().FirstOrDefault();
+            if (frm == null) return;
+            timer.Stop();
+            var list = (System.Windows.Forms.ListBox)frm.Controls.Find("listBox", false)[0];
+            seen.Add(list.Items.Count + " " + list.SelectedIndex + " " + list.Enabled);
+            try
+            {
+                DPMController.I.DPM.Attach(3, sub("recorder"), Zentevik.GALNENIA.SpeechExec.DPM.Enums.enDpmDeviceType.DPM3);
+                seen.Add(list.SelectedItem + " " + list.Enabled);
+            }
+            finally
+            {
+                DPMController.I.DPM.Detach(3);
+            }
+            seen.Add(list.Enabled.ToString());
+            frm.AcceptButton.PerformClick();
+        };
+        timer.Start();
+        setMainObject(new WorklistMainClass());
+        try
+        {
+            DPMController.I.showSettingsDialog(true);
+        }
+        finally
+        {
+            setMainObject(null);
+            timer.Dispose();
+        }
+        Assert.Equal(new[] { "2 -1 True", "DPM3 False", "True" }, seen);
+        Assert.Equal(Zentevik.GALNENIA.SpeechExec.DPM.Enums.enDpmDeviceType.DPM3, UserSettController.QuickAccess.DPM_DeviceType);
+    }
+
+    // W15: the hand microphone wizard opened from the Worklist uploads the settings to the
+    // connected microphone; the foot control's pedal style is read through the same helper; a
+    // connected device that neither wizard supports is reported.
+    [Fact]
+    public void HandMicrophoneWizardFromTheWorklistUploadsToTheDevice()
+    {
+        SpeechMikeDevice.ConnectedDevices.DisconnectAll();
+        var mike = SpeechMikeDevice.ConnectedDevices.Connect(new SpeechMikeDevice.Device { LFHNumber = 3500, SerialNumber = "SN1" });
+        try
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                // Message boxes are closed; the wizard gets Next until it closes.
+                var forms = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToList();
+                var box = forms.FirstOrDefault(f => !(f is Zentevik.GALNENIA.SpeechExec.DeviceConfigurationWizard.FrmDialogWizard));
+                if (box != null) { box.Close(); return; }
+                var wiz = forms.OfType<Zentevik.GALNENIA.SpeechExec.DeviceConfigurationWizard.FrmDialogWizard>().FirstOrDefault();
+                var next = (System.Windows.Forms.Button)wiz?.GetType().GetField("btnNext", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(wiz);
+                if (next != null) wiz.BeginInvoke((Action)next.PerformClick);
+            };
+            timer.Start();
+            Zentevik.GALNENIA.SpeechExec.Worklist.Helpers.SpeechMike2ConfigHelper.I.showSpeechMikeDeviceConfigWizard(Zentevik.GALNENIA.SpeechExec.AudioManager.Enums.SpeechMikeDeviceType.All);
+            timer.Dispose();
+            Assert.True(mike.UploadCount > 0);
+            Assert.Contains("SN1", Zentevik.GALNENIA.SpeechExec.Worklist.Helpers.SpeechMike2ConfigHelper.I.ConnectedSpeechMikeInfo);
+
+            SpeechMikeDevice.ConnectedDevices.Connect(new SpeechMikeDevice.Device { LFHNumber = 2330, FootControl = true });
+            SpeechMikeDevice.ConnectedDevices.Connect(new SpeechMikeDevice.Device { LFHNumber = 1234 });
+            Assert.Equal(Zentevik.GALNENIA.SpeechExec.DeviceConfigurationWizard.enFootControlPedalStyle.kCustom, Zentevik.GALNENIA.SpeechExec.Worklist.Helpers.SpeechMike2ConfigHelper.I.FootControlPedalStyle);
+            Assert.Equal(new[] { 1234 }, Zentevik.GALNENIA.SpeechExec.Worklist.Helpers.SpeechMike2ConfigHelper.I.GetUnsupportedDevices());
+        }
+        finally
+        {
+            SpeechMikeDevice.ConnectedDevices.DisconnectAll();
+        }
+    }
+
+    // W15: the SpeechAir wizard refuses while no recorder is connected; with one connected it
+    // sets the recorder up for the active author once the user agrees.
+    [Fact]
+    public void SpeechAirWizardSetsTheRecorderUpForTheActiveAuthor()
+    {
+        UserSettController.I.setStringItemValue(SettingIDs.Rules_ActiveAuthorProfileName, "Ann");
+        var boxes = new System.Collections.Generic.List<string>();
+        var timer = new System.Windows.Forms.Timer { Interval = 50 };
+        timer.Tick += (s, e) =>
+        {
+            var box = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(f => f.Modal);
+            if (box == null) return;
+            boxes.Add(box.Controls.Cast<System.Windows.Forms.Control>().Count(c => c is System.Windows.Forms.Button) + " buttons");
+            box.Controls.OfType<System.Windows.Forms.Button>().First().PerformClick();
+        };
+        var recorder = new SpeechAirDevice.Recorder { ConfigurationAccessible = true };
+        SpeechAirController.Initialize();
+        Zentevik.GALNENIA.SpeechExec.Worklist.Forms.FormManager.initialize(null);
+        timer.Start();
+        try
+        {
+            SpeechAirController.I.ShowWizard();
+            Assert.Equal(new[] { "1 buttons" }, boxes);
+            SpeechAirDevice.UsbConnection.Attach(recorder);
+            SpeechAirController.I.ShowWizard();
+        }
+        finally
+        {
+            timer.Dispose();
+            SpeechAirDevice.UsbConnection.Detach();
+            SpeechAirController.Deinitialize();
+            typeof(Zentevik.GALNENIA.SpeechExec.Worklist.Forms.FormManager).GetProperty("I", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+        }
+        Assert.Equal(new[] { "1 buttons", "2 buttons" }, boxes);
+        Assert.Equal("Ann", recorder.AuthorName);
+    }
+
+    // W15: the watcher of the manually assigned recorder path reports once when the path
+    // appears (the main window then starts the download), not again while it stays.
+    [Fact]
+    public void ManualRecorderPathIsReportedOnceWhenItAppears()
+    {
+        int reported = 0;
+        Action onAvailable = () => Interlocked.Increment(ref reported);
+        var watcher = Zentevik.GALNENIA.SpeechExec.Worklist.DPMPathWatcher.DPMPathWatcher.I;
+        watcher.Initialize(sub("manual"), null);
+        watcher.ManualPathAvailableEvent += onAvailable;
+        try
+        {
+            watcher.Start();
+            Thread.Sleep(300);
+            Assert.Equal(0, reported);
+            Directory.CreateDirectory(sub("manual"));
+            for (int i = 0; i < 50 && reported == 0; i++)
+                Thread.Sleep(100);
+            Thread.Sleep(2500);
+            Assert.Equal(1, reported);
+        }
+        finally
+        {
+            watcher.ManualPathAvailableEvent -= onAvailable;
         }
     }
 }
