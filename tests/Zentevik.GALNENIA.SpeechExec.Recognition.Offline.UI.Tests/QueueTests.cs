@@ -72,7 +72,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Tests
                 actions.PerformClick(actions.Groups[0].Items["ITEM_ACTION_START_STOP_OFFLINE_RECOGNITION"]);
                 WaitUntilStopped(queue);
 
-                Assert.Equal("the patient was seen today", File.ReadAllText(Path.ChangeExtension(letter, QueueManager.RecognizedTextExtension)));
+                Assert.Equal("the patient was seen today", File.ReadAllText(QueueManager.GetRecognizedTextPath(letter)));
                 Assert.Equal(OfflineRecognitionState.Finished, Row(queue, letter).RecognitionState);
                 Assert.Equal(OfflineRecognitionState.Rejected, Row(queue, lost).RecognitionState);
                 Assert.Equal(0, grid.Rows.Count);
@@ -135,7 +135,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Tests
 
                 Assert.Equal(OfflineRecognitionQueueState.Aborted, states.Last());
                 Assert.Equal(OfflineRecognitionState.Queued, Row(queue, longOne).RecognitionState);
-                Assert.False(File.Exists(Path.ChangeExtension(longOne, QueueManager.RecognizedTextExtension)));
+                Assert.False(File.Exists(QueueManager.GetRecognizedTextPath(longOne)));
             }
         }
     }

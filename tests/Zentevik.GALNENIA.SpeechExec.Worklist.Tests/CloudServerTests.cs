@@ -310,9 +310,10 @@ public class CloudServerTests : IDisposable
             for (int i = 0; i < 400 && SRController.I.QueueManager.IsQueueRunning; i++) { Application.DoEvents(); Thread.Sleep(50); }
             Assert.Equal(OfflineRecognitionState.Finished, queued.RecognitionState);
             IDictationProperty recognised = DictContWrapper.getDictationPropertyObject(queued.DictationPath, false);
-            Assert.Equal("letter.rec.txt", recognised.MainDocumentFileName);
+            Assert.Equal("letter.wav.txt", recognised.MainDocumentFileName);
             Assert.Equal(enDictationState.FOR_TRANSCRIPTION, recognised.State);
             Assert.Equal(File.ReadAllBytes(Local(_newTranscription, "letter.wav.xml")), _server.GetFile(_newTranscription, "", "letter.wav.xml").Content);
+            Assert.Equal(File.ReadAllBytes(Local(_newTranscription, "letter.wav.txt")), _server.GetFile(_newTranscription, "", "letter.wav.txt").Content);
 
             // The server gone, the recognised dictation is rejected as not uploaded.
             _server.Dispose();

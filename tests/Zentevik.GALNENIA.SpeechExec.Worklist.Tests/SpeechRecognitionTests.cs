@@ -141,7 +141,7 @@ public class SpeechRecognitionTests : IDisposable
         Assert.Equal("the patient was seen today", File.ReadAllText(QueueManager.GetRecognizedTextPath(letter)));
         IDictationProperty recognised = DictContWrapper.getDictationPropertyObject(letter);
         Assert.Equal(enDictationState.FOR_TRANSCRIPTION, recognised.State);
-        Assert.Equal("letter.rec.txt", recognised.MainDocumentFileName);
+        Assert.Equal("letter.wav.txt", recognised.MainDocumentFileName);
         Assert.Contains("letter.wav", UserSettController.QuickAccess.SR_Offline_Queue_Content);
         SRController.deinitialize();
         var reloaded = new QueueManager();
@@ -253,7 +253,7 @@ public class SpeechRecognitionTests : IDisposable
         SRController.I.InitializeAutomaticTranscriptionQueueIfRequired();
 
         File.WriteAllText(Path.Combine(watched, "memo.wav.xml"), "<x/>");
-        File.WriteAllText(Path.Combine(watched, "memo.rec.txt"), "text");
+        File.WriteAllText(Path.Combine(watched, "memo.wav.txt"), "text");
         File.WriteAllText(Path.Combine(watched, "memo.wav"), "the patient");
         Assert.True(Until(() => queue.Queue.Rows.Count > 0));
         Thread.Sleep(300);

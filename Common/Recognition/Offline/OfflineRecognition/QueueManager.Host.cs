@@ -69,7 +69,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition
         /// <summary>The recognised text of a dictation is kept beside it.</summary>
         public static string GetRecognizedTextPath(string dictationPath)
         {
-            return Path.ChangeExtension(dictationPath, RecognizedTextExtension);
+            return dictationPath + RecognizedTextExtension;
         }
 
         /// <summary>Restores the queue from content that SaveQueue handed out.</summary>

@@ -53,15 +53,15 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition
     /// <summary>
     /// The offline recognition queue: dictations wait in the Queue table and, while the queue
     /// runs, are recognized one after the other on a worker thread into a text file beside the
-    /// dictation ("name.rec.txt"), ending Finished or Rejected with the reason. Events of the
-    /// worker come on the thread that started the queue.
+    /// dictation ("name.wav.txt", named as the dictations' documents are), ending Finished or
+    /// Rejected with the reason. Events of the worker come on the thread that started the queue.
     /// </summary>
     public sealed partial class QueueManager
     {
         public delegate void QueueContentChangedEventHandler(object sender, QueueItemChangedEventArgs e);
         public delegate OfflineRecognitionQueueStopType StopOfflineQueueDelegate();
 
-        public const string RecognizedTextExtension = ".rec.txt";
+        public const string RecognizedTextExtension = ".txt";
 
         private readonly object _lock = new object();
         private readonly DSRecognitionQueue _ds = new DSRecognitionQueue();
