@@ -210,6 +210,11 @@ public class CloudServerTests : IDisposable
         for (int i = 0; i < 100 && (WebDriveQueueUploader.I.IsRunningAndHasItems || _repo.GetUploadQueueContent(_subscription, "anna@example.com", null).Any()); i++) Thread.Sleep(100);
         Assert.Equal(enDictationState.Pending, DictContWrapper.getDictationPropertyObject(memo, false).State);
         Assert.Equal(File.ReadAllBytes(memo + ".xml"), _server.GetFile(_dictations, "", "memo.dss.xml").Content);
+
+        // Deleted with synchronisation: gone here and on the server.
+        Assert.Single(DeleteHelper.deleteDictations(new[] { memo }, false, true, enWebDriveSynchronizationMode.Automatic));
+        Assert.False(File.Exists(memo) || File.Exists(memo + ".xml"));
+        Assert.Null(_server.GetFile(_dictations, "", "memo.dss.xml"));
     }
 
     // The create-account wizard has the broker make the account; it can sign in at once; an

@@ -4,7 +4,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Dragon
 {
     /// <summary>
     /// The recognition engine's status as online recognition through the speech control holds it.
-    /// Online recognition (W16) is not joined yet: the engine is never taken by it, so it stays idle.
+    /// The speech control is not part of this source: it never takes the engine, so it stays idle.
     /// </summary>
     public static class SpeechControlDragonWrapper
     {
