@@ -1,3 +1,4 @@
+// Stand-in for the recognition engine's own dialogs (new profile, training), which are outside code.
 using System.Drawing;
 using System.Windows.Forms;
 
