@@ -4,12 +4,15 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using SpExec.WebDrive.Client;
+using SpExec.WebDrive.Client.Activation.ClientSettings;
 using SpExec.WebDrive.Client.Folders.Controls.Treenodes;
 using SpExec.WebDrive.Client.Folders.FolderTree;
 using Xunit;
 using Zentevik.GALNENIA.SpeechExec.Common.IDs;
 using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
 using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings.SettingItems;
+using Zentevik.GALNENIA.SpeechExec.Core;
 using Zentevik.GALNENIA.SpeechExec.DictController;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controls;
@@ -130,6 +133,54 @@ public class FolderTreeTests : IDisposable
 
         ((IOnlineOfflineTreenode)inbox).OnlineOfflineBehavior.IsOnline = true;
         Assert.True(((IOnlineOfflineTreenode)inbox.cloneNode()).OnlineOfflineBehavior.IsOnline);
+    }
+
+    // Applying the cloud settings builds the cloud part of the tree: the account's top node
+    // beside the local folders, holding a node of its kind for each selected folder; a folder
+    // deselected later loses its node.
+    [Fact]
+    public void CloudSettingsBuildTheSelectedCloudFolderNodes()
+    {
+        Guid mine = Guid.NewGuid(), typing = Guid.NewGuid(), other = Guid.NewGuid();
+        var ds = new DSAPPSETTINGS();
+        ds.APPSETTINGS.SetSettingValue("WebDrive_UseWebDrive", true);
+        ds.APPSETTINGS.SetSettingValue("WebDrive_AccountName", "anna@example.com");
+        foreach (var f in new[] { Tuple.Create(mine, "Mine", 1, true), Tuple.Create(typing, "Typing", 2, true), Tuple.Create(other, "Other", 1, false) })
+        {
+            DSAPPSETTINGS.LIVEFOLDERSRow row = ds.LIVEFOLDERS.NewLIVEFOLDERSRow();
+            row.SubscriptionID = 7; row.FolderID = f.Item1; row.FolderName = f.Item2; row.FolderTypeForCurrentUser = f.Item3; row.IsSelected = f.Item4;
+            ds.LIVEFOLDERS.AddLIVEFOLDERSRow(row);
+        }
+        var settings = new WebDriveSettingsController { Settings = ds };
+        var utility = new WebDriveUtility(Path.Combine(_dir, "WebDrive"));
+        ObjectFactory.RegisterInstance(settings);
+        ObjectFactory.RegisterInstance(utility);
+        try
+        {
+            FolderTreeController.initialize(_tree, new DictationFoldersTree());
+            FolderTreeController.rebuildWebDriveTree();
+
+            Assert.IsType<LocalFoldersTopNode>(_tree.Nodes[0]);
+            SELiveFoldersTopNode top = _tree.Nodes.OfType<SELiveFoldersTopNode>().Single();
+            Assert.Equal("anna@example.com", top.Text);
+            Assert.Equal(new[] { "Mine", "Typing" }, top.Nodes.Cast<FolderNodeBase>().Select(n => n.BaseText));
+            var typingNode = (PhysFolderNode)top.Nodes[1];
+            Assert.IsAssignableFrom<IOnlineOfflineTreenode>(typingNode);
+            Assert.Equal(FolderType.TRAN_PENDING_FOLDER, typingNode.FolderType);
+            Assert.Equal(utility.GetLocalPathForWebfolderId(7, typing), typingNode.FolderPath);
+            Assert.Equal(FolderType.AUTH_FINISH_FOLDER, ((PhysFolderNode)top.Nodes[0]).FolderType);
+            Assert.Equal("anna@example.com", FolderTreeController.SpeechLiveTopNodeWithAccountName);
+
+            ds.LIVEFOLDERS.Single(f => f.FolderID == mine).IsSelected = false;
+            FolderTreeController.rebuildWebDriveTree();
+            Assert.Same(typingNode, top.Nodes.Cast<FolderNodeBase>().Single());
+            Assert.False(FolderTreeController.IsRebuildingSELiveTree);
+        }
+        finally
+        {
+            ObjectFactory.UnregisterInstance(settings);
+            ObjectFactory.UnregisterInstance(utility);
+        }
     }
 
     // The user's folders fill the trees (added folders with their subfolders, the portable

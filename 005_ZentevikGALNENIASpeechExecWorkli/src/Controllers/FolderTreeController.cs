@@ -19,6 +19,10 @@ using Zentevik.GALNENIA.SpeechExec.UICommon.Controls.FolderList;
 using Zentevik.GALNENIA.SpeechExec.UICommon.Forms;
 using SpExec.WebDrive.Client.Folders.Controls.Treenodes;
 using SpExec.WebDrive.Client.Folders.FolderTree;
+using SpExec.WebDrive.Client;
+using SpExec.WebDrive.Client.Activation.ClientSettings;
+using Zentevik.GALNENIA.SpeechExec.Core;
+using Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive.FolderTree;
 
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
 {
@@ -34,6 +38,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         private static DictationFoldersTree m_selectedTree;
         private static LocalFoldersTopNode m_localTopNode;
         private static readonly List<FolderNodeBase> m_webDriveRootNodes = new List<FolderNodeBase>();
+        private static SELiveFolderList m_seLiveFolderList;
         private static string m_sSavedSelectedFolderKey;
         private static bool m_bSelectedFolderAvailable = true;
 
@@ -55,6 +60,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             m_devicesTree = devicesTree;
             m_selectedTree = folderTree;
             m_webDriveRootNodes.Clear();
+            m_seLiveFolderList = null;
 
             folderTree.BeginUpdate();
             devicesTree.BeginUpdate();
@@ -468,8 +474,65 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             Trace.LogEnter("FolderTreeController", "addWebDriveRootNode", "{0}", folderItem.ID);
             node.FolderItem = folderItem;
             if (node.BaseText == "") node.BaseText = folderItem.DisplayName;
-            m_folderTree.Nodes.Add(node);
+            m_seLiveFolderList.TopNode.Nodes.Add(node);
             m_webDriveRootNodes.Add(node);
+        }
+
+        /// <summary>
+        /// Builds the cloud part of the folder tree from the cloud settings: the top node (with
+        /// the account name) beside the local folders, holding the nodes of the account's selected
+        /// folders; a folder no longer selected loses its node, a cloud switched off its top node.
+        /// </summary>
+        internal static void rebuildWebDriveTree()
+        {
+            Trace.LogEnter("FolderTreeController", "rebuildWebDriveTree");
+            WebDriveSettingsController settings = ObjectFactory.GetInstance<WebDriveSettingsController>();
+            IsRebuildingSELiveTree = true;
+            try
+            {
+                if (m_seLiveFolderList == null)
+                {
+                    var topNode = new SELiveFoldersTopNode();
+                    var performer = new WebDriveFolderTreeNodeOperationPerformer();
+                    performer.Initialize(topNode);
+                    m_seLiveFolderList = new SELiveFolderList(performer, topNode);
+                }
+                SELiveFoldersTopNode seLiveTopNode = m_seLiveFolderList.TopNode;
+                if (!settings.IsWebDriveEnabled)
+                {
+                    m_seLiveFolderList.Update(new SELiveFolderItem[0]);
+                    seLiveTopNode.Remove();
+                    return;
+                }
+                seLiveTopNode.BaseText = settings.Settings.APPSETTINGS.GetSettingValue("WebDrive_AccountName");
+                if (seLiveTopNode.Control == null) m_folderTree.Nodes.Add(seLiveTopNode);
+                WebDriveUtility utility = ObjectFactory.GetInstance<WebDriveUtility>();
+                m_seLiveFolderList.Update(settings.Settings.LIVEFOLDERS.Where(f => f.IsSelected).Select(f => new SELiveFolderItem(
+                    new SELiveFolderKey(f.SubscriptionID, f.FolderID), getLocalFolderType(settings.GetSELiveFolderTypeForFolderID(f.FolderID)),
+                    utility.GetLocalPathForWebfolderId(f.SubscriptionID, f.FolderID), f.GetFriendlyName())));
+                seLiveTopNode.Expand();
+            }
+            finally
+            {
+                IsRebuildingSELiveTree = false;
+            }
+        }
+
+        /// <summary>The local folder type a cloud folder of the type stands for in this role.</summary>
+        private static FolderType getLocalFolderType(WebDriveFolderTypes folderType)
+        {
+            switch (folderType)
+            {
+                case WebDriveFolderTypes.Pending:
+                case WebDriveFolderTypes.Typing:
+                    return FolderType.TRAN_PENDING_FOLDER;
+                case WebDriveFolderTypes.Finished:
+                    return RoleInfo.IsAuthor ? FolderType.AUTH_FINISH_FOLDER : FolderType.TRANSCRIBE_FINISHED_FOLDER;
+                case WebDriveFolderTypes.Archive:
+                    return RoleInfo.IsAuthor ? FolderType.AUTH_ARCHIVE_FOLDER : FolderType.TRAN_ARCHIVE_FOLDER;
+                default:
+                    return FolderType.GENERIC_FOLDER;
+            }
         }
 
         internal static void ExpandWebDriveRootNode()

@@ -788,6 +788,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
                         WebDrive.UploadQueue.WebDriveQueueUploader.I.Initialize(ObjectFactory.GetInstance<ILocalCacheRepository>());
                         WebDriveFunctionality.I.UpdateSendToTSToolbarTool();
                         WebDriveFunctionality.I.UpdateSendToSpeechLiveSRToolbarTool();
+                        FolderTreeController.rebuildWebDriveTree();
 
                         GoOnline();
                     }

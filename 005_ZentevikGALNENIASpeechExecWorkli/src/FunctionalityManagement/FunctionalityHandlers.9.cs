@@ -115,6 +115,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
                     WebDriveFunctionality.I.UpdateSendToSpeechLiveSRToolbarTool();
                 }
 
+                Controllers.FolderTreeController.rebuildWebDriveTree();
                 Controllers.FolderTreeController.ExpandWebDriveRootNode();
 
                 // Go online only when WebDrive is on now and either was off before or the account
