@@ -326,7 +326,9 @@ public class DictationFileOperationsTests : IDisposable
         FolderTreeController.initialize(tree, new Zentevik.GALNENIA.SpeechExec.Worklist.Controls.DictationFoldersTree());
         tree.Nodes[0].Nodes.Cast<object>().OfType<Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Treenodes.PhysFolderNode>().Single().Selected = true;
 
-        CopyPasteController.I.Initialize(new[] { ".wav", ".xml" });
+        // The extensions as the main window sets them: every dictation audio file and its properties.
+        CopyPasteController.I.Initialize(ExtensionConstants.MediaExtensions.Concat(new[] { ExtensionConstants.XML_FILE_EXTENSION }).ToArray());
+        Assert.Equal(new[] { "d.dss", "d.dss.xml", "e.ds2" }, CopyPasteController.I.AllowedFiles(new[] { "d.dss", "d.dss.xml", "e.ds2", "d.dss.doc" }));
         string[] files = null;
         DictContWrapper.DictFileMan.GetDictationFiles(ref files, audio);
         CopyPasteController.I.CutFilesToClipboard(files);

@@ -176,13 +176,14 @@ public class WorklistCoreTests : IDisposable
         a.SaveDictationProperties();
         File.WriteAllText(Path.Combine(folderPath, "b.dss"), "x");
         File.WriteAllText(Path.Combine(folderPath, "notes.txt"), "x");
+        File.WriteAllText(Path.Combine(folderPath, "m.mp3"), "x");
         File.WriteAllText(Path.Combine(folderPath, "sub", "c.ds2"), "x");
 
         FolderDSManager.initialize();
         var folder = new FolderItem("p1", FolderType.TRAN_PENDING_FOLDER, folderPath, "Pending");
         FolderDSManager.I.addWatchedFolder(folder, true);
         DSFILELIST list = FolderDSManager.I.getFolderDataSet("p1");
-        Assert.Equal(new[] { "a.wav", "b.dss" }, list.DICTATION.Rows.Cast<DSFILELIST.DICTATIONRow>().Select(r => r.FILENAME).OrderBy(n => n));
+        Assert.Equal(new[] { "a.wav", "b.dss", "m.mp3" }, list.DICTATION.Rows.Cast<DSFILELIST.DICTATIONRow>().Select(r => r.FILENAME).OrderBy(n => n));
         DSFILELIST.DICTATIONRow rowA = list.DICTATION.FindByFileSpec(Path.Combine(folderPath, "a.wav"));
         Assert.Equal("Jones", rowA["Author"]);
         Assert.Equal((int)enDictationState.Pending, rowA["Status"]);
@@ -191,7 +192,7 @@ public class WorklistCoreTests : IDisposable
         FolderDSManager.I.setFileListFilter(null, "Author = 'Jones'");
         Assert.Equal(1, list.DICTATION.DefaultView.Count);
         FolderDSManager.I.setFileListFilter(null, "");
-        Assert.Equal(2, list.DICTATION.DefaultView.Count);
+        Assert.Equal(3, list.DICTATION.DefaultView.Count);
 
         var created = new ManualResetEvent(false);
         ModifiedDictationFolderType kind = ModifiedDictationFolderType.Other;

@@ -23,7 +23,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement
         /// <summary>
         /// The audio files that are dictations.
         /// </summary>
-        private static readonly string[] DictationExtensions = { ".dss", ".ds2", ".wav", ".m4a", ".dra" };
+        private static readonly string[] DictationExtensions = { ".dss", ".ds2", ".wav", ".mp3", ".wma", ".m4a", ".aac", ".dra" };
 
         private class WatchedFolder
         {

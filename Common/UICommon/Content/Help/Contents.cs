@@ -4,7 +4,7 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Content.Help
     public enum Contents
     {
         DID_DictationFinishOptionsDialog = 1,
-        DID_MultipleSpeakersTranscription,
-        DID_VoiceRecognitionWhenFinish
+        DID_MultipleSpeakersTranscription = 169,
+        DID_VoiceRecognitionWhenFinish = 172
     }
 }
