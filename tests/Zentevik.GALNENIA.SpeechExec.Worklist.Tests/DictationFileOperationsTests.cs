@@ -326,7 +326,7 @@ public class DictationFileOperationsTests : IDisposable
         FolderTreeController.initialize(tree, new Zentevik.GALNENIA.SpeechExec.Worklist.Controls.DictationFoldersTree());
         tree.Nodes[0].Nodes.Cast<object>().OfType<Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Treenodes.PhysFolderNode>().Single().Selected = true;
 
-        // The extensions as the main window sets them: every dictation audio file and its properties.
+        // The extensions as the main window sets them (media files, properties): dictation formats too.
         CopyPasteController.I.Initialize(ExtensionConstants.MediaExtensions.Concat(new[] { ExtensionConstants.XML_FILE_EXTENSION }).ToArray());
         Assert.Equal(new[] { "d.dss", "d.dss.xml", "e.ds2" }, CopyPasteController.I.AllowedFiles(new[] { "d.dss", "d.dss.xml", "e.ds2", "d.dss.doc" }));
         string[] files = null;

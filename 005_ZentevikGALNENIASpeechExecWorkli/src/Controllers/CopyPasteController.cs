@@ -33,11 +33,11 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         /// <summary>Whether the selected folder can take the files on the clipboard.</summary>
         internal bool CanPaste { get; private set; }
 
-        /// <summary>The file extensions (with dot) a paste takes.</summary>
+        /// <summary>The file extensions (with dot) a paste takes besides the dictation formats.</summary>
         internal void Initialize(string[] arrAllowedExtensions)
         {
             Trace.LogEnter("CopyPasteController", "Initialize");
-            m_arrAllowedExtensions = arrAllowedExtensions ?? new string[0];
+            m_arrAllowedExtensions = new[] { ".dss", ".ds2", ".dra" }.Concat(arrAllowedExtensions ?? new string[0]).ToArray();
         }
 
         /// <summary>Notes the types of the folders shown in the trees that are no physical folders: they take no paste.</summary>

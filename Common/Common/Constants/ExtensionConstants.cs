@@ -12,13 +12,13 @@ namespace Zentevik.GALNENIA.SpeechExec.Common.Constants
         public const string XML_FILE_EXTENSION = ".xml";
 
         /// <summary>
-        /// Audio files of dictations: the dictation formats and the common media formats.
+        /// Audio files in common media formats, taken as dictations besides the dictation formats.
         /// </summary>
-        public static readonly string[] MediaExtensions = { ".dss", ".ds2", ".wav", ".mp3", ".wma", ".m4a", ".aac" };
+        public static readonly string[] MediaExtensions = { ".wav", ".mp3", ".wma", ".m4a", ".aac" };
 
         /// <summary>
-        /// Whether the name ends in a media extension (ignoring case). "A.dss.mp3" and "A.dss" have one,
-        /// ".xml" has not.
+        /// Whether the name ends in a media extension (ignoring case). "A.dss.mp3" has one,
+        /// "A.dss" and ".xml" have not.
         /// </summary>
         public static bool fileHasMediaExtension(this string fileName)
         {
