@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Zentevik.GALNENIA.SpeechExec.DictController;
 using Zentevik.GALNENIA.SpeechExec.Shared;
+using Zentevik.GALNENIA.SpeechExec.UICommon.UserSettings;
 
 namespace Zentevik.GALNENIA.SpeechExec.DictPropUI
 {
@@ -201,12 +202,12 @@ namespace Zentevik.GALNENIA.SpeechExec.DictPropUI
         {
             EditDictationPropertiesVisibilityAndOrderEventArgs e = new EditDictationPropertiesVisibilityAndOrderEventArgs
             {
-                HiddenProperties = string.Join(";", HiddenPropertyIDs ?? new List<string>()),
-                PropertiesOrder = string.Join(";", PropertiesOrder ?? new List<string>()),
+                HiddenProperties = string.Join(",", HiddenPropertyIDs ?? new List<string>()),
+                PropertiesOrder = string.Join(",", PropertiesOrder ?? new List<string>()),
             };
             EditDictationPropertiesVisibilityAndOrder?.Invoke(e);
-            HiddenPropertyIDs = (e.HiddenProperties ?? "").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries).ToList();
-            PropertiesOrder = (e.PropertiesOrder ?? "").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries).ToList();
+            HiddenPropertyIDs = new HiddenDictPropertiesInfo(e.HiddenProperties).HiddenPropertyIDs;
+            PropertiesOrder = new HiddenDictPropertiesInfo(e.PropertiesOrder).HiddenPropertyIDs;
         }
 
         private static string valueText(IDictationProperty dict, string propertyIdentifier)
