@@ -30,10 +30,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
         {
             Trace.LogEnter("FrmGeneralSettings", "FrmGeneralSettings", "{0}", node);
             Text = WLStrings.TEXT_SETT_TITLE;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MinimizeBox = MaximizeBox = ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
-            ClientSize = new Size(680, 440);
+            DialogLayout.SetFixedDialog(this, FormStartPosition.CenterParent, new Size(680, 440));
+            ShowInTaskbar = false;
 
             TreeNode general = addPage(WLStrings.TEXT_SETT_PAGE_GENERAL, createGeneralPage());
             TreeNode folders = addPage(WLStrings.TEXT_SETT_PAGE_FOLDERS, createFoldersPage());

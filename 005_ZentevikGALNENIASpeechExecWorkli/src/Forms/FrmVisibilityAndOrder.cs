@@ -21,10 +21,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
         internal FrmVisibilityAndOrder(string title, IEnumerable<KeyValuePair<string, string>> items, string hiddenIds, string orderIds)
         {
             Text = title;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MinimizeBox = MaximizeBox = ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
-            ClientSize = new Size(360, 320);
+            DialogLayout.SetFixedDialog(this, FormStartPosition.CenterParent, new Size(360, 320));
+            ShowInTaskbar = false;
             Padding = new Padding(8);
 
             // Items named in the stored order come first in that order, the others after them in
