@@ -73,17 +73,11 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
             showPage(_pages.SelectedNode);
             _pages.AfterSelect += (s, e) => showPage(e.Node);
 
-            var btnOK = new Button { Text = WLStrings.TEXT_OK, DialogResult = DialogResult.OK, Dock = DockStyle.Right, Width = 90 };
-            var btnCancel = new Button { Text = WLStrings.TEXT_CANCEL, DialogResult = DialogResult.Cancel, Dock = DockStyle.Right, Width = 90 };
+            var btnOK = new Button { Text = WLStrings.TEXT_OK, DialogResult = DialogResult.OK };
             btnOK.Click += (s, e) => applyChanges();
-            var buttons = new Panel { Dock = DockStyle.Bottom, Height = 32, Padding = new Padding(4) };
-            buttons.Controls.Add(btnOK);
-            buttons.Controls.Add(btnCancel);
             Controls.Add(_pageHost);
             Controls.Add(_pages);
-            Controls.Add(buttons);
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
+            DialogLayout.AddButtonRow(this, btnOK, new Button { Text = WLStrings.TEXT_CANCEL, DialogResult = DialogResult.Cancel });
         }
 
         /// <summary>The page shown now.</summary>
