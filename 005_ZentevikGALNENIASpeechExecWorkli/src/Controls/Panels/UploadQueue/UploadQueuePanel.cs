@@ -90,7 +90,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Panels.UploadQueue
 
         public void Increment(int val)
         {
-            OnUiThread(() => m_progress.Value = Math.Max(m_progress.Minimum, Math.Min(m_progress.Maximum, m_progress.Value + val)));
+            OnUiThread(() => StepTo(m_progress.Value + val));
         }
 
         internal void SetAdditionalInformationValue(string sValue)
