@@ -106,11 +106,15 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         /// </summary>
         internal static string[] PastedDictations(string[] files)
         {
-            HashSet<string> set = new HashSet<string>(files, StringComparer.OrdinalIgnoreCase);
-            return files.Where(f => !string.Equals(Path.GetExtension(f), ExtensionConstants.XML_FILE_EXTENSION, StringComparison.OrdinalIgnoreCase))
-                .Where(f => !(Path.GetFileNameWithoutExtension(f).EndsWith("i", StringComparison.OrdinalIgnoreCase)
-                    && set.Contains(Path.Combine(Path.GetDirectoryName(f), Path.GetFileNameWithoutExtension(f).Substring(0, Path.GetFileNameWithoutExtension(f).Length - 1) + Path.GetExtension(f)))))
-                .ToArray();
+            HashSet<string> specialInstructions = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+            foreach (string f in files)
+            {
+                string specialInstruction = null;
+                DictContWrapper.DictFileMan.GetSpecialInstructionFileName(ref specialInstruction, f);
+                specialInstructions.Add(specialInstruction);
+            }
+            return files.Where(f => !string.Equals(Path.GetExtension(f), ExtensionConstants.XML_FILE_EXTENSION, StringComparison.OrdinalIgnoreCase)
+                && !specialInstructions.Contains(f)).ToArray();
         }
 
         /// <summary>The files whose extension is allowed.</summary>
