@@ -49,7 +49,7 @@ using Server = global::WebDriveServer.WebDriveServer;
 /// </summary>
 public class CloudServerTests : IDisposable
 {
-    private readonly string _dir = Path.Combine(Path.GetTempPath(), "cs" + Guid.NewGuid().ToString("N"));
+    private readonly string _dir = TestEnvironment.NewTempFolder("cs");
     private readonly Server _server;
     private readonly int _subscription;
     private readonly Guid _dictations, _reports, _newTranscription, _archive, _shared;
@@ -79,11 +79,8 @@ public class CloudServerTests : IDisposable
         _server.Start();
         AzureController.BrokerServerAddress = _server.Address;
 
-        Directory.CreateDirectory(_dir);
-        SpeechExecEnvironment.I.ApplicationDirectory = _dir;
-        SpeechExecEnvironment.I.UserDataDirectory = Path.Combine(_dir, "user");
-        new DictationPropertyConfiguration().Save(SpeechExecEnvironment.I.DictationPropertyConfigurationFilePath);
-        DictContWrapper.loadConfiguration();
+        TestEnvironment.UseFolder(_dir);
+        TestEnvironment.LoadConfiguration();
         string memo = Path.Combine(_dir, "memo.dss");
         DictContWrapper.DictFileMan.CreateXMLFile(memo + ".xml");
         _server.PutFile(_dictations, "", "memo.dss", new byte[] { 1, 2, 3 });
@@ -197,8 +194,7 @@ public class CloudServerTests : IDisposable
         Assert.Equal("", _server.GetFile(_dictations, "", "memo.dss.xml").CheckedOutBy);
 
         // Recalled (the selected dictation in the list): pending again, on the server too.
-        new SettingsBase().save(SpeechExecEnvironment.I.SystemDefaultSettingsFilePath);
-        UserSettController.initialize();
+        TestEnvironment.LoadSettings();
         FolderDSManager.initialize();
         var grid = new FileListGrid();
         typeof(GridControllerBase).GetField("m_griMain", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(FileListController.Instance, grid);
@@ -259,8 +255,7 @@ public class CloudServerTests : IDisposable
         string oldProfilesRoot = SpeechRecognitionEngine.RecognitionEngine.Instance.ProfilesRoot;
         SpeechRecognitionEngine.RecognitionEngine.Instance.ProfilesRoot = Path.Combine(_dir, "profiles");
         ApplicationInfo.I.Role = Role.Author;
-        new SettingsBase().save(SpeechExecEnvironment.I.SystemDefaultSettingsFilePath);
-        UserSettController.initialize();
+        TestEnvironment.LoadSettings();
         UserSettController.I.setBoolItemValue(Zentevik.GALNENIA.SpeechExec.Common.Constants.SettingIDs.SR_UseDragonRecognition, true);
         UserSettController.I.setBoolItemValue(Zentevik.GALNENIA.SpeechExec.Common.Constants.SettingIDs.SR_Dragon_SpeechLiveAutoQueueDictations, true);
         FormManager.initialize(new Form());

@@ -23,21 +23,17 @@ using Zentevik.GALNENIA.SpeechExec.Worklist.Forms.FileOpDialogs;
 // W7-W12 on the merged code: a dictation as the recorder writes it goes through the codec's file work.
 public class DictationFlowTests : IDisposable
 {
-    private readonly string _dir = Path.Combine(Path.GetTempPath(), "df" + Guid.NewGuid().ToString("N"));
+    private readonly string _dir = TestEnvironment.NewTempFolder("df");
 
     public DictationFlowTests()
     {
-        Directory.CreateDirectory(_dir);
-        SpeechExecEnvironment.I.ApplicationDirectory = _dir;
-        SpeechExecEnvironment.I.UserDataDirectory = Path.Combine(_dir, "user");
+        TestEnvironment.UseFolder(_dir);
         ApplicationInfo.I.Role = Role.Author;
         var config = new DictationPropertyConfiguration();
         foreach (string id in new[] { "Ref", "Dept" })
             config.Properties.Add(new DictationPropertyInformation { PropertyIdentifier = id, DisplayName = id, Type = enBasicTypes.String, CustomProperty = true, EditableByAuthor = true });
-        config.Save(SpeechExecEnvironment.I.DictationPropertyConfigurationFilePath);
-        DictContWrapper.loadConfiguration();
-        new SettingsBase().save(SpeechExecEnvironment.I.SystemDefaultSettingsFilePath);
-        UserSettController.initialize();
+        TestEnvironment.LoadConfiguration(config);
+        TestEnvironment.LoadSettings();
     }
 
     private string recorded(string name, WAVEFORMATEX format, int milliseconds)
