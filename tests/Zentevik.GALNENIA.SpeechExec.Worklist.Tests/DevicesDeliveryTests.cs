@@ -239,12 +239,8 @@ public class DevicesDeliveryTests : IDisposable
         UserSettController.I.setIntItemValue(SettingIDs.DPM_DeviceType, 5);
         Directory.CreateDirectory(sub("recorder"));
         var seen = new System.Collections.Generic.List<string>();
-        var timer = new System.Windows.Forms.Timer { Interval = 50 };
-        timer.Tick += (s, e) =>
+        TestEnvironment.OnDialog<Zentevik.GALNENIA.SpeechExec.Worklist.Forms.FrmDPMDeviceList>(frm =>
         {
-            var frm = System.Windows.Forms.Application.OpenForms.OfType<Zentevik.GALNENIA.SpeechExec.Worklist.Forms.FrmDPMDeviceList>().FirstOrDefault();
-            if (frm == null) return;
-            timer.Stop();
             var list = (System.Windows.Forms.ListBox)frm.Controls.Find("listBox", false)[0];
             seen.Add(list.Items.Count + " " + list.SelectedIndex + " " + list.Enabled);
             try
@@ -258,8 +254,7 @@ public class DevicesDeliveryTests : IDisposable
             }
             seen.Add(list.Enabled.ToString());
             frm.AcceptButton.PerformClick();
-        };
-        timer.Start();
+        });
         setMainObject(new WorklistMainClass());
         try
         {
@@ -268,7 +263,6 @@ public class DevicesDeliveryTests : IDisposable
         finally
         {
             setMainObject(null);
-            timer.Dispose();
         }
         Assert.Equal(new[] { "2 -1 True", "DPM3 False", "True" }, seen);
         Assert.Equal(Zentevik.GALNENIA.SpeechExec.DPM.Enums.enDpmDeviceType.DPM3, UserSettController.QuickAccess.DPM_DeviceType);
