@@ -1,4 +1,3 @@
-using Microsoft.Win32;
 using SpExec.Functionality.Main;
 using SpExec.WebDrive.Client.Activation.ClientSettings;
 using SpExec.WebDrive.Client.Controllers;
@@ -12,9 +11,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive
     /// </summary>
     internal class WebDriveFunctionality
     {
-        /// <summary>Where this machine keeps the address of the cloud service's broker server.</summary>
-        private const string RegistryKeyPath = @"Software\SpeechExec\WebDrive";
-
         private static readonly WebDriveFunctionality _instance = new WebDriveFunctionality();
 
         internal static WebDriveFunctionality I
@@ -26,16 +22,13 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive
         internal bool ActivatedDuringStartup { get; set; }
 
         /// <summary>
-        /// Takes the broker server's address (which the cloud client connects to and creates
-        /// accounts at) from this machine's setting; none is set while the value is missing.
+        /// The broker server's address (which the cloud client connects to and creates accounts
+        /// at) is taken anew from this machine's setting, which AzureController reads.
         /// </summary>
         internal void InitializeAzureController()
         {
             Trace.LogEnter("WebDriveFunctionality", "InitializeAzureController");
-            using (RegistryKey key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(RegistryKeyPath))
-            {
-                AzureController.BrokerServerAddress = key == null ? null : key.GetValue("BrokerServerAddress") as string;
-            }
+            AzureController.BrokerServerAddress = null;
         }
 
         /// <summary>Send to and recall from the transcription service show while the account uses the service.</summary>

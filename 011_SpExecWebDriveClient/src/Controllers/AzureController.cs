@@ -4,8 +4,8 @@ namespace SpExec.WebDrive.Client.Controllers
 {
     /// <summary>
     /// The client's hold on the cloud service: the address of its broker server, which the
-    /// connection and account creation talk to. Unless it is set, it is the setting
-    /// BrokerServerAddress of the WebDrive registry key (HKCU\Software\SpeechExec\WebDrive).
+    /// connection and account creation talk to. Unless it is set, it is read (and kept) from the
+    /// setting BrokerServerAddress of the WebDrive registry key (HKCU\Software\SpeechExec\WebDrive).
     /// </summary>
     public static class AzureController
     {
@@ -19,7 +19,7 @@ namespace SpExec.WebDrive.Client.Controllers
                 {
                     using (var key = Registry.CurrentUser.OpenSubKey(@"Software\SpeechExec\WebDrive"))
                     {
-                        return key == null ? null : key.GetValue("BrokerServerAddress") as string;
+                        _brokerServerAddress = key == null ? null : key.GetValue("BrokerServerAddress") as string;
                     }
                 }
                 return _brokerServerAddress;
