@@ -14,13 +14,12 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive
         /// <summary>Without showProgressImmediately the form shows only once the operation took this long.</summary>
         private const int ProgressDelayMilliseconds = 500;
 
-        private string _title;
-
         /// <summary>
         /// Runs the operation with the thread parameter and returns when it has ended. A thread
-        /// parameter that already has a progress form keeps it and no form is shown.
+        /// parameter that already has a progress form keeps it and no form is shown; the form's
+        /// title is the given one, else the application's.
         /// </summary>
-        internal void Start(ParameterizedThreadStart operation, WebDriveThreadParamBase threadParam, bool showProgressImmediately = true, bool cancelable = true)
+        internal void Start(ParameterizedThreadStart operation, WebDriveThreadParamBase threadParam, bool showProgressImmediately = true, bool cancelable = true, string title = null)
         {
             Trace.LogEnter("WebDriveProcess", "Start");
             if (threadParam.ProgressForm != null)
@@ -30,7 +29,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive
             }
             using (FrmProgressWindow progressWindow = new FrmProgressWindow())
             {
-                progressWindow.Text = _title ?? Resources.WLResourcesHelper.FORM_TITLE_APP_ROLE_SPECIFIC;
+                progressWindow.Text = title ?? Resources.WLResourcesHelper.FORM_TITLE_APP_ROLE_SPECIFIC;
                 progressWindow.CancelButtonVisible = cancelable;
                 threadParam.ProgressForm = progressWindow;
                 Exception operationException = null;
@@ -82,8 +81,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive
         internal void Start(string dictationFileSpec, ParameterizedThreadStart operation, WebDriveThreadParamBase threadParam)
         {
             Trace.LogEnter("WebDriveProcess", "Start", "{0}", dictationFileSpec);
-            _title = Path.GetFileName(dictationFileSpec);
-            Start(operation, threadParam, false, true);
+            Start(operation, threadParam, false, true, Path.GetFileName(dictationFileSpec));
         }
     }
 
