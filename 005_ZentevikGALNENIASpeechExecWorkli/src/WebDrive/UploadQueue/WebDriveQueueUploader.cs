@@ -223,12 +223,12 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive.UploadQueue
                     string dictationFilePath = GetLocalFilePath(cacheItem);
                     SetState(cacheItem.DictationId, UploadState.Uploading);
                     view.SetDictationFileSpec(dictationFilePath);
-                    panel.SetProgressLabel(Path.GetFileName(ObjectFactory.GetInstance<WebDriveUtility>().GetAudioFileNameForDictation(dictationFilePath)));
+                    string audioFilePath = ObjectFactory.GetInstance<WebDriveUtility>().GetAudioFileNameForDictation(dictationFilePath);
+                    panel.SetProgressLabel(Path.GetFileName(audioFilePath));
                     bool uploaded = false;
                     try
                     {
-                        uploaded = new CommonDictationUploadVM(view, GetWebDriveFileTypes.Dictation)
-                                       .UploadChangedDictation(ObjectFactory.GetInstance<WebDriveUtility>().GetAudioFileNameForDictation(dictationFilePath), true);
+                        uploaded = new CommonDictationUploadVM(view, GetWebDriveFileTypes.Dictation).UploadChangedDictation(audioFilePath, true);
                     }
                     catch (Exception ex)
                     {
