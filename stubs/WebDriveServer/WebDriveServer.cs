@@ -256,13 +256,8 @@ namespace WebDriveServer
                 {
                     throw new ServerFault(409, "The dictation is checked out by " + file.CheckedOutBy + ".");
                 }
-                if (file == null)
-                {
-                    file = new StoredFile { Hierarchy = hierarchy, Name = request.QueryString["name"] };
-                    folder.Files.Add(key, file);
-                }
-                file.Content = body;
-                return Text(file.Hash);
+                PutFile(folder.FolderId, hierarchy, request.QueryString["name"], body);
+                return Text(HashOf(body));
             }
             if (file == null)
             {
