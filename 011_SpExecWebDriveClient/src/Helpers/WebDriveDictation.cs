@@ -167,9 +167,10 @@ namespace SpExec.WebDrive.Client.Helpers
                 : new string[0];
         }
 
-        public WebDriveFile[] ServerFiles(WebDriveServiceClient client)
+        /// <summary>The dictation's files on the server, from the folder's listing when one is given.</summary>
+        public WebDriveFile[] ServerFiles(WebDriveServiceClient client, WebDriveFile[] folderFiles = null)
         {
-            return client.GetFiles(FolderId).Where(f => String.Equals(f.Hierarchy, Hierarchy, StringComparison.OrdinalIgnoreCase) && IsFileOfDictation(f.Name)).ToArray();
+            return (folderFiles ?? client.GetFiles(FolderId)).Where(f => String.Equals(f.Hierarchy, Hierarchy, StringComparison.OrdinalIgnoreCase) && IsFileOfDictation(f.Name)).ToArray();
         }
 
         public CacheItem[] CachedFiles()
@@ -191,13 +192,14 @@ namespace SpExec.WebDrive.Client.Helpers
         /// <summary>
         /// Fetches the files that the server holds in another version than the cache knows, but
         /// none changed here and not uploaded yet; without includingAudio an audio file not here
-        /// stays on the server. Returns the local paths written.
+        /// stays on the server. A caller that listed the folder hands the listing on. Returns the
+        /// local paths written.
         /// </summary>
-        public string[] Download(WebDriveServiceClient client, bool includingAudio)
+        public string[] Download(WebDriveServiceClient client, bool includingAudio, WebDriveFile[] folderFiles = null)
         {
             var written = new List<string>();
             CacheItem[] cached = CachedFiles();
-            foreach (WebDriveFile file in ServerFiles(client))
+            foreach (WebDriveFile file in ServerFiles(client, folderFiles))
             {
                 CacheItem item = Find(cached, file.Name);
                 string localPath = Path.Combine(LocalFolder, file.Name);

@@ -69,7 +69,7 @@ namespace SpExec.WebDrive.Client.ViewModels
                     if (cached == null || !File.Exists(localXmlPath) || (cached.Operation == null && WebDriveDictation.Hex(cached.Hash) != xmlFile.Hash))
                     {
                         // A dictation fetched counts once, by its information file.
-                        if (WebDriveDictation.Of(localXmlPath).Download(client, false).Length > 0)
+                        if (WebDriveDictation.Of(localXmlPath).Download(client, false, serverFiles).Length > 0)
                         {
                             downloaded.Add(localXmlPath);
                         }
