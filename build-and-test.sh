@@ -4,6 +4,8 @@
 set -uo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
+# The tests write the registry: they get one of their own, not the machine user's.
+export MONO_REGISTRY_PATH="$(mktemp -d)"
 dotnet build SpeechExec.sln -c Release -nologo -clp:ErrorsOnly || exit 1
 runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe"
 passed=0; failed=0; rc=0

@@ -10,7 +10,7 @@ using Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Treenodes;
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
 {
     /// <summary>
-    /// Downloads dictations from portable recorders (job W15) and decides the folder a dictation
+    /// Downloads dictations from portable recorders and decides the folder a dictation
     /// goes to when its author's profile names one.
     /// </summary>
     internal class DPMAutoDownloadHelper

@@ -78,7 +78,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             m_stopRequested = true;
         }
 
-        #region Delivery (W14)
+        #region Delivery
 
         /// <summary>The delivery runs in this program, so it is always there.</summary>
         internal static bool IsDeliverySubsystemAvailable { get { return true; } }

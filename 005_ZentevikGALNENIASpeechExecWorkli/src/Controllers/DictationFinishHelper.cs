@@ -6,7 +6,7 @@ using Zentevik.GALNENIA.SpeechExec.Worklist.Resources;
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
 {
     /// <summary>
-    /// The choices the finish dialog offers the author or typist (jobs W7/W8).
+    /// The choices the finish dialog offers the author or typist.
     /// </summary>
     internal static class DictationFinishHelper
     {

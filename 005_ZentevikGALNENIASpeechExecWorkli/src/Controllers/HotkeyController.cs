@@ -2,7 +2,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
 {
     /// <summary>
     /// The user's global hotkeys and the hand microphone buttons they share with the player,
-    /// registered while the Worklist and not the recognition windows have them (job W9).
+    /// registered while the Worklist and not the recognition windows have them.
     /// </summary>
     internal class HotkeyController
     {

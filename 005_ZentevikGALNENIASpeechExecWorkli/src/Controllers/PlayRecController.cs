@@ -21,7 +21,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
     /// <summary>
     /// The Worklist's player/recorder: opens dictations for playback and recording, and tells the
     /// workflow when the user finishes, suspends or closes, or uses the property, priority and
-    /// barcode functions. Playing and recording run on the audio device (jobs W7-W9).
+    /// barcode functions. Playing and recording run on the audio device.
     /// </summary>
     internal class PlayRecController
     {
@@ -84,7 +84,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
 
         #endregion
 
-        #region Player/recorder (W7-W9)
+        #region Player/recorder
 
         private readonly AudioPlayerRecorder m_device = new AudioPlayerRecorder();
         private SpecialInstructionRecording m_specInstr;

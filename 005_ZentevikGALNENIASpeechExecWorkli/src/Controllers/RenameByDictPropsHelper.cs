@@ -7,7 +7,7 @@ using Zentevik.GALNENIA.SpeechExec.DictController;
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
 {
     /// <summary>
-    /// Renames a finished dictation after its properties, as the user's naming rule says (job W7).
+    /// Renames a finished dictation after its properties, as the user's naming rule says.
     /// </summary>
     internal class RenameByDictPropsHelper
     {

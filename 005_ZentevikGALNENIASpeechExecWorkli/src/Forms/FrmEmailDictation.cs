@@ -2,6 +2,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Enums;
 using Zentevik.GALNENIA.SpeechExec.UICommon.Forms;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Resources;
 
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
 {
@@ -11,9 +12,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
     /// </summary>
     public class FrmEmailDictation : FrmBase
     {
-        private readonly RadioButton _rbText = new RadioButton { Text = EmailDocumentOption.TextOnMail.ToString(), Checked = true, AutoSize = true, Location = new Point(12, 12) };
-        private readonly RadioButton _rbAttachment = new RadioButton { Text = EmailDocumentOption.AttachmentOnMail.ToString(), AutoSize = true, Location = new Point(12, 38) };
-        private readonly CheckBox _chkRemember = new CheckBox { Text = "Remember", AutoSize = true, Location = new Point(12, 70) };
+        private readonly RadioButton _rbText = new RadioButton { Text = WLStrings.TEXT_EMAIL_DOCUMENT_IN_MAIL, Checked = true, AutoSize = true, Location = new Point(12, 12) };
+        private readonly RadioButton _rbAttachment = new RadioButton { Text = WLStrings.TEXT_EMAIL_DOCUMENT_AS_ATTACHMENT, AutoSize = true, Location = new Point(12, 38) };
+        private readonly CheckBox _chkRemember = new CheckBox { Text = WLStrings.TEXT_EMAIL_REMEMBER_CHOICE, AutoSize = true, Location = new Point(12, 70) };
 
         public FrmEmailDictation()
         {

@@ -275,6 +275,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Resources
         internal static string TEXT_SITE_LICENSE_FROM_SERVER => ResourceManager.GetString("TEXT_SITE_LICENSE_FROM_SERVER", Culture);
         internal static string TEXT_SITE_LICENSE_NOT_OBTAINED => ResourceManager.GetString("TEXT_SITE_LICENSE_NOT_OBTAINED", Culture);
         internal static string TEXT_SEARCH_DICTATIONS => ResourceManager.GetString("TEXT_SEARCH_DICTATIONS", Culture);
+        internal static string TEXT_EMAIL_DOCUMENT_IN_MAIL => ResourceManager.GetString("TEXT_EMAIL_DOCUMENT_IN_MAIL", Culture);
+        internal static string TEXT_EMAIL_DOCUMENT_AS_ATTACHMENT => ResourceManager.GetString("TEXT_EMAIL_DOCUMENT_AS_ATTACHMENT", Culture);
+        internal static string TEXT_EMAIL_REMEMBER_CHOICE => ResourceManager.GetString("TEXT_EMAIL_REMEMBER_CHOICE", Culture);
         internal static string TEXT_FIND_NEXT => ResourceManager.GetString("TEXT_FIND_NEXT", Culture);
         internal static string MESSAGE_NO_DICTATION_CONTAINS_X => ResourceManager.GetString("MESSAGE_NO_DICTATION_CONTAINS_X", Culture);
         internal static string TEXT_MOVE_UP => ResourceManager.GetString("TEXT_MOVE_UP", Culture);

@@ -12,15 +12,21 @@ namespace Zentevik.GALNENIA.SpeechExec.Common.Utility
     {
         public static Encryption I { get; } = new Encryption();
 
+        // Mono makes the user's key pair at the first call, unguarded: two threads meeting there
+        // each store a key of their own.
+        private static readonly object KeyLock = new object();
+
         public string EncryptString(string plainText)
         {
-            byte[] data = ProtectedData.Protect(Encoding.UTF8.GetBytes(plainText), null, DataProtectionScope.CurrentUser);
+            byte[] data;
+            lock (KeyLock) data = ProtectedData.Protect(Encoding.UTF8.GetBytes(plainText), null, DataProtectionScope.CurrentUser);
             return Convert.ToBase64String(data);
         }
 
         public string DecryptString(string encryptedText)
         {
-            byte[] data = ProtectedData.Unprotect(Convert.FromBase64String(encryptedText), null, DataProtectionScope.CurrentUser);
+            byte[] data;
+            lock (KeyLock) data = ProtectedData.Unprotect(Convert.FromBase64String(encryptedText), null, DataProtectionScope.CurrentUser);
             return Encoding.UTF8.GetString(data);
         }
     }

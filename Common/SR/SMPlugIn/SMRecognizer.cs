@@ -3,7 +3,7 @@ using Zentevik.GALNENIA.SpeechExec.Recognition.Offline.Interfaces;
 namespace Zentevik.GALNENIA.SpeechExec.SR.SMPlugIn
 {
     /// <summary>
-    /// The SpeechMagic recognition engine plug-in.
+    /// The SM recognition engine plug-in.
     /// </summary>
     public class SMRecognizer : RecognizerEngineBase
     {
@@ -14,7 +14,7 @@ namespace Zentevik.GALNENIA.SpeechExec.SR.SMPlugIn
 
         /// <summary>
         /// The only engine on this machine is the desktop engine (DragonRecognizer); no
-        /// SpeechMagic engine is installed.
+        /// SM engine is installed.
         /// </summary>
         public static bool IsAvailable()
         {

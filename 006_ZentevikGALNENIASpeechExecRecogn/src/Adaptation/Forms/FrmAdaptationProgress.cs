@@ -286,7 +286,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Adaptation.Forms
 
             if (this.InvokeRequired)
             {
-                this.Invoke(new TemplatedVoidTwoParamsDelegate<AdaptationProgressEventArgsBase, bool>(PreviewDragonUserProgress), e, showInMessageBox);
+                // The worker may still report after the form is closed: there is nothing to show it on.
+                if (IsHandleCreated)
+                    this.Invoke(new TemplatedVoidTwoParamsDelegate<AdaptationProgressEventArgsBase, bool>(PreviewDragonUserProgress), e, showInMessageBox);
                 return;
             }
 

@@ -665,38 +665,46 @@ namespace Infragistics.Win.UltraWinGrid
             Rebuild();
         }
 
+        private readonly object _rebuildLock = new object();
+
         private void Rebuild()
         {
-            var old = Rows.List.ToDictionary(r => r.View.Row, r => r);
-            var oldChildren = Rows.List.SelectMany(r => r.ChildRows).ToDictionary(r => r.View.Row, r => r);
-            Rows.List.Clear();
+            // A data change on a worker thread rebuilds here at once while the grid has no handle yet;
+            // the UI thread may be rebuilding too, so the rows are built by one thread at a time.
             var created = new List<Tuple<UltraGridRow, bool>>();
-            if (_view != null)
+            lock (_rebuildLock)
             {
-                UltraGridBand band = DisplayLayout.Bands[_view.Table.TableName];
-                foreach (DataRowView drv in Sorted(_view.Cast<DataRowView>(), band))
+                var old = Rows.List.ToDictionary(r => r.View.Row, r => r);
+                var oldChildren = Rows.List.SelectMany(r => r.ChildRows).ToDictionary(r => r.View.Row, r => r);
+                Rows.List.Clear();
+                if (_view != null)
                 {
-                    bool existed = old.TryGetValue(drv.Row, out UltraGridRow row);
-                    if (!existed) row = new UltraGridRow(this, band, drv, null);
-                    row.Index = Rows.List.Count;
-                    Rows.List.Add(row);
-                    created.Add(Tuple.Create(row, existed));
-                    row.ChildRows.Clear();
-                    foreach (DataRelation rel in _view.Table.ChildRelations)
+                    UltraGridBand band = DisplayLayout.Bands[_view.Table.TableName];
+                    foreach (DataRowView drv in Sorted(_view.Cast<DataRowView>(), band))
                     {
-                        UltraGridBand childBand = DisplayLayout.Bands[rel.RelationName];
-                        foreach (DataRowView child in drv.CreateChildView(rel).Cast<DataRowView>())
+                        bool existed = old.TryGetValue(drv.Row, out UltraGridRow row);
+                        if (!existed) row = new UltraGridRow(this, band, drv, null);
+                        row.Index = Rows.List.Count;
+                        Rows.List.Add(row);
+                        created.Add(Tuple.Create(row, existed));
+                        row.ChildRows.Clear();
+                        foreach (DataRelation rel in _view.Table.ChildRelations)
                         {
-                            bool childExisted = oldChildren.TryGetValue(child.Row, out UltraGridRow childRow);
-                            if (!childExisted) childRow = new UltraGridRow(this, childBand, child, row);
-                            childRow.Index = row.ChildRows.Count;
-                            row.ChildRows.Add(childRow);
-                            created.Add(Tuple.Create(childRow, childExisted));
+                            UltraGridBand childBand = DisplayLayout.Bands[rel.RelationName];
+                            foreach (DataRowView child in drv.CreateChildView(rel).Cast<DataRowView>())
+                            {
+                                bool childExisted = oldChildren.TryGetValue(child.Row, out UltraGridRow childRow);
+                                if (!childExisted) childRow = new UltraGridRow(this, childBand, child, row);
+                                childRow.Index = row.ChildRows.Count;
+                                row.ChildRows.Add(childRow);
+                                created.Add(Tuple.Create(childRow, childExisted));
+                            }
                         }
                     }
                 }
+                Selected.Rows.List.RemoveAll(r => !Rows.List.Contains(r) && !Rows.List.Any(p => p.ChildRows.Contains(r)));
             }
-            Selected.Rows.List.RemoveAll(r => !Rows.List.Contains(r) && !Rows.List.Any(p => p.ChildRows.Contains(r)));
+
             foreach (var c in created) OnInitializeRow(new InitializeRowEventArgs(c.Item1, c.Item2));
             Invalidate();
         }
