@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using Microsoft.Win32;
 using SpExec.Common.Environment;
 using Xunit;
 using Zentevik.GALNENIA.SpeechExec.Common.Enums;
@@ -19,15 +20,18 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Tests
     public class LicensingTests : IDisposable
     {
         private readonly string _folder = TestEnvironment.NewTempFolder("wltest-");
+        private readonly string _key = @"Software\" + Path.GetFileName(TestEnvironment.NewTempFolder("wltest-"));
 
         public LicensingTests()
         {
             NewLicController.I.StorageFolder = _folder;
+            NewLicController.I.RegistryKeyPath = _key;
         }
 
         public void Dispose()
         {
             Environment.SetEnvironmentVariable("SMARTKEY_DEVICES", null);
+            Registry.CurrentUser.DeleteSubKeyTree(_key, false);
             if (Directory.Exists(_folder))
             {
                 Directory.Delete(_folder, true);
@@ -37,8 +41,12 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Tests
         private void StoreTrialStart(DateTime startUtc)
         {
             Directory.CreateDirectory(_folder);
-            File.WriteAllText(Path.Combine(_folder, "Dictate.trial"),
-                MIDManager.EncryptWithMID(startUtc.ToString("o", CultureInfo.InvariantCulture), MIDManager.HardwareMachineID));
+            string record = MIDManager.EncryptWithMID(startUtc.ToString("o", CultureInfo.InvariantCulture), MIDManager.HardwareMachineID);
+            File.WriteAllText(Path.Combine(_folder, "Dictate.trial"), record);
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(_key))
+            {
+                key.SetValue("Dictate.trial", record);
+            }
         }
 
         [Fact]
@@ -82,6 +90,32 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Tests
             StoreTrialStart(DateTime.UtcNow.AddDays(2));
             Assert.Equal(LicenseState.Expired, NewLicController.I.GetProductByProductType(ProductType.Dictate).State);
             File.WriteAllText(Path.Combine(_folder, "Dictate.trial"), Convert.ToBase64String(new byte[48]));
+            Assert.Equal(LicenseState.Expired, NewLicController.I.GetProductByProductType(ProductType.Dictate).State);
+        }
+
+        [Fact]
+        public void DeletingEitherTrialRecordGivesNoNewTrial()
+        {
+            ProductInfo product = NewLicController.I.GetProductByProductType(ProductType.Dictate);
+            NewLicController.I.LoadTrialAsrForProduct(product);
+            NewLicController.I.UpdateProduct(product);
+            File.Delete(Path.Combine(_folder, "Dictate.trial"));
+            Assert.Equal(LicenseState.Trial, NewLicController.I.GetProductByProductType(ProductType.Dictate).State);
+            StoreTrialStart(DateTime.UtcNow.AddDays(-45));
+
+            File.Delete(Path.Combine(_folder, "Dictate.trial"));
+            ProductInfo reloaded = NewLicController.I.GetProductByProductType(ProductType.Dictate);
+            NewLicController.I.LoadTrialAsrForProduct(reloaded);
+            NewLicController.I.UpdateProduct(reloaded);
+            Assert.Equal(LicenseState.Expired, reloaded.State);
+            // The wizard's cancel path passes only a trial whose expiration is after now.
+            Assert.True(reloaded.ExpirationDate < DateTime.Now);
+            Assert.True(File.Exists(Path.Combine(_folder, "Dictate.trial")));
+
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(_key))
+            {
+                key.DeleteValue("Dictate.trial");
+            }
             Assert.Equal(LicenseState.Expired, NewLicController.I.GetProductByProductType(ProductType.Dictate).State);
         }
 

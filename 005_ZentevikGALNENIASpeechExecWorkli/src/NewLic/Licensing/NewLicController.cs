@@ -3,6 +3,8 @@ using System.Globalization;
 using System.IO;
 using System.Xml.Linq;
 using LicenseServer;
+using Microsoft.Win32;
+using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
 using Zentevik.GALNENIA.SpeechExec.Worklist.NewLic.Enums;
 using Zentevik.GALNENIA.SpeechExec.Worklist.NewLic.Model;
 
@@ -10,10 +12,11 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.NewLic.Licensing
 {
     /// <summary>
     /// The products and their licences in trusted storage. Trusted storage keeps, per product, the
-    /// start of its trial encrypted with the machine ID; a trial runs TrialPeriodDays from that
-    /// start, and loading the trial again never moves it, so an expired trial stays expired. A
-    /// record that cannot be read, or a start after today, counts as expired. Only the licence
-    /// server activates a product.
+    /// start of its trial encrypted with the machine ID, in a file and in the licensing registry
+    /// key; a record missing from one place is read from the other and put back. A trial runs
+    /// TrialPeriodDays from that start, and loading the trial again never moves it, so an expired
+    /// trial stays expired. A record that cannot be read, or a start after today, counts as
+    /// expired. Only the licence server activates a product.
     /// </summary>
     internal class NewLicController
     {
@@ -26,6 +29,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.NewLic.Licensing
         /// <summary>The folder of trusted storage.</summary>
         internal string StorageFolder { get; set; } = Path.Combine(
             Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Zentevik", "SpeechExec", "Licensing");
+
+        /// <summary>The current user's registry key that keeps a copy of the trial records.</summary>
+        internal string RegistryKeyPath { get; set; } = LicensingSettings.RegistryKeyPath;
 
         /// <summary>The product with its state read from trusted storage; null for ProductType.None.</summary>
         internal ProductInfo GetProductByProductType(ProductType productType)
@@ -52,7 +58,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.NewLic.Licensing
         internal void LoadTrialAsrForProduct(ProductInfo product)
         {
             Trace.LogEnter("NewLicController", "LoadTrialAsrForProduct");
-            if (File.Exists(TrialRecordPath(product.ProductType)))
+            if (ReadTrialRecord(product.ProductType) != null)
             {
                 ReadTrial(product);
                 return;
@@ -65,14 +71,12 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.NewLic.Licensing
         internal void UpdateProduct(ProductInfo product)
         {
             Trace.LogEnter("NewLicController", "UpdateProduct");
-            string path = TrialRecordPath(product.ProductType);
-            if (product.State != LicenseState.Trial || File.Exists(path))
+            if (product.State != LicenseState.Trial || ReadTrialRecord(product.ProductType) != null)
             {
                 return;
             }
-            Directory.CreateDirectory(StorageFolder);
             string start = product.ExpirationDate.AddDays(-TrialPeriodDays).ToUniversalTime().ToString("o", CultureInfo.InvariantCulture);
-            File.WriteAllText(path, MIDManager.EncryptWithMID(start, MIDManager.HardwareMachineID));
+            WriteTrialRecord(product.ProductType, MIDManager.EncryptWithMID(start, MIDManager.HardwareMachineID));
         }
 
         /// <summary>The activation request for the product, carrying this machine's ID.</summary>
@@ -110,17 +114,48 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.NewLic.Licensing
             return Path.Combine(StorageFolder, productType + TrialRecordExtension);
         }
 
+        /// <summary>
+        /// The product's trial record from its file, else from the registry; a record found in one
+        /// place only is written to the other. Null when neither holds one.
+        /// </summary>
+        private string ReadTrialRecord(ProductType productType)
+        {
+            string path = TrialRecordPath(productType);
+            string inFile = File.Exists(path) ? File.ReadAllText(path) : null;
+            string inRegistry;
+            using (RegistryKey key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(RegistryKeyPath))
+            {
+                inRegistry = key?.GetValue(productType + TrialRecordExtension) as string;
+            }
+            string record = inFile ?? inRegistry;
+            if (record != null && (inFile == null || inRegistry == null))
+            {
+                WriteTrialRecord(productType, record);
+            }
+            return record;
+        }
+
+        private void WriteTrialRecord(ProductType productType, string record)
+        {
+            Directory.CreateDirectory(StorageFolder);
+            File.WriteAllText(TrialRecordPath(productType), record);
+            using (RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(RegistryKeyPath))
+            {
+                key.SetValue(productType + TrialRecordExtension, record);
+            }
+        }
+
         private void ReadTrial(ProductInfo product)
         {
-            string path = TrialRecordPath(product.ProductType);
-            if (!File.Exists(path))
+            string record = ReadTrialRecord(product.ProductType);
+            if (record == null)
             {
                 product.State = LicenseState.Unlicensed;
                 product.ExpirationDate = DateTime.MinValue;
                 return;
             }
             DateTime start;
-            string stored = MIDManager.DecryptWithMID(File.ReadAllText(path), MIDManager.HardwareMachineID);
+            string stored = MIDManager.DecryptWithMID(record, MIDManager.HardwareMachineID);
             if (stored == null || !DateTime.TryParse(stored, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out start) || start > DateTime.UtcNow)
             {
                 product.State = LicenseState.Expired;
