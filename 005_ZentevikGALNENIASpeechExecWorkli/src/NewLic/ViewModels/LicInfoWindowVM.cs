@@ -14,6 +14,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.NewLic.ViewModels
     public class LicInfoWindowVM : ObservableObject
     {
         private string _productKey;
+        private bool _isTurnOffAutoLoginEnabled;
 
         public Action ModifyProductKeyClicked { get; set; }
         public Action ChangePasswordClicked { get; set; }
@@ -35,10 +36,18 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.NewLic.ViewModels
 
         public ProductType SelectedProductType { get; set; }
 
-        public bool IsTurnOffAutoLoginEnabled { get; set; }
+        public bool IsTurnOffAutoLoginEnabled
+        {
+            get { return _isTurnOffAutoLoginEnabled; }
+            set
+            {
+                _isTurnOffAutoLoginEnabled = value;
+                RaisePropertyChanged(nameof(IsTurnOffAutoLoginEnabled));
+            }
+        }
 
         /// <summary>The selected product as trusted storage holds it; null for no product.</summary>
-        internal ProductInfo Product { get; private set; }
+        public ProductInfo Product { get; private set; }
 
         /// <summary>Reads the selected product's licence state from trusted storage.</summary>
         public void AttachProductInfo()

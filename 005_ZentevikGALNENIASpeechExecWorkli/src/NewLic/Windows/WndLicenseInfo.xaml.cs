@@ -3,6 +3,7 @@ using Zentevik.GALNENIA.SpeechExec.Common.Enums;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.NewLic.ViewModels;
 
+using System.Windows;
 using SpExec.Core.UI.Wpf.Windows;
 
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.NewLic.Windows
@@ -32,6 +33,23 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.NewLic.Windows
             licInfoWndVM.AttachProductInfo();
             // Data context is set last so bindings do not fire on a half-filled view model.
             DataContext = licInfoWndVM;
+        }
+
+        private LicInfoWindowVM VM => (LicInfoWindowVM)DataContext;
+
+        private void ModifyProductKey_Click(object sender, RoutedEventArgs e) => VM.ModifyProductKeyClicked();
+
+        private void ChangePassword_Click(object sender, RoutedEventArgs e) => VM.ChangePasswordClicked();
+
+        private void ChangeLicensingMode_Click(object sender, RoutedEventArgs e) => VM.ChangeLicensingModeClicked();
+
+        private void TurnOffAutoLogin_Click(object sender, RoutedEventArgs e)
+        {
+            // Once auto logon is off there is nothing left to turn off.
+            if (VM.TurnOffAutoLoginClicked())
+            {
+                VM.IsTurnOffAutoLoginEnabled = false;
+            }
         }
     }
 }
