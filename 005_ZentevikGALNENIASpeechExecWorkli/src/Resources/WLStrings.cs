@@ -269,6 +269,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Resources
         internal static string TEXT_LICENSING_PASSWORD => ResourceManager.GetString("TEXT_LICENSING_PASSWORD", Culture);
         internal static string TEXT_LICENSING_AUTO_LOGON => ResourceManager.GetString("TEXT_LICENSING_AUTO_LOGON", Culture);
         internal static string TEXT_LICENSING_PROXY_SETTINGS => ResourceManager.GetString("TEXT_LICENSING_PROXY_SETTINGS", Culture);
+        internal static string TEXT_LICENSING_FORGOT_PASSWORD => ResourceManager.GetString("TEXT_LICENSING_FORGOT_PASSWORD", Culture);
         internal static string MESSAGE_LICENSING_TRIAL_EXPIRED => ResourceManager.GetString("MESSAGE_LICENSING_TRIAL_EXPIRED", Culture);
         internal static string MESSAGE_LICENSING_PRODUCT_KEY_NOT_VALID => ResourceManager.GetString("MESSAGE_LICENSING_PRODUCT_KEY_NOT_VALID", Culture);
         internal static string TEXT_LICENSING_UPDATE_REGISTRATION => ResourceManager.GetString("TEXT_LICENSING_UPDATE_REGISTRATION", Culture);
