@@ -3,6 +3,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 using Microsoft.Win32;
 using Xunit;
 using Zentevik.GALNENIA.SpeechExec.Common.Resources;
@@ -69,11 +70,58 @@ public class DictPropConfigToolTests : IDisposable
         Assert.False(File.Exists(_file));
     }
 
+    // A directory property is shown with its type (the last of the type list).
     [Fact]
-    public void UnreadableFileGivesEmptyConfiguration()
+    public void DirectoryPropertyIsShownWithItsType()
     {
-        File.WriteAllText(_file, "<DictationPropertyConfiguration><Property Identifier=");
-        Assert.Empty(new DictationPropertyConfigurationToolManager(false, _file).Properties);
+        var manager = new DictationPropertyConfigurationToolManager(false, _file);
+        manager.addProperty().Type = enBasicTypes.Directory;
+        Assert.Null(manager.saveConfiguration());
+        using (Form form = new DictationPropertyConfigurationToolManager(false, _file).DictationPropertyConfigurationFrm)
+        {
+            Assert.Equal((int)enBasicTypes.Directory, ((ComboBox)form.Controls.Find("cmbType", true)[0]).SelectedIndex);
+        }
+    }
+
+    // The user is told that the file could not be read; Save asks before it replaces the file.
+    [Fact]
+    public void UnreadableFileIsToldAndNotOverwrittenUnasked()
+    {
+        const string content = "<DictationPropertyConfiguration><Property Identifier=";
+        File.WriteAllText(_file, content);
+        int messages = 0;
+        var answer = new System.Windows.Forms.Timer { Interval = 50 };
+        answer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList()
+            .ForEach(f => { messages++; f.DialogResult = DialogResult.No; });
+        answer.Start();
+        var manager = new DictationPropertyConfigurationToolManager(false, _file);
+        using (Form form = manager.DictationPropertyConfigurationFrm)
+        {
+            form.Show();
+            Application.DoEvents();
+            Assert.Equal(1, messages);
+            Assert.Empty(manager.Properties);
+            ((Button)form.Controls.Find("btnSave", true)[0]).PerformClick();
+        }
+        answer.Dispose();
+        Assert.Equal(2, messages);
+        Assert.Equal(content, File.ReadAllText(_file));
+    }
+
+    // A language that is no culture leaves the default language; the tool starts.
+    [Fact]
+    public void LanguageThatIsNoCultureKeepsTheDefaultLanguage()
+    {
+        using (RegistryKey key = Registry.LocalMachine.CreateSubKey(KEY))
+        {
+            key.SetValue("Language", "bogus");
+        }
+        CultureInfoManager.changeCulture(MainClass.getLanguageCodeFromRegistry());
+        Assert.Equal(_uiCulture, Thread.CurrentThread.CurrentUICulture);
+        using (var form = new DictationPropertyConfigurationToolManager(false, _file).DictationPropertyConfigurationFrm)
+        {
+            Assert.StartsWith("Dictation Property Configuration", form.Text);
+        }
     }
 
     // The registry value names the UI language; the window then shows its texts in it.

@@ -70,16 +70,24 @@ namespace Zentevik.GALNENIA.SpeechExec.DictationPropertyConfigurationTool
             get { return m_configuration.Properties; }
         }
 
+        /// <summary>
+        /// Why the configuration file could not be read, else null. The form tells the user and
+        /// asks before saving over such a file.
+        /// </summary>
+        public String LoadError { get; private set; }
+
         #endregion
 
         #region ---------------- Methods ----------------
 
         /// <summary>
-        /// Reads the configuration file; a file that cannot be read leaves an empty configuration.
+        /// Reads the configuration file; a file that cannot be read leaves an empty configuration
+        /// and its <see cref="LoadError"/>.
         /// </summary>
         public void loadConfiguration()
         {
             Trace.LogEnter("DictationPropertyConfigurationToolManager", "loadConfiguration");
+            LoadError = null;
             try
             {
                 m_configuration = DictationPropertyConfiguration.Load(m_sConfigurationFilePath);
@@ -88,6 +96,7 @@ namespace Zentevik.GALNENIA.SpeechExec.DictationPropertyConfigurationTool
             {
                 Trace.LogError(ex);
                 m_configuration = new DictationPropertyConfiguration();
+                LoadError = ex.Message;
             }
         }
 
@@ -154,6 +163,7 @@ namespace Zentevik.GALNENIA.SpeechExec.DictationPropertyConfigurationTool
                 }
             }
             m_configuration.Save(m_sConfigurationFilePath);
+            LoadError = null;
             return null;
         }
 

@@ -137,7 +137,8 @@ namespace Zentevik.GALNENIA.SpeechExec.DictationPropertyConfigurationTool
             resources.GetString("cmbType.Items2"),
             resources.GetString("cmbType.Items3"),
             resources.GetString("cmbType.Items4"),
-            resources.GetString("cmbType.Items5")});
+            resources.GetString("cmbType.Items5"),
+            resources.GetString("cmbType.Items6")});
             this.cmbType.Location = new System.Drawing.Point(424, 70);
             this.cmbType.Name = "cmbType";
             this.cmbType.Size = new System.Drawing.Size(160, 21);

@@ -90,6 +90,19 @@ namespace Zentevik.GALNENIA.SpeechExec.DictationPropertyConfigurationTool
             btnSave.Enabled = !m_bReadOnly;
         }
 
+        /// <summary>
+        /// Tells the user when the configuration file could not be read.
+        /// </summary>
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            if (m_manager.LoadError != null)
+            {
+                ComponentResourceManager resources = new ComponentResourceManager(typeof(FrmDictPropConfiguration));
+                MessageBox.Show(this, String.Format(resources.GetString("MSG_LOAD_FAILED"), m_manager.ConfigurationFilePath, m_manager.LoadError), Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+        }
+
         #endregion
 
         #region ---------------- Event handlers ----------------
@@ -158,6 +171,11 @@ namespace Zentevik.GALNENIA.SpeechExec.DictationPropertyConfigurationTool
         private void btnSave_Click(object sender, EventArgs e)
         {
             ComponentResourceManager resources = new ComponentResourceManager(typeof(FrmDictPropConfiguration));
+            if (m_manager.LoadError != null &&
+                MessageBox.Show(this, String.Format(resources.GetString("MSG_OVERWRITE_UNREADABLE"), m_manager.ConfigurationFilePath), Text, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) != DialogResult.Yes)
+            {
+                return;
+            }
             try
             {
                 String invalidIdentifier = m_manager.saveConfiguration();

@@ -21,11 +21,20 @@ namespace Zentevik.GALNENIA.SpeechExec.Common.Resources
 
         /// <summary>
         /// Makes the named culture (e.g. "de-DE") the language of the program and of the calling
-        /// thread, for its texts and its formats.
+        /// thread, for its texts and its formats. A name that is no culture leaves the default
+        /// language.
         /// </summary>
         public static void changeCulture(string cultureInfoName)
         {
-            CultureInfo cultureInfo = CultureInfo.GetCultureInfo(cultureInfoName);
+            CultureInfo cultureInfo;
+            try
+            {
+                cultureInfo = CultureInfo.GetCultureInfo(cultureInfoName);
+            }
+            catch (CultureNotFoundException)
+            {
+                return;
+            }
             m_currentCultureInfo = cultureInfo;
             Thread.CurrentThread.CurrentUICulture = cultureInfo;
             Thread.CurrentThread.CurrentCulture = CultureInfo.CreateSpecificCulture(cultureInfoName);
