@@ -12,6 +12,7 @@ using Zentevik.GALNENIA.SpeechExec.Recognition.Data;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Dragon;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Enums;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Offline.Adaptation;
+using Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition.Data;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Adaptation;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Adaptation.Forms;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Adaptation.ViewModel;
@@ -108,6 +109,39 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Tests
                 Assert.Contains("State=Pending", data.Meta("d3"));
                 Assert.Contains(skipped, s => s.Contains("carl"));
                 Assert.False(Directory.Exists(Path.Combine(data.Root, "Profiles", "anna", ".backup")));
+            }
+        }
+
+        [Fact]
+        public void StoppedAcousticAdaptationPutsTheUndoneDictationBackToPending()
+        {
+            using (var data = new TestData())
+            using (var owner = new Form())
+            {
+                data.AdaptationDictation("d1", "anna", 3, "the patient has hypertension");
+                data.AdaptationDictation("d2", "anna", 2, "the patient was seen today");
+                AdaptationManager.I.AutoCloseProgressFormAfterSuccessfulAdaptation = true;
+                FrmAdaptationProgress progress = null;
+                // The user presses Stop once the first dictation is adapted.
+                Common.EventHandling.TemplatedVoidDelegate<Offline.Adaptation.EventHandling.AdaptationProgressEventArgs> stopAfterFirst = e =>
+                {
+                    if (e.ID == 1 && e.OperationState == AdaptationOperationState.Succeeded)
+                    {
+                        progress = Application.OpenForms.OfType<FrmAdaptationProgress>().Single();
+                        progress.Invoke(new System.Action(TestData.Field<Button>(progress, "btnCancel").PerformClick));
+                    }
+                };
+                AdaptationManager.I.PreviewAdaptationProgress += stopAfterFirst;
+                AdaptationUIHelper.StartAcousticAdaptation(owner);
+                AdaptationManager.I.PreviewAdaptationProgress -= stopAfterFirst;
+
+                Assert.Equal(AdaptationFinishReason.UserCanceled, progress.FinishReason);
+                Assert.False(File.Exists(Path.Combine(data.Root, "Profiles", "anna", "acoustic.txt")));
+                Assert.Contains("Mode=3", data.Meta("d1"));
+                Assert.Contains("State=Pending", data.Meta("d1"));
+                Assert.Contains("State=Pending", data.Meta("d2"));
+                var firstLine = (DSAdaptationProgress.MainOperationRow)TestData.Field<DSAdaptationProgress>(progress, "_ds").MainOperation.Rows[0];
+                Assert.Equal(string.Format(Recognition.Resources.Strings.ADAPTATION_DICTATIONS_COLLECTED, 2), firstLine.Description);
             }
         }
 

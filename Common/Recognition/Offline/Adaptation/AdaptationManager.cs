@@ -84,11 +84,12 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.Adaptation
         /// <summary>
         /// The dictations that ask for the adaptation, grouped by the profile of their author.
         /// Dictations whose profile or audio is missing are reported as skipped. With
-        /// <paramref name="takeForAdaptation"/> the dictations are marked as in progress.
+        /// <paramref name="takeForAdaptation"/> the dictations are marked as in progress and the
+        /// collection is reported; without, it only looks again.
         /// </summary>
         public Dictionary<DragonProfile, IDictationProperty[]> GetDictationsForAdaptation(AdaptationMode mode, bool takeForAdaptation, IBeginEndCallback callback)
         {
-            PreviewDictationCollectProgress?.Invoke(new DictCollectProgressEventArgs(AdaptationOperationState.Running, Strings.ADAPTATION_COLLECTING_DICTATIONS));
+            if (takeForAdaptation) PreviewDictationCollectProgress?.Invoke(new DictCollectProgressEventArgs(AdaptationOperationState.Running, Strings.ADAPTATION_COLLECTING_DICTATIONS));
             var groups = new Dictionary<DragonProfile, List<IDictationProperty>>();
             int skipped = 0;
             foreach (ExecDictMetaData meta in ReadMetaData().Where(m => (m.Mode & mode) != 0 && m.State != DictAdaptationState.Adapted))
@@ -111,7 +112,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.Adaptation
                 }
                 groups[profile].Add(new DictationFile(meta.AudioFile, meta.Profile));
             }
-            PreviewDictationCollectProgress?.Invoke(new DictCollectProgressEventArgs(AdaptationOperationState.Succeeded, string.Format(Strings.ADAPTATION_DICTATIONS_COLLECTED, groups.Values.Sum(g => g.Count))));
+            if (takeForAdaptation) PreviewDictationCollectProgress?.Invoke(new DictCollectProgressEventArgs(AdaptationOperationState.Succeeded, string.Format(Strings.ADAPTATION_DICTATIONS_COLLECTED, groups.Values.Sum(g => g.Count))));
             AdaptationFolderContentChanged?.Invoke(GetAdaptationInformation());
             return groups.ToDictionary(g => g.Key, g => g.Value.ToArray());
         }
@@ -275,7 +276,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.Adaptation
         #region Acoustic adaptation
         /// <summary>
         /// Adapts each profile to its dictations (audio and corrected text); the profile is saved
-        /// before and restored when the run fails or is stopped.
+        /// before and restored when the run fails or is stopped, and its dictations adapted so far
+        /// wait again.
         /// </summary>
         public void StartAcousticAdaptation(IBeginEndCallback callback)
         {
@@ -320,7 +322,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.Adaptation
                     }
                     if (reason == AdaptationFinishReason.UserCanceled)
                     {
-                        RestoreProfile(current, ID_PROFILE_BASE + profileIndex);
+                        RestoreAcousticProfile(current, ID_PROFILE_BASE + profileIndex, group.Value.Intersect(done));
                         break;
                     }
                 }
@@ -331,7 +333,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.Adaptation
                 PreviewAdaptationProgress?.Invoke(new AdaptationProgressEventArgs(index, index, current?.Name, AdaptationOperation.AcousticAdaptation, AdaptationOperationState.Failed, string.Format(Strings.ADAPTATION_OPERATION_FAILED, ex.Message)));
                 if (current != null && saved.Contains(current))
                 {
-                    RestoreProfile(current, ID_PROFILE_BASE + profileIndex);
+                    RestoreAcousticProfile(current, ID_PROFILE_BASE + profileIndex, groups[current].Intersect(done));
                 }
             }
             finally
@@ -339,6 +341,24 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.Adaptation
                 CleanupProfiles(saved);
                 RollBack(groups.Values.SelectMany(d => d).Except(done), false);
                 AcousticAdaptationFinished?.Invoke(reason);
+            }
+        }
+
+        /// <summary>
+        /// Restores the profile; its adapted dictations, whose learning the restore undid, wait
+        /// again for the acoustic adaptation with their mode.
+        /// </summary>
+        private void RestoreAcousticProfile(DragonProfile profile, int id, IEnumerable<IDictationProperty> adapted)
+        {
+            if (RestoreProfile(profile, id))
+            {
+                foreach (IDictationProperty dictation in adapted)
+                {
+                    ExecDictMetaData meta = ExecDictMetaData.Read(dictation.DictationFileName);
+                    meta.Mode |= AdaptationMode.AdaptationAcoustic;
+                    meta.State = DictAdaptationState.Pending;
+                    meta.Write();
+                }
             }
         }
         #endregion
@@ -353,16 +373,18 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.Adaptation
             return !e.Cancel;
         }
 
-        private void RestoreProfile(DragonProfile profile, int id)
+        private bool RestoreProfile(DragonProfile profile, int id)
         {
             try
             {
                 Engine.RestoreProfile(profile.Name);
                 PreviewRestoreDragonUserProgress?.Invoke(new RestoreDragonProfileProgressEventArgs(id, AdaptationOperationState.Succeeded, string.Format(Strings.ADAPTATION_PROFILE_RESTORED, profile.Name), false));
+                return true;
             }
             catch (Exception ex) when (ex is RecognitionEngineException || ex is IOException)
             {
                 PreviewRestoreDragonUserProgress?.Invoke(new RestoreDragonProfileProgressEventArgs(id, AdaptationOperationState.Failed, string.Format(Strings.ADAPTATION_PROFILE_RESTORE_FAILED, profile.Name, ex.Message), true));
+                return false;
             }
         }
 
