@@ -272,10 +272,11 @@ namespace SpeechExecLogTool.DataHandling
 
         /// <summary>
         /// Copies only the top-level files of three named subfolders. Missing subfolders are
-        /// skipped, and every error is ignored.
+        /// skipped, and every error is ignored. Returns the number of files copied.
         /// </summary>
-        internal static void CopySEERoot(string root, string destination)
+        internal static int CopySEERoot(string root, string destination)
         {
+            int nCopied = 0;
             try
             {
                 destination = Helper.AddMissingBackslash(destination);
@@ -289,16 +290,18 @@ namespace SpeechExecLogTool.DataHandling
                 // - all files in the subfolder 'SystemConfiguration' 
                 // - all files in the subfolder 'UserConfiguration' 
 
-                CopySubfolder(root, destination, "DictationProperties");
-                CopySubfolder(root, destination, "SystemConfiguration");
-                CopySubfolder(root, destination, "UserConfiguration");
+                nCopied += CopySubfolder(root, destination, "DictationProperties");
+                nCopied += CopySubfolder(root, destination, "SystemConfiguration");
+                nCopied += CopySubfolder(root, destination, "UserConfiguration");
                       
             }
             catch { }
+            return nCopied;
         }
 
-        private static void CopySubfolder(string root, string destination, string folderName)
+        private static int CopySubfolder(string root, string destination, string folderName)
         {
+            int nCopied = 0;
             try
             {
                 string sourceSubfolder = System.IO.Path.Combine(root, folderName);
@@ -314,10 +317,12 @@ namespace SpeechExecLogTool.DataHandling
                     foreach (var sourcePath in System.IO.Directory.EnumerateFiles(sourceSubfolder))
                     {
                         System.IO.File.Copy(sourcePath, System.IO.Path.Combine(destSubfolder, System.IO.Path.GetFileName(sourcePath)), true);
+                        nCopied++;
                     }
                 }
             }
             catch { }
+            return nCopied;
         }
 
 
@@ -401,14 +406,16 @@ namespace SpeechExecLogTool.DataHandling
         /// <summary>
         /// SEE applications get their root subfolders copied. Other applications get three
         /// configuration files, each in its own try, so one failed copy does not stop the rest.
+        /// Returns the number of files copied.
         /// </summary>
-        internal static void CopyFiles(SysInfo sysInfo, ApplicationInfo appInfo, string sOutputPath)
+        internal static int CopyFiles(SysInfo sysInfo, ApplicationInfo appInfo, string sOutputPath)
         {
+            int nCopied = 0;
             if (appInfo.AppType == SEApplicationType.SEEDict || appInfo.AppType == SEApplicationType.SEETrans)
             {
                 if (System.IO.Directory.Exists(appInfo.SEERootDir))
                 {
-                    Helper.CopySEERoot(appInfo.SEERootDir, System.IO.Path.Combine(sOutputPath, "SEE_Root"));
+                    nCopied = Helper.CopySEERoot(appInfo.SEERootDir, System.IO.Path.Combine(sOutputPath, "SEE_Root"));
                 }
             }
             else
@@ -421,11 +428,13 @@ namespace SpeechExecLogTool.DataHandling
                     if (System.IO.File.Exists(appInfo.DictConfigFile))
                     {
                         Helper.CopyFile(appInfo.DictConfigFile, System.IO.Path.Combine(sOutputPath, "GALNENIA.SpeechExec.DictationPropConfiguration.xml"), true, true);
+                        nCopied++;
                     }
                     else if (System.IO.File.Exists(System.IO.Path.Combine(appInfo.ApplicationDir, "GALNENIA.SpeechExec.DictationPropConfiguration.xml")) &&
                         (appInfo.ApplicationDir.ToLower() != sOutputPath.ToLower()))
                     {
                         Helper.CopyFile(System.IO.Path.Combine(appInfo.ApplicationDir, "GALNENIA.SpeechExec.DictationPropConfiguration.xml"), System.IO.Path.Combine(sOutputPath, "GALNENIA.SpeechExec.DictationPropConfiguration.xml"), true, true);
+                        nCopied++;
                     }
                 }
                 catch { }
@@ -435,11 +444,13 @@ namespace SpeechExecLogTool.DataHandling
                     if (System.IO.File.Exists(appInfo.SysDefaultFile))
                     {
                         Helper.CopyFile(appInfo.SysDefaultFile, System.IO.Path.Combine(sOutputPath, "GALNENIA.SpeechExec.SystemDefaultSettings.xml"), true, true);
+                        nCopied++;
                     }
                     else if (System.IO.File.Exists(System.IO.Path.Combine(appInfo.ApplicationDir, "GALNENIA.SpeechExec.SystemDefaultSettings.xml")) &&
                         (appInfo.ApplicationDir.ToLower() != sOutputPath.ToLower()))
                     {
                         Helper.CopyFile(System.IO.Path.Combine(appInfo.ApplicationDir, "GALNENIA.SpeechExec.SystemDefaultSettings.xml"), System.IO.Path.Combine(sOutputPath, "GALNENIA.SpeechExec.SystemDefaultSettings.xml"), true, true);
+                        nCopied++;
                     }
                 }
                 catch { }
@@ -451,6 +462,7 @@ namespace SpeechExecLogTool.DataHandling
                     if (!string.IsNullOrEmpty(appInfo.UserCfgFile) && System.IO.File.Exists(appInfo.UserCfgFile))
                     {
                         Helper.CopyFile(appInfo.UserCfgFile, System.IO.Path.Combine(sOutputPath, sysInfo.CurrentUserName + ".xml"), true, true);
+                        nCopied++;
                     }
                     else
                     {
@@ -458,16 +470,19 @@ namespace SpeechExecLogTool.DataHandling
                         {
                             Helper.CopyFile(System.IO.Path.Combine(System.IO.Path.Combine(sysInfo.ApplicationFolder, @"Zentevik Speech\SpeechExec"), sysInfo.CurrentUserName + ".xml"),
                                             System.IO.Path.Combine(sOutputPath, sysInfo.CurrentUserName + ".xml"), true, true);
+                            nCopied++;
                         }
                         else if (System.IO.File.Exists(System.IO.Path.Combine(System.IO.Path.Combine(sysInfo.LocalApplicationFolder, @"Zentevik Speech\SpeechExec"), sysInfo.CurrentUserName + ".xml")))
                         {
                             Helper.CopyFile(System.IO.Path.Combine(System.IO.Path.Combine(sysInfo.LocalApplicationFolder, @"Zentevik Speech\SpeechExec"), sysInfo.CurrentUserName + ".xml"),
                                             System.IO.Path.Combine(sOutputPath, sysInfo.CurrentUserName + ".xml"), true, true);
+                            nCopied++;
                         }
                     }
                 }
                 catch { }
             }
+            return nCopied;
         }
 
         /// <summary>

@@ -59,6 +59,13 @@ namespace SpeechExecLogTool.Forms
                 foreach (DataGridViewRow row in gridSubComponents.Rows)
                     row.ReadOnly = (bool)row.Cells["C_Locked"].Value;
             };
+            // the rows are saved by their component names: only the levels (and a driver's log file) are edited
+            foreach (DataGridView grid in new[] { gridSubComponents, gridDrivers })
+                grid.DataBindingComplete += (s, e) =>
+                {
+                    foreach (DataGridViewColumn column in ((DataGridView)s).Columns)
+                        column.ReadOnly = column.Name != "C_LogLevel" && (s != gridDrivers || column.Name != "C_LogFilePath");
+                };
             cmbApplication.SelectedIndexChanged += (s, e) => ShowApplication();
 
             cmbApplication.Items.AddRange(Enum.GetValues(typeof(SEApplicationType)).Cast<SEApplicationType>()
@@ -143,8 +150,9 @@ namespace SpeechExecLogTool.Forms
         {
             SEAppLogInfo info = SelectedAppLogInfo;
             if (info == null) return;
-            Helper.CopyFiles(SysInfo.I, info.AppInfo, txtOutputFolder.Text);
-            lblStatus.Text = "Configuration files copied to " + txtOutputFolder.Text;
+            int nCopied = Helper.CopyFiles(SysInfo.I, info.AppInfo, txtOutputFolder.Text);
+            lblStatus.Text = nCopied > 0 ? string.Format("{0} configuration file(s) copied to {1}", nCopied, txtOutputFolder.Text)
+                : "No configuration file copied" + (System.IO.Directory.Exists(txtOutputFolder.Text) ? "." : ": the output folder does not exist.");
         }
     }
 }
