@@ -149,6 +149,20 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Adaptation.Forms
             }
         }
 
+        /// <summary>
+        /// Runs a handler on the form's thread. The worker may still report after the form is
+        /// closed: there is nothing left to show it on then.
+        /// </summary>
+        private void InvokeIfOpen(Delegate handler, params object[] args)
+        {
+            try
+            {
+                Invoke(handler, args);
+            }
+            catch (InvalidOperationException) when (!IsHandleCreated)
+            { }
+        }
+
         private void UpdateGridRowAppearance(UltraGridRow row, string appearanceId)
         {
             Trace.LogEnter("FrmAdaptationProgress", "UpdateGridRowAppearance", "{0}", new object[] { appearanceId });
@@ -157,7 +171,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Adaptation.Forms
             // the UI thread.
             if (griAdaptation.InvokeRequired)
             {
-                griAdaptation.Invoke(new TemplatedVoidTwoParamsDelegate<UltraGridRow, string>(UpdateGridRowAppearance), row, appearanceId);
+                InvokeIfOpen(new TemplatedVoidTwoParamsDelegate<UltraGridRow, string>(UpdateGridRowAppearance), row, appearanceId);
                 return;
             }
 
@@ -286,9 +300,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Adaptation.Forms
 
             if (this.InvokeRequired)
             {
-                // The worker may still report after the form is closed: there is nothing to show it on.
-                if (IsHandleCreated)
-                    this.Invoke(new TemplatedVoidTwoParamsDelegate<AdaptationProgressEventArgsBase, bool>(PreviewDragonUserProgress), e, showInMessageBox);
+                InvokeIfOpen(new TemplatedVoidTwoParamsDelegate<AdaptationProgressEventArgsBase, bool>(PreviewDragonUserProgress), e, showInMessageBox);
                 return;
             }
 
@@ -348,7 +360,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Adaptation.Forms
 
             if (this.InvokeRequired)
             {
-                this.Invoke(new TemplatedVoidDelegate<SaveDragonProfileProgressEventArgs>(_adaptationManager_PreviewSaveDragonUserProgress), e);
+                InvokeIfOpen(new TemplatedVoidDelegate<SaveDragonProfileProgressEventArgs>(_adaptationManager_PreviewSaveDragonUserProgress), e);
                 return;
             }
 
@@ -362,7 +374,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Adaptation.Forms
 
             if (this.InvokeRequired)
             {
-                this.Invoke(new TemplatedVoidDelegate<RollbackDictStateProgressEventArgs>(_adaptationManager_RollbackDictStateProgress), e);
+                InvokeIfOpen(new TemplatedVoidDelegate<RollbackDictStateProgressEventArgs>(_adaptationManager_RollbackDictStateProgress), e);
                 return;
             }
 
@@ -375,7 +387,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Adaptation.Forms
 
             if (InvokeRequired)
             {
-                Invoke(new TemplatedVoidDelegate<DictCollectProgressEventArgs>(_adaptationManager_PreviewGetDictationsProgress), e);
+                InvokeIfOpen(new TemplatedVoidDelegate<DictCollectProgressEventArgs>(_adaptationManager_PreviewGetDictationsProgress), e);
                 return;
             }
 
@@ -395,7 +407,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Adaptation.Forms
 
             if (InvokeRequired)
             {
-                Invoke(new TemplatedVoidTwoParamsDelegate<int, string>(_adaptationManager_DictationSkipped), id, skipReason);
+                InvokeIfOpen(new TemplatedVoidTwoParamsDelegate<int, string>(_adaptationManager_DictationSkipped), id, skipReason);
                 return;
             }
 
@@ -411,7 +423,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Adaptation.Forms
 
             if (InvokeRequired)
             {
-                Invoke(new TemplatedVoidDelegate<AdaptationProgressEventArgs>(_adaptationManager_PreviewAdaptationProgress), e);
+                InvokeIfOpen(new TemplatedVoidDelegate<AdaptationProgressEventArgs>(_adaptationManager_PreviewAdaptationProgress), e);
                 return;
             }
 
@@ -441,7 +453,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Adaptation.Forms
 
             if (InvokeRequired)
             {
-                Invoke(new TemplatedVoidDelegate<CollectUnknownWordsFinishedEventArgs>(_adaptationManager_CollectUnknownWordsFinished), e);
+                InvokeIfOpen(new TemplatedVoidDelegate<CollectUnknownWordsFinishedEventArgs>(_adaptationManager_CollectUnknownWordsFinished), e);
                 return;
             }
 
@@ -492,7 +504,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Adaptation.Forms
 
             if (InvokeRequired)
             {
-                Invoke(new TemplatedVoidDelegate<AdaptationFinishReason>(_adaptationManager_AcousticAdaptationFinished), reason);
+                InvokeIfOpen(new TemplatedVoidDelegate<AdaptationFinishReason>(_adaptationManager_AcousticAdaptationFinished), reason);
                 return;
             }
 
@@ -527,7 +539,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Adaptation.Forms
 
             if (InvokeRequired)
             {
-                Invoke(new TemplatedVoidDelegate<VocabularyExtensionProgressEventArgs>(_adaptationManager_PreviewVocabularyExtensionProgress), e);
+                InvokeIfOpen(new TemplatedVoidDelegate<VocabularyExtensionProgressEventArgs>(_adaptationManager_PreviewVocabularyExtensionProgress), e);
                 return;
             }
 
@@ -552,7 +564,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Adaptation.Forms
 
             if (InvokeRequired)
             {
-                Invoke(new TemplatedVoidDelegate<AdaptationFinishReason>(_adaptationManager_VocabularyExtensionFinished), adaptationFinishReason);
+                InvokeIfOpen(new TemplatedVoidDelegate<AdaptationFinishReason>(_adaptationManager_VocabularyExtensionFinished), adaptationFinishReason);
                 return;
             }
 
