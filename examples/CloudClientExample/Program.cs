@@ -27,6 +27,7 @@ internal class Program
         public void HandleException(Exception ex) => Console.WriteLine("error: " + ex.Message);
         public void InterruptBackgroundSynchronizationAndWaitForExitIfRunning() { }
         public string[] GetXmlFilesInFolder(string path) => Directory.GetFiles(path, "*.xml", SearchOption.AllDirectories);
+        public bool IsAborting => false;
     }
 
     private static void Main(string[] args)

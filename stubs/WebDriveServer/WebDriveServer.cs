@@ -2,7 +2,8 @@
 // machine (an HttpListener on the address it is given, e.g. http://localhost:8766/), keeps
 // accounts, their folders and the files of each folder, and answers each operation the client
 // sends from what it holds. One request per operation: POST <address><Operation>?<arguments>,
-// the account and password in the headers X-Account and X-Password, file contents as the body.
+// the credentials in the header X-UserAccount as the client's UserAccount packs them (base64 of
+// "subscription;account;password;role;device type;device id", code page 1252), file contents as the body.
 // Answers are tab-separated text lines (or the file bytes); a refusal is an HTTP error status
 // with its reason as the body: 401 unknown account or wrong password, 403 subscription
 // suspended, 404 no such folder or file, 409 the file is checked out by another user. The
@@ -25,6 +26,9 @@ namespace WebDriveServer
         public string Password;
         public string SubscriptionName;
         public bool IsSuspended;
+        // The role and the device the account signed in with last.
+        public string Role;
+        public string DeviceId;
     }
 
     public class Folder
@@ -216,11 +220,15 @@ namespace WebDriveServer
             {
                 return Text(CreateAccount(System.Web.HttpUtility.ParseQueryString(Encoding.UTF8.GetString(body))).ToString());
             }
-            Account account = GetAccount(request.Headers["X-Account"] ?? "");
-            if (account == null || account.Password != request.Headers["X-Password"])
+            string[] credentials = Encoding.GetEncoding(1252).GetString(Convert.FromBase64String(request.Headers["X-UserAccount"] ?? "")).Split(';');
+            Account account = credentials.Length < 6 ? null : GetAccount(credentials[1]);
+            // The password may hold ';': it is what lies between the account and the last three fields.
+            if (account == null || account.Password != string.Join(";", credentials, 2, credentials.Length - 5))
             {
                 throw new ServerFault(401, "The account name or the password is wrong.");
             }
+            account.Role = credentials[credentials.Length - 3];
+            account.DeviceId = credentials[credentials.Length - 1];
             string operation = request.Url.AbsolutePath.TrimEnd('/');
             operation = operation.Substring(operation.LastIndexOf('/') + 1);
             if (operation == "Login")

@@ -1,11 +1,17 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.ServiceModel;
+using System.Windows.Threading;
 using SpExec.WebDrive.Client.Activation.ClientSettings;
+using SpExec.WebDrive.Client.Activation.ViewModels;
 using SpExec.WebDrive.Client.Controllers;
+using SpExec.WebDrive.Client.WebDriveServer;
 using Xunit;
+using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
 using Zentevik.GALNENIA.SpeechExec.Common.Utility;
 using Zentevik.GALNENIA.SpeechExec.Core;
 using Server = global::WebDriveServer.WebDriveServer;
@@ -16,9 +22,11 @@ namespace SpExec.WebDrive.Client.Activation.Tests
     public class SettingsControllerTests : IDisposable
     {
         private readonly Server _Server;
+        private readonly string _Dir = Path.Combine(Path.GetTempPath(), "wds" + Guid.NewGuid().ToString("N"));
 
         public SettingsControllerTests()
         {
+            SpeechExecEnvironment.I.UserDataDirectory = _Dir;
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
@@ -32,7 +40,12 @@ namespace SpExec.WebDrive.Client.Activation.Tests
         public void Dispose()
         {
             ObjectFactory.UnregisterInstance(typeof(ConnectionManager));
+            ObjectFactory.UnregisterInstance(typeof(WebDriveSettingsController));
             _Server.Dispose();
+            if (Directory.Exists(_Dir))
+            {
+                Directory.Delete(_Dir, true);
+            }
         }
 
         [Fact]
@@ -72,6 +85,66 @@ namespace SpExec.WebDrive.Client.Activation.Tests
 
             controller.UpdateSettingsSilently(0, "author@example.com", Encryption.I.EncryptString("secret"));
             Assert.Equal(WebDriveFolderTypes.Pending, controller.GetSELiveFolderTypeForFolderID(author));
+        }
+
+        // Settings applied (the settings dialog's OK) are read back by the controller of the next start.
+        [Fact]
+        public void W17_AppliedSettingsAreReadBackAfterARestart()
+        {
+            int subscription = _Server.AddAccount("author@example.com", "secret", "Practice");
+            Guid typing = _Server.AddFolder(subscription, "Transcription", 0, 2, true);
+            _Server.AddFolder(subscription, "Archive", 5, 3, true);
+            var controller = new WebDriveSettingsController();
+            controller.UpdateSettingsSilently(0, "author@example.com", Encryption.I.EncryptString("secret"));
+            // The settings dialog's OK: the edited copy is applied.
+            var edited = new DSAPPSETTINGS();
+            edited.Merge(controller.Settings);
+            edited.LIVEFOLDERS.Single(f => f.FolderID == typing).IsSelected = true;
+            controller.LoadSettings(edited);
+
+            ObjectFactory.RegisterInstance(new ConnectionManager());
+            var restarted = new WebDriveSettingsController();
+            Assert.True(restarted.IsWebDriveEnabled);
+            Assert.Equal(subscription, restarted.Settings.APPSETTINGS.GetSettingValue("WebDrive_SubscriptionId", -1));
+            Assert.Equal(new[] { typing }, restarted.Settings.LIVEFOLDERS.Where(f => f.IsSelected).Select(f => f.FolderID));
+            ObjectFactory.GetInstance<ConnectionManager>().Connect();
+            Assert.Equal("Practice", ObjectFactory.GetInstance<ConnectionManager>().SubscriptionName);
+        }
+
+        // The settings' "change account": the wizard signs in (a mistyped password first), then
+        // Cancel; the program's connection stays online as the account of the settings.
+        [Fact]
+        public void W17_ChangeAccountThenCancel_LeavesTheConnection()
+        {
+            int subscription = _Server.AddAccount("author@example.com", "secret", "Practice");
+            _Server.AddFolder(subscription, "Dictations", 1, 1, true);
+            _Server.AddAccount("other@example.com", "other", "Elsewhere");
+            var controller = new WebDriveSettingsController();
+            ObjectFactory.RegisterInstance(controller);
+            controller.UpdateSettingsSilently(0, "author@example.com", Encryption.I.EncryptString("secret"));
+
+            using (var wizard = new ConfigurationWizardVM(UserRole.Author, "author@example.com", controller.Settings.APPSETTINGS.GetSettingValue("WebDrive_AccountPassword"), Dispatcher.CurrentDispatcher))
+            {
+                Assert.Throws<FaultException<ErrorHandling.GenericFaultDetail>>(() => wizard.SignIn("other@example.com", "wrong"));
+                Assert.True(wizard.SignIn("other@example.com", "other"));
+                Assert.Equal("other@example.com", wizard.WebDriveSettings.APPSETTINGS.GetSettingValue("WebDrive_AccountName"));
+            }
+
+            var connection = ObjectFactory.GetInstance<ConnectionManager>();
+            Assert.False(connection.IsOffline);
+            Assert.Equal("author@example.com", connection.AccountName);
+            Assert.Equal("Dictations", connection.Client.GetFolders().Single().FolderName);
+            Assert.Equal("author@example.com", controller.Settings.APPSETTINGS.GetSettingValue("WebDrive_AccountName"));
+        }
+
+        // The server stand-in reads the credentials from the pack of UserAccount: the account, its
+        // password and this machine's device.
+        [Fact]
+        public void W17_SignInSendsTheCredentialsAsUserAccountPacksThem()
+        {
+            _Server.AddAccount("author@example.com", "se;cret", "Practice");
+            new WebDriveSettingsController().UpdateSettingsSilently(0, "author@example.com", Encryption.I.EncryptString("se;cret"));
+            Assert.Equal(new UserAccount(0, "", "", UserRole.Author).DeviceId, _Server.GetAccount("author@example.com").DeviceId);
         }
     }
 }

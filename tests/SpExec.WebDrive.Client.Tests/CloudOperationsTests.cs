@@ -4,6 +4,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using SpExec.WebDrive.Client.Activation.ClientSettings;
 using SpExec.WebDrive.Client.Controllers;
 using SpExec.WebDrive.Client.Helpers;
 using SpExec.WebDrive.Client.Interfaces;
@@ -50,6 +51,7 @@ namespace SpExec.WebDrive.Client.Tests
             public void HandleException(Exception ex) => Error = ex;
             public void InterruptBackgroundSynchronizationAndWaitForExitIfRunning() { }
             public string[] GetXmlFilesInFolder(string path) => Directory.GetFiles(path, "*.xml", SearchOption.AllDirectories);
+            public bool IsAborting => false;
             public DequeueForDeleteResult DequeueDictation(string path) => DequeueForDeleteResult.DictNotInQueue;
             public void DeleteDictation(string path) { foreach (var f in Directory.GetFiles(Path.GetDirectoryName(path), Path.GetFileName(path) + "*")) File.Delete(f); }
             public bool AttachDocument(string path) { File.WriteAllText(path + ".rtf", "letter"); return true; }
@@ -92,9 +94,11 @@ namespace SpExec.WebDrive.Client.Tests
         private static void SignIn(string account, string password)
         {
             var connection = new ConnectionManager();
-            connection.SetAccount(account, Encryption.I.EncryptString(password));
+            connection.SetAccount(account, Credentials(account, password));
             ObjectFactory.RegisterInstance(connection);
         }
+
+        private static string Credentials(string account, string password) => new UserAccount(-1, account, Encryption.I.EncryptString(password), UserRole.Author).ToBase64();
 
         private void OnServer(string name, string content) => _Server.PutFile(_Folder, "", name, Encoding.UTF8.GetBytes(content));
 
@@ -128,9 +132,9 @@ namespace SpExec.WebDrive.Client.Tests
             var refresh = new RefreshFolderVM(_View);
             WebDriveFolder folder = refresh.GetFoldersForBackgroundSynchronization().Single();
             Assert.False(ObjectFactory.GetInstance<ConnectionManager>().IsOffline);
-            ObjectFactory.GetInstance<ConnectionManager>().SetAccount("author@example.com", Encryption.I.EncryptString("secret"));
+            ObjectFactory.GetInstance<ConnectionManager>().SetAccount("author@example.com", Credentials("author@example.com", "secret"));
             Assert.False(ObjectFactory.GetInstance<ConnectionManager>().IsOffline);
-            ObjectFactory.GetInstance<ConnectionManager>().SetAccount("typist@example.com", Encryption.I.EncryptString("typing"));
+            ObjectFactory.GetInstance<ConnectionManager>().SetAccount("typist@example.com", Credentials("typist@example.com", "typing"));
             Assert.True(ObjectFactory.GetInstance<ConnectionManager>().IsOffline);
             SignIn("author@example.com", "secret");
 
@@ -146,7 +150,7 @@ namespace SpExec.WebDrive.Client.Tests
             Assert.Equal(new[] { Local("memo.dss.xml") }, refresh.RefreshFolder(folder, "", 90).Result.DownloadedFiles);
             Assert.Equal("<props changed/>", File.ReadAllText(Local("memo.dss.xml")));
 
-            var otherDevice = new WebDriveServiceClient(_Server.Address, "typist@example.com", "typing");
+            var otherDevice = new WebDriveServiceClient(_Server.Address, Credentials("typist@example.com", "typing"));
             otherDevice.Delete(_Folder, "", "memo.dss");
             otherDevice.Delete(_Folder, "", "memo.dss.xml");
             result = refresh.RefreshFolder(folder, "", 90).Result;
@@ -255,11 +259,11 @@ namespace SpExec.WebDrive.Client.Tests
             var properties = new EditDictationPropertiesVM(_View);
             Assert.True(properties.CollectWebDrivenDictationsNotInUploadQueue(new[] { Local("b.dss"), Path.Combine(_Dir, "local.dss") }));
             Assert.Equal(1, properties.NumberOfWebDrivenDictationsNotInUploadQueue);
-            new WebDriveServiceClient(_Server.Address, "typist@example.com", "typing").CheckOut(_Folder, "", "b.dss");
+            new WebDriveServiceClient(_Server.Address, Credentials("typist@example.com", "typing")).CheckOut(_Folder, "", "b.dss");
             Assert.True(properties.CheckOut(false));
             Assert.True(_View.ReadOnly);
             Assert.Empty(_View.OpenedDictations);
-            new WebDriveServiceClient(_Server.Address, "typist@example.com", "typing").CheckIn(_Folder, "", "b.dss");
+            new WebDriveServiceClient(_Server.Address, Credentials("typist@example.com", "typing")).CheckIn(_Folder, "", "b.dss");
 
             Assert.True(properties.CheckOut(false));
             Assert.Equal(new[] { Local("b.dss") }, _View.OpenedDictations);

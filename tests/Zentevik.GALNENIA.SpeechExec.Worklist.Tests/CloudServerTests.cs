@@ -137,8 +137,8 @@ public class CloudServerTests : IDisposable
         return refreshed;
     }
 
-    // The wizard's sign-in switches the cloud on with the account's subscription and folders and
-    // brings the client online; the background synchronisation refreshes transcription folders
+    // The wizard's sign-in switches the cloud on with the account's subscription and folders (the
+    // client goes online when it refreshes them); the background synchronisation refreshes transcription folders
     // first, drops processor folders, and (Premium) takes the author folders and the archive; the
     // server's dictation arrives in its local folder. Without the server the client is offline.
     [Fact]
@@ -150,7 +150,7 @@ public class CloudServerTests : IDisposable
         Assert.True(_settings.IsWebDriveEnabled);
         Assert.Equal(_subscription, _settings.Settings.APPSETTINGS.GetSettingValue("WebDrive_SubscriptionId", -1));
         Assert.Equal(6, _settings.Settings.LIVEFOLDERS.Rows.Count);
-        Assert.Equal(AggregatedClientState.Online, _clientState.ClientState);
+        Assert.Equal(AggregatedClientState.Offline, _clientState.ClientState);
 
         Assert.Equal(new[] { _shared, _newTranscription, _reports, _dictations, _archive }, Synchronize().ToArray());
         Assert.True(File.Exists(Local(_dictations, "memo.dss.xml")));
@@ -164,6 +164,60 @@ public class CloudServerTests : IDisposable
         Assert.Empty(Synchronize());
         _clientState.UpdateClientState(false);
         Assert.Equal(AggregatedClientState.Offline, _clientState.ClientState);
+    }
+
+    // A refresh the server refuses (a suspended subscription) and one the user cancels stop the
+    // background synchronisation at their folder; the next pass resumes there. The archive counts
+    // as refreshed once its refresh completed.
+    [Fact]
+    public void W17_FailedAndInterruptedRefreshesAreResumedAtTheirFolder()
+    {
+        ApplicationInfo.I.Level = ApplicationLevel.Premium;
+        SignInWithTheWizard();
+        var refreshed = new List<Guid>();
+        var synchronizator = new WebDriveAutoSynchronizator();
+        MethodInfo synchronize = typeof(WebDriveAutoSynchronizator).GetMethod("Synchronize", BindingFlags.Instance | BindingFlags.NonPublic);
+        Action<Action<FrmProgressWindow>> pass = afterFolder =>
+        {
+            var progress = new FrmProgressWindow();
+            progress.Show();
+            refreshed.Clear();
+            synchronizator.SynchronizationFinishedForFolder = (downloaded, deleted, folder) => { refreshed.Add(folder); afterFolder(progress); };
+            synchronize.Invoke(synchronizator, new object[] { new WebDriveThreadParamBase { ProgressForm = progress } });
+            progress.Dispose();
+        };
+
+        _server.GetAccount("anna@example.com").IsSuspended = true;
+        pass(progress => { });
+        Assert.Equal(new[] { _shared }, refreshed);
+        Assert.True(synchronizator.IsInterrupted);
+        Assert.False(_settings.FirstArchiveFolderRefreshCompleted);
+
+        // Resumed at the shared folder; Cancel pressed while it is refreshed.
+        _server.GetAccount("anna@example.com").IsSuspended = false;
+        pass(progress => progress.Controls.OfType<Panel>().Single().Controls.OfType<Button>().Single().PerformClick());
+        Assert.Equal(new[] { _shared, _newTranscription }, refreshed);
+        Assert.False(_settings.FirstArchiveFolderRefreshCompleted);
+
+        pass(progress => { });
+        Assert.Equal(new[] { _newTranscription, _reports, _dictations, _archive }, refreshed);
+        Assert.True(_settings.FirstArchiveFolderRefreshCompleted);
+    }
+
+    // A dictation another device deletes on the server is removed here by the next refresh.
+    [Fact]
+    public void W17_DictationDeletedOnTheServerIsRemovedHereOnRefresh()
+    {
+        ApplicationInfo.I.Level = ApplicationLevel.Premium;
+        SignInWithTheWizard();
+        Synchronize();
+        Assert.True(File.Exists(Local(_dictations, "memo.dss.xml")));
+
+        var otherDevice = new WebDriveServiceClient(_server.Address, new UserAccount(_subscription, "anna@example.com", Zentevik.GALNENIA.SpeechExec.Common.Utility.Encryption.I.EncryptString("secret"), SpExec.WebDrive.Client.WebDriveServer.UserRole.Author).ToBase64());
+        otherDevice.Delete(_dictations, "", "memo.dss");
+        otherDevice.Delete(_dictations, "", "memo.dss.xml");
+        Synchronize();
+        Assert.False(File.Exists(Local(_dictations, "memo.dss.xml")));
     }
 
     // A dictation changed here goes into the upload queue, which uploads it to the server while
@@ -223,7 +277,7 @@ public class CloudServerTests : IDisposable
 
         Assert.True(createAccount.CreateAccount("ben@example.com", "pw"));
         Assert.Equal(_server.GetAccount("ben@example.com").SubscriptionId, createAccount.CreatedAccount.AccountID);
-        _connection.SetAccount("ben@example.com", Zentevik.GALNENIA.SpeechExec.Common.Utility.Encryption.I.EncryptString("pw"));
+        _connection.SetAccount("ben@example.com", new UserAccount(-1, "ben@example.com", Zentevik.GALNENIA.SpeechExec.Common.Utility.Encryption.I.EncryptString("pw"), SpExec.WebDrive.Client.WebDriveServer.UserRole.Author).ToBase64());
         _connection.Connect();
         Assert.Equal(createAccount.CreatedAccount.AccountID, _connection.SubscriptionId);
         var closer = new System.Windows.Forms.Timer { Interval = 50 };

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Microsoft.Win32;
 using SpExec.WebDrive.Client.Activation.Configuration.ViewModels;
@@ -15,11 +16,44 @@ namespace SpExec.WebDrive.Client.Activation.ClientSettings
 {
     /// <summary>
     /// The WebDrive settings of this user (account, cloud folders, refresh) and what the Worklist
-    /// asks of them. Settings stays null while no cloud account is configured.
+    /// asks of them. Settings stays null while no cloud account is configured. The settings are
+    /// kept in the user's settings folder: read when the controller is created, written when they
+    /// are applied.
     /// </summary>
     public class WebDriveSettingsController
     {
         private const string RegistryKeyPath = @"Software\SpeechExec\WebDrive";
+
+        /// <summary>The connection of a controller of its own (a wizard's); null for the program's.</summary>
+        private readonly ConnectionManager _connection;
+
+        /// <summary>The controller of the program: the settings stored for the user, the program's connection.</summary>
+        public WebDriveSettingsController()
+        {
+            if (File.Exists(SettingsFilePath))
+            {
+                var settings = new DSAPPSETTINGS();
+                settings.ReadXml(SettingsFilePath);
+                settings.AcceptChanges();
+                LoadSettings(settings);
+            }
+        }
+
+        /// <summary>A controller of its own (a wizard's): no stored settings, its own connection.</summary>
+        public WebDriveSettingsController(ConnectionManager connection)
+        {
+            _connection = connection;
+        }
+
+        private static string SettingsFilePath
+        {
+            get { return Path.Combine(SpeechExecEnvironment.I.UserDataDirectory, SpeechExecEnvironment.I.UserName + ".WebDrive.xml"); }
+        }
+
+        private ConnectionManager Connection
+        {
+            get { return _connection ?? ObjectFactory.GetInstance<ConnectionManager>(); }
+        }
 
         public DSAPPSETTINGS Settings { get; set; }
 
@@ -36,14 +70,32 @@ namespace SpExec.WebDrive.Client.Activation.ClientSettings
         /// <summary>Set by the settings dialog when the user asked for the recognition settings of the cloud.</summary>
         public bool OpenDragonAndSpeechLive { get; private set; }
 
-        /// <summary>Takes over the settings the configuration wizard made.</summary>
+        /// <summary>Takes over (and keeps for the user) the settings the configuration wizard made.</summary>
         public void LoadSettings(DSAPPSETTINGS settings)
         {
             Settings = settings;
             if (settings != null)
             {
-                ObjectFactory.GetInstance<ConnectionManager>().SetAccount(settings.APPSETTINGS.GetSettingValue("WebDrive_AccountName"), settings.APPSETTINGS.GetSettingValue("WebDrive_AccountPassword"));
+                SetAccount(settings.APPSETTINGS.GetSettingValue("WebDrive_SubscriptionId", -1), settings.APPSETTINGS.GetSettingValue("WebDrive_AccountName"), settings.APPSETTINGS.GetSettingValue("WebDrive_AccountPassword"));
+                StoreSettings();
             }
+        }
+
+        /// <summary>Writes the settings of the program's controller to the user's settings folder.</summary>
+        private void StoreSettings()
+        {
+            if (_connection == null)
+            {
+                Directory.CreateDirectory(SpeechExecEnvironment.I.UserDataDirectory);
+                Settings.WriteXml(SettingsFilePath);
+            }
+        }
+
+        /// <summary>The connection signs in with the account's credentials as UserAccount packs them.</summary>
+        private void SetAccount(int accountID, string email, string encryptedPassword)
+        {
+            var role = AppType.I.IsAuthor ? UserRole.Author : UserRole.Secretary;
+            Connection.SetAccount(email, new UserAccount(accountID, email, encryptedPassword, role).ToBase64());
         }
 
         /// <summary>Stores the account a new cloud user signs in with.</summary>
@@ -56,7 +108,7 @@ namespace SpExec.WebDrive.Client.Activation.ClientSettings
             Settings.APPSETTINGS.SetSettingValue("WebDrive_SubscriptionId", accountID);
             Settings.APPSETTINGS.SetSettingValue("WebDrive_AccountName", email);
             Settings.APPSETTINGS.SetSettingValue("WebDrive_AccountPassword", encryptedPassword);
-            ObjectFactory.GetInstance<ConnectionManager>().SetAccount(email, encryptedPassword);
+            SetAccount(accountID, email, encryptedPassword);
         }
 
         /// <summary>
@@ -68,7 +120,7 @@ namespace SpExec.WebDrive.Client.Activation.ClientSettings
         {
             Trace.LogEnter("WebDriveSettingsController", "UpdateSettingsSilently", "{0}, {1}", accountID, email);
             AddUserCredentials(accountID, email, encryptedPassword);
-            var connectionManager = ObjectFactory.GetInstance<ConnectionManager>();
+            var connectionManager = Connection;
             connectionManager.Connect();
             Settings.APPSETTINGS.SetSettingValue("WebDrive_SubscriptionId", connectionManager.SubscriptionId);
             Settings.APPSETTINGS.SetSettingValue("WebDrive_SubscriptionName", connectionManager.SubscriptionName);
@@ -87,6 +139,7 @@ namespace SpExec.WebDrive.Client.Activation.ClientSettings
                 Settings.LIVEFOLDERS.AddLIVEFOLDERSRow(row);
             }
             Settings.AcceptChanges();
+            StoreSettings();
         }
 
         public bool IsWebDriveEnabled
@@ -207,7 +260,10 @@ namespace SpExec.WebDrive.Client.Activation.ClientSettings
         {
             Trace.LogEnter("WebDriveSettingsController", "ShowSettingsDialog");
             var settings = new DSAPPSETTINGS();
-            settings.Merge(Settings);
+            if (Settings != null)
+            {
+                settings.Merge(Settings);
+            }
             var page = new AccountAndFoldersConfigurationVM(settings, !AppType.I.IsAuthor);
             page.PreviewChangingUser += () => PreviewChangingUser == null || PreviewChangingUser();
             page.ChangeAccountDialogDisplayed += () => ChangeAccountDialogDisplayed == null || ChangeAccountDialogDisplayed();

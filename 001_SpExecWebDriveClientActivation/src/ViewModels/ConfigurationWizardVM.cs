@@ -57,11 +57,13 @@ namespace SpExec.WebDrive.Client.Activation.ViewModels
             {
                 return false;
             }
-            // The wizard's own controller: the settings in use stay until the wizard has ended.
-            var wizardSettingsController = new WebDriveSettingsController();
+            // The wizard's own controller and connection: the settings and the connection in use
+            // stay until the settings the wizard made are applied.
+            var connection = new Controllers.ConnectionManager();
+            var wizardSettingsController = new WebDriveSettingsController(connection);
             wizardSettingsController.UpdateSettingsSilently(-1, email, Encryption.I.EncryptString(password));
             WebDriveSettings = wizardSettingsController.Settings;
-            IsAccountSuspended = ObjectFactory.GetInstance<Controllers.ConnectionManager>().IsSubscriptionSuspended;
+            IsAccountSuspended = connection.IsSubscriptionSuspended;
             return true;
         }
 

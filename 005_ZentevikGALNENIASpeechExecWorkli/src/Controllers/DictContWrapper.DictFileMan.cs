@@ -83,12 +83,13 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             }
 
             /// <summary>
-            /// The dictation audio files of the folder (and its subfolders when recursive).
+            /// The dictation audio files of the folder; with all files, every file of the folder
+            /// and its subfolders (the dictations' properties files among them).
             /// </summary>
-            internal static void ReadFolder(ref string[] files, string path, bool recursive)
+            internal static void ReadFolder(ref string[] files, string path, bool allFiles)
             {
-                Trace.LogEnter("DictFileMan", "ReadFolder", "{0}, {1}", path, recursive);
-                files = DictPropController.GetDictationPaths(path, recursive, false);
+                Trace.LogEnter("DictFileMan", "ReadFolder", "{0}, {1}", path, allFiles);
+                files = allFiles ? Directory.GetFiles(path, "*", System.IO.SearchOption.AllDirectories) : DictPropController.GetDictationPaths(path, false, false);
             }
 
             internal static bool IsDictationReadOnly(string dictFileSpec)

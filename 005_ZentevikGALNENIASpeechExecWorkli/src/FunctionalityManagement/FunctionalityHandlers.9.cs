@@ -59,6 +59,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
             // The handlers hooked below are removed again in the finally block. If the factory
             // hands back the same instance each time, repeated calls do not stack subscriptions.
             var webDriveSettingsController = ObjectFactory.GetInstance<WebDriveSettingsController>();
+            // Without a cloud configured yet (no settings), the settings read as their defaults.
+            Func<DSAPPSETTINGS.APPSETTINGSDataTable> appSettings = () => (webDriveSettingsController.Settings ?? new DSAPPSETTINGS()).APPSETTINGS;
             try
             {
                 // Hooks
@@ -70,11 +72,11 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
                 webDriveSettingsController.PreviewChangingUser += WebDriveSettings_PreviewSwitchingOffUploadQueue;
 
                 // Important properties of current state
-                var oldWebDriveState = webDriveSettingsController.Settings.APPSETTINGS.GetSettingValue("WebDrive_UseWebDrive", defaultValue: false);
-                var oldUser = webDriveSettingsController.Settings.APPSETTINGS.GetSettingValue("WebDrive_AccountName", defaultValue: "");
-                var oldSubscription = webDriveSettingsController.Settings.APPSETTINGS.GetSettingValue("WebDrive_SubscriptionId", defaultValue: -1);
-                var oldDarubTS = webDriveSettingsController.Settings.APPSETTINGS.GetSettingValue("WebDrive_UseTranscriptionService", defaultValue: false);
-                var oldDarubSR = webDriveSettingsController.Settings.APPSETTINGS.GetSettingValue("WebDrive_UseVoiceRecognition", defaultValue: false);
+                var oldWebDriveState = appSettings().GetSettingValue("WebDrive_UseWebDrive", defaultValue: false);
+                var oldUser = appSettings().GetSettingValue("WebDrive_AccountName", defaultValue: "");
+                var oldSubscription = appSettings().GetSettingValue("WebDrive_SubscriptionId", defaultValue: -1);
+                var oldDarubTS = appSettings().GetSettingValue("WebDrive_UseTranscriptionService", defaultValue: false);
+                var oldDarubSR = appSettings().GetSettingValue("WebDrive_UseVoiceRecognition", defaultValue: false);
 
                 // The scanner runs while the settings dialog is open and is stopped in the finally
                 // block.
@@ -85,8 +87,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
 
                 ObjectFactory.RegisterInstance<IWebDriveViewBase>(new OfflineSRSyncView());
 
-                var newUser = webDriveSettingsController.Settings.APPSETTINGS.GetSettingValue("WebDrive_AccountName", defaultValue: "");
-                var newSubscription = webDriveSettingsController.Settings.APPSETTINGS.GetSettingValue("WebDrive_SubscriptionId", defaultValue: -1);
+                var newUser = appSettings().GetSettingValue("WebDrive_AccountName", defaultValue: "");
+                var newSubscription = appSettings().GetSettingValue("WebDrive_SubscriptionId", defaultValue: -1);
 
                 // Either a different account name or a different subscription counts as a user
                 // change. This one flag drives the queue reinitialization, both toolbar refreshes
@@ -102,14 +104,14 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
                 }
 
                 //update toolbar
-                var newDarubTS = webDriveSettingsController.Settings.APPSETTINGS.GetSettingValue("WebDrive_UseTranscriptionService", defaultValue: false);
+                var newDarubTS = appSettings().GetSettingValue("WebDrive_UseTranscriptionService", defaultValue: false);
                 if ((oldDarubTS != newDarubTS) || userChanged)
                 {
                     // New settings were successfully applied => Update toolbar
                     WebDriveFunctionality.I.UpdateSendToTSToolbarTool();
                 }
 
-                var newDarubSR = webDriveSettingsController.Settings.APPSETTINGS.GetSettingValue("WebDrive_UseVoiceRecognition", defaultValue: false);
+                var newDarubSR = appSettings().GetSettingValue("WebDrive_UseVoiceRecognition", defaultValue: false);
                 if ((oldDarubSR != newDarubSR) || userChanged)
                 {
                     WebDriveFunctionality.I.UpdateSendToSpeechLiveSRToolbarTool();
@@ -120,7 +122,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
 
                 // Go online only when WebDrive is on now and either was off before or the account
                 // changed. If WebDrive stays on with the same account, no refresh is started.
-                if (webDriveSettingsController.Settings.APPSETTINGS.GetSettingValue("WebDrive_UseWebDrive", defaultValue: false) && (!oldWebDriveState || userChanged))
+                if (appSettings().GetSettingValue("WebDrive_UseWebDrive", defaultValue: false) && (!oldWebDriveState || userChanged))
                 {
                     GoOnline();
                 }

@@ -1,7 +1,6 @@
 using System;
 using SpExec.WebDrive.Client.WebDriveServer;
 using Zentevik.GALNENIA.SpeechExec;
-using Zentevik.GALNENIA.SpeechExec.Common.Utility;
 
 namespace SpExec.WebDrive.Client.Controllers
 {
@@ -11,7 +10,7 @@ namespace SpExec.WebDrive.Client.Controllers
     /// </summary>
     public class ConnectionManager
     {
-        private string _encryptedPassword;
+        private string _credentials;
 
         public bool IsOffline { get; private set; } = true;
 
@@ -27,16 +26,19 @@ namespace SpExec.WebDrive.Client.Controllers
         /// <summary>The service client of the signed-in account; null while offline.</summary>
         public WebDriveServiceClient Client { get; private set; }
 
-        /// <summary>The account to sign in with (its password encrypted); another account goes offline first.</summary>
-        public void SetAccount(string accountName, string encryptedPassword)
+        /// <summary>
+        /// The account to sign in with, its credentials as the activation's UserAccount packs them
+        /// (ToBase64); other credentials go offline first.
+        /// </summary>
+        public void SetAccount(string accountName, string credentials)
         {
             Trace.LogEnter("ConnectionManager", "SetAccount", "{0}", accountName);
-            if (accountName != AccountName || Decrypt(encryptedPassword) != Decrypt(_encryptedPassword))
+            if (accountName != AccountName || credentials != _credentials)
             {
                 Disconnect();
             }
             AccountName = accountName;
-            _encryptedPassword = encryptedPassword;
+            _credentials = credentials;
         }
 
         /// <summary>
@@ -54,19 +56,13 @@ namespace SpExec.WebDrive.Client.Controllers
             {
                 throw new InvalidOperationException(Properties.Resources.ErrorCouldNotConnectToSELiveServer);
             }
-            var client = new WebDriveServiceClient(AzureController.BrokerServerAddress, AccountName,
-                Decrypt(_encryptedPassword));
+            var client = new WebDriveServiceClient(AzureController.BrokerServerAddress, _credentials);
             LoginResult login = client.Login();
             SubscriptionId = login.SubscriptionId;
             SubscriptionName = login.SubscriptionName;
             IsSubscriptionSuspended = login.IsSuspended;
             Client = client;
             IsOffline = false;
-        }
-
-        private static string Decrypt(string encryptedPassword)
-        {
-            return String.IsNullOrEmpty(encryptedPassword) ? "" : Encryption.I.DecryptString(encryptedPassword);
         }
 
         public void Disconnect()

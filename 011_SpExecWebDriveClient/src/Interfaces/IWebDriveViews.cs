@@ -37,6 +37,9 @@ namespace SpExec.WebDrive.Client.Interfaces
     public interface IRefreshFolderView : IWebDriveViewBase
     {
         string[] GetXmlFilesInFolder(string path);
+
+        /// <summary>Whether the refresh is asked to stop (its progress form is aborting).</summary>
+        bool IsAborting { get; }
     }
 
     /// <summary>What taking a dictation out of the upload queue before deleting it gave.</summary>

@@ -46,12 +46,15 @@ namespace SpExec.WebDrive.Client.ViewModels
         /// documents) of dictations new or changed on the server are fetched - audio files only
         /// where they are here already - and the dictations gone from the server are deleted here,
         /// unless they have changes not uploaded yet. The local cache mapping tells what is here.
+        /// A refresh that failed or was asked to stop (the view is aborting) is reported as
+        /// interrupted, so that it is not taken as done and is resumed at this folder.
         /// </summary>
         public RefreshFolderResultWithOperation RefreshFolder(WebDriveFolder folder, string folderName, int progressPercent)
         {
             Trace.LogEnter("RefreshFolderVM", "RefreshFolder", "{0}, {1}", folderName, progressPercent);
             var downloaded = new List<string>();
             var deleted = new List<string>();
+            var operation = RefreshFolderOperation.Interrupted;
             try
             {
                 WebDriveServiceClient client = WebDriveDictation.Connect();
@@ -62,7 +65,7 @@ namespace SpExec.WebDrive.Client.ViewModels
                 WebDriveFile[] serverFiles = client.GetFiles(folder.FolderId);
                 Func<string, string> localFilePath = file => Path.Combine(localPath, file.Replace('\\', Path.DirectorySeparatorChar));
 
-                foreach (WebDriveFile xmlFile in serverFiles.Where(f => f.Name.EndsWith(".xml", StringComparison.OrdinalIgnoreCase)))
+                foreach (WebDriveFile xmlFile in serverFiles.Where(f => f.Name.EndsWith(".xml", StringComparison.OrdinalIgnoreCase)).TakeWhile(f => !_view.IsAborting))
                 {
                     string localXmlPath = localFilePath(Path.Combine(xmlFile.Hierarchy, xmlFile.Name));
                     CacheItem cached = mapping.GetItem(subscriptionId, folder.FolderId, localXmlPath);
@@ -76,7 +79,7 @@ namespace SpExec.WebDrive.Client.ViewModels
                     }
                 }
 
-                if (Directory.Exists(localPath))
+                if (Directory.Exists(localPath) && !_view.IsAborting)
                 {
                     foreach (string xmlFile in _view.GetXmlFilesInFolder(localPath).Select(localFilePath))
                     {
@@ -94,6 +97,7 @@ namespace SpExec.WebDrive.Client.ViewModels
                         }
                     }
                 }
+                operation = _view.IsAborting ? RefreshFolderOperation.Interrupted : RefreshFolderOperation.Completed;
             }
             catch (Exception ex)
             {
@@ -102,7 +106,7 @@ namespace SpExec.WebDrive.Client.ViewModels
             return new RefreshFolderResultWithOperation
             {
                 Result = new RefreshFolderResult { FolderID = folder.FolderId, DownloadedFiles = downloaded.ToArray(), DeletedFiles = deleted.ToArray() },
-                Operation = RefreshFolderOperation.Completed,
+                Operation = operation,
             };
         }
     }

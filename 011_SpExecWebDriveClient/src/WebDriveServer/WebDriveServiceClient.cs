@@ -34,20 +34,18 @@ namespace SpExec.WebDrive.Client.WebDriveServer
 
     /// <summary>
     /// The client of the cloud server's service: one call per operation, sent to the server at
-    /// the address it is given with the account's credentials. A refusal of the server comes
-    /// back as a FaultException carrying a GenericFaultDetail.
+    /// the address it is given with the account's credentials (as the activation's UserAccount
+    /// packs them). A refusal of the server comes back as a FaultException carrying a GenericFaultDetail.
     /// </summary>
     public class WebDriveServiceClient
     {
         private readonly string _address;
-        private readonly string _accountName;
-        private readonly string _password;
+        private readonly string _credentials;
 
-        public WebDriveServiceClient(string address, string accountName, string password)
+        public WebDriveServiceClient(string address, string credentials)
         {
             _address = address.EndsWith("/") ? address : address + "/";
-            _accountName = accountName;
-            _password = password;
+            _credentials = credentials;
         }
 
         public LoginResult Login()
@@ -133,8 +131,7 @@ namespace SpExec.WebDrive.Client.WebDriveServer
         {
             var request = (HttpWebRequest)WebRequest.Create(_address + operation);
             request.Method = "POST";
-            request.Headers["X-Account"] = _accountName;
-            request.Headers["X-Password"] = _password;
+            request.Headers["X-UserAccount"] = _credentials;
             body = body ?? new byte[0];
             request.ContentLength = body.Length;
             using (Stream stream = request.GetRequestStream())

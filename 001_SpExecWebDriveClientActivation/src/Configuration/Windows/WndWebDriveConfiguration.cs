@@ -1,3 +1,6 @@
+using System;
+using System.ComponentModel;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
@@ -41,8 +44,20 @@ namespace SpExec.WebDrive.Client.Activation.Configuration.Windows
             var archive = new CheckBox { Content = page.AutoRefreshArchiveFolderText };
             archive.SetBinding(CheckBox.IsCheckedProperty, new Binding("IsAutoRefreshArchiveFolderEnabled"));
             panel.Children.Add(archive);
+            // The page's errors and warnings; OK keeps the window open while the page has errors.
+            var messages = new TextBlock { TextWrapping = TextWrapping.Wrap };
+            EventHandler<DataErrorsChangedEventArgs> showMessages = (s, e) => messages.Text = string.Join("\n", page.Errors.Values.Concat(page.Warnings.Values));
+            page.ErrorsChanged += showMessages;
+            showMessages(page, null);
+            panel.Children.Add(messages);
             var ok = new Button { Content = "OK", IsDefault = true, Width = 80, HorizontalAlignment = HorizontalAlignment.Right };
-            ok.Click += (s, e) => DialogResult = true;
+            ok.Click += (s, e) =>
+            {
+                if (!page.HasErrors)
+                {
+                    DialogResult = true;
+                }
+            };
             panel.Children.Add(ok);
             panel.Children.Add(new Button { Content = "Cancel", IsCancel = true, Width = 80, HorizontalAlignment = HorizontalAlignment.Right });
             Content = panel;

@@ -51,6 +51,11 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive.Views
             }
         }
 
+        public bool IsAborting
+        {
+            get { return _progressForm != null && _progressForm.IsAborting; }
+        }
+
         public bool ExcludeBackgroundProcessedItems
         {
             get { return InternalExcludeBackgroundProcessedItems(); }
