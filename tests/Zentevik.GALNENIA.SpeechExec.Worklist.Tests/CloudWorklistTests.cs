@@ -34,7 +34,7 @@ public class CloudWorklistTests : IDisposable
 {
     private static readonly Guid Folder = Guid.NewGuid();
     private readonly string _dir = TestEnvironment.NewTempFolder("cw");
-    private readonly WebDriveSettingsController _settings = new WebDriveSettingsController();
+    private readonly WebDriveSettingsController _settings;
     private readonly ConnectionManager _connection = new ConnectionManager();
     private readonly ClientStateController _clientState = new ClientStateController();
     private readonly WebDriveUtility _utility;
@@ -42,7 +42,9 @@ public class CloudWorklistTests : IDisposable
 
     public CloudWorklistTests()
     {
-        Directory.CreateDirectory(_dir);
+        // The settings are kept in this folder's user folder.
+        TestEnvironment.UseFolder(_dir);
+        _settings = new WebDriveSettingsController();
         _utility = new WebDriveUtility(Path.Combine(_dir, "WebDrive"));
         ObjectFactory.RegisterInstance(_settings);
         ObjectFactory.RegisterInstance(_connection);

@@ -4,6 +4,7 @@ using Zentevik.GALNENIA.SpeechExec.Common.Interfaces;
 using Zentevik.GALNENIA.SpeechExec.Core;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Forms;
 using SpExec.WebDrive.Client.Activation.ClientSettings;
+using SpExec.WebDrive.Client.Controllers;
 using SpExec.WebDrive.Client.ErrorHandling;
 using SpExec.WebDrive.Client.Interfaces;
 
@@ -68,6 +69,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive.Views
 
         public void HandleException(Exception ex)
         {
+            _eventManager.Raise(ex, DictationFileSpec, ObjectFactory.GetInstance<ConnectionManager>().AccountName);
             HandleWebDriveExceptions(ex);
         }
 
