@@ -1,11 +1,18 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
+using Microsoft.Win32;
+using SpExec.Common.Environment;
 using SpExec.Functionality.Main;
 using SpExec.WebDrive.LocalCache.Interfaces;
 using SpExec.WebDrive.LocalCache.Repositories;
 using Zentevik.GALNENIA.SpeechExec.Core;
 using Zentevik.GALNENIA.SpeechExec.Common.Enums;
+using Zentevik.GALNENIA.SpeechExec.Common.IDs;
+using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
+using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings.SettingItems;
+using Zentevik.GALNENIA.SpeechExec.Common.Utility;
+using Zentevik.GALNENIA.SpeechExec.UICommon.UserSettings;
 using Zentevik.GALNENIA.SpeechExec.UICommon.LicensingWizard.Enums;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement;
@@ -17,6 +24,7 @@ using Zentevik.GALNENIA.SpeechExec.Worklist.Resources;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Toolbar;
 
 using Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive;
+using Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive.UploadQueue;
 
 namespace Zentevik.GALNENIA.SpeechExec.Worklist
 {
@@ -27,6 +35,12 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist
     internal sealed class WorklistMainClass
     {
         #region Fields
+
+        /// <summary>
+        /// The program's key under HKEY_LOCAL_MACHINE, which the installer writes: its values Role
+        /// (Author, Transcriptionist) and Level (Pro, Premium, ...) name the installation.
+        /// </summary>
+        internal const string INSTALLATION_REGKEY = @"SOFTWARE\Zentevik Speech\SpeechExec";
 
         // Held as Form and object so that this class loads without the types of the main window
         // and the WPF toolbar.
@@ -88,6 +102,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist
             Application.SetCompatibleTextRenderingDefault(false);
 
             I = new WorklistMainClass();
+            // Before the licence check, which looks for the licence of the role's product.
+            readInstallation();
             I.showSplashScreen();
 
             if (!isLicensed())
@@ -97,8 +113,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist
                 return 1;
             }
 
-            UserSettController.initialize();
-            FolderDSManager.initialize();
             I.runMainWindow();
             return 0;
         }
@@ -135,11 +149,59 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist
             return FunctionalityHandlers.ShowLicensingWizard(LicensingWizardPage.Start, true);
         }
 
+        /// <summary>
+        /// The role and level of the installation; Author and Pro where it names none.
+        /// </summary>
+        internal static void readInstallation()
+        {
+            using (RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(INSTALLATION_REGKEY))
+            {
+                Role role;
+                ApplicationLevel level;
+                ApplicationInfo.I.Role = Enum.TryParse(Convert.ToString(key?.GetValue("Role")), out role) ? role : Role.Author;
+                ApplicationInfo.I.Level = Enum.TryParse(Convert.ToString(key?.GetValue("Level")), out level) ? level : ApplicationLevel.Pro;
+            }
+        }
+
+        /// <summary>
+        /// The steps behind the licence check before the main window: the role's settings with
+        /// the missing standard folders created, the local preferences, the folder lists, and the
+        /// cloud's local cache, shared by the upload queue and the cloud folders.
+        /// </summary>
+        internal static void prepareStart()
+        {
+            UserSettController.initialize();
+            // The role's folders of fixed purpose; added, device and virtual folders stay as they are.
+            foreach (FolderItem folder in UserSettController.I.getFolderItems())
+            {
+                if (folder.Type != FolderType.GENERIC_FOLDER && folder.Type != FolderType.DPM_FOLDER && folder.Type != FolderType.VIRTUAL_FOLDER)
+                {
+                    DirectoryHelper.createDirectorySafe(DirectoryHelper.resolvePath(folder.Path));
+                }
+            }
+            LocalPreferencesManager.initialize(SpeechExecEnvironment.I.LocalPreferencesFilePath);
+            FolderDSManager.initialize();
+
+            ILocalCacheRepository localCache = ObjectFactory.GetInstance<ILocalCacheRepository, LocalCacheRepository>();
+            localCache.Initialize();
+            WebDriveQueueUploader.I.Initialize(localCache);
+            WebDriveFunctionality.I.InitializeAzureController();
+        }
+
+        /// <summary>
+        /// The commands of the application type and of the role; registered once the main window
+        /// (and its toolbar, which shows each command as it is added) exists.
+        /// </summary>
+        internal static void registerFunctionalities()
+        {
+            FunctionalityController.initialize();
+            FunctionalityController.registerAppDependentFunctionalities(AppType);
+            FunctionalityController.registerRoleDependentFunctionalities(AppType, RoleInfo.UserRole);
+        }
+
         private void runMainWindow()
         {
-            // The cloud's local cache, shared by the upload queue and the cloud folders.
-            ObjectFactory.GetInstance<ILocalCacheRepository, LocalCacheRepository>();
-            WebDriveFunctionality.I.InitializeAzureController();
+            prepareStart();
 
             // The SpeechAir recorder's controller, whose device handlers the main window
             // registers once it is displayed.
@@ -151,12 +213,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist
             FormManager.initialize(frmMain);
             frmMain.Initialize();
             frmMain.enableFolderTreeEvents();
-
-            // Registered once the main window (and its toolbar, which shows each command as it
-            // is added) exists.
-            FunctionalityController.initialize();
-            FunctionalityController.registerAppDependentFunctionalities(AppType);
-            FunctionalityController.registerRoleDependentFunctionalities(AppType, RoleInfo.UserRole);
+            registerFunctionalities();
 
             // The offline recognition queue and its pane, the automatic transcription queue and
             // the scheduled adaptations.
@@ -168,6 +225,10 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist
             TypistTrayManager.initialize();
             Application.Run(frmMain);
 
+            // What the start and the main window started and nothing else stops.
+            DPMPathWatcher.DPMPathWatcher.I.Stop();
+            frmMain.DeinitializeWebDriveAutomaticRefresh();
+            WebDriveQueueUploader.I.CancelUploadAndWaitForExit(UploadQueueCancelOption.DoNotShowWarning);
             SRController.deinitialize();
 
             TypistTrayManager.deinitialize();

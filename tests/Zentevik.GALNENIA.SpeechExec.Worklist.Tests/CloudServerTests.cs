@@ -58,7 +58,6 @@ public class CloudServerTests : IDisposable
     private readonly ClientStateController _clientState = new ClientStateController();
     private readonly WebDriveUtility _utility;
     private readonly LocalCacheRepository _repo;
-    private readonly ApplicationLevel _level = ApplicationInfo.I.Level;
 
     public CloudServerTests()
     {
@@ -77,7 +76,6 @@ public class CloudServerTests : IDisposable
         _archive = _server.AddFolder(_subscription, "Archive", 5, 3, true);
         _shared = _server.AddFolder(_subscription, "Shared", 3, 2, false);
         _server.Start();
-        AzureController.BrokerServerAddress = _server.Address;
 
         TestEnvironment.UseFolder(_dir);
         TestEnvironment.LoadConfiguration();
@@ -91,25 +89,20 @@ public class CloudServerTests : IDisposable
         ObjectFactory.RegisterInstance(_connection);
         ObjectFactory.RegisterInstance(_clientState);
         ObjectFactory.RegisterInstance(_utility);
-        ObjectFactory.RegisterInstance(new LocalCacheFolderPathProvider(_dir));
-        _repo = new LocalCacheRepository();
-        _repo.Initialize();
-        ObjectFactory.RegisterInstance<ILocalCacheRepository>(_repo);
+        TestEnvironment.Start();
+        _repo = (LocalCacheRepository)ObjectFactory.GetInstance<ILocalCacheRepository>();
+        AzureController.BrokerServerAddress = _server.Address;
     }
 
     public void Dispose()
     {
-        WebDriveQueueUploader.I.Initialize(null);
-        ApplicationInfo.I.Level = _level;
+        TestEnvironment.End();
         AzureController.BrokerServerAddress = null;
-        _repo.Dispose();
         _server.Dispose();
         ObjectFactory.UnregisterInstance(_settings);
         ObjectFactory.UnregisterInstance(_connection);
         ObjectFactory.UnregisterInstance(_clientState);
         ObjectFactory.UnregisterInstance(_utility);
-        ObjectFactory.UnregisterInstance(typeof(LocalCacheFolderPathProvider));
-        ObjectFactory.UnregisterInstance(typeof(ILocalCacheRepository));
         Directory.Delete(_dir, true);
     }
 
@@ -175,7 +168,6 @@ public class CloudServerTests : IDisposable
         ApplicationInfo.I.Level = ApplicationLevel.Premium;
         SignInWithTheWizard();
         Synchronize();
-        WebDriveQueueUploader.I.Initialize(_repo);
         string memo = Local(_dictations, "memo.dss");
         IDictationProperty dictation = DictContWrapper.getDictationPropertyObject(memo);
         dictation.Worktype = "Letter";
@@ -254,7 +246,6 @@ public class CloudServerTests : IDisposable
         File.WriteAllLines(Path.Combine(_dir, "profiles", "Ann", "vocabulary.txt"), new[] { "the", "patient", "was", "seen", "today" });
         string oldProfilesRoot = SpeechRecognitionEngine.RecognitionEngine.Instance.ProfilesRoot;
         SpeechRecognitionEngine.RecognitionEngine.Instance.ProfilesRoot = Path.Combine(_dir, "profiles");
-        ApplicationInfo.I.Role = Role.Author;
         TestEnvironment.LoadSettings();
         UserSettController.I.setBoolItemValue(Zentevik.GALNENIA.SpeechExec.Common.Constants.SettingIDs.SR_UseDragonRecognition, true);
         UserSettController.I.setBoolItemValue(Zentevik.GALNENIA.SpeechExec.Common.Constants.SettingIDs.SR_Dragon_SpeechLiveAutoQueueDictations, true);

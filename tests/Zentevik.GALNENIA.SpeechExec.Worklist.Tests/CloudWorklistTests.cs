@@ -12,7 +12,7 @@ using SpExec.WebDrive.Client.Activation.ClientState;
 using SpExec.WebDrive.Client.Controllers;
 using SpExec.WebDrive.LocalCache.Helpers;
 using SpExec.WebDrive.LocalCache.Model;
-using SpExec.WebDrive.LocalCache.Repositories;
+using SpExec.WebDrive.LocalCache.Interfaces;
 using Xunit;
 using Zentevik.GALNENIA.SpeechExec.Common.IDs;
 using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
@@ -38,7 +38,6 @@ public class CloudWorklistTests : IDisposable
     private readonly ConnectionManager _connection = new ConnectionManager();
     private readonly ClientStateController _clientState = new ClientStateController();
     private readonly WebDriveUtility _utility;
-    private LocalCacheRepository _repo;
 
     public CloudWorklistTests()
     {
@@ -53,13 +52,11 @@ public class CloudWorklistTests : IDisposable
 
     public void Dispose()
     {
-        WebDriveQueueUploader.I.Initialize(null);
-        _repo?.Dispose();
+        TestEnvironment.End();
         ObjectFactory.UnregisterInstance(_settings);
         ObjectFactory.UnregisterInstance(_connection);
         ObjectFactory.UnregisterInstance(_clientState);
         ObjectFactory.UnregisterInstance(_utility);
-        ObjectFactory.UnregisterInstance(typeof(LocalCacheFolderPathProvider));
         typeof(WorklistMainClass).GetProperty("I", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         Directory.Delete(_dir, true);
     }
@@ -112,7 +109,8 @@ public class CloudWorklistTests : IDisposable
     [Fact]
     public void RefreshPeriodHasDefaultMinimumAndDoublesWhenMinimized()
     {
-        ApplicationInfo.I.Role = Role.Author;
+        TestEnvironment.UseFolder(_dir);
+        TestEnvironment.Start();
         var mainClass = new WorklistMainClass();
         var mainForm = new Form();
         typeof(WorklistMainClass).GetProperty("I", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, mainClass);
@@ -135,25 +133,25 @@ public class CloudWorklistTests : IDisposable
     public void UploadQueueAddsRemovesAndKeepsWhatCannotBeDequeued()
     {
         Configure(true);
-        _repo = new LocalCacheRepository();
-        _repo.Initialize();
+        TestEnvironment.UseFolder(_dir);
+        TestEnvironment.Start();
+        var repo = ObjectFactory.GetInstance<ILocalCacheRepository>();
         Guid soundId = Guid.NewGuid(), xmlId = Guid.NewGuid();
         var sound = new CacheItemInfo(soundId, "Memo.dss", "A", Folder, 7);
         var xml = new CacheItemInfo(xmlId, "Memo.dss.xml", "A", Folder, 7);
-        _repo.AddCacheItemWithNewOperation(sound, new byte[] { 1 }, false, false);
-        _repo.AddCacheItemWithNewOperation(xml, new byte[] { 2 }, false, false);
+        repo.AddCacheItemWithNewOperation(sound, new byte[] { 1 }, false, false);
+        repo.AddCacheItemWithNewOperation(xml, new byte[] { 2 }, false, false);
         string dictation = Path.Combine(_utility.GetLocalPathForWebfolderId(7, Folder), "A", "Memo.dss");
         var uploader = WebDriveQueueUploader.I;
-        uploader.Initialize(_repo);
 
         Assert.Equal(DequeueResult.NotInQueue, uploader.DequeueDictationIfInQueue(dictation));
         uploader.AddDictationToQueue(dictation);
-        Assert.Equal(xmlId, _repo.GetUploadQueueContent(7, "anna", null).Single().CacheItemInfo.DictationId);
+        Assert.Equal(xmlId, repo.GetUploadQueueContent(7, "anna", null).Single().CacheItemInfo.DictationId);
         Assert.False(uploader.IsRunningAndHasItems);
         Assert.Equal(DequeueResult.Dequeued, uploader.DequeueDictationIfInQueue(dictation));
-        Assert.Empty(_repo.GetUploadQueueContent(7, "anna", null));
+        Assert.Empty(repo.GetUploadQueueContent(7, "anna", null));
 
-        _repo.ExecuteCacheItemOperation(xmlId, new[] { sound, xml });
+        repo.ExecuteCacheItemOperation(xmlId, new[] { sound, xml });
         uploader.AddDictationToQueue(dictation);
         Assert.Equal(DequeueResult.ExistsOnServer, uploader.DequeueDictationIfInQueue(dictation));
 
@@ -164,7 +162,7 @@ public class CloudWorklistTests : IDisposable
         Assert.True(uploader.CancelUploadAndWaitForExit(UploadQueueCancelOption.ShowWarningWithNoAsDefault));
         Assert.Equal(UploadState.InConflict, uploader.QueuedItems.Single().State);
         Assert.Equal(DequeueResult.CannotDequeueIsInConflictState, uploader.DequeueDictationIfInQueue(dictation));
-        Assert.Single(_repo.GetUploadQueueContent(7, "anna", null));
+        Assert.Single(repo.GetUploadQueueContent(7, "anna", null));
     }
 
     // Dictations left in LocalWork go on to their folders: a suspended one to the suspended

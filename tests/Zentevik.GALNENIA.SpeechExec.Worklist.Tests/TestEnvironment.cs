@@ -2,10 +2,17 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using SpExec.Common.Environment;
+using SpExec.WebDrive.LocalCache.Helpers;
+using SpExec.WebDrive.LocalCache.Interfaces;
+using Zentevik.GALNENIA.SpeechExec.Core;
 using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
 using Zentevik.GALNENIA.SpeechExec.DictController;
+using Zentevik.GALNENIA.SpeechExec.Worklist;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
+using Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement;
+using Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive.UploadQueue;
 
 /// <summary>The set-up the Worklist tests share: a temporary program folder, the dictation property configuration and the settings.</summary>
 internal static class TestEnvironment
@@ -41,6 +48,35 @@ internal static class TestEnvironment
     {
         (defaults ?? new SettingsBase()).save(SpeechExecEnvironment.I.SystemDefaultSettingsFilePath);
         UserSettController.initialize();
+    }
+
+    /// <summary>
+    /// The start's steps up to the main window behind a passed licence check, installed for the
+    /// role as the installer writes it (none: the default), the cloud's local cache in the
+    /// application folder.
+    /// </summary>
+    internal static void Start(string role = null)
+    {
+        End();
+        if (role != null)
+        {
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(WorklistMainClass.INSTALLATION_REGKEY)) key.SetValue("Role", role);
+        }
+        ObjectFactory.RegisterInstance(new LocalCacheFolderPathProvider(SpeechExecEnvironment.I.ApplicationDirectory));
+        WorklistMainClass.readInstallation();
+        WorklistMainClass.prepareStart();
+    }
+
+    /// <summary>Closes what <see cref="Start"/> opened and removes the role it wrote.</summary>
+    internal static void End()
+    {
+        WebDriveQueueUploader.I.Initialize(null);
+        if (ObjectFactory.ContainsInstance<ILocalCacheRepository>()) ObjectFactory.GetInstance<ILocalCacheRepository>().Dispose();
+        ObjectFactory.UnregisterInstance(typeof(ILocalCacheRepository));
+        ObjectFactory.UnregisterInstance(typeof(LocalCacheFolderPathProvider));
+        FolderDSManager.deinitialize();
+        using (RegistryKey key = Registry.LocalMachine.CreateSubKey(WorklistMainClass.INSTALLATION_REGKEY)) key.DeleteValue("Role", false);
+        WorklistMainClass.readInstallation();
     }
 
     /// <summary>Runs the action once on the first open window of the type, as soon as the step a test takes next opens it.</summary>

@@ -32,8 +32,7 @@ public class WorklistCoreTests : IDisposable
 
     public void Dispose()
     {
-        FolderDSManager.deinitialize();
-        ApplicationInfo.I.Role = Role.Author;
+        TestEnvironment.End();
         Directory.Delete(_dir, true);
     }
 
@@ -76,7 +75,7 @@ public class WorklistCoreTests : IDisposable
         defaults.setItem(new SettingItemBase(SettingIDs.List_PollingInterval, 0, "30", false));
         defaults.setItem(new SettingItemBase(SettingIDs.List_PollingInterval, 1, "60", false));
         defaults.setItem(new SettingItemBase(SettingIDs.List_PollingEnabled, 0, "true", true));
-        defaults.getFolders(0).Add(new FolderItem("f1", FolderType.AUTH_FINISH_FOLDER, "%TEMP%", "Finished"));
+        defaults.getFolders(0).Add(new FolderItem("f1", FolderType.AUTH_FINISH_FOLDER, Path.Combine(_dir, "Finished"), "Finished"));
         TestEnvironment.LoadSettings(defaults);
 
         int changes = 0;
@@ -97,24 +96,22 @@ public class WorklistCoreTests : IDisposable
             UserSettController.UserSettingsChanged -= handler;
         }
 
-        UserSettController.initialize();
+        TestEnvironment.Start();
         Assert.Equal(45, UserSettController.I.getIntItem(SettingIDs.List_PollingInterval).IntValue);
         BoolSettingItem locked = UserSettController.I.getBoolItem(SettingIDs.List_PollingEnabled);
         Assert.True(locked.BoolValue && locked.Locked);
         Assert.Equal("Done", UserSettController.I.getFolderItem(FolderType.AUTH_FINISH_FOLDER).DisplayName);
         Assert.True(File.Exists(Path.Combine(_dir, "user", "tester.xml")));
 
-        LocalPreferencesManager.initialize(SpeechExecEnvironment.I.LocalPreferencesFilePath);
         Assert.Null(LocalPreferencesManager.I.loadUIItemInfo(0, "MNU_VIEW_TREE"));
         LocalPreferencesManager.I.storeUIItemInfo(0, "MNU_VIEW_TREE", false);
         LocalPreferencesManager.I.storeUIItemInfo(1, "MNU_VIEW_TREE", true);
         LocalPreferencesManager.safeUpdatePreferences();
-        LocalPreferencesManager.initialize(SpeechExecEnvironment.I.LocalPreferencesFilePath);
+        TestEnvironment.Start();
         Assert.False(LocalPreferencesManager.I.loadUIItemInfo(0, "MNU_VIEW_TREE").Visible);
         Assert.True(LocalPreferencesManager.I.loadUIItemInfo(1, "MNU_VIEW_TREE").Visible);
 
-        ApplicationInfo.I.Role = Role.Transcriptionist;
-        UserSettController.initialize();
+        TestEnvironment.Start("Transcriptionist");
         Assert.Equal(60, UserSettController.I.getIntItem(SettingIDs.List_PollingInterval).IntValue);
         Assert.False(UserSettController.I.getBoolItem(SettingIDs.List_PollingEnabled).BoolValue);
         Assert.Empty(UserSettController.I.getFolderItems());

@@ -42,6 +42,16 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.DPMPathWatcher
             _timer = new System.Threading.Timer(OnTimer, null, 0, PollIntervalMs);
         }
 
+        internal void Stop()
+        {
+            Trace.LogEnter("DPMPathWatcher", "Stop");
+            if (_timer != null)
+            {
+                _timer.Dispose();
+                _timer = null;
+            }
+        }
+
         private void OnTimer(object state)
         {
             bool available = Directory.Exists(_path);

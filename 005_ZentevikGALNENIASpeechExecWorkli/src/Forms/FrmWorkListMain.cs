@@ -2220,7 +2220,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
             }
         }
 
-        private void DeinitializeWebDriveAutomaticRefresh()
+        internal void DeinitializeWebDriveAutomaticRefresh()
         {
             Trace.LogEnter("FrmWorkListMain", "DeinitializeWebDriveAutomaticRefresh");
 
