@@ -374,7 +374,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             PurePhysFolderNode sub = node as PurePhysFolderNode;
             if (sub == null) return;
             string sOldPath = DirectoryHelper.resolvePath(sub.FolderPath);
-            string sNewPath = Path.Combine(Path.GetDirectoryName(sOldPath), sNewName);
+            string sNewPath = Path.Combine(Path.GetDirectoryName(sOldPath.TrimEnd(Path.DirectorySeparatorChar)), sNewName);
             FolderDSManager.I.removeWatchedFolder(sub.Key);
             Directory.Move(sOldPath, sNewPath);
             sub.FolderPath = sNewPath;

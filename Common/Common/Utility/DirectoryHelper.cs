@@ -14,6 +14,10 @@ namespace Zentevik.GALNENIA.SpeechExec.Common.Utility
         /// </summary>
         public static readonly string[] FolderVariables = { "%MYDOCUMENTS%" };
 
+        /// <summary>
+        /// The folder path with its variables expanded and one separator at its end, so that a
+        /// file name can be appended to it; an empty path stays empty.
+        /// </summary>
         public static string resolvePath(string path)
         {
             if (String.IsNullOrEmpty(path))
@@ -21,7 +25,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Common.Utility
                 return "";
             }
             path = path.Replace(FolderVariables[0], Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments));
-            return Environment.ExpandEnvironmentVariables(path);
+            return addMissingBackslash(Environment.ExpandEnvironmentVariables(path));
         }
 
         /// <summary>
