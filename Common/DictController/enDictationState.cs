@@ -39,6 +39,7 @@ namespace Zentevik.GALNENIA.SpeechExec.DictController
         FOR_TRANSCRIPTION = Pending,
         AssignedToTypist = Pending,
         Ready = Pending,
+        stateTranscribed = Pending,
 
         /// <summary>Being transcribed.</summary>
         InProgress = 6,
@@ -55,7 +56,6 @@ namespace Zentevik.GALNENIA.SpeechExec.DictController
         EP_FINISH = Finished,
         atdTransDeliv = Finished,
         TRANSCRIBED = Finished,
-        stateTranscribed = Finished,
         TRANSCRIPTION_COMPLETED = Finished,
 
         /// <summary>Finished by the author and sent to speech recognition.</summary>
