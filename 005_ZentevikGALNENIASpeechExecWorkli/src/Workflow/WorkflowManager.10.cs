@@ -452,9 +452,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
                     if (converted != null && converted.Count > 0)
                     {
                         //convertDictations() can give us a new file to work with...
-                        if (converted[0].ToLower() != origWorkingFiles.OrigDictFileSpec)
+                        if (converted[0].ToLower() != origWorkingFiles.OrigDictFileSpec.ToLower())
                         {
-                            origWorkingFiles = new DictFiles(converted[0].ToLower());
+                            origWorkingFiles = new DictFiles(converted[0]);
                         }
                     }
                 }

@@ -107,8 +107,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
         public struct DictFiles
         {
             /// <summary>
-            /// Each spec field below except the two case-sensitive copies is lower-cased.
-            /// Comparisons against these fields therefore ignore case.
+            /// The spec fields keep the case of the paths given, as a case-sensitive file system
+            /// needs them; comparisons against them ignore case where the callers make them.
             /// </summary>
             private string m_OrigDictFileSpec;                  //the original dictation 
             private string m_OrigDictFileSpecCaseSensitive;     //the original dictation file spec as is, case sensitive
@@ -154,9 +154,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
 
                 //original dictation file
                 m_OrigDictFileSpecCaseSensitive = origDictFileSpec.Trim();
-                // Whitespace is trimmed before lower-casing. The case-sensitive copy keeps the
-                // original casing for places where it matters.
-                m_OrigDictFileSpec = m_OrigDictFileSpecCaseSensitive.ToLower();
+                m_OrigDictFileSpec = m_OrigDictFileSpecCaseSensitive;
                 // A blank spec leaves every derived field empty. A null spec throws at the Trim
                 // call above.
                 if (m_OrigDictFileSpec == "")
@@ -182,12 +180,10 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
                     // it the folder and the name would run together.
                     sTempFolder = DirectoryHelper.addMissingBackslash(sTempFolder);  //add backslash if missing
                     //temporary file directory
-                    m_TmpDictFileFullPath = sTempFolder.ToLower();
+                    m_TmpDictFileFullPath = sTempFolder;
                     //temporary dictation file spec
                     m_TmpDictFileSpecCaseSensitive = sTempFolder + m_OrigDictFileNameWithExtension;
-                    // The case-sensitive temp spec keeps the folder's casing but uses the already
-                    // lower-cased original file name.
-                    m_TmpDictFileSpec = m_TmpDictFileSpecCaseSensitive.ToLower();
+                    m_TmpDictFileSpec = m_TmpDictFileSpecCaseSensitive;
                     //XML companion file
                     m_TmpXmlFileSpec = m_TmpDictFileSpec + ".xml";
                 }
@@ -209,8 +205,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
                 // path keep their values from construction.
                 set
                 {
-                    //make file name and path lower-case since the WebDrive function requires it this way
-                    m_OrigDictFileSpec = value.Trim().ToLower();
+                    m_OrigDictFileSpec = value.Trim();
                     // A null value throws here, because Trim is called on it.
                     m_OrigDictFileSpecCaseSensitive = value.Trim();
                     m_OrigXmlFileSpec = m_OrigDictFileSpec + ".xml";
@@ -334,8 +329,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
                 // Unlike the Orig* setters, the Tmp* setters do not trim the value.
                 set
                 {
-                    //make file name and path lower-case since the WebDrive function requires it this way
-                    m_TmpDictFileSpec = value.ToLower();
+                    m_TmpDictFileSpec = value;
                     m_TmpDictFileSpecCaseSensitive = value;
                 }
             }
@@ -362,8 +356,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
                 }
                 set
                 {
-                    //make file name and path lower-case since the WebDrive function requires it this way
-                    m_TmpDictFileFullPath = value.ToLower();
+                    m_TmpDictFileFullPath = value;
                 }
             }
 
@@ -378,8 +371,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
                 }
                 set
                 {
-                    //make file name and path lower-case since the WebDrive function requires it this way
-                    m_TmpXmlFileSpec = value.ToLower();
+                    m_TmpXmlFileSpec = value;
                 }
             }
             #endregion
