@@ -204,6 +204,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
                                 SetGridColumnEnumInformation(filterColumn,
                                                              DictContWrapper.getDictationPropertyInfoObject(column.
                                                                                                                 ColumnName));
+                                // A text column without values of its own picks from those the list holds.
+                                if (filterColumn.Datatype == enGridColumnDataTypes.String && filterColumn.EnumValues == null)
+                                    filterColumn.EnumValues = FilteringHelper.getColumnValues(column);
                                 filterColumns.Add(filterColumn);
                             }
                         }
