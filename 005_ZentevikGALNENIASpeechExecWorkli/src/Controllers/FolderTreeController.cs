@@ -403,7 +403,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             }
         }
 
-        /// <summary>Deletes the active subfolder with its contents from disk, after asking.</summary>
+        /// <summary>Deletes the active folder with its contents from disk, after asking; an added
+        /// folder also leaves the user's folders.</summary>
         internal static void deleteActiveFolderNodeFromDisk()
         {
             PhysFolderNode node = getActiveNode() as PhysFolderNode;
@@ -413,7 +414,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
                 return;
             if (FolderDSManager.I != null) FolderDSManager.I.removeWatchedFolder(node.Key);
             Directory.Delete(DirectoryHelper.resolvePath(node.FolderPath), true);
-            node.Remove();
+            removeNodeFromTree(node, true);
         }
 
         /// <summary>Shows the type, name and path of the folder (the active one when none is
