@@ -438,6 +438,11 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement
             }
             row.FILENAME = Path.GetFileName(audioFile);
             row.FOLDER_ID = folder.Item.ID;
+            // Without a length in the properties, the audio file gives it.
+            if (properties.DictationLength == 0)
+            {
+                properties.DictationLength = DictContWrapper.getDictationAudioInfoObject(audioFile)?.Length ?? 0;
+            }
             foreach (string propertyIdentifier in properties.PropertyIdentifiers)
             {
                 if (table.Columns.Contains(propertyIdentifier))
