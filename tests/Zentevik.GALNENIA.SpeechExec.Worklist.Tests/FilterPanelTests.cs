@@ -138,8 +138,9 @@ public class FilterPanelTests : IDisposable
         Assert.Equal(1, applyDisplayedFilter());
     }
 
-    // Criteria entered on the panel are saved as a new filter under the name given; the saved
-    // filters setting then holds it and the menu offers it.
+    // A criterion on a text column, picked from the values the list holds, is saved as a new
+    // filter under the name given; the saved filters setting then holds it, the menu offers it,
+    // and it narrows the list to Smith's dictation.
     [Fact]
     public void EnteredCriteriaAreSavedAsANamedFilter()
     {
@@ -149,20 +150,21 @@ public class FilterPanelTests : IDisposable
         Assert.Null(_panel.SelectedFilter);
         ((Button)find<Control>("btnAddCriteria")).PerformClick();
         FilterCriteriaControl added = find<Control>("panFilterCriteria").Controls.Cast<FilterCriteriaControl>().Last();
-        added.FilterItem = new GridFilterItem("Priority", "Priority", FilterOperatorEnum.IsEqualTo, "2");
+        added.FilterItem = new GridFilterItem("Author", "Author", FilterOperatorEnum.IsEqualTo, "Smith");
 
         TestEnvironment.OnDialog<FrmFilterName>(dlg =>
         {
-            dlg.Controls.OfType<TextBox>().Single().Text = "Low priority";
+            dlg.Controls.OfType<TextBox>().Single().Text = "Smith's";
             dlg.AcceptButton.PerformClick();
         });
         ((Button)find<Control>("btnSaveFilter")).PerformClick();
 
-        GridFilter saved = UserSettController.I.getFilterList().Filters.Single(f => f.Name == "Low priority");
-        Assert.Equal("2", saved.FilterItems.Single().Value);
+        GridFilter saved = UserSettController.I.getFilterList().Filters.Single(f => f.Name == "Smith's");
+        Assert.Equal("Smith", saved.FilterItems.Single().Value);
         Assert.Equal(3, UserSettController.I.getFilterList().Filters.Length);
         Assert.Equal(saved.Guid, UserSettController.I.getDefaultFilter().Guid);
         Assert.NotNull(menu.Items[saved.Guid]);
+        Assert.Equal("Smith.dss", applyDisplayedFilter() == 1 ? _list.DICTATION.DefaultView[0]["FILENAME"] : null);
     }
 
     // The filter string: each criterion on an offered column, typed by that column, joined by

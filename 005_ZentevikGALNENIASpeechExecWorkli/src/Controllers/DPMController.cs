@@ -138,7 +138,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
                     frm.DataSource = types;
                     frm.SelectedIndex = types.GetIndexToValue(new ExecId((int)UserSettController.QuickAccess.DPM_DeviceType));
                     if (frm.ShowDialog(FormManager.I?.TopMostForm) == DialogResult.OK && frm.SelectedItem is EnumValue)
-                        UserSettController.QuickAccess.DPM_DeviceType = (enDpmDeviceType)((EnumValue)frm.SelectedItem).Value.Id;
+                        UserSettController.QuickAccess.DPM_DeviceType = (enDpmDeviceType)((ExecId)((EnumValue)frm.SelectedItem).Value).Id;
                 }
                 return;
             }

@@ -2,10 +2,11 @@ using Zentevik.GALNENIA.SpeechExec.Common.IDs;
 
 namespace Zentevik.GALNENIA.SpeechExec.Common.Property
 {
-    /// <summary>One choice of an enum-like list: its id (<see cref="Value"/>) and the text shown for it.</summary>
+    /// <summary>One choice of an enum-like list: its value (<see cref="Value"/>, an id, or the text
+    /// itself for a choice among texts) and the text shown for it.</summary>
     public class EnumValue
     {
-        public EnumValue(ExecId value, string text)
+        public EnumValue(object value, string text)
         {
             Value = value;
             Text = text;
@@ -15,7 +16,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Common.Property
         {
         }
 
-        public ExecId Value { get; }
+        public object Value { get; }
 
         public string Text { get; }
 

@@ -26,7 +26,7 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Filtering
             EnumValueCollection values = new EnumValueCollection();
             foreach (string text in column.Table.Rows.Cast<DataRow>().Select(r => Convert.ToString(r[column])).Where(t => t != "").Distinct().OrderBy(t => t))
             {
-                values.Add(new EnumValue(values.Count, text));
+                values.Add(new EnumValue(text, text));
             }
             return values;
         }
