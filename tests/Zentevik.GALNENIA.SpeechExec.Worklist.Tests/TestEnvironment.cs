@@ -43,6 +43,15 @@ internal static class TestEnvironment
         UserSettController.initialize();
     }
 
+    /// <summary>Loads the user settings from the program's shipped default settings, with the
+    /// documents folder (%MYDOCUMENTS%) of their folders being the given folder.</summary>
+    internal static void LoadShippedSettings(string documents)
+    {
+        string shipped = Path.Combine(Path.GetDirectoryName(typeof(TestEnvironment).Assembly.Location), "GALNENIA.SpeechExec.SystemDefaultSettings.xml");
+        File.WriteAllText(SpeechExecEnvironment.I.SystemDefaultSettingsFilePath, File.ReadAllText(shipped).Replace("%MYDOCUMENTS%", documents));
+        UserSettController.initialize();
+    }
+
     /// <summary>Runs the action once on the first open window of the type, as soon as the step a test takes next opens it.</summary>
     internal static void OnDialog<T>(Action<T> action) where T : Form
     {
