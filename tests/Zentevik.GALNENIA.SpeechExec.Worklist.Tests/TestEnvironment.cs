@@ -79,6 +79,15 @@ internal static class TestEnvironment
         WorklistMainClass.readInstallation();
     }
 
+    /// <summary>Takes the program's shipped default settings, with the documents folder
+    /// (%MYDOCUMENTS%) of their folders being the given folder, and runs the start's steps on them.</summary>
+    internal static void LoadShippedSettings(string documents)
+    {
+        string shipped = Path.Combine(Path.GetDirectoryName(typeof(TestEnvironment).Assembly.Location), "GALNENIA.SpeechExec.SystemDefaultSettings.xml");
+        File.WriteAllText(SpeechExecEnvironment.I.SystemDefaultSettingsFilePath, File.ReadAllText(shipped).Replace("%MYDOCUMENTS%", documents));
+        Start();
+    }
+
     /// <summary>Runs the action once on the first open window of the type, as soon as the step a test takes next opens it.</summary>
     internal static void OnDialog<T>(Action<T> action) where T : Form
     {

@@ -374,7 +374,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             PurePhysFolderNode sub = node as PurePhysFolderNode;
             if (sub == null) return;
             string sOldPath = DirectoryHelper.resolvePath(sub.FolderPath);
-            string sNewPath = Path.Combine(Path.GetDirectoryName(sOldPath), sNewName);
+            string sNewPath = Path.Combine(Path.GetDirectoryName(sOldPath.TrimEnd(Path.DirectorySeparatorChar)), sNewName);
             FolderDSManager.I.removeWatchedFolder(sub.Key);
             Directory.Move(sOldPath, sNewPath);
             sub.FolderPath = sNewPath;
@@ -403,7 +403,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             }
         }
 
-        /// <summary>Deletes the active subfolder with its contents from disk, after asking.</summary>
+        /// <summary>Deletes the active folder with its contents from disk, after asking; an added
+        /// folder also leaves the user's folders.</summary>
         internal static void deleteActiveFolderNodeFromDisk()
         {
             PhysFolderNode node = getActiveNode() as PhysFolderNode;
@@ -413,7 +414,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
                 return;
             if (FolderDSManager.I != null) FolderDSManager.I.removeWatchedFolder(node.Key);
             Directory.Delete(DirectoryHelper.resolvePath(node.FolderPath), true);
-            node.Remove();
+            removeNodeFromTree(node, true);
         }
 
         /// <summary>Shows the type, name and path of the folder (the active one when none is
