@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using Infragistics.Win.UltraWinGrid;
+using SpExec.WebDrive.Client;
+using SpExec.WebDrive.Client.Activation.ClientSettings;
+using Zentevik.GALNENIA.SpeechExec.Core;
 using Zentevik.GALNENIA.SpeechExec.DictController;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controls;
 using Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement;
@@ -26,7 +29,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             FunctionalityID.MNU_EDIT_COPY, FunctionalityID.MNU_EDIT_DICT_PROPERTIES, FunctionalityID.MNU_EDIT_MOVE_TO_FOLDER,
             FunctionalityID.MNU_EDIT_RENAME_DICT, FunctionalityID.MNU_EDIT_CHANGE_STATE, FunctionalityID.MNU_FILE_PLAY_STOP_DICT_TOGGLE,
             FunctionalityID.MNU_FILE_CONVERT, FunctionalityID.MNU_FILE_ENCRYPT_SELECTED, FunctionalityID.MNU_FILE_DECRYPT_SELECTED,
-            FunctionalityID.MNU_FILE_AUTHOR_DICTATE, FunctionalityID.MNU_FILE_TRANS_TRANSCRIBE, FunctionalityID.MNU_FILE_SEND_EMAIL
+            FunctionalityID.MNU_FILE_AUTHOR_DICTATE, FunctionalityID.MNU_FILE_TRANS_TRANSCRIBE, FunctionalityID.MNU_FILE_SEND_EMAIL,
+            FunctionalityID.MNU_FILE_UPLOAD_FTP, FunctionalityID.MNU_EDIT_SHOW_DELIVERY_INFO
         };
 
         private string m_sCurrentProcessingFileName = "";
@@ -173,6 +177,16 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             string[] fileSpecs = SelectedDictationFileSpecs;
             FunctionalityController.setFunctionalityEnabledState(FunctionalityID.MNU_FILE_UNARCHIVE_DICTATION, fileSpecs.Any(Helpers.DictUnarchiveHelper.isInArchive), true);
             FunctionalityController.setFunctionalityEnabledState(FunctionalityID.MNU_EDIT_TAKE_OVER_DICTATION, fileSpecs.Any(Helpers.DictUnarchiveHelper.isHeldByOtherUser), true);
+
+            // The account's transcription service and server recognition take the selected cloud
+            // dictations that may go to them; recall takes those sent to the service.
+            WebDriveSettingsController webDriveSettings = ObjectFactory.GetInstance<WebDriveSettingsController>();
+            IDictationProperty[] cloudDictations = fileSpecs.Where(ObjectFactory.GetInstance<WebDriveUtility>().IsWebDrivePath)
+                .Select(f => DictContWrapper.getDictationPropertyObject(f)).Where(dp => dp != null).ToArray();
+            bool bSendable = cloudDictations.Any(dp => Utilities.IsDictationEligibleForTSOrSpeechLiveSR(dp) && Utilities.IsDictationEligibleForTSOrSpeechLiveSRByState(dp.State));
+            FunctionalityController.setFunctionalityEnabledState(FunctionalityID.MNU_EDIT_SEND_FOR_TRANSCRIPTION_SERVICE, bSendable && webDriveSettings.IsTranscriptionServiceEnabled, true);
+            FunctionalityController.setFunctionalityEnabledState(FunctionalityID.MNU_EDIT_SEND_FOR_SPEECHLIVE_SPEECH_RECOGNITION, bSendable && webDriveSettings.IsVoiceRecognitionEnabled, true);
+            FunctionalityController.setFunctionalityEnabledState(FunctionalityID.MNU_EDIT_RECALL_FROM_TRANSCRIPTION_SERVICE, cloudDictations.Any(dp => dp.State == enDictationState.STATE_REQTS), true);
         }
     }
 }

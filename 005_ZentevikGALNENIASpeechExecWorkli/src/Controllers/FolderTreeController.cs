@@ -273,6 +273,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             setContextFunctionality(FunctionalityID.MNU_FOLDER_CREATE_SUB_FOLDER, physNode != null && physNode.FolderPath != "");
             setContextFunctionality(FunctionalityID.MNU_FOLDER_RENAME, node != null && node.Renamable);
             setContextFunctionality(FunctionalityID.MNU_FOLDER_DELETE, node != null && node.Deletable);
+            setContextFunctionality(FunctionalityID.MNU_FOLDER_BACKUP_ENTIRE_WEBDRIVEFOLDER, physNode is ISELiveTreeNode);
             setEnabled(FunctionalityID.MNU_FOLDER_REMOVE_FROM_TREE, node != null && node.Removable);
             setEnabled(FunctionalityID.MNU_TREE_REMOVE_FOLDER_FROM_TREE, node != null && node.Removable);
             setEnabled(FunctionalityID.MNU_FOLDER_PROPERTIES, node != null);
@@ -303,11 +304,31 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
 
         #region folder commands
 
-        /// <summary>Shows the folder menu on the folder tree, where the mouse is.</summary>
+        /// <summary>Asks for the name and path of a new top folder and adds it, as an added
+        /// folder, to the local folders of the tree and to the user's folders.</summary>
         internal static void showNewFolderContextMenu()
         {
-            if (m_folderTree == null) return;
-            MainToolbarController.showPopupMenu(m_folderTree, m_folderTree.PointToClient(Cursor.Position), "MNU_FOLDER_TOP");
+            Trace.LogEnter("FolderTreeController", "showNewFolderContextMenu");
+            if (m_folderTree == null || m_localTopNode == null) return;
+            DSSYSSETT.FOLDERSDataTable dtFolders = new DSSYSSETT.FOLDERSDataTable();
+            PropertyColl properties = new PropertyColl();
+            properties.Add(new FolderNodeProperty(dtFolders.DISPLAY_NAMEColumn.ColumnName) { Value = WLStrings.ResourceManager.GetString("NEW_FOLDER") ?? "New folder", Required = true });
+            properties.Add(new FolderNodeProperty(dtFolders.PATHColumn.ColumnName) { Type = enBasicTypes.Directory, Value = "", Required = true });
+            FolderItem item;
+            using (FrmPropertyList dlgProperties = new FrmPropertyList())
+            {
+                dlgProperties.Text = WLStrings.FORM_TITLE_CREATE_NEW_FOLDER;
+                dlgProperties.Properties = properties;
+                if (dlgProperties.ShowDialog(m_folderTree.FindForm()) != DialogResult.OK) return;
+                item = new FolderItem(FolderType.GENERIC_FOLDER, dlgProperties.Properties[0].Value.Trim()) { Path = dlgProperties.Properties[1].Value.Trim() };
+            }
+            if (item.DisplayName == "" || item.Path == "") return;
+            Directory.CreateDirectory(DirectoryHelper.resolvePath(item.Path));
+            UserSettController.I.setFolderItem(item);
+            FolderNodeBase node = createFolderNode(item, true, false);
+            m_localTopNode.Nodes.Add(node);
+            node.refreshInfo();
+            node.Selected = true;
         }
 
         /// <summary>Creates a new folder on disk under the active folder and lets the user name

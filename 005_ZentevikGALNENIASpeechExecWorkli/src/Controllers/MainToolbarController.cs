@@ -183,18 +183,17 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         {
             if (m_TM == null || m_TM.Tools.Exists(funcID.ID)) return;
             string sGroup = getGroupKey(funcID.LocalizationID);
-            if (!m_TM.Tools.Exists(sGroup)) return;
+            // The folder tree's own commands (MNU_TREE_...) have no menu of their group, only the folder tree's popup.
+            bool bFolderPopupTool = System.Array.IndexOf(FolderPopupGroups, sGroup) >= 0;
+            if (!m_TM.Tools.Exists(sGroup) && !bFolderPopupTool) return;
 
             ButtonTool tool = isStateTool(funcID) ? new StateButtonTool(funcID.ID) : new ButtonTool(funcID.ID);
             if (tool is StateButtonTool) ((StateButtonTool)tool).Checked = getStateToolCheckedState(funcID.ID);
             tool.SharedProps.Caption = getCaption(funcID.ID);
             tool.SharedProps.Enabled = FunctionalityController.isFunctionalityEnabled(funcID);
             m_TM.Tools.Add(tool);
-            ((PopupMenuTool)m_TM.Tools[sGroup]).Tools.Add(tool);
-            foreach (string sFolderGroup in FolderPopupGroups)
-            {
-                if (sGroup == sFolderGroup) ((PopupMenuTool)m_TM.Tools[FolderPopupKey]).Tools.Add(tool);
-            }
+            if (m_TM.Tools.Exists(sGroup)) ((PopupMenuTool)m_TM.Tools[sGroup]).Tools.Add(tool);
+            if (bFolderPopupTool) ((PopupMenuTool)m_TM.Tools[FolderPopupKey]).Tools.Add(tool);
         }
 
         private static bool isStateTool(FunctionalityID funcID)

@@ -145,7 +145,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
             func.addFunctionality(FunctionalityID.MNU_FILE_PLAY_STOP_DICT_TOGGLE, false, FunctionalityHandlers.hiddenPlaySelectedDictation);
             func.addFunctionality(FunctionalityID.MNU_FILE_PLAY_SPEC_INSTR, false, FunctionalityHandlers.hiddenPlaySelectedDictationSpecialInstruction);
             func.addFunctionality(FunctionalityID.MNU_FILE_ADD_TO_SPEECH_RECOGNITION_QUEUE, false, true, FunctionalityHandlers.SendSelectedDictationsToInternalSrQueue);
-            func.addFunctionality(FunctionalityID.MNU_FILE_SEND_RECEIVE_NOW, false, FunctionalityHandlers.sendNow);
+            // Send/receive is possible while a mail account or an FTP server is set up.
+            func.addFunctionality(FunctionalityID.MNU_FILE_SEND_RECEIVE_NOW, DeliveryController.IsDeliveryTransferPossible, FunctionalityHandlers.sendNow);
             func.addFunctionality(FunctionalityID.MNU_FILE_MOVE_FROM_LOCALWORK, true, FunctionalityHandlers.performLocalWorkSynchronize);
             func.addFunctionality(FunctionalityID.MNU_FILE_START_DPM_DOWNLOAD, false, FunctionalityHandlers.performDPMManualDownload);
             func.addFunctionality(FunctionalityID.MNU_FILE_UNARCHIVE_DICTATION, false, FunctionalityHandlers.performDictationUnarchive);
@@ -342,6 +343,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
             func.addFunctionality(FunctionalityID.FUNC_WEBDRIVE_UPLOADS, true, FunctionalityHandlers.toggleShowUploadQueue);
 
             func.addFunctionality(FunctionalityID.FUNC_WEBDRIVE_GO_TO_SPEECHLIVE, true, FunctionalityHandlers.ShowGoToSpeechLive);
+            func.addFunctionality(FunctionalityID.MNU_DISCOVER_MORE_SELIVE, true, FunctionalityHandlers.ShowDiscoverMore);
         }
 
         /// <summary>
