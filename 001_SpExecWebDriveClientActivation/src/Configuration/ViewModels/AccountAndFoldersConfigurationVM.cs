@@ -444,6 +444,7 @@ namespace SpExec.WebDrive.Client.Activation.Configuration.ViewModels
                     // Reloading refreshes names, options and folder lists from the new account and
                     // reruns pending folder selection and validation.
                     this.Load();
+                    ValidateSelectedTranscribePendingFolder();
                     IsUserChanged = true;
                     if (Owner != null && config.IsAccountSuspended)
                     {
