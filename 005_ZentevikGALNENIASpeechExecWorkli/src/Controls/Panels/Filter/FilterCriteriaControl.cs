@@ -491,7 +491,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Panels.Filter
 				cbOperator.SelectedItem = null;
 				if (selectedId != null)
 				{
-					cbOperator.Value = selectedId.ToString();
+					cbOperator.Value = selectedId;
 				}
 				else
 				{
