@@ -375,6 +375,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement
 
         private void refillTypistTrayDS()
         {
+            if (FolderDSManager.I == null)
+                return;
             refillTypistTrayDataObjects(ref m_dsTypistTray, ref m_dvTypistTray, FolderDSManager.I.getTypistTrayInputDSs());
             refillTypistTrayDataObjects(ref _dsSELiveToDo, ref _dvSELiveToDo, FolderDSManager.I.getWebDriveToDoInputDataSets());
         }
