@@ -1025,7 +1025,10 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms.NewUserWizard
             string resourceName = string.Format("SpExec.WebDrive.Client.Resources.DefaultAds.NewUserWizard_{0}.png", languageCode);
             using (System.IO.Stream imageStream = resourceAssembly.GetManifestResourceStream(resourceName))
             {
-                return System.Drawing.Image.FromStream(imageStream);
+                using (System.Drawing.Image streamImage = System.Drawing.Image.FromStream(imageStream))
+                {
+                    return new System.Drawing.Bitmap(streamImage);
+                }
             }
         }
 
