@@ -189,10 +189,10 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
 					// The read only files attribute removed or file is not read only - continue.
 					if (!removeROResult.ReadOnlyRemoved)
 					{
-						// A row whose read-only flag stays set ends the loop early, and the
-						// remaining rows are not checked. Clearing confirmMadeChangeToAll makes
-						// the lock condition below true on later passes.
+						// A row whose read-only flag stays set cannot be saved: the dialog is
+						// shown locked, and the remaining rows are not checked.
 						confirmMadeChangeToAll = false;
+						DictContWrapper.DictPropUI.ShowAsLocked = true;
 						break;
 					}
 
