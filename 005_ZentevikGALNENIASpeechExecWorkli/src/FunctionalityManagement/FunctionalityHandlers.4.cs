@@ -424,8 +424,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
             if (MainGridController.ActiveController != null)
                 lastGridRowFileSpec = MainGridController.ActiveController.Grid.FirstVisibleRowFileSpec;
 
-            // Set only on the author and typist paths. It controls the tree refresh, the carousel
-            // update and clearing IsFunctionalityBeingProcessed in finally.
+            // Set only on the author and typist paths. It controls the tree refresh and the carousel
+            // update in finally.
             bool resetHandlersRequired = false;
             try
             {
@@ -489,8 +489,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
                         openSimplePlayer(sDictFileSpec, startPlaybackAfterOpenSimplePlayer);
 
                         // The player path re-enables author dictation here and clears
-                        // resetHandlersRequired, so the finally block skips the refresh and leaves
-                        // IsFunctionalityBeingProcessed as it is.
+                        // resetHandlersRequired, so the finally block skips the refresh.
                         FunctionalityController.enableFunctionality(FunctionalityID.MNU_FILE_AUTHOR_DICTATE);
                         resetHandlersRequired = false;
                         return;
@@ -560,6 +559,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
                     IsFunctionalityBeingProcessed = false;
                     OnFunctionalityProcessingFinished();
                 }
+                else
+                    IsFunctionalityBeingProcessed = false;
 
                 if (MainGridController.ActiveController != null)
                 {
