@@ -446,6 +446,10 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
                             // cannot inherit a stale spec.
                             view.SetDictationFileSpec(String.Empty);
                         }
+                        else
+                        {
+                            paths.Add(dictationFilePath);
+                        }
 
                         // Stop operation if dictation failed to synchronize.
                         if (!result)
