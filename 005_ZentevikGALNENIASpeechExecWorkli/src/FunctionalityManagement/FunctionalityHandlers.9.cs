@@ -228,7 +228,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
             // ProDictate here means Pro level together with the Author role.
             bool isProDictate = ApplicationInfo.I.Level == ApplicationLevel.Pro && ApplicationInfo.I.Role == Role.Author;
             AggregatedClientState state = ObjectFactory.GetInstance<ClientStateController>().ClientState;
-            if (isProDictate && state == AggregatedClientState.ValidSpeechLiveCredentialsAvailable)
+            if (isProDictate && state != AggregatedClientState.ValidSpeechLiveCredentialsAvailable)
             {
                 // Special behavior to popup RegWizard in case the ProDictate has no key saved, WebDrive switched on
                 // and has no SpeechLiveAccount stored.
