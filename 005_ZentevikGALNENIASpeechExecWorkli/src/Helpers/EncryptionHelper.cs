@@ -993,7 +993,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
         /// Converts the source onto the destination. An existing destination is first moved aside
         /// into its own GUID folder under temp, and it is put back if the conversion or the move
         /// fails. The original exception is always rethrown, and the GUID folder is removed in the
-        /// finally block.
+        /// finally block unless the backed-up file could not be put back.
         /// </summary>
         private static void PerformConvertWithRollbackPossibility(string sourceDictation, string destinationDictation, bool useWebDrive, 
             CommonDictationUploadVM encryptDictationVM, Func<string, string> convertAction)
@@ -1042,6 +1042,12 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
                     }
                     catch
                     {
+                        // Keep the backup folder when the file could not be put back.
+                        if (DirectoryHelper.CommonFastFileExists(sTempFileName))
+                        {
+                            Trace.LogError("PerformConvertWithRollbackPossibility: original file kept in " + sTempFileName);
+                            sTempFileName = null;
+                        }
                     }
                 }
 
