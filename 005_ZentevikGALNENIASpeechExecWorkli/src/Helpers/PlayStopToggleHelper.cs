@@ -474,9 +474,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
 				StopDraPlayback();
 
 				// The extension is taken from the grid selection, not from the file that failed.
-				// This assumes the active grid is a file list.
-				string extension = Path.GetExtension((MainGridController.ActiveController as FileListController).SelectedDictationFileSpec);
-				if (extension.ToLower() == ".mp3")
+				// Without a file list selection no extension is found and the generic error is shown.
+				string extension = Path.GetExtension((MainGridController.ActiveController as FileListController)?.SelectedDictationFileSpec);
+				if (extension?.ToLower() == ".mp3")
 					FormManager.MsgBoxError(ErrorStrings.CannotPlayVBRMP3File);
 				else
 					ErrorHelper.ShowErrorMessage(ex);
