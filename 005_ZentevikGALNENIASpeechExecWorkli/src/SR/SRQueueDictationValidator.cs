@@ -34,9 +34,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.SR
             {
                 //only Ready dictations are put in the queue, but also only if there is no queuing info: the dictation is  waiting to be recognized (not as e.g. recognized)
                 var dictProps = DictContWrapper.getDictationPropertyObject(file);
-                // A dictation that throws or has null properties is not caught here; the exception
-                // aborts the whole batch.
-                if (dictProps.State == enDictationState.Ready && string.IsNullOrEmpty(dictProps.SRInformation))
+                // A dictation with null properties is skipped; one that throws is not caught here,
+                // and the exception aborts the whole batch.
+                if (dictProps != null && dictProps.State == enDictationState.Ready && string.IsNullOrEmpty(dictProps.SRInformation))
                 {
                     if (queueMode == (int)WebDriveListFilteringMode.ALL || queueModeFilter == null)
                         filesToBeAdded.Add(file);
