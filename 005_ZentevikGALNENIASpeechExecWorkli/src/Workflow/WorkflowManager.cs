@@ -690,8 +690,11 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
                                         // restore original file name
                                         DictContWrapper.moveDictation(sMoveOutFileName, sTargetDict);
                                     }
-                                    catch
+                                    catch (Exception restoreExc)
                                     {
+                                        // keep the temporary folder: it still holds the original dictation
+                                        Trace.LogError(restoreExc);
+                                        sMoveOutFileName = "";
                                     }
                                 }
                                 throw;
