@@ -278,10 +278,14 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Adaptation
         {
             Trace.LogEnter("AdaptationUIHelper", "OnAdaptationFinished");
 
-            if (AdaptationFinished != null)
+            var adaptationFinished = AdaptationFinished;
+            if (adaptationFinished != null)
             {
                 // v8.2 SR-20090604-104 call the event handler asynchronously
-                AdaptationFinished.BeginInvoke(null, null);
+                foreach (Action handler in adaptationFinished.GetInvocationList())
+                {
+                    handler.BeginInvoke(null, null);
+                }
             }
         }
 
@@ -295,9 +299,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Adaptation
             Trace.LogEnter("AdaptationUIHelper", "CheckDragonIsAlive", "{0}", showErrorMessage);
 
             var dragonPinger = ObjectFactory.GetInstance<DragonPinger>(true);
-            // GetInstance may return null when no DragonPinger is registered. For example, outside
-            // ShowAdaptationForm the finally block there has already unregistered it, so this call
-            // can throw.
+            // With no DragonPinger registered, for example outside ShowAdaptationForm, whose
+            // finally block has unregistered it, GetInstance creates one that is not started.
             if (!dragonPinger.PingDragon())
             {
                 if (showErrorMessage)
