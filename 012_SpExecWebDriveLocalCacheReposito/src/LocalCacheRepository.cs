@@ -1569,7 +1569,8 @@ namespace SpExec.WebDrive.LocalCache.Repositories {
                     }
                     int operation;
                     if (int.TryParse(reader.GetValue(0).ToString(), out operation)) {
-                        return operation == (int)CacheItemOperation.New ?
+                        return operation == (int)CacheItemOperation.New ||
+                               operation == (int)CacheItemOperation.Update ?
                             CacheItemStateInUploadQueue.NewOrUpdateWaitingForUpload :
                             CacheItemStateInUploadQueue.DeleteWaitingForUpload;
                     }
