@@ -245,6 +245,9 @@ namespace SpExec.WebDrive.LocalCache.Tests
             _Repo.ExecuteCacheItemOperation(_XmlId, new[] { Sound, Xml });
             _Repo.AddCacheItemOfDictationToUploadQueue(_XmlId, "anna", DateTime.Now, 2, null);
             Assert.Equal(CacheItemStateInUploadQueue.ExistsOnServer, _Repo.GetCacheItemStateInUploadQueue(Xml));
+            // A queued update waits for upload as a new file does.
+            _Repo.SetUpdateOperation(Xml, new CacheItemInfoWithHash("Memo.dss.xml", "A", Folder, 7, new byte[] { 3 }, _XmlId), false);
+            Assert.Equal(CacheItemStateInUploadQueue.NewOrUpdateWaitingForUpload, _Repo.GetCacheItemStateInUploadQueue(Xml));
             _Repo.RemoveCacheItemOfDictationFromUploadQueue(_XmlId);
             Assert.Equal(CacheItemStateInUploadQueue.NotInUploadQueue, _Repo.GetCacheItemStateInUploadQueue(Xml));
         }
