@@ -10,7 +10,7 @@ using System.Runtime.InteropServices;
 using System.Security.Principal;
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
-using Package.Zip;
+using ICSharpCode.SharpZipLib.Zip;
 using SpeechExecLogTool.Forms.ProgressForms;
 using SpeechExecLogTool.Forms.ProgressForms.Jobs;
 using SpeechExecLogTool.Resources;

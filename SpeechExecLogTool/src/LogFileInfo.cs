@@ -1,5 +1,5 @@
 namespace SpeechExecLogTool.DataHandling {
-    using Package.Zip;
+    using ICSharpCode.SharpZipLib.Zip;
     using SpeechExecLogTool.Forms.ProgressForms;
 
     /// <summary>
