@@ -689,8 +689,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
                 // show the Carousel's UI
                 _CarouselWindow.DataContext = CarouselVM.I;
 
-                FolderNodeBase activeFolderins = FolderTreeController.getActiveNode();
-                PhysFolderNode activeFolder = activeFolderins as PhysFolderNode;
+                FolderNodeBase activeFolderNode = FolderTreeController.getActiveNode();
+                PhysFolderNode activeFolder = activeFolderNode as PhysFolderNode;
 
                 if (activeFolder == null)
                 {
@@ -703,7 +703,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
 
                 // This reads the node before the null-tolerant cast result is used. Only physical
                 // folders supply a path, while a virtual folder marks the typist tray.
-                _CarouselIsTypistTray = activeFolderins.FolderType == FolderType.VIRTUAL_FOLDER;
+                _CarouselIsTypistTray = activeFolderNode.FolderType == FolderType.VIRTUAL_FOLDER;
 
                 try
                 {

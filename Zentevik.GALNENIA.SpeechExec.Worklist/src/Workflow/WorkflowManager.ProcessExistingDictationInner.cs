@@ -1180,7 +1180,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
             }
           }
 
-          bool wptDirIsWritable = true;
+          bool finalDestinationIsWritable = true;
           
           Trace.Log("processExistingDictation: final path:" + finalDictationDestinationFolderPath);
 
@@ -1190,7 +1190,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
           {
             if (finalDictationDestinationFolderPath != "" && DirectoryHelper.directoryWritable(finalDictationDestinationFolderPath) == false)
             {
-              wptDirIsWritable = false;
+              finalDestinationIsWritable = false;
               finalDictationDestinationFolderPath = localWorkFolderPath;
               Trace.Log("processExistingDictation: final path changed to LOCALWORK:" + localWorkFolderPath);
             }
@@ -1202,7 +1202,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
             {
               if (DirectoryHelper.directoryWritable(finalDictationDestinationFolderPath) == false)
               {
-                wptDirIsWritable = false;
+                finalDestinationIsWritable = false;
                 finalDictationDestinationFolderPath = localWorkFolderPath;
                 Trace.Log("processExistingDictation: final path changed to LOCALWORK:" + localWorkFolderPath);
               }
@@ -1231,7 +1231,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
             ArchiveHelper.ArchiveDocument(_finalDictFiles.OrigDictFileSpec, encryptionPassword);
 
             // reset hidden Archive folder
-            if (wptDirIsWritable == true)
+            if (finalDestinationIsWritable == true)
             {
               // MR - Archive
               bool isArchiveFolderIsNotVisible = false;
