@@ -636,7 +636,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
                     {
                         tskdlgSend2Ts.NumberOfSpeakersText = WLStrings.TEXT_TS_NUMBER_OF_SPEAKERS;
                         tskdlgSend2Ts.MultiSpeakerHelpLinkDisplayedText = WLStrings.TEXT_TS_MULTI_SPEAKER_HELP;
-                        tskdlgSend2Ts.MultiSpeakerHelpID = 169;
+                        tskdlgSend2Ts.MultiSpeakerHelpID = (int)Zentevik.GALNENIA.SpeechExec.UICommon.Content.Help.Contents.DID_MultipleSpeakersTranscription;
                     }
                     tskdlgSend2Ts.SetButtonOptions(0, WLStrings.TEXT_SEND_FOR_TRANSCRIPTION_SERVICE_YES, "", WLStrings.TEXT_SEND_FOR_TRANSCRIPTION_SERVICE_YES_EXPLANATION_HIGHLIGHT,
                                                (int)System.Windows.Forms.DialogResult.Yes,
@@ -739,7 +739,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
                     tskdlg.Icon = System.Drawing.SystemIcons.Question;
                     tskdlg.NumberOfSpeakersText = WLStrings.TEXT_SPEECHLIVE_VOICE_RECOGNITION_LANGUAGE;
                     tskdlg.MultiSpeakerHelpLinkDisplayedText = WLStrings.TEXT_SPEECHLIVE_VOICE_RECOGNITION_HELP;
-                    tskdlg.MultiSpeakerHelpID = 172;
+                    tskdlg.MultiSpeakerHelpID = (int)Zentevik.GALNENIA.SpeechExec.UICommon.Content.Help.Contents.DID_VoiceRecognitionWhenFinish;
                     tskdlg.SetButtonOptions(0, WLStrings.TEXT_SEND_FOR_TRANSCRIPTION_SERVICE_YES, "", WLStrings.TEXT_SEND_FOR_TRANSCRIPTION_SERVICE_YES_EXPLANATION_HIGHLIGHT,
                                                (int)System.Windows.Forms.DialogResult.Yes,
                                                null, true);
