@@ -173,8 +173,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
                     else
                     {
                         // the referenced main document does not exist (anymore)
-                        String message = String.Format(WLStrings.MESSAGE_ERROR_ATTACHED_DOCUMENT_NOT_FOUND, dpr.MainDocumentFileName);
-                        FormManager.MsgBoxError(message);
+                        FormManager.MsgBoxError(String.Format(WLStrings.MESSAGE_ERROR_ATTACHED_DOCUMENT_NOT_FOUND, dpr.MainDocumentFileName));
                     }
                 }
             }

@@ -69,8 +69,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
                                 // Reformatting with the invariant culture drops leading zeros and
                                 // signs spelled differently, e.g. "007" becomes "7"; a value that
                                 // does not parse as int leaves sValue empty.
-                                int num = int.Parse(objValue.ToString());
-                                sValue = num.ToString(System.Globalization.NumberFormatInfo.InvariantInfo);
+                                sValue = int.Parse(objValue.ToString()).ToString(System.Globalization.NumberFormatInfo.InvariantInfo);
                             }
                             catch
                             {
@@ -572,8 +571,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
 
             object objValue = null;
             Boolean bResult = false;
-            var dictPropInfos = DictContWrapper.AllDictPropInfos;
-            foreach (IDictationPropertyInformation propInfo in dictPropInfos)
+            foreach (IDictationPropertyInformation propInfo in DictContWrapper.AllDictPropInfos)
             {
                 // Only properties required for the current role are checked; the loop stops at the
                 // first unfilled one.

@@ -118,8 +118,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
 
                 if (ObjectFactory.GetInstance<WebDriveUtility>().IsWebDrivePath(draFilePath))
                 {
-                    DeleteDictationVM vM = new DeleteDictationVM(dictationView);
-                    vM.Delete(draFilePath);
+                    new DeleteDictationVM(dictationView).Delete(draFilePath);
                 }
                 else
                 {
@@ -572,8 +571,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
                         {
                             // The preferred playback device is applied to the shared audio object.
                             // A failure is only logged so the window still opens.
-                            int deviceId = PlayRecController.findPreferredAudioDeviceID(true);
-                            RecognitionHelper.SmAudio.PreferredWaveOutDeviceId = deviceId;
+                            RecognitionHelper.SmAudio.PreferredWaveOutDeviceId = PlayRecController.findPreferredAudioDeviceID(true);
                         }
                     }
                     catch (Exception ex)
