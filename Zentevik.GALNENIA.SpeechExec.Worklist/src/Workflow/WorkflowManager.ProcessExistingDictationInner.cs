@@ -998,7 +998,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
           if (needToDisplayDictPropDlg(currDictProps, false, bDictating, finalState))
           {
             Trace.Log("processExistingDictation: show dict. prop dialog at close ");
-            displayDictPropDlg(_workingDictFiles.OrigDictFileSpec, new DictPropDialogButtonPressedEventHandler(onProcExistingEndPropDlgButtonClick), true, (string)null,
+            displayDictPropDlg(_workingDictFiles.OrigDictFileSpec, new DictPropDialogButtonPressedEventHandler(onProcExistingEndPropDlgButtonClick), true, null,
               detailsOfCurrentWorkflow.Action == WorkflowAction.SimplePlayer);
 
             if (m_bPostProcExistingDialogCanceled == false)
