@@ -75,8 +75,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
                 var oldWebDriveState = appSettings().GetSettingValue("WebDrive_UseWebDrive", defaultValue: false);
                 var oldUser = appSettings().GetSettingValue("WebDrive_AccountName", defaultValue: "");
                 var oldSubscription = appSettings().GetSettingValue("WebDrive_SubscriptionId", defaultValue: -1);
-                var oldUseTranscriptionService = appSettings().GetSettingValue("WebDrive_UseTranscriptionService", defaultValue: false);
-                var oldUseVoiceRecognition = appSettings().GetSettingValue("WebDrive_UseVoiceRecognition", defaultValue: false);
+                var oldDarubTS = appSettings().GetSettingValue("WebDrive_UseTranscriptionService", defaultValue: false);
+                var oldDarubSR = appSettings().GetSettingValue("WebDrive_UseVoiceRecognition", defaultValue: false);
 
                 // The scanner runs while the settings dialog is open and is stopped in the finally
                 // block.
@@ -104,15 +104,15 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
                 }
 
                 //update toolbar
-                var newUseTranscriptionService = appSettings().GetSettingValue("WebDrive_UseTranscriptionService", defaultValue: false);
-                if ((oldUseTranscriptionService != newUseTranscriptionService) || userChanged)
+                var newDarubTS = appSettings().GetSettingValue("WebDrive_UseTranscriptionService", defaultValue: false);
+                if ((oldDarubTS != newDarubTS) || userChanged)
                 {
                     // New settings were successfully applied => Update toolbar
                     WebDriveFunctionality.I.UpdateSendToTSToolbarTool();
                 }
 
-                var newUseVoiceRecognition = appSettings().GetSettingValue("WebDrive_UseVoiceRecognition", defaultValue: false);
-                if ((oldUseVoiceRecognition != newUseVoiceRecognition) || userChanged)
+                var newDarubSR = appSettings().GetSettingValue("WebDrive_UseVoiceRecognition", defaultValue: false);
+                if ((oldDarubSR != newDarubSR) || userChanged)
                 {
                     WebDriveFunctionality.I.UpdateSendToSpeechLiveSRToolbarTool();
                 }
