@@ -628,7 +628,7 @@ namespace SpExec.WebDrive.LocalCache.Repositories {
                 // .xml files are looked up only by dictation ID. Other files fall back to a lookup
                 // by name.
                 if (item == null && !cacheItemInfo.FileName.EndsWith(".xml")) {
-                    item = GetCacheItem(ctx, cacheItemInfo as CacheItemInfoWithoutId);
+                    item = GetCacheItem(ctx, cacheItemInfo);
                 }
 
                 if (item == null) {
@@ -679,10 +679,10 @@ namespace SpExec.WebDrive.LocalCache.Repositories {
                 // The fallback lookup by name is used here only for media files.
                 if (item == null &&
                      (cacheItemInfo.FileName.fileHasMediaExtension())) {
-                    item = GetCacheItem(ctx, cacheItemInfo as CacheItemInfoWithoutId);
+                    item = GetCacheItem(ctx, cacheItemInfo);
                 }
                 if (item == null) {
-                    throw new CacheItemNotFoundException(cacheItemInfo as CacheItemInfoWithoutId);
+                    throw new CacheItemNotFoundException(cacheItemInfo);
                 }
                 if (item.Operation != null || item.IsDirty != true || item.Hash != null) {
                     throw new InvalidOperationException(
@@ -749,7 +749,7 @@ namespace SpExec.WebDrive.LocalCache.Repositories {
                 throw new ArgumentException("Hash cannot be null!");
             }
             using (var ctx = new Entities(_ConnectionString)) {
-                var item = GetCacheItem(ctx, cacheItemInfo as CacheItemInfoWithoutId);
+                var item = GetCacheItem(ctx, cacheItemInfo);
                 if (item != null) {
                     ctx.CacheItems.DeleteObject(item);
                 }
@@ -773,7 +773,7 @@ namespace SpExec.WebDrive.LocalCache.Repositories {
                 throw new ArgumentException("Hash cannot be null!");
             }
             using (var ctx = new Entities(_ConnectionString)) {
-                var item = GetCacheItem(ctx, sourceCacheItemInfo as CacheItemInfoWithoutId);
+                var item = GetCacheItem(ctx, sourceCacheItemInfo);
 
                 if (item == null) {
                     AddCacheItemWithNewOperationToContext(
@@ -804,7 +804,7 @@ namespace SpExec.WebDrive.LocalCache.Repositories {
                             (sourceCacheItemInfo.DictationId, item.Hash);
                         ctx.OldCacheItemBeforeUpdates.AddObject(oldItem);
                         CacheItem existingTargetItem =
-                         GetCacheItem(ctx, targetCacheItemInfo as CacheItemInfoWithoutId);
+                         GetCacheItem(ctx, targetCacheItemInfo);
                         // Another row already holding the target identity is removed, so one
                         // identity never maps to two rows. The item itself is not removed.
                         if (existingTargetItem != null && existingTargetItem != item) {
@@ -823,7 +823,7 @@ namespace SpExec.WebDrive.LocalCache.Repositories {
 
                     case (byte)CacheItemOperation.New:
                         existingTargetItem =
-                         GetCacheItem(ctx, targetCacheItemInfo as CacheItemInfoWithoutId);
+                         GetCacheItem(ctx, targetCacheItemInfo);
                         if (existingTargetItem != null && existingTargetItem != item) {
                             ctx.CacheItems.DeleteObject(existingTargetItem);
                         }
@@ -856,7 +856,7 @@ namespace SpExec.WebDrive.LocalCache.Repositories {
                 throw new LocalCacheRepositoryNotInitializedException();
             }
             using (var ctx = new Entities(_ConnectionString)) {
-                var item = GetCacheItem(ctx, cacheItemId as CacheItemInfoWithoutId);
+                var item = GetCacheItem(ctx, cacheItemId);
 
                 if (item == null) {
                     throw new CacheItemNotFoundException(cacheItemId);
@@ -898,9 +898,9 @@ namespace SpExec.WebDrive.LocalCache.Repositories {
                 var cacheInfos = new List<CacheItemInfo>();
 
                 foreach (var cacheItemInfo in cacheItemIdArray) {
-                    var item = GetCacheItem(ctx, cacheItemInfo as CacheItemInfoWithoutId);
+                    var item = GetCacheItem(ctx, cacheItemInfo);
                     if (item == null) {
-                        throw new CacheItemNotFoundException(cacheItemInfo as CacheItemInfoWithoutId);
+                        throw new CacheItemNotFoundException(cacheItemInfo);
                     }
                     if (item.Operation != null) {
                         if (item.IsDirty == true) {
@@ -991,9 +991,9 @@ namespace SpExec.WebDrive.LocalCache.Repositories {
                 throw new LocalCacheRepositoryNotInitializedException();
             }
             using (var ctx = new Entities(_ConnectionString)) {
-                var item = GetOldCacheItemBeforeUpdate(ctx, cacheItemId as CacheItemInfoWithoutId);
+                var item = GetOldCacheItemBeforeUpdate(ctx, cacheItemId);
                 if (item == null) {
-                    throw new CacheItemNotFoundException(cacheItemId as CacheItemInfoWithoutId);
+                    throw new CacheItemNotFoundException(cacheItemId);
                 }
                 return new CacheItemInfoWithHash
                     (item.FileName, item.Hierarchy, item.WebDriveFolderId,
@@ -1134,9 +1134,9 @@ namespace SpExec.WebDrive.LocalCache.Repositories {
                 var toBeDeletedCacheItemList = new List<CacheItemInfo>();
 
                 foreach (var cacheItemInfo in cacheItemIdArray) {
-                    var item = GetCacheItem(ctx, cacheItemInfo as CacheItemInfoWithoutId);
+                    var item = GetCacheItem(ctx, cacheItemInfo);
                     if (item == null) {
-                        throw new CacheItemNotFoundException(cacheItemInfo as CacheItemInfoWithoutId);
+                        throw new CacheItemNotFoundException(cacheItemInfo);
                     }
                     if (item.IsDirty == true) {
                         throw new InvalidOperationException(
@@ -1158,12 +1158,12 @@ namespace SpExec.WebDrive.LocalCache.Repositories {
                             var oldItem =
                              GetOldCacheItemForCurrentlyUpdatedCacheItem(dictationId, cacheItemInfo);
                             if (oldItem == null) {
-                                throw new CacheItemNotFoundException(oldItem as CacheItemInfoWithoutId);
+                                throw new CacheItemNotFoundException(oldItem);
                             }
                             var relevantOldCacheItem =
-                                GetOldCacheItemBeforeUpdate(ctx, oldItem as CacheItemInfoWithoutId);
+                                GetOldCacheItemBeforeUpdate(ctx, oldItem);
                             if (relevantOldCacheItem == null) {
-                                throw new CacheItemNotFoundException(oldItem as CacheItemInfoWithoutId);
+                                throw new CacheItemNotFoundException(oldItem);
                             }
                             ctx.OldCacheItemBeforeUpdates.DeleteObject(relevantOldCacheItem);
                             item.FileName = oldItem.FileName;
@@ -1328,7 +1328,7 @@ namespace SpExec.WebDrive.LocalCache.Repositories {
                 throw new LocalCacheRepositoryNotInitializedException();
             }
             using (var ctx = new Entities(_ConnectionString)) {
-                var item = GetCacheItem(ctx, cacheItem as CacheItemInfoWithoutId);
+                var item = GetCacheItem(ctx, cacheItem);
 
                 if (item.Operation == (int)CacheItemOperation.Update) {
                     item.Hash = newHash;
@@ -1370,9 +1370,9 @@ namespace SpExec.WebDrive.LocalCache.Repositories {
                 throw new LocalCacheRepositoryNotInitializedException();
             }
             using (var ctx = new Entities(_ConnectionString)) {
-                var item = GetCacheItem(ctx, cacheItem as CacheItemInfoWithoutId);
+                var item = GetCacheItem(ctx, cacheItem);
                 if (item == null) {
-                    throw new CacheItemNotFoundException(cacheItem as CacheItemInfoWithoutId);
+                    throw new CacheItemNotFoundException(cacheItem);
                 }
                 item.BeginUploadStarted = value;
                 _EFUpdateHelper.SaveChangesOfContext(ctx);

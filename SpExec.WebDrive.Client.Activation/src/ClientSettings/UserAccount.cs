@@ -70,7 +70,7 @@ namespace SpExec.WebDrive.Client.Activation.ClientSettings
             {
                 byte b = bt[i];
                 int n, n1, n2;
-                n = (int)b;
+                n = b;
                 n1 = n & 0x0F;
                 n2 = (n >> 4) & 0x0F;
 
