@@ -62,29 +62,29 @@ namespace SpExec.WebDrive.Client.Activation.ClientSettings
                 _encoding.GetBytes(SubscriptionId.ToString(CultureInfo.InvariantCulture) + ";" + UserName + ";" + DecryptedPassword + ";" + UserRole + ";" + DeviceType + ";" + DeviceId));
         }
 
-        public static string GetHexString(byte[] bt)
+        public static string GetHexString(byte[] bytes)
         {
             string s = string.Empty;
 
-            for (int i = 0; i < bt.Length; i++)
+            for (int i = 0; i < bytes.Length; i++)
             {
-                byte b = bt[i];
-                int n, n1, n2;
+                byte b = bytes[i];
+                int n, lowNibble, highNibble;
                 n = b;
-                n1 = n & 0x0F;
-                n2 = (n >> 4) & 0x0F;
+                lowNibble = n & 0x0F;
+                highNibble = (n >> 4) & 0x0F;
 
                 // Values 10 to 15 map to 'A' to 'F' (0x41 is 'A'); for example byte 0x3C gives
                 // "3C".
-                if (n2 > 9)
-                    s += ((char)(n2 - 10 + 0x41)).ToString();
+                if (highNibble > 9)
+                    s += ((char)(highNibble - 10 + 0x41)).ToString();
                 else
-                    s += n2.ToString();
+                    s += highNibble.ToString();
 
-                if (n1 > 9)
-                    s += ((char)(n1 - 10 + 0x41)).ToString();
+                if (lowNibble > 9)
+                    s += ((char)(lowNibble - 10 + 0x41)).ToString();
                 else
-                    s += n1.ToString();
+                    s += lowNibble.ToString();
             }
 
             return s;
