@@ -63,20 +63,20 @@ namespace SpExec.WebDrive.Client.Helpers
       }
     }
 
-    public virtual CacheItem GetItem(int subscriptionId, Guid webDriveFolderId, string dictationFileName)
+    public virtual CacheItem GetItem(int subscriptionId, Guid webDriveFolderId, string dictationFilePath)
     {
-      if (string.IsNullOrEmpty(dictationFileName))
+      if (string.IsNullOrEmpty(dictationFilePath))
       {
         return null;
       }
 
       // Only the file name is used here; the subfolder part comes from the hierarchy.
-      string dictationFilePath = Path.GetFileName(dictationFileName);
+      string fileName = Path.GetFileName(dictationFilePath);
       string fileHierarchy = _webDriveUtility.ConstructSubfolderHierarchy(subscriptionId, webDriveFolderId,
-                                                                          dictationFileName);
+                                                                          dictationFilePath);
 
       CacheItem cachedItem = null;
-      _localCacheDictationsList.TryGetValue(CreateDictationFileKey(dictationFilePath, fileHierarchy), out cachedItem);
+      _localCacheDictationsList.TryGetValue(CreateDictationFileKey(fileName, fileHierarchy), out cachedItem);
       return cachedItem;
     }
 
