@@ -252,21 +252,21 @@ namespace SpExec.WebDrive.Client.Activation.Configuration.ViewModels
                 // Folders are matched by subscription and folder id; rows that have vanished from
                 // the data set are skipped, and a duplicate id pair would make SingleOrDefault
                 // throw.
-                var liveFolderInDictionary = _Model.LIVEFOLDERS.SingleOrDefault(
+                var liveFolderRow = _Model.LIVEFOLDERS.SingleOrDefault(
                     f => f.SubscriptionID == seLiveFolderToSave.SubscriptionId && f.FolderID == seLiveFolderToSave.FolderId);
-                if (liveFolderInDictionary != null)
+                if (liveFolderRow != null)
                 {
-                    liveFolderInDictionary.SetFromFolderVM(seLiveFolderToSave);
+                    liveFolderRow.SetFromFolderVM(seLiveFolderToSave);
                 }
             }
 
             // Save any local folder changes to the DataSet
             foreach (var localFolderToSave in folderList.OfType<TodoFolderVM>())
             {
-                var folderInDictionary = _Model.FOLDERS.SingleOrDefault(f => f.ID == localFolderToSave.ID);
-                if (folderInDictionary != null)
+                var localFolderRow = _Model.FOLDERS.SingleOrDefault(f => f.ID == localFolderToSave.ID);
+                if (localFolderRow != null)
                 {
-                    folderInDictionary.SetFromFolderVM(localFolderToSave);
+                    localFolderRow.SetFromFolderVM(localFolderToSave);
                 }
             }
         }
@@ -344,14 +344,14 @@ namespace SpExec.WebDrive.Client.Activation.Configuration.ViewModels
                     // square brackets, so the getter never returns an empty string once it has
                     // been set.
                     _CurrentAccountName = string.IsNullOrEmpty(value) ? string.Format("[{0}]", Resources.DefaultSubscriptionName) : value;
-                    RaisePropertyChanged(__CurrentAccountNameChangedArgs);
+                    RaisePropertyChanged(_CurrentAccountNameChangedArgs);
                 }
             }
         }
 
         private string _CurrentAccountName;
 
-        private static readonly PropertyChangedEventArgs __CurrentAccountNameChangedArgs = CreateArgs<AccountAndFoldersConfigurationVM>(o => o.CurrentAccountName);
+        private static readonly PropertyChangedEventArgs _CurrentAccountNameChangedArgs = CreateArgs<AccountAndFoldersConfigurationVM>(o => o.CurrentAccountName);
         #endregion
 
         /// <summary>New user account used instead of the old one.</summary>  
