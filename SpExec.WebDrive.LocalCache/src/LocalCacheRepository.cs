@@ -632,8 +632,7 @@ namespace SpExec.WebDrive.LocalCache.Repositories {
                 }
 
                 if (item == null) {
-                    var newItem = cacheItemInfo.CreateDirtyCacheItem();
-                    ctx.CacheItems.AddObject(newItem);
+                    ctx.CacheItems.AddObject(cacheItemInfo.CreateDirtyCacheItem());
                 } else {
                     if (item.Operation != null) {
                         return false;
@@ -1007,9 +1006,7 @@ namespace SpExec.WebDrive.LocalCache.Repositories {
                 throw new LocalCacheRepositoryNotInitializedException();
             }
             using (var ctx = new Entities(_ConnectionString)) {
-                var item = GetCacheItem(ctx, cacheItemId);
-
-                return item != null;
+                return GetCacheItem(ctx, cacheItemId) != null;
             }
         }
 
@@ -1054,9 +1051,6 @@ namespace SpExec.WebDrive.LocalCache.Repositories {
                 var pendingCacheItemsWithoutInfo = new List<CacheItemChangeInfo[]>();
 
                 foreach (var item in pendingDictationItems) {
-                    var dictationInfo2 = new CacheItemInfoWithoutId(item.GetSoundFileName() + ".xml",
-                                       item.Hierarchy, item.WebDriveFolderId, item.SubscriptionId);
-
                     pendingCacheItemsWithoutInfo.Add(GetCacheItemChangeInfoArrayOfDictation(
                         ctx, item.GetSoundFileName(), item.Hierarchy, item.WebDriveFolderId,
                         item.SubscriptionId));

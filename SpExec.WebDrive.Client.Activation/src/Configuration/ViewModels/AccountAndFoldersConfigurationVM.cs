@@ -491,8 +491,7 @@ namespace SpExec.WebDrive.Client.Activation.Configuration.ViewModels
         /// </summary>
         private void SelectedPendingFolderChanged()
         {
-            FolderVM folder = PendingFolderList.CurrentItem as FolderVM;
-            _TranscribePendingFolderProxy.FolderVM = folder;
+            _TranscribePendingFolderProxy.FolderVM = PendingFolderList.CurrentItem as FolderVM;
             ValidateSelectedTranscribePendingFolder();
         }
 
