@@ -722,9 +722,9 @@ namespace SpExec.WebDrive.LocalCache.Repositories {
                     }
                     //If this operation was an update,
                     //we have to delete the sibling OldCacheItemBeforeUpdate entity first
-                    var relevantOfOldCacheItem =
+                    var relevantOldCacheItem =
                        FindRelevantOldCacheItemBeforeUpdate(ctx, dictationId, cacheItemId);
-                    ctx.OldCacheItemBeforeUpdates.DeleteObject(relevantOfOldCacheItem);
+                    ctx.OldCacheItemBeforeUpdates.DeleteObject(relevantOldCacheItem);
                 }
 
                 ctx.CacheItems.DeleteObject(item);
@@ -1048,15 +1048,15 @@ namespace SpExec.WebDrive.LocalCache.Repositories {
                     return null;
                 }
 
-                var pendingCacheItemsWithoutInfo = new List<CacheItemChangeInfo[]>();
+                var pendingCacheItemChangeInfos = new List<CacheItemChangeInfo[]>();
 
                 foreach (var item in pendingDictationItems) {
-                    pendingCacheItemsWithoutInfo.Add(GetCacheItemChangeInfoArrayOfDictation(
+                    pendingCacheItemChangeInfos.Add(GetCacheItemChangeInfoArrayOfDictation(
                         ctx, item.GetSoundFileName(), item.Hierarchy, item.WebDriveFolderId,
                         item.SubscriptionId));
                 }
 
-                return pendingCacheItemsWithoutInfo.Count == 0 ? null : pendingCacheItemsWithoutInfo;
+                return pendingCacheItemChangeInfos.Count == 0 ? null : pendingCacheItemChangeInfos;
             }
         }
 
