@@ -49,7 +49,7 @@ namespace SpExec.WebDrive.Client.Activation.Tests
         }
 
         [Fact]
-        public void W17_UpdateSettingsSilently_TakesOverTheAccountAndItsFoldersInTheirRoles()
+        public void UpdateSettingsSilently_TakesOverTheAccountAndItsFoldersInTheirRoles()
         {
             int subscription = _Server.AddAccount("author@example.com", "secret", "Practice");
             Guid author = _Server.AddFolder(subscription, "Dictations", 1, 1, true);
@@ -89,7 +89,7 @@ namespace SpExec.WebDrive.Client.Activation.Tests
 
         // Settings applied (the settings dialog's OK) are read back by the controller of the next start.
         [Fact]
-        public void W17_AppliedSettingsAreReadBackAfterARestart()
+        public void AppliedSettingsAreReadBackAfterARestart()
         {
             int subscription = _Server.AddAccount("author@example.com", "secret", "Practice");
             Guid typing = _Server.AddFolder(subscription, "Transcription", 0, 2, true);
@@ -114,7 +114,7 @@ namespace SpExec.WebDrive.Client.Activation.Tests
         // The settings' "change account": the wizard signs in (a mistyped password first), then
         // Cancel; the program's connection stays online as the account of the settings.
         [Fact]
-        public void W17_ChangeAccountThenCancel_LeavesTheConnection()
+        public void ChangeAccountThenCancel_LeavesTheConnection()
         {
             int subscription = _Server.AddAccount("author@example.com", "secret", "Practice");
             _Server.AddFolder(subscription, "Dictations", 1, 1, true);
@@ -140,7 +140,7 @@ namespace SpExec.WebDrive.Client.Activation.Tests
         // The server stand-in reads the credentials from the pack of UserAccount: the account, its
         // password and this machine's device.
         [Fact]
-        public void W17_SignInSendsTheCredentialsAsUserAccountPacksThem()
+        public void SignInSendsTheCredentialsAsUserAccountPacksThem()
         {
             _Server.AddAccount("author@example.com", "se;cret", "Practice");
             new WebDriveSettingsController().UpdateSettingsSilently(0, "author@example.com", Encryption.I.EncryptString("se;cret"));

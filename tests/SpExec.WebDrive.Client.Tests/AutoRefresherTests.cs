@@ -15,7 +15,7 @@ namespace SpExec.WebDrive.Client.Tests
         }
 
         [Fact]
-        public void W17_RefreshIsRequestedOncePerPeriodOnlyWhileEnabled()
+        public void RefreshIsRequestedOncePerPeriodOnlyWhileEnabled()
         {
             var configuration = new Configuration();
             var refresher = new WebDriveAutoRefresher();

@@ -117,7 +117,7 @@ namespace SpExec.WebDrive.Client.Tests
         }
 
         [Fact]
-        public void W17_ConnectAndRefresh_FetchesNewDictationsAndDropsThoseGoneFromTheServer()
+        public void ConnectAndRefresh_FetchesNewDictationsAndDropsThoseGoneFromTheServer()
         {
             SignIn("author@example.com", "wrong");
             var upload = new CommonDictationUploadVM(_View, GetWebDriveFileTypes.Dictation);
@@ -160,7 +160,7 @@ namespace SpExec.WebDrive.Client.Tests
         }
 
         [Fact]
-        public void W17_UploadQueue_AddsLocalChangesUploadsThemAndDeletes()
+        public void UploadQueue_AddsLocalChangesUploadsThemAndDeletes()
         {
             Here("new.dss", "recorded");
             Here("new.dss.xml", "<props/>");
@@ -197,7 +197,7 @@ namespace SpExec.WebDrive.Client.Tests
         }
 
         [Fact]
-        public void W17_RecordOrTranscribe_ChecksOutAgainstOtherUsersAndUploadsTheFinishedDictation()
+        public void RecordOrTranscribe_ChecksOutAgainstOtherUsersAndUploadsTheFinishedDictation()
         {
             OnServer("letter.dss", "audio");
             OnServer("letter.dss.xml", "<props/>");
@@ -233,7 +233,7 @@ namespace SpExec.WebDrive.Client.Tests
         }
 
         [Fact]
-        public void W17_SingleDictationOperations_RenameAttachDetachStateAndProperties()
+        public void SingleDictationOperations_RenameAttachDetachStateAndProperties()
         {
             OnServer("a.dss", "audio");
             OnServer("a.dss.xml", "<props/>");

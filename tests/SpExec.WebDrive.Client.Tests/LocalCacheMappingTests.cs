@@ -53,7 +53,7 @@ namespace SpExec.WebDrive.Client.Tests
         }
 
         [Fact]
-        public void C5_FillMapping_MapsXmlFilesBySubfolder_AndPurgesDuplicates()
+        public void FillMapping_MapsXmlFilesBySubfolder_AndPurgesDuplicates()
         {
             AddFile("Memo.dss.xml", "A\\B");
             AddFile("Memo.dss", "A\\B");

@@ -73,7 +73,7 @@ namespace SpExec.WebDrive.LocalCache.Tests
         }
 
         [Fact]
-        public void C1_Initialize_CreatesEmptyDatabase_AndMembersNeedIt()
+        public void Initialize_CreatesEmptyDatabase_AndMembersNeedIt()
         {
             _Repo = new LocalCacheRepository();
             Assert.Throws<LocalCacheRepositoryNotInitializedException>(() => _Repo.DoesCacheItemExist(Sound));
@@ -84,7 +84,7 @@ namespace SpExec.WebDrive.LocalCache.Tests
         }
 
         [Fact]
-        public void C1_Initialize_MigratesVersion80File()
+        public void Initialize_MigratesVersion80File()
         {
             // A version 80 file: the current tables without the columns that 86 and 100 added.
             var v80 = _Paths.GetLocalCacheDbFilePathVersion80();
@@ -123,7 +123,7 @@ namespace SpExec.WebDrive.LocalCache.Tests
         }
 
         [Fact]
-        public void C1_Initialize_FallsBackToEmptyDatabase_WhenOldFileIsBroken()
+        public void Initialize_FallsBackToEmptyDatabase_WhenOldFileIsBroken()
         {
             Directory.CreateDirectory(_Dir);
             File.WriteAllText(_Paths.GetLocalCacheDbFilePathVersion80(), "not a database");
@@ -133,7 +133,7 @@ namespace SpExec.WebDrive.LocalCache.Tests
         }
 
         [Fact]
-        public void C2_TwoPhaseAddAndUpdate_RecordsOperations()
+        public void TwoPhaseAddAndUpdate_RecordsOperations()
         {
             Initialize();
             Assert.True(_Repo.StartAddOrUpdateCacheItemIfItHasNoOperation(Xml));
@@ -165,7 +165,7 @@ namespace SpExec.WebDrive.LocalCache.Tests
         }
 
         [Fact]
-        public void C3_ExecuteCacheItemOperation_CommitsPendingOperations()
+        public void ExecuteCacheItemOperation_CommitsPendingOperations()
         {
             Initialize();
             AddSyncedDictation();
@@ -185,7 +185,7 @@ namespace SpExec.WebDrive.LocalCache.Tests
         }
 
         [Fact]
-        public void C3_UndoCacheItemOperations_RollsBack()
+        public void UndoCacheItemOperations_RollsBack()
         {
             Initialize();
             AddSyncedDictation();
@@ -213,7 +213,7 @@ namespace SpExec.WebDrive.LocalCache.Tests
         }
 
         [Fact]
-        public void C4_UploadQueue_AddStateContentRemove()
+        public void UploadQueue_AddStateContentRemove()
         {
             Initialize();
             var added = new List<CacheItemInfoToUpload>();
@@ -253,7 +253,7 @@ namespace SpExec.WebDrive.LocalCache.Tests
         }
 
         [Fact]
-        public void C4_CleanUp_DuplicatesAndOrphanedBackups()
+        public void CleanUp_DuplicatesAndOrphanedBackups()
         {
             Initialize();
             AddSyncedDictation();

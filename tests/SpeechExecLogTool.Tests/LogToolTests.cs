@@ -57,7 +57,7 @@ namespace SpeechExecLogTool.Tests
         static SELogComponent Comp(SEAppLogInfo info, string name) => info.LogComponents.First(c => c.Name == name);
 
         [Fact]
-        public void L1_LoadsLevelsFromConfig_AndSavesAChangedLevel()
+        public void LoadsLevelsFromConfig_AndSavesAChangedLevel()
         {
             var info = Dict;
             Assert.Equal(enLogLevel.Debug, Comp(info, "Application").LogLevel);      // equal children
@@ -79,7 +79,7 @@ namespace SpeechExecLogTool.Tests
         }
 
         [Fact]
-        public void L1_WithoutConfigOrInstallation_UsesDefaults()
+        public void WithoutConfigOrInstallation_UsesDefaults()
         {
             var info = LogComponentHelper.I.GetSEAppLogInfoForAppType(SEApplicationType.SEEDict);
             Assert.Equal("", info.LogFilePath);
@@ -101,7 +101,7 @@ namespace SpeechExecLogTool.Tests
         }
 
         [Fact]
-        public void L2_LoadsDriverIni_AndRewritesItFromTemplate()
+        public void LoadsDriverIni_AndRewritesItFromTemplate()
         {
             DriverLogComponent ddi = (DriverLogComponent)LogComponentHelper.I.GetDriverLogInfo("audio drivers").SubComponents.First(c => c.Name == "xpspddi");
             Assert.Equal(enLogLevel.Detail, ddi.LogLevel);
@@ -128,7 +128,7 @@ namespace SpeechExecLogTool.Tests
         }
 
         [Fact]
-        public void L3_CollectsLogFiles_AndZipsThemRenamingDuplicates()
+        public void CollectsLogFiles_AndZipsThemRenamingDuplicates()
         {
             var files = LogComponentHelper.I.CollectLogFiles(Dict).Cast<string>().Select(f => new LogFileInfo(f, null)).ToList();
             files.Add(new LogFileInfo(Write(P("d1", "same.log"), "1"), "F"));
@@ -145,7 +145,7 @@ namespace SpeechExecLogTool.Tests
         }
 
         [Fact]
-        public void L3_AbortedZip_LeavesTheOldArchive()
+        public void AbortedZip_LeavesTheOldArchive()
         {
             File.WriteAllText(P("old.zip"), "old");
             var progress = new Progress { Abort = true };
@@ -156,7 +156,7 @@ namespace SpeechExecLogTool.Tests
         }
 
         [Fact]
-        public void L4_WritesDiagnosticsFile()
+        public void WritesDiagnosticsFile()
         {
             Directory.CreateDirectory(P("diag"));
             new DiagnosticsWriter(SysInfo.I).WriteDiagnosticsFile(P("diag"), Dict.AppInfo.ApplicationDir);
@@ -167,7 +167,7 @@ namespace SpeechExecLogTool.Tests
         }
 
         [Fact]
-        public void L5_CopiesConfigurationFiles()
+        public void CopiesConfigurationFiles()
         {
             Directory.CreateDirectory(P("copy"));
             Helper.CopyFiles(SysInfo.I, Dict.AppInfo, P("copy"));

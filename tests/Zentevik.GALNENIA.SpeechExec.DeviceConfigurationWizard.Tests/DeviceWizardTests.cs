@@ -66,7 +66,7 @@ namespace Zentevik.GALNENIA.SpeechExec.DeviceConfigurationWizard.Tests
         }
 
         [Fact]
-        public void D1_WizardPagesFollowDeviceCapabilities()
+        public void WizardPagesFollowDeviceCapabilities()
         {
             Connect(3600); // Premium with barcode reader
             var wizard = new SpeechMikeWizard();
@@ -88,7 +88,7 @@ namespace Zentevik.GALNENIA.SpeechExec.DeviceConfigurationWizard.Tests
         }
 
         [Fact]
-        public void D1_ShowWizardUploadsTheChosenSettingsAndReportsSuccess()
+        public void ShowWizardUploadsTheChosenSettingsAndReportsSuccess()
         {
             Device mike = Connect(3500);
             mike.ButtonEvents["ButtonMouseLeft"] = "MouseRight";
@@ -106,13 +106,13 @@ namespace Zentevik.GALNENIA.SpeechExec.DeviceConfigurationWizard.Tests
         }
 
         [Fact]
-        public void D1_ShowWizardWithoutDeviceIsCancelled()
+        public void ShowWizardWithoutDeviceIsCancelled()
         {
             Assert.Equal(enDevConfWizResult.Cancelled, Drive(() => new DCWizard().ShowWizard(null, SpeechMikeDeviceType.Undefined)));
         }
 
         [Fact]
-        public void D2_ResetDeviceWritesTheFactoryConfigurationOfTheModel()
+        public void ResetDeviceWritesTheFactoryConfigurationOfTheModel()
         {
             Device mike = Connect(3000, wireless: true); // Air Pro
             mike.Settings["TrackballSpeed"] = 3;
@@ -135,7 +135,7 @@ namespace Zentevik.GALNENIA.SpeechExec.DeviceConfigurationWizard.Tests
         }
 
         [Fact]
-        public void D3_DeviceInfoText()
+        public void DeviceInfoText()
         {
             Connect(3500);
             DeviceInfo info;
@@ -153,7 +153,7 @@ namespace Zentevik.GALNENIA.SpeechExec.DeviceConfigurationWizard.Tests
         }
 
         [Fact]
-        public void D3_FootControlPedalStyleAndItsErrors()
+        public void FootControlPedalStyleAndItsErrors()
         {
             Device foot = Connect(6212, foot: true);
             foot.ButtonEvents["PedalLeft"] = "Play";
@@ -169,7 +169,7 @@ namespace Zentevik.GALNENIA.SpeechExec.DeviceConfigurationWizard.Tests
         }
 
         [Fact]
-        public void D3_DeviceCountRules()
+        public void DeviceCountRules()
         {
             Assert.Equal(enDevConfWizResult.NoDeviceConnected, DCWizard.CheckNumberOfDevices(false, SpeechMikeDeviceType.None));
             Connect(3500);

@@ -24,7 +24,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Tests
     public class AdaptationTests
     {
         [Fact]
-        public void R1_AdaptationChoiceDialogShowsAndRestartsTheFolderMonitor()
+        public void AdaptationChoiceDialogShowsAndRestartsTheFolderMonitor()
         {
             using (var data = new TestData())
             using (var owner = new Form())
@@ -50,7 +50,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Tests
         }
 
         [Fact]
-        public void R2_VocabularyExtensionAddsTheReviewedUnknownWords()
+        public void VocabularyExtensionAddsTheReviewedUnknownWords()
         {
             using (var data = new TestData())
             using (var owner = new Form())
@@ -90,7 +90,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Tests
         }
 
         [Fact]
-        public void R3_AcousticAdaptationLearnsTheTextsAndSkipsDictationsWithoutProfile()
+        public void AcousticAdaptationLearnsTheTextsAndSkipsDictationsWithoutProfile()
         {
             using (var data = new TestData())
             using (var owner = new Form())
@@ -146,7 +146,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Tests
         }
 
         [Fact]
-        public void R4_RollBackResetsTakenDictationsAndTheRecognizerCheckFollowsTheEngine()
+        public void RollBackResetsTakenDictationsAndTheRecognizerCheckFollowsTheEngine()
         {
             using (var data = new TestData())
             using (var owner = new Form())

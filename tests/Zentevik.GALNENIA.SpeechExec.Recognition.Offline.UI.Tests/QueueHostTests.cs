@@ -10,7 +10,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Tests
     public class QueueHostTests
     {
         [Fact]
-        public void W16_QueueContentIsSavedAndLoadedAndTheHostMayRefuseTheStart()
+        public void QueueContentIsSavedAndLoadedAndTheHostMayRefuseTheStart()
         {
             using (var data = new TestData())
             {

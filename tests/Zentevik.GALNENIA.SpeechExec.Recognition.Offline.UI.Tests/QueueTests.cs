@@ -41,7 +41,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Tests
         private static QueueRow Row(QueueManager queue, string path) => queue.Queue.First(r => r.DictationPath == path);
 
         [Fact]
-        public void R5_QueuePanelRecognizesTheQueueAndShowsProgressInTheActiveView()
+        public void QueuePanelRecognizesTheQueueAndShowsProgressInTheActiveView()
         {
             using (var data = new TestData())
             using (var form = new Form())

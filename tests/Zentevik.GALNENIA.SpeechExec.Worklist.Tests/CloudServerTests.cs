@@ -135,7 +135,7 @@ public class CloudServerTests : IDisposable
     // first, drops processor folders, and (Premium) takes the author folders and the archive; the
     // server's dictation arrives in its local folder. Without the server the client is offline.
     [Fact]
-    public void W17_WizardSignsInAndTheSynchronisationRefreshesTheFoldersInPriorityOrder()
+    public void WizardSignsInAndTheSynchronisationRefreshesTheFoldersInPriorityOrder()
     {
         ApplicationInfo.I.Level = ApplicationLevel.Premium;
         SignInWithTheWizard();
@@ -163,7 +163,7 @@ public class CloudServerTests : IDisposable
     // background synchronisation at their folder; the next pass resumes there. The archive counts
     // as refreshed once its refresh completed.
     [Fact]
-    public void W17_FailedAndInterruptedRefreshesAreResumedAtTheirFolder()
+    public void FailedAndInterruptedRefreshesAreResumedAtTheirFolder()
     {
         ApplicationInfo.I.Level = ApplicationLevel.Premium;
         SignInWithTheWizard();
@@ -199,7 +199,7 @@ public class CloudServerTests : IDisposable
 
     // A dictation another device deletes on the server is removed here by the next refresh.
     [Fact]
-    public void W17_DictationDeletedOnTheServerIsRemovedHereOnRefresh()
+    public void DictationDeletedOnTheServerIsRemovedHereOnRefresh()
     {
         ApplicationInfo.I.Level = ApplicationLevel.Premium;
         SignInWithTheWizard();
@@ -217,7 +217,7 @@ public class CloudServerTests : IDisposable
     // online; sending it to the transcription service sets the state on the server's copy, and a
     // recall sets it back to pending there too.
     [Fact]
-    public void W17_UploadQueueAndSendToTranscriptionServiceReachTheServer()
+    public void UploadQueueAndSendToTranscriptionServiceReachTheServer()
     {
         ApplicationInfo.I.Level = ApplicationLevel.Premium;
         SignInWithTheWizard();
@@ -263,7 +263,7 @@ public class CloudServerTests : IDisposable
     // address that has an account already is refused. The configuration wizard signs in an
     // account of a suspended subscription with its folders, telling it is suspended.
     [Fact]
-    public void W17_CreateAccountMakesAnAccountAtTheBroker()
+    public void CreateAccountMakesAnAccountAtTheBroker()
     {
         var createAccount = new CreateAccountVM(AzureController.BrokerServerAddress, null, new Dictionary<string, string> { { "country", "DE" } });
 
@@ -294,7 +294,7 @@ public class CloudServerTests : IDisposable
     // The queue recognises it and uploads it with its recognised document and state; without
     // the server it is rejected as not uploaded.
     [Fact]
-    public void W16_SynchronisedDictationOfATranscriptionFolderIsRecognisedAndUploaded()
+    public void SynchronisedDictationOfATranscriptionFolderIsRecognisedAndUploaded()
     {
         Directory.CreateDirectory(Path.Combine(_dir, "profiles", "Ann"));
         File.WriteAllLines(Path.Combine(_dir, "profiles", "Ann", "vocabulary.txt"), new[] { "the", "patient", "was", "seen", "today" });
