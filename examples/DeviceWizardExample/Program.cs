@@ -9,8 +9,8 @@ namespace DeviceWizardExample
 {
     /// <summary>
     /// Connects a stand-in SpeechMike (model given by LFH number, default 3500) and a stand-in foot
-    /// control, then runs D1 (configuration wizard and upload), D2 (factory reset) and D3 (device
-    /// info, pedal style, device count). Usage: DeviceWizardExample.exe [wizard|foot|reset|info|all] [LFH]
+    /// control, then runs the configuration wizard and upload, the factory reset and the device
+    /// info, pedal style and device count. Usage: DeviceWizardExample.exe [wizard|foot|reset|info|all] [LFH]
     /// </summary>
     static class Program
     {

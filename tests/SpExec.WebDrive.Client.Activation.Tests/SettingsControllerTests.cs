@@ -18,7 +18,7 @@ using Server = global::WebDriveServer.WebDriveServer;
 
 namespace SpExec.WebDrive.Client.Activation.Tests
 {
-    /// <summary>W17: the WebDrive settings of an account signed in at the server stand-in.</summary>
+    /// <summary>The WebDrive settings of an account signed in at the server stand-in.</summary>
     public class SettingsControllerTests : IDisposable
     {
         private readonly Server _Server;

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace SpExec.WebDrive.Client.Tests
 {
-    /// <summary>W17: the background refresh of the cloud folder shown.</summary>
+    /// <summary>The background refresh of the cloud folder shown.</summary>
     public class AutoRefresherTests
     {
         private class Configuration : IWebDriveAutoRefresherConfiguration

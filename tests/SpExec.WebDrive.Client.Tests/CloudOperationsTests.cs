@@ -24,7 +24,7 @@ using Zentevik.GALNENIA.SpeechExec.Core;
 namespace SpExec.WebDrive.Client.Tests
 {
     /// <summary>
-    /// W17: the client's cloud operations against the server stand-in on this machine, reached
+    /// The client's cloud operations against the server stand-in on this machine, reached
     /// through the broker address setting, with the local cache in a temporary folder.
     /// </summary>
     [Collection("ObjectFactory")]

@@ -13,7 +13,7 @@ using Zentevik.GALNENIA.SpeechExec.Core;
 namespace SpExec.WebDrive.Client.Tests
 {
     /// <summary>
-    /// Job C5: LocalCacheMapping over a LocalCacheRepository in a temporary folder.
+    /// LocalCacheMapping over a LocalCacheRepository in a temporary folder.
     /// </summary>
     [Collection("ObjectFactory")]
     public class LocalCacheMappingTests : IDisposable

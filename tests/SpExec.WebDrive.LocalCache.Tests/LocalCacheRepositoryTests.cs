@@ -13,7 +13,7 @@ using Zentevik.GALNENIA.SpeechExec.Core;
 namespace SpExec.WebDrive.LocalCache.Tests
 {
     /// <summary>
-    /// Jobs C1-C4 through LocalCacheRepository on a database in a temporary folder.
+    /// LocalCacheRepository on a database in a temporary folder.
     /// </summary>
     public class LocalCacheRepositoryTests : IDisposable
     {

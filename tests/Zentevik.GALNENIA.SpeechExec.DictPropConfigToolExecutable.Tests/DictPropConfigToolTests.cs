@@ -28,7 +28,7 @@ public class DictPropConfigToolTests : IDisposable
         Thread.CurrentThread.CurrentCulture = _culture;
     }
 
-    // P1: load, add, edit, order, remove, save; a new start reads the saved file back.
+    // Load, add, edit, order, remove, save; a new start reads the saved file back.
     [Fact]
     public void EditedConfigurationIsSavedAndReadBack()
     {

@@ -6,7 +6,7 @@ using Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition;
 
 namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Tests
 {
-    /// <summary>W16: the queue as the Worklist hosts it (its content kept in the settings, its say before a start).</summary>
+    /// <summary>The queue as the Worklist hosts it (its content kept in the settings, its say before a start).</summary>
     public class QueueHostTests
     {
         [Fact]

@@ -43,7 +43,7 @@ using Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive.Views;
 using Server = global::WebDriveServer.WebDriveServer;
 
 /// <summary>
-/// W17 from the Worklist side against the cloud server stand-in on this machine (reached through
+/// The cloud from the Worklist side against the cloud server stand-in on this machine (reached through
 /// the broker address setting): an account "anna" of the subscription "Practice" with a folder of
 /// each kind, and a dictation (memo.dss) in its author folder.
 /// </summary>
@@ -288,7 +288,7 @@ public class CloudServerTests : IDisposable
         }
     }
 
-    // W16 with W17: a dictation the synchronisation brings into a transcription folder is queued
+    // A dictation the synchronisation brings into a transcription folder is queued
     // for recognition (author, recogniser on, automatic queueing on) once, by its audio file, and
     // the server gets the queued dictation's properties back; one in an author folder is not queued.
     // The queue recognises it and uploads it with its recognised document and state; without

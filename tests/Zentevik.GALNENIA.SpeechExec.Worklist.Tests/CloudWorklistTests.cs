@@ -27,7 +27,7 @@ using Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive;
 using Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive.UploadQueue;
 
 /// <summary>
-/// W17 on the Worklist side: client state, refresh period, upload queue, LocalWork; an account
+/// The cloud on the Worklist side: client state, refresh period, upload queue, LocalWork; an account
 /// (subscription 7, "anna") configured in the WebDrive settings, offline unless a test connects.
 /// </summary>
 public class CloudWorklistTests : IDisposable

@@ -67,7 +67,7 @@ public class DevicesDeliveryTests : IDisposable
     private static void setMainObject(WorklistMainClass main) =>
         typeof(WorklistMainClass).GetProperty("I", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, main);
 
-    // W15: a connected recorder is downloaded at once: each dictation into the folder of its
+    // A connected recorder is downloaded at once: each dictation into the folder of its
     // author's profile when that exists, else into the finished folder, without overwriting; its
     // download settings travel to the recorder and back.
     [Fact]
@@ -110,7 +110,7 @@ public class DevicesDeliveryTests : IDisposable
         Assert.False(File.Exists(manual));
     }
 
-    // W15 rule: the SpeechAir download takes only the dictations of the author the filter
+    // The SpeechAir download takes only the dictations of the author the filter
     // names and removes them from the recorder when so set.
     [Fact]
     public void SpeechAirDownloadTakesTheMatchingAuthorOnly()
@@ -136,7 +136,7 @@ public class DevicesDeliveryTests : IDisposable
         Assert.True(File.Exists(bob));
     }
 
-    // W14: manual delivery sends the dictation's files by mail to the profile's recipient and
+    // Manual delivery sends the dictation's files by mail to the profile's recipient and
     // uploads them by FTP; the system check reaches both servers; a typist receives from FTP.
     [Fact]
     public void ManualDeliveryByMailAndFtpSystemCheckAndReceive()
@@ -176,7 +176,7 @@ public class DevicesDeliveryTests : IDisposable
         }
     }
 
-    // W14 rule: a mail that cannot go out after its tries answers false and waits in the outbox
+    // A mail that cannot go out after its tries answers false and waits in the outbox
     // (the system check reports both servers unreachable); send now delivers it once the server answers and moves it to the sent items; a way of
     // delivery that is switched off sends nothing.
     [Fact]
@@ -206,7 +206,7 @@ public class DevicesDeliveryTests : IDisposable
         Assert.Empty(Directory.GetFiles(sub("outbox")));
     }
 
-    // W13 rule: the notification lists urgent dictations first, each group in the order given,
+    // The notification lists urgent dictations first, each group in the order given,
     // and a new urgent dictation goes to the top; counts below zero show as zero.
     [Fact]
     public void NotificationListsUrgentFirstAndCountsNeverNegative()
@@ -230,7 +230,7 @@ public class DevicesDeliveryTests : IDisposable
         }
     }
 
-    // W20: the recorder wizard's device-type list offers the recorder types (none chosen, as the
+    // The recorder wizard's device-type list offers the recorder types (none chosen, as the
     // stored type is none of them); a recorder connecting locks it to that recorder's type until
     // it goes; OK stores the chosen type.
     [Fact]
@@ -268,7 +268,7 @@ public class DevicesDeliveryTests : IDisposable
         Assert.Equal(Zentevik.GALNENIA.SpeechExec.DPM.Enums.enDpmDeviceType.DPM3, UserSettController.QuickAccess.DPM_DeviceType);
     }
 
-    // W15: the hand microphone wizard opened from the Worklist uploads the settings to the
+    // The hand microphone wizard opened from the Worklist uploads the settings to the
     // connected microphone; the foot control's pedal style is read through the same helper; a
     // connected device that neither wizard supports is reported.
     [Fact]
@@ -306,7 +306,7 @@ public class DevicesDeliveryTests : IDisposable
         }
     }
 
-    // W15: the SpeechAir wizard refuses while no recorder is connected; with one connected it
+    // The SpeechAir wizard refuses while no recorder is connected; with one connected it
     // sets the recorder up for the active author once the user agrees.
     [Fact]
     public void SpeechAirWizardSetsTheRecorderUpForTheActiveAuthor()
@@ -343,7 +343,7 @@ public class DevicesDeliveryTests : IDisposable
         Assert.Equal("Ann", recorder.AuthorName);
     }
 
-    // W15: the watcher of the manually assigned recorder path reports once when the path
+    // The watcher of the manually assigned recorder path reports once when the path
     // appears (the main window then starts the download), not again while it stays.
     [Fact]
     public void ManualRecorderPathIsReportedOnceWhenItAppears()

@@ -20,7 +20,7 @@ using Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Helpers;
 
 
-// W10-W12: the dictation file operations the commands call, on WAV dictations made for the test.
+// The dictation file operations the commands call, on WAV dictations made for the test.
 public class DictationFileOperationsTests : IDisposable
 {
     private readonly string _dir = TestEnvironment.NewTempFolder("fo");
@@ -60,7 +60,7 @@ public class DictationFileOperationsTests : IDisposable
 
     private static int lengthOf(string audio) => DictContWrapper.getDictationAudioInfoObject(audio).Length;
 
-    // W10 split, through the split wizard: at most one part per minute; three parts of a
+    // Split, through the split wizard: at most one part per minute; three parts of a
     // three-minute dictation (each after the first starting the overlap earlier) join the folder
     // with the original's properties and their own length.
     [Fact]
@@ -92,7 +92,7 @@ public class DictationFileOperationsTests : IDisposable
         Assert.Equal(4, DictContWrapper.DictPropController.GetDictationPaths(Folder, false, true).Length);
     }
 
-    // W11: an encrypted dictation (marked so in its properties) opens only with its password; DSS
+    // An encrypted dictation (marked so in its properties) opens only with its password; DSS
     // files get the format's encryption, others the program's own; decryption gives back the
     // original audio.
     [Fact]
@@ -122,7 +122,7 @@ public class DictationFileOperationsTests : IDisposable
         Assert.True(EncryptionHelper.checkPwd(dss, FrmPwdDlg.EncryptionObject.EncryptString("pw1")));
     }
 
-    // W10 documents: the attached document lies beside the dictation under its name (encrypted
+    // Documents: the attached document lies beside the dictation under its name (encrypted
     // for an encrypted dictation); detaching moves it out, decrypted, and clears the property.
     // Dictations and audio are no documents.
     [Fact]
@@ -148,7 +148,7 @@ public class DictationFileOperationsTests : IDisposable
         Assert.Equal("", DictContWrapper.getDictationPropertyObject(audio).MainDocumentFileName);
     }
 
-    // W10 convert, rename, import: the converted dictation keeps its length and properties; a
+    // Convert, rename, import: the converted dictation keeps its length and properties; a
     // rename moves all its files; an import copies into the folder, renaming when the name is
     // taken, and gives a dictation without properties its own.
     [Fact]
@@ -192,7 +192,7 @@ public class DictationFileOperationsTests : IDisposable
         Assert.False(suspended.HasWarning);
     }
 
-    // W10 properties dialog: a value entered for several dictations goes into all of them, the
+    // Properties dialog: a value entered for several dictations goes into all of them, the
     // close handler sees it, and saving writes only the dictations asked for; a cancel keeps the
     // files' values.
     [Fact]
@@ -255,7 +255,7 @@ public class DictationFileOperationsTests : IDisposable
         }
     }
 
-    // W10 change state of several dictations: only the states every one of them may go to are
+    // Change state of several dictations: only the states every one of them may go to are
     // offered (a recognizer dictation without the recognizer: no pending or finished).
     [Fact]
     public void StateOptionsOfSeveralDictationsAreTheCommonOnes()
@@ -273,7 +273,7 @@ public class DictationFileOperationsTests : IDisposable
         Assert.Equal(new[] { enDictationState.EditInProgress, enDictationState.Corrected }, vm.StateOptions.Select(o => o.State).OrderBy(x => x).ToArray());
     }
 
-    // W12: a scanned barcode finds the dictation whose (configured) barcode property holds it, as
+    // A scanned barcode finds the dictation whose (configured) barcode property holds it, as
     // the main window's scan handler looks it up in the list; the author notification window
     // stays open while its attachments are unsaved and the user does not want to discard them.
     [Fact]
@@ -309,7 +309,7 @@ public class DictationFileOperationsTests : IDisposable
         }
     }
 
-    // W10 cut and paste: the dictation's files go on the clipboard; pasting into the selected
+    // Cut and paste: the dictation's files go on the clipboard; pasting into the selected
     // folder moves the dictation there with its properties and instruction.
     [Fact]
     public void CutDictationIsPastedIntoTheSelectedFolder()

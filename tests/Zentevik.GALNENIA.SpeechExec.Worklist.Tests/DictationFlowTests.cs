@@ -20,7 +20,7 @@ using Zentevik.GALNENIA.SpeechExec.Worklist.Helpers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Workflow;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Forms.FileOpDialogs;
 
-// W7-W12 on the merged code: a dictation as the recorder writes it goes through the codec's file work.
+// A dictation as the recorder writes it goes through the codec's file work.
 public class DictationFlowTests : IDisposable
 {
     private readonly string _dir = TestEnvironment.NewTempFolder("df");
@@ -114,7 +114,7 @@ public class DictationFlowTests : IDisposable
         Assert.Equal(recordedLength, lengthOf(ds2));
     }
 
-    // W12 barcode scan: the hand microphone's scan button reads a barcode into the dictation open
+    // Barcode scan: the hand microphone's scan button reads a barcode into the dictation open
     // in the recorder, through the new-dictation workflow's handler: each scan fills the next
     // property of the configured list; another button reads nothing.
     [Fact]
@@ -150,7 +150,7 @@ public class DictationFlowTests : IDisposable
         Assert.Equal("222", dept);
     }
 
-    // W12 author mail notification: the transcriptionist's notification (the dictation's
+    // Author mail notification: the transcriptionist's notification (the dictation's
     // properties file without audio, a document named after it) come into the author's inbox;
     // send/receive hands it on to the author's notification with its state and attachment, and
     // moves the sent dictation into the archive as set.
@@ -189,7 +189,7 @@ public class DictationFlowTests : IDisposable
         Assert.Single(received);
     }
 
-    // W8: a second start of processing while a dictation runs returns at once and leaves the
+    // A second start of processing while a dictation runs returns at once and leaves the
     // running one's guard in place.
     [Fact]
     public void SecondProcessingStartLeavesTheRunningGuard()
@@ -210,7 +210,7 @@ public class DictationFlowTests : IDisposable
         }
     }
 
-    // W10 copy/move to folder (WorkflowManager.copyFile, as the commands call it): a name taken
+    // Copy/move to folder (WorkflowManager.copyFile, as the commands call it): a name taken
     // by another dictation is resolved automatically; a move takes the source away.
     [Fact]
     public void CopyToFolderRenamesOnAConflict()
@@ -233,7 +233,7 @@ public class DictationFlowTests : IDisposable
         Assert.Equal(3, Directory.GetFiles(target, "*.wav").Length);
     }
 
-    // W9 device control: the hand microphone's buttons, as set up on the device, record into and
+    // Device control: the hand microphone's buttons, as set up on the device, record into and
     // play the dictation open in the player window; a button set to nothing does nothing.
     [Fact]
     public void HandMicrophoneButtonsDriveTheOpenPlayer()

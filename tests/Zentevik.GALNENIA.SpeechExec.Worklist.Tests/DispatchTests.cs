@@ -57,7 +57,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Tests
             Assert.True(ui.isFunctionalityEnabled(create));
         }
 
-        // W1, W4, W14, W17: after the program's registration, the delivery, cloud, folder tree and
+        // After the program's registration, the delivery, cloud, folder tree and
         // "discover more" commands can run where the program places them: send/receive and
         // "discover more" at once (delivery set up), the tree commands in the folder tree's popup,
         // the cloud folder's backup on selecting it, FTP upload, delivery info and the cloud

@@ -19,7 +19,7 @@ using Zentevik.GALNENIA.SpeechExec.Worklist.Controls;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Panels.Filter;
 using Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement;
 
-// W6: the filter panel on the dictation list of a folder, as the main window sets it up
+// The filter panel on the dictation list of a folder, as the main window sets it up
 // (UpdateFilterPanel) and applies it (ApplyQuickFilter).
 public class FilterPanelTests : IDisposable
 {

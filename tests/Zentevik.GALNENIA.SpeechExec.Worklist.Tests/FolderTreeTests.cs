@@ -21,7 +21,7 @@ using Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement;
 using Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive.FolderTree;
 using Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive.FolderTree.Treenodes;
 
-// W4: the folder tree's nodes and commands (drop of dictations, folder properties, cloud folders).
+// The folder tree's nodes and commands (drop of dictations, folder properties, cloud folders).
 public class FolderTreeTests : IDisposable
 {
     private readonly string _dir = TestEnvironment.NewTempFolder("wltree");

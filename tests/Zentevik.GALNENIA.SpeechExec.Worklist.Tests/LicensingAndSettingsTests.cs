@@ -87,7 +87,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Tests
             return audio;
         }
 
-        // W19: the general settings dialog opens on the asked page, OK stores the pages' changes
+        // The general settings dialog opens on the asked page, OK stores the pages' changes
         // (a value the administrator locked cannot be changed), Cancel drops them.
         [Fact]
         public void GeneralSettingsDialogStoresChangesOnOKAndDropsThemOnCancel()
@@ -151,7 +151,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Tests
             }
         }
 
-        // W19: the columns dialog gives the columns' order and the unticked ones; cancel, and a
+        // The columns dialog gives the columns' order and the unticked ones; cancel, and a
         // request without the window, leave the given lists.
         [Fact]
         public void ColumnDialogGivesOrderAndHiddenColumnsAndCancelKeepsThem()
@@ -179,7 +179,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Tests
             Assert.Equal("Status", e.HiddenProperties);
         }
 
-        // W19 unarchive and take over: an archived dictation goes back to the finished folder (one
+        // Unarchive and take over: an archived dictation goes back to the finished folder (one
         // outside the archive stays); a dictation another user works on becomes the user's, a
         // recall brings back only one requested from the transcription service.
         [Fact]
@@ -222,7 +222,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Tests
             Assert.False(DictUnarchiveHelper.isHeldByOtherUser(held));
         }
 
-        // W19 search: the search panel selects the next dictation holding the text (from the top
+        // Search: the search panel selects the next dictation holding the text (from the top
         // again after the last), and tells when none does.
         [Fact]
         public void SearchPanelSelectsTheNextMatchingDictation()
@@ -267,7 +267,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Tests
             }
         }
 
-        // W19 purge and archive: dictations of the archive older than the days set go, newer ones
+        // Purge and archive: dictations of the archive older than the days set go, newer ones
         // stay; the archived main document is copied to the external folder, ".rtf" named ".doc".
         [Fact]
         public void PurgeDeletesOldArchivedDictationsAndArchiveCopiesTheDocument()
@@ -294,7 +294,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Tests
             Assert.True(File.Exists(kept));
         }
 
-        // W19 proxy: the stored proxy settings fill the proxy dialog, and what it gives is stored
+        // Proxy: the stored proxy settings fill the proxy dialog, and what it gives is stored
         // back with the credentials encrypted.
         [Fact]
         public void ProxySettingsRoundTripThroughTheDialogAndTheSettings()
@@ -318,7 +318,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Tests
             }
         }
 
-        // W7/W19: the values of the properties to reuse go from a finished dictation to the next
+        // The values of the properties to reuse go from a finished dictation to the next
         // new one only while reuse is on.
         [Fact]
         public void PropertiesOfTheLastDictationAreReusedOnlyWhenEnabled()
@@ -345,7 +345,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Tests
             Assert.Null(value);
         }
 
-        // W18 rules: without a licence no recognition licence and no site licence is held, even
+        // Without a licence no recognition licence and no site licence is held, even
         // with a licence server set; the licence agreement window shows the installed agreement.
         [Fact]
         public void WithoutALicenceNoRecognitionOrSiteLicenceIsHeld()
@@ -372,7 +372,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Tests
             Assert.Equal("Terms of use", shown?.Trim());
         }
 
-        // W11/W7 rules: the password that encrypts without asking is the author profile's when
+        // The password that encrypts without asking is the author profile's when
         // profile passwords are on, else the master password; none when the user is always asked.
         [Fact]
         public void ActivePasswordFollowsProfileMasterAndAlwaysAskSettings()

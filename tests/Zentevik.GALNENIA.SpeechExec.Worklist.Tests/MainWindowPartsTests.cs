@@ -28,7 +28,7 @@ public class MainWindowPartsTests : IDisposable
         Directory.Delete(_dir, true);
     }
 
-    // W1/W4: a folder node in the tree lists its folder's dictations and shows their number;
+    // A folder node in the tree lists its folder's dictations and shows their number;
     // the file list grid shows that list and reports the dictation selected in it.
     [Fact]
     public void FolderNodeShowsItsDictationsInTheTreeAndTheFileList()

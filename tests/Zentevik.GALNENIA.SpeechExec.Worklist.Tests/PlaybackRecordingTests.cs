@@ -33,7 +33,7 @@ public class PlaybackRecordingTests : IDisposable
 
     private static int audioLength(string file) => DictContWrapper.getDictationAudioInfoObject(file).Length;
 
-    // A dictation recorded for the test (the recorder's own path, as W7 checks it).
+    // A dictation recorded for the test (the recorder's own path, as the recording test checks it).
     private string recorded(string name, int milliseconds)
     {
         string file = Path.Combine(_dir, name);
@@ -52,7 +52,7 @@ public class PlaybackRecordingTests : IDisposable
         Assert.True(condition());
     }
 
-    // W7: the recorder creates the new dictation in the chosen format, records the dictation and
+    // The recorder creates the new dictation in the chosen format, records the dictation and
     // its special instruction, and finish writes both with the length recorded.
     [Fact]
     public void NewDictationIsRecordedAndFinished()
@@ -85,7 +85,7 @@ public class PlaybackRecordingTests : IDisposable
         Assert.InRange(audioLength(Path.Combine(_dir, "newi.dss")), 200, 1200);
     }
 
-    // W9: quick play runs over the dictation's real length, then stops and closes by itself; the
+    // Quick play runs over the dictation's real length, then stops and closes by itself; the
     // quick play of the special instruction plays its file, and stops when asked.
     [Fact]
     public void QuickPlayRunsToTheEndAndCloses()
@@ -111,7 +111,7 @@ public class PlaybackRecordingTests : IDisposable
         waitFor(() => !Player.IsFileOpen);
     }
 
-    // W7 sequenced: each new sequence saves the part recorded and goes on in the next part; the
+    // Sequenced recording: each new sequence saves the part recorded and goes on in the next part; the
     // parts become dictations of their own and are joined into the full dictation.
     [Fact]
     public void SequencedRecordingMakesPartsAndTheirJoin()
@@ -143,7 +143,7 @@ public class PlaybackRecordingTests : IDisposable
         Assert.Equal(enDictationState.stateTranscribed, DictContWrapper.getDictationPropertyObject(full).State);
     }
 
-    // W8: an existing dictation opens in the recorder to dictate on (appended at its end,
+    // An existing dictation opens in the recorder to dictate on (appended at its end,
     // overwritten at its start); a refused suspend keeps it open; closing without finishing
     // leaves the file as it was; the transcription player cannot record.
     [Fact]
@@ -196,7 +196,7 @@ public class PlaybackRecordingTests : IDisposable
         Assert.Equal(Path.Combine(_dir, "extract.wav") + ".xml", files.OrigXmlFileSpec);
     }
 
-    // W9 recorder commands: a marked passage is deleted and the deletion undone; spoken
+    // Recorder commands: a marked passage is deleted and the deletion undone; spoken
     // instructions are found again; speed stays within its range.
     [Fact]
     public void RecorderCommandsEditAndFindPassages()

@@ -15,7 +15,7 @@ using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Forms.NewUserWizard;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Forms;
 
-// The screens of W20 (error list, splash, new-user wizard) and the folder commands of W4.
+// The screens (error list, splash, new-user wizard) and the folder commands.
 public class ScreensTests : IDisposable
 {
     private readonly string _dir = TestEnvironment.NewTempFolder("wlscr");
@@ -38,7 +38,7 @@ public class ScreensTests : IDisposable
         control.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, args.Select(a => a.GetType()).ToArray(), null).Invoke(control, args);
     }
 
-    // W20: the error list shows one row per error; a double click on a row opens its full text.
+    // The error list shows one row per error; a double click on a row opens its full text.
     [Fact]
     public void ErrorListOpensTheFullTextOfADoubleClickedRow()
     {
@@ -64,7 +64,7 @@ public class ScreensTests : IDisposable
         }
     }
 
-    // W20: a new typist walks the wizard's pages and finishes it; the name entered becomes the
+    // A new typist walks the wizard's pages and finishes it; the name entered becomes the
     // displayed user name.
     [Fact]
     public void NewUserWizardStoresTheEnteredUserName()
@@ -93,7 +93,7 @@ public class ScreensTests : IDisposable
         Assert.Equal("Mary", UserSettController.I.getStringItem(SettingIDs.User_DisplayedName).Value);
     }
 
-    // W20: the start shows the splash screen, without a border, until it hides it.
+    // The start shows the splash screen, without a border, until it hides it.
     [Fact]
     public void SplashScreenShowsUntilTheStartHidesIt()
     {

@@ -13,7 +13,7 @@ using Zentevik.GALNENIA.SpeechExec.Worklist.Forms.FileOpDialogs;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Helpers.Workflow;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Workflow;
 
-// W7 and W8 on the program's shipped default settings and in its shipped folders. The workflow
+// A new dictation and dictating on an existing one, on the program's shipped default settings and in its shipped folders. The workflow
 // methods createNewDictationInner and processExistingDictationInner do not load under Mono (they
 // create the WPF-holding PlayRecStartingInfo), so the methods they call are taken in their order.
 public class ShippedSettingsWorkflowTests : IDisposable
@@ -42,7 +42,7 @@ public class ShippedSettingsWorkflowTests : IDisposable
         return path;
     }
 
-    // W7: the new dictation is created in the Suspended folder in the shipped recording format,
+    // The new dictation is created in the Suspended folder in the shipped recording format,
     // recorded, and finished into the Finished folder in the author's finished state, which is
     // not one the author and transcriptionist may only listen to.
     [Fact]
@@ -71,7 +71,7 @@ public class ShippedSettingsWorkflowTests : IDisposable
         Assert.NotEqual(WorkflowAction.PlayerLimited, WorkflowHelper.GetWorkflowDetails(props).Action);
     }
 
-    // W8: an existing dictation in the Finished folder is opened through the workflow's file specs
+    // An existing dictation in the Finished folder is opened through the workflow's file specs
     // (DictFiles, as processExistingDictationInner makes them), dictated on at its end, and its
     // properties take the new length.
     [Fact]

@@ -30,7 +30,7 @@ using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Forms;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Licensing;
 
-// W16: the speech recognition jobs on the recognition engine stand-in, whose "audio" is the text
+// The speech recognition jobs on the recognition engine stand-in, whose "audio" is the text
 // of the spoken words and whose profiles are folders with a vocabulary.
 public class SpeechRecognitionTests : IDisposable
 {
@@ -127,7 +127,7 @@ public class SpeechRecognitionTests : IDisposable
         Application.DoEvents();
     }
 
-    // W16 offline queue: queued through the controller, recognised into the text beside the
+    // Offline queue: queued through the controller, recognised into the text beside the
     // dictation, the queue content kept in the settings for the next start.
     [Fact]
     public void OfflineQueueRecognisesAndIsKeptInTheSettings()

@@ -48,7 +48,7 @@ public class WorklistCoreTests : IDisposable
         }
     }
 
-    // W5: author profiles are kept in the settings (one per author, ignoring case); the active one
+    // Author profiles are kept in the settings (one per author, ignoring case); the active one
     // names new dictations.
     [Fact]
     public void AuthorProfilesAreKeptAndSwitched()
