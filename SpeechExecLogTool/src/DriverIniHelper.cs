@@ -118,7 +118,7 @@ namespace SpeechExecLogTool.DataHandling
                 string sIniContent = CreateIniContent(global::SpeechExecLogTool.Properties.Resources.SampleDriver, settings);
 
                 string sPath = GetIniFilePath(logComp.Name);
-                // SE-18072: For security purpose, deleting existing read only file and creating new file
+                // For security purpose, deleting existing read only file and creating new file
                 if(Helper.ClearReadOnlyFileAttribute(sPath))
                 {
                     File.Delete(sPath);

@@ -31,13 +31,13 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Adaptation
     /// </summary>
     public sealed class AdaptationUIHelper
     {
-        // v8.2 SR-20090604-104 First layer - check whether the external program wants to interfere with the adaptation.
+        // First layer - check whether the external program wants to interfere with the adaptation.
         public static event Action<CancelEventArgs> AdaptationStartingPreview;
 
-        // v8.2 SR-20090604-104 Next to the event above, the external program has to report (with this event), if it finished using the variable profile
+        // Next to the event above, the external program has to report (with this event), if it finished using the variable profile
         public static event Action AdaptationFinished;
 
-        // v10.0 M8.2BS.12 Indicates whether acoustic or vocabulary adaptation is in progress
+        // Indicates whether acoustic or vocabulary adaptation is in progress
         public static bool IsAdaptationInProgress { get; private set; }
 
         /// <summary>
@@ -49,7 +49,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Adaptation
         {
             Trace.LogEnter("AdaptationUIHelper", "ShowAdaptationForm");
 
-            // v8.2 TS.1 SR-20090604-104 Ask for permission if someone else wants to handle on adaptation...
+            // Ask for permission if someone else wants to handle on adaptation...
             if (AdaptationStartingPreview != null)
             {
                 var e = new CancelEventArgs(false);
@@ -110,7 +110,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Adaptation
                     // pressing it simply ends the dialog.
                     var closeFormDialogRsult = (int)DialogResult.Cancel;
 
-                    // v1 SR-20100905-181 Do array manipulation by index to make it simpler to conditionally show / hide buttons
+                    // Do array manipulation by index to make it simpler to conditionally show / hide buttons
                     DisplayedAdaptationForm.SetButtonOptions(0, Strings.TEXT_START_ADAPTATION_VOCABULARY_TITLE, Strings.TEXT_START_ADAPTATION_VOCABULARY_MESSAGE, StartVocabularyExtension);
                     DisplayedAdaptationForm.SetButtonOptions(1, Strings.TEXT_START_ADAPTATION_ACOUSTIC_TITLE, Strings.TEXT_START_ADAPTATION_ACOUSTIC_MESSAGE, Strings.TEXT_START_ADAPTATION_ACOUSTIC_MESSAGE2, StartAcousticAdaptation);
                     DisplayedAdaptationForm.SetButtonOptions(2, Strings.TEXT_START_ADAPTATION_CLOSE_TITLE, Strings.TEXT_START_ADAPTATION_CLOSE_MESSAGE, closeFormDialogRsult, null);
@@ -281,7 +281,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Adaptation
             var adaptationFinished = AdaptationFinished;
             if (adaptationFinished != null)
             {
-                // v8.2 SR-20090604-104 call the event handler asynchronously
+                // call the event handler asynchronously
                 foreach (Action handler in adaptationFinished.GetInvocationList())
                 {
                     handler.BeginInvoke(null, null);

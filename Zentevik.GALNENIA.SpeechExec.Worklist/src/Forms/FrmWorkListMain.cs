@@ -1621,7 +1621,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
                     // stay disabled until it is ready. The watcher is not attached on this path.
                     if (!FolderTreeController.SelectedFolderNode.IsInitialized)
                     {
-                        // this is a workaround to fix the issue HS-729 WLGUI: LocalWork- fehlende neue Diktate beim erste 
+                        // this is a workaround to fix the issue: LocalWork- fehlende neue Diktate beim erste 
                         // "LocalWork"-Aufruf. SE gibt nur die bereits synchronisiert Diktate anfänglich vor +/- x Sekunden.
                         // folder node is set to high priority synchronization first
                         FolderTreeController.SetFolderInitToHighPriority(FolderTreeController.SelectedTree.SelectedNode as FolderNodeBase);
@@ -2560,7 +2560,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
                             base.WndProc(ref m);
                             m.Result = (IntPtr)1;
 
-                            // #42002, kill Dragon down, if running
+                            // kill Dragon down, if running
 
                             SpeechExec.Recognition.Dragon.DragonWrapper.KillDragon(0, false);
 

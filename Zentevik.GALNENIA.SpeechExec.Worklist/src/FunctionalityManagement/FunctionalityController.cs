@@ -577,7 +577,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
                     FrmWorkListMain frmWorkListMain = WorklistMainClass.I.NormalMainForm;
 
 
-                    // FB 41848916
                     // this is an ugly workaround, which is called for all single keystrokes.
                     try
                     {
@@ -664,7 +663,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
         /// </summary>
         internal static void setFunctionalityEnabledState(FunctionalityID funcID, bool bNewEnabledState, bool bWithEvent)
         {
-            // FB 6863941: We have to disable toolbar buttons that are not serialized
+            // We have to disable toolbar buttons that are not serialized
             UpdateToolbarItemEnableState(funcID, bNewEnabledState);
 
             if (WorkListFunctionalities != null)
@@ -811,7 +810,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
             return m_hshUIDepFuncHandlers[funcID.ID];
         }
 
-        //Ticket#2016120910000030 - prevent responding to keystrokes which are processed while executing the previous key press.
+        // prevent responding to keystrokes which are processed while executing the previous key press.
         private static bool _isRefreshExecutionRunning = false;
         private static object refreshRunningLockObj = new object();
 

@@ -389,7 +389,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
             new FunctionalityID("MNU_EDIT_SEND_FOR_SPEECHLIVE_SPEECH_RECOGNITION");
 
         /// <summary>
-        /// FormMain, Menu Edit, button click: show delivery information for a dictation ST-415
+        /// FormMain, Menu Edit, button click: show delivery information for a dictation
         /// </summary>
         internal static readonly FunctionalityID MNU_EDIT_SHOW_DELIVERY_INFO =
             new FunctionalityID("MNU_EDIT_SHOW_DELIVERY_INFO");

@@ -309,7 +309,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive
                                 tempList.Add(checkFolder);
                             }
                             break;
-                        //Web Drive New Transcription folder wirr be always the first folder to be sopwn in backround thread,as per PT-930223555-OCSP-2057
+                        //Web Drive New Transcription folder wirr be always the first folder to be sopwn in backround thread
                         case FolderType.WebDriveNewTranscription:
                         case FolderType.SharedTranscription:
                             tempList.Insert(0, checkFolder);

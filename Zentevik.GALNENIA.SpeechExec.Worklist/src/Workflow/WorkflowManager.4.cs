@@ -467,7 +467,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
 
                         if (bEncrypt != null && bEncrypt.Value == true && tmpDictationPropertyNEW.Encrypted == true)
                         {
-                            // bug 180230:  when enabling templates, a dictation accompanying document is not encrypted
+                            // when enabling templates, a dictation accompanying document is not encrypted
                             string sTextFileName = Path.Combine(Path.GetDirectoryName(sNewDictationFullFileSpec), tmpDictationPropertyNEW.MainDocumentFileName);
                             // The accompanying document is encrypted with the same password as the
                             // audio. When no password was used, sDssPassword is the empty string.

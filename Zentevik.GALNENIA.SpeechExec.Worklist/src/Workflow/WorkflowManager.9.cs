@@ -571,7 +571,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
               // Online recognition may rename the dictation, so the returned spec replaces the
               // working spec and becomes the data exchange target.
               case WorkflowAction.OnlineRecognizer:
-                // MR (2016-09-01) - Online Recognition added in V9.0 R2
+                // Online Recognition
                 {
                   string final = _workingDictFiles.OrigDictFileSpec;
                   CreateDataExchangeFileIfNeeded(detailsOfCurrentWorkflow.Action, true, sDictFileSpec, prsi.DictationFileSpec, prsi.DictationProperty);
