@@ -4,7 +4,7 @@ using Xunit;
 
 namespace SpExec.WebDrive.Client.Tests
 {
-    /// <summary>W17: the background refresh of the cloud folder shown.</summary>
+    /// <summary>The background refresh of the cloud folder shown.</summary>
     public class AutoRefresherTests
     {
         private class Configuration : IWebDriveAutoRefresherConfiguration
@@ -15,7 +15,7 @@ namespace SpExec.WebDrive.Client.Tests
         }
 
         [Fact]
-        public void W17_RefreshIsRequestedOncePerPeriodOnlyWhileEnabled()
+        public void RefreshIsRequestedOncePerPeriodOnlyWhileEnabled()
         {
             var configuration = new Configuration();
             var refresher = new WebDriveAutoRefresher();

@@ -13,7 +13,7 @@ using Zentevik.GALNENIA.SpeechExec.Core;
 namespace SpExec.WebDrive.Client.Tests
 {
     /// <summary>
-    /// Job C5: LocalCacheMapping over a LocalCacheRepository in a temporary folder.
+    /// LocalCacheMapping over a LocalCacheRepository in a temporary folder.
     /// </summary>
     [Collection("ObjectFactory")]
     public class LocalCacheMappingTests : IDisposable
@@ -53,7 +53,7 @@ namespace SpExec.WebDrive.Client.Tests
         }
 
         [Fact]
-        public void C5_FillMapping_MapsXmlFilesBySubfolder_AndPurgesDuplicates()
+        public void FillMapping_MapsXmlFilesBySubfolder_AndPurgesDuplicates()
         {
             AddFile("Memo.dss.xml", "A\\B");
             AddFile("Memo.dss", "A\\B");
