@@ -647,16 +647,16 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             int nVisiblePosition;
             UltraGridColumn column;
 
-            IDictionaryEnumerator enumerator1 = DefaultVisibleColumnIDs.GetEnumerator();
+            IDictionaryEnumerator defaultColumnsEnumerator = DefaultVisibleColumnIDs.GetEnumerator();
 
             try
             {
                 //now show and position the columns that are supposed to be visible by default
-                while (enumerator1.MoveNext())
+                while (defaultColumnsEnumerator.MoveNext())
                 {
                     // Keys must be boxed ints, or the cast throws. The SortedList yields them in
                     // ascending order, so columns are placed from the lowest position upward.
-                    nVisiblePosition = (int)enumerator1.Key;
+                    nVisiblePosition = (int)defaultColumnsEnumerator.Key;
                     column = columnsCollection[DefaultVisibleColumnIDs[nVisiblePosition] as string];
                     column.Hidden = false;
                     column.Header.VisiblePosition = nVisiblePosition;
@@ -664,7 +664,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             }
             finally
             {
-                IDisposable disposable = enumerator1 as IDisposable;
+                IDisposable disposable = defaultColumnsEnumerator as IDisposable;
                 if (disposable != null)
                 {
                     disposable.Dispose();

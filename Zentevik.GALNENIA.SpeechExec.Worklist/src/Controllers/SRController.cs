@@ -1634,21 +1634,21 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
                 }
                 else
                 {
-                    Zentevik.GALNENIA.SpeechExec.Worklist.Helpers.ConvertToTempResult ar = Zentevik.GALNENIA.SpeechExec.Worklist.Helpers.ConvertHelper.convertToTemp(conversionData.m_sSourceFileName, newWaveFormat);
-                    if (ar.UserCancelled)
+                    Zentevik.GALNENIA.SpeechExec.Worklist.Helpers.ConvertToTempResult conversionResult = Zentevik.GALNENIA.SpeechExec.Worklist.Helpers.ConvertHelper.convertToTemp(conversionData.m_sSourceFileName, newWaveFormat);
+                    if (conversionResult.UserCancelled)
                     {
                         a_oEventArg.Cancel = true;
                         return;
                     }
-                    if (ar.FileSpec != "")
+                    if (conversionResult.FileSpec != "")
                     {
                         lock (m_collTmpFiles.SyncRoot)
                         {
                             // Temp files are tracked under SyncRoot, because recognition
                             // completion and deinitialisation both delete them.
-                            m_collTmpFiles.Add(ar.FileSpec);    // add the tmp file for conversion to collection - deleted at the end od recognition process
+                            m_collTmpFiles.Add(conversionResult.FileSpec);    // add the tmp file for conversion to collection - deleted at the end od recognition process
                         }
-                        a_oEventArg.m_oConversionDataList[i].m_sConvertedFileName = ar.FileSpec;
+                        a_oEventArg.m_oConversionDataList[i].m_sConvertedFileName = conversionResult.FileSpec;
                     }
                 }
             }

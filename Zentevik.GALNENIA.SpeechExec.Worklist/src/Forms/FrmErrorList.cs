@@ -150,10 +150,10 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
         private void AddlogItemToGrid(LogItem logItem)
         {
             Trace.LogEnter("FrmErrorList", "AddlogItemToGrid");
-            DSLOG.LOGENTRYRow graRow = m_ds_gri.LOGENTRY.NewLOGENTRYRow();
-            graRow.LOG_ID = logItem.ItemKey;
-            UpdateRowFromLogItem(graRow, logItem);
-            m_ds_gri.LOGENTRY.AddLOGENTRYRow(graRow);
+            DSLOG.LOGENTRYRow newRow = m_ds_gri.LOGENTRY.NewLOGENTRYRow();
+            newRow.LOG_ID = logItem.ItemKey;
+            UpdateRowFromLogItem(newRow, logItem);
+            m_ds_gri.LOGENTRY.AddLOGENTRYRow(newRow);
         }
 
         /// <summary>

@@ -60,11 +60,11 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
             /// </summary>
             public override bool Equals(object obj)
             {
-                FolderComboItem fvwl = obj as FolderComboItem;
+                FolderComboItem comboItem = obj as FolderComboItem;
                 FolderItem fldItem = obj as FolderItem;
-                if (fvwl != null)
+                if (comboItem != null)
                 {
-                    return fvwl.FolderItem == this.FolderItem;
+                    return comboItem.FolderItem == this.FolderItem;
                 }
                 else if (fldItem != null)
                 {

@@ -3140,21 +3140,21 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
                 return;
             }
 
-            using (FrmNewNotifReceived antif = new FrmNewNotifReceived())
+            using (FrmNewNotifReceived notifDialog = new FrmNewNotifReceived())
             {
-                antif.DictationName = param.DictationName;
-                antif.DictationState = DictContWrapper.getEnumText("Status", (int)param.DictationState);
+                notifDialog.DictationName = param.DictationName;
+                notifDialog.DictationState = DictContWrapper.getEnumText("Status", (int)param.DictationState);
 
                 if (param.SaveAttachmentsEnabled)
                 {
-                    antif.setAttachments(param.ReceivingPath, param.Attachments);
-                    antif.UnsavedAttachmentsQuery += new CancelEventHandler(onAuthorMailNotifUnsavedAttachmentsQuery);
+                    notifDialog.setAttachments(param.ReceivingPath, param.Attachments);
+                    notifDialog.UnsavedAttachmentsQuery += new CancelEventHandler(onAuthorMailNotifUnsavedAttachmentsQuery);
                 }
 
-                antif.ShowDialog(this);
+                notifDialog.ShowDialog(this);
 
                 // if unchecked, set checkbox state in user settings to "disable", and "display for all dictations", and "display for urgent" forusers settings
-                if (!antif.IsDisplayDialogCheckboxChecked)
+                if (!notifDialog.IsDisplayDialogCheckboxChecked)
                 {
                     UserSettController.I.setBoolItemValue(SettingIDs.Notif_NotificationDisabled, true, false, false);
                     UserSettController.I.setBoolItemValue(SettingIDs.Notif_ForAllDictations, false, false, false);
@@ -3318,19 +3318,19 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
             {
                 sSource = arrAttachmentFiles[0];
                 sTargetFilename = DirectoryHelper.getFileName(sSource, true);
-                using (SaveFileDialog saveFileDialog1 =
+                using (SaveFileDialog saveFileDialog =
                     FileDialogHelper.getSaveFileDialog("", ""))
                 {
-                    saveFileDialog1.Title = sFormText;
-                    saveFileDialog1.FileName = sTargetFilename;
-                    if (saveFileDialog1.ShowDialog((IWin32Window)FormManager.I.TopMostForm) ==
-                        DialogResult.Cancel || saveFileDialog1.FileName.Trim() == "")
+                    saveFileDialog.Title = sFormText;
+                    saveFileDialog.FileName = sTargetFilename;
+                    if (saveFileDialog.ShowDialog((IWin32Window)FormManager.I.TopMostForm) ==
+                        DialogResult.Cancel || saveFileDialog.FileName.Trim() == "")
                     {
                         return;
                     }
                     else
                     {
-                        mappedFiles.Add(sSource, saveFileDialog1.FileName);
+                        mappedFiles.Add(sSource, saveFileDialog.FileName);
                     }
                 }
             }

@@ -478,27 +478,27 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms.NotificationDialogs
         {
             Trace.LogEnter("FrmNewDictNotif", "SetAndLockCheckboxesByUserSettings");
 
-            var item1 = UserSettController.I.getBoolItem(SettingIDs.Notif_ForAllDictations);
-            if (item1 != null)
+            var forAllDictationsItem = UserSettController.I.getBoolItem(SettingIDs.Notif_ForAllDictations);
+            if (forAllDictationsItem != null)
             {
-                ctxMenuItemDisplayVisualNotification.Checked = item1.BoolValue;
-                if (item1.Locked)
+                ctxMenuItemDisplayVisualNotification.Checked = forAllDictationsItem.BoolValue;
+                if (forAllDictationsItem.Locked)
                     ctxMenuItemDisplayVisualNotification.Enabled = false;
             }
 
-            var item2 = UserSettController.I.getBoolItem(SettingIDs.Notif_ForUrgentDictationsOnly);
-            if (item2 != null)
+            var forUrgentOnlyItem = UserSettController.I.getBoolItem(SettingIDs.Notif_ForUrgentDictationsOnly);
+            if (forUrgentOnlyItem != null)
             {
-                ctxMenuItemDisplayVisualNotificationForHighPriority.Checked = item2.BoolValue;
-                if (item2.Locked)
+                ctxMenuItemDisplayVisualNotificationForHighPriority.Checked = forUrgentOnlyItem.BoolValue;
+                if (forUrgentOnlyItem.Locked)
                     ctxMenuItemDisplayVisualNotificationForHighPriority.Enabled = false;
             }
 
-            var item3 = UserSettController.I.getBoolItem(SettingIDs.Notif_ReminderEnabled);
-            if (item3 != null)
+            var reminderItem = UserSettController.I.getBoolItem(SettingIDs.Notif_ReminderEnabled);
+            if (reminderItem != null)
             {
-                ctxMenuItemDisplayReminder.Checked = item3.BoolValue;
-                if (item3.Locked)
+                ctxMenuItemDisplayReminder.Checked = reminderItem.BoolValue;
+                if (reminderItem.Locked)
                     ctxMenuItemDisplayReminder.Enabled = false;
             }
         }
