@@ -1911,9 +1911,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         /// </summary>
         internal string GetWebDriveFolderPathForType(FolderType localFolderType)
         {
-            var webDriveFolders = ObjectFactory.GetInstance<WebDriveSettingsController>().GetSELiveFolderPath(GetWebDriveFolderTypeByLocalFolderType(localFolderType));
-            if (!String.IsNullOrEmpty(webDriveFolders))
-                return DirectoryHelper.addMissingBackslash(webDriveFolders);
+            var webDriveFolderPath = ObjectFactory.GetInstance<WebDriveSettingsController>().GetSELiveFolderPath(GetWebDriveFolderTypeByLocalFolderType(localFolderType));
+            if (!String.IsNullOrEmpty(webDriveFolderPath))
+                return DirectoryHelper.addMissingBackslash(webDriveFolderPath);
             return string.Empty;
         }
 

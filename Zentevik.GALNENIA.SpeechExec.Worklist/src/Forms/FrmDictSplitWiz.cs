@@ -626,22 +626,22 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
             }
         }
        
-        private void ShowPropertyDialog(DataRow _dataRow)
+        private void ShowPropertyDialog(DataRow dataRow)
         {
             Trace.LogEnter(nameof(FrmDictSplitWiz), nameof(ShowPropertyDialog));
 
-            if (_dataRow == null || _dataRow.RowState == DataRowState.Deleted)
+            if (dataRow == null || dataRow.RowState == DataRowState.Deleted)
             {
                 return;
             }
 
             // Parts are edited in the temp folder, before they are copied next to the original.
-            string m_sFileName = Path.Combine(m_sTmpFilesDir, _dataRow[PART_NAME] as string);
+            string sFileName = Path.Combine(m_sTmpFilesDir, dataRow[PART_NAME] as string);
             DictContWrapper.DictPropUI.AllowedDictPropIDs = null;
             DictContWrapper.DictPropUI.Role = RoleInfo.UserRole;
-            DictContWrapper.DictPropUI.ShowAsLocked = !DictContWrapper.isDictPropEditableByUser(m_sFileName);
+            DictContWrapper.DictPropUI.ShowAsLocked = !DictContWrapper.isDictPropEditableByUser(sFileName);
             DictContWrapper.DictPropUI.ShowAuthorAsLocked = UserSettController.QuickAccess.WL_ProhibitToModifyAllFile;
-            m_sFileNameForPropertyDialog = m_sFileName;
+            m_sFileNameForPropertyDialog = sFileName;
             DictContWrapper.DictPropUI.SetAudioPanelVisible(true);
             RegisterAudioClickHandlers(DictContWrapper.DictPropUI);
 
@@ -654,7 +654,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
                     LocalPreferencesManager.I.loadHiddenDictationPropertiesInfo(RoleInfo.UserRoleAsInt);
             }
 
-            DictContWrapper.DictPropUI.PrepareDialogBox(m_sFileName, !hiddenInfo.HiddenPropertyIDs.Contains("MainDocumentFileName"));
+            DictContWrapper.DictPropUI.PrepareDialogBox(sFileName, !hiddenInfo.HiddenPropertyIDs.Contains("MainDocumentFileName"));
             if(hiddenInfo!=null)
             {
                 DictContWrapper.DictPropUI.HiddenPropertyIDs = hiddenInfo.HiddenPropertyIDs;

@@ -3336,16 +3336,16 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
             }
             else
             {
-                using (FolderSelectDialog fileDialog =
+                using (FolderSelectDialog folderDialog =
                     FolderDialogHelper.getFolderBrowserdialog(null, sFormText))
                 {
-                    if (!fileDialog.ShowDialog((IWin32Window)FormManager.I.TopMostForm) ||
-                        string.IsNullOrWhiteSpace(fileDialog.SelectedPath))
+                    if (!folderDialog.ShowDialog((IWin32Window)FormManager.I.TopMostForm) ||
+                        string.IsNullOrWhiteSpace(folderDialog.SelectedPath))
                     {
                         return;
                     }
 
-                    string sSelectedTargetPath = DirectoryHelper.addMissingBackslash(fileDialog.SelectedPath);
+                    string sSelectedTargetPath = DirectoryHelper.addMissingBackslash(folderDialog.SelectedPath);
 
                     for (int iCount = 0; iCount < iAttachmentCount; ++iCount)
                     {
