@@ -147,9 +147,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
                 // Here dSeconds holds whole minutes, dRest the leftover seconds and dMinutes whole
                 // hours. For 3725 s this gives dSeconds 62, dRest 5 and dMinutes 1, shown as
                 // "01:02:05"; under one hour only "mm:ss" is shown.
-                double dSeconds = Math.Floor((double)m_iDictLength / 60.0);
+                double dSeconds = Math.Floor(m_iDictLength / 60.0);
                 double dRest = m_iDictLength - (dSeconds * 60);
-                double dMinutes = Math.Floor((double)dSeconds/60);
+                double dMinutes = Math.Floor(dSeconds/60);
                 
                 this.lblDictationFileName.Text = cmpResources.GetString("lblDictationFileName.Text") + " " + Path.GetFileName(m_sDictFilename);
                 this.lblDictationLength.Text = cmpResources.GetString("lblDictationLength.Text") + " " + (dMinutes > 0 ? String.Format("{0:00}:{1:00}:{2:00}", dMinutes, dSeconds - (dMinutes * 60), dRest) : String.Format("{0:00}:{1:00}", dSeconds, dRest));
@@ -561,9 +561,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
             // it is formatted. For 125 s in 2 parts it gives 62 s, shown as "01:02". Overlap is
             // not included in the estimate.
             double dNewLength = m_iDictLength / (int)nupdSplitNumber.Value;
-            double dSeconds = Math.Floor((double)dNewLength / 60.0);
+            double dSeconds = Math.Floor(dNewLength / 60.0);
             double dRest = dNewLength - (dSeconds * 60);
-            double dMinutes = Math.Floor((double)dSeconds / 60);
+            double dMinutes = Math.Floor(dSeconds / 60);
 
             var maxValue = 0;
             // The part count is capped at one part per whole minute of dictation. The cap is

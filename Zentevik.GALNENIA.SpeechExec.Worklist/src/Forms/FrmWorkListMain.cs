@@ -1092,7 +1092,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
                 }
 
                 _authorProfileCombo.DataSource = authorProfilesNames.ToArray();
-                _authorProfileCombo.Value = (string)UserSettController.QuickAccess.Rules_ActiveAuthorProfileName;
+                _authorProfileCombo.Value = UserSettController.QuickAccess.Rules_ActiveAuthorProfileName;
                 // With a single profile there is nothing to switch to, so the combo is disabled.
                 _authorProfileCombo.Enabled = profileCollection.Count > 1;
             }
@@ -1414,7 +1414,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
             Trace.LogEnter("FrmWorkListMain", "treeFolders_RightMouseUpOnNonNode");
 
             // The new-folder menu is offered only while the folder override setting is unlocked.
-            if (!((BoolSettingItem)UserSettController.I.getBoolItem(SettingIDs.Folder_OverrideSettingsItem)).Locked)
+            if (!UserSettController.I.getBoolItem(SettingIDs.Folder_OverrideSettingsItem).Locked)
             {
                 FolderTreeController.showNewFolderContextMenu();
             }
@@ -2677,7 +2677,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
             Trace.LogEnter("FrmWorkListMain", "ProcessCmdKey");
 
             // Escape stops playback or recording and is consumed, so no control receives it.
-            if (msg.Msg == (int)WM.WM_KEYDOWN && (int)keyData == (int)Keys.Escape)
+            if (msg.Msg == (int)WM.WM_KEYDOWN && keyData == Keys.Escape)
             {
                 // this event is provided by AppMain -> let the helper take care to stop playback/recording
                 PlayStopToggleHelper.stop();
@@ -3323,7 +3323,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
                 {
                     saveFileDialog.Title = sFormText;
                     saveFileDialog.FileName = sTargetFilename;
-                    if (saveFileDialog.ShowDialog((IWin32Window)FormManager.I.TopMostForm) ==
+                    if (saveFileDialog.ShowDialog(FormManager.I.TopMostForm) ==
                         DialogResult.Cancel || saveFileDialog.FileName.Trim() == "")
                     {
                         return;
@@ -3339,7 +3339,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
                 using (FolderSelectDialog folderDialog =
                     FolderDialogHelper.getFolderBrowserdialog(null, sFormText))
                 {
-                    if (!folderDialog.ShowDialog((IWin32Window)FormManager.I.TopMostForm) ||
+                    if (!folderDialog.ShowDialog(FormManager.I.TopMostForm) ||
                         string.IsNullOrWhiteSpace(folderDialog.SelectedPath))
                     {
                         return;
@@ -3400,7 +3400,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
             }
             else
             {
-                return MessageBox.Show((IWin32Window)((lastOpenedDialog != null && !lastOpenedDialog.Disposing && !lastOpenedDialog.IsDisposed) ? lastOpenedDialog : null), sMessage, sTitle, buttons, icon);
+                return MessageBox.Show((lastOpenedDialog != null && !lastOpenedDialog.Disposing && !lastOpenedDialog.IsDisposed) ? lastOpenedDialog : null, sMessage, sTitle, buttons, icon);
             }
         }
 
@@ -3543,7 +3543,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
                 return (DialogResult)this.Invoke(new DelModalForm(showModalFormInWLThread), frm);
             }
 
-            return frm.ShowDialog((IWin32Window)FormManager.I.TopMostForm);
+            return frm.ShowDialog(FormManager.I.TopMostForm);
         }
 
         internal override void activateWindow()
@@ -3771,7 +3771,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
                 return;
             }
 
-            e.QueryFormResult = e.QueryForm.ShowDialog((IWin32Window)FormManager.I.TopMostForm);
+            e.QueryFormResult = e.QueryForm.ShowDialog(FormManager.I.TopMostForm);
         }
 
         internal void unselectRow(UltraGridRow row)

@@ -52,7 +52,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms.NotificationDialogs
 
             Bitmap bmpAppIconToShowWorklist = Zentevik.GALNENIA.SpeechExec.Worklist.Properties.AppSpecificResources.AppIcon.ToBitmap();
             // The application icon is redrawn as a 16 by 16 bitmap to fit beside the link.
-            bmpAppIconToShowWorklist = new Bitmap((Image)bmpAppIconToShowWorklist, 16, 16);
+            bmpAppIconToShowWorklist = new Bitmap(bmpAppIconToShowWorklist, 16, 16);
             picShowWorklist.Image = bmpAppIconToShowWorklist;
 
             lblSuspendedValueLocal.Image = lblToDoAllValueLocal.Image = Resources.WLResources.LocalDictations;
