@@ -1545,8 +1545,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
 		    get { return Base64Helper.FromBase64WithXmlSerializer<Schedule>(UserSettController.I.getStringItem(SettingIDs.SR_VocabularyExtensionSchedule).Value); }
 		    set
 		    {
-			    var tmpStr = value != null ? Base64Helper.ToBase64WithXmlSerializer(value) : "";
-		        UserSettController.I.setStringItemValue(SettingIDs.SR_VocabularyExtensionSchedule, tmpStr);
+		        UserSettController.I.setStringItemValue(SettingIDs.SR_VocabularyExtensionSchedule, value != null ? Base64Helper.ToBase64WithXmlSerializer(value) : "");
 		    }
 	    }
 
@@ -1580,8 +1579,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
 		    get { return Base64Helper.FromBase64WithXmlSerializer<Schedule>(UserSettController.I.getStringItem(SettingIDs.SR_AcousticAdaptationSchedule).Value); }
 		    set
 		    {
-			    var tmpStr = value != null ? Base64Helper.ToBase64WithXmlSerializer(value) : "";
-			    UserSettController.I.setStringItemValue(SettingIDs.SR_AcousticAdaptationSchedule, tmpStr);
+			    UserSettController.I.setStringItemValue(SettingIDs.SR_AcousticAdaptationSchedule, value != null ? Base64Helper.ToBase64WithXmlSerializer(value) : "");
 		    }
 	    }
 

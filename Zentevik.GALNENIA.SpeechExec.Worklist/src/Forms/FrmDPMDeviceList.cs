@@ -77,11 +77,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
       //lock on the device
       listBox.Enabled = false;
 
-      object selectedItem = listBox.SelectedItem;
       // If the device type is not in the list, the index comes from GetIndexToValue, and ListBox
       // throws for values below -1.
-      int index = ((EnumValueCollection)listBox.DataSource).GetIndexToValue(new ExecId((int)DPMController.I.DPM.DpmDeviceType));
-      listBox.SelectedIndex = index;
+      listBox.SelectedIndex = ((EnumValueCollection)listBox.DataSource).GetIndexToValue(new ExecId((int)DPMController.I.DPM.DpmDeviceType));
     }
 
     /// <summary>

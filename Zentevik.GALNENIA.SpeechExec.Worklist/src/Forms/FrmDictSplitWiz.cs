@@ -76,10 +76,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
             _controlAccessHelper = new ControlAccessHelper();
             _controlAccessHelper.AddCheckWatch(chkEnableOverlap, nupdOverlapTime);
 
-            IDictationProperty d = DictContWrapper.getDictationPropertyObject(filename);
             // The length is read in milliseconds and truncated to whole seconds. All estimates and
             // the part count cap are based on this value.
-            m_iDictLength = d.DictationLength / 1000;
+            m_iDictLength = DictContWrapper.getDictationPropertyObject(filename).DictationLength / 1000;
             m_sDictExtension = Path.GetExtension(filename).ToLower();
             UpdateCalculatedLength();
            
@@ -717,12 +716,11 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
        private void ShowErrorInformation(string error)
         {
             Trace.LogEnter(nameof(FrmDictSplitWiz), nameof(ShowErrorInformation), "{0}", error);
-            var strError = error;
             // All errors end on the error tab. Cancel is disabled and Next becomes Finish, which
             // closes the form from there.
             this.tabControl.SelectedTab = tpError.Tab;
             this.btnCancel.Enabled = false;
-            txtErrorResults.Text = strError;  
+            txtErrorResults.Text = error;  
             this.btnNext.Text = WLStrings.BUTTON_LABEL_FINISH;
             this.btnNext.Enabled = true;
             this.btnBack.Enabled = false;
@@ -731,8 +729,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
         private void ShowErrorInformation(Exception ex)
         {
             Trace.LogEnter(nameof(FrmDictSplitWiz), nameof(ShowErrorInformation));
-            var strError = ErrorHelper.ErrorString(ex);
-            ShowErrorInformation(strError);
+            ShowErrorInformation(ErrorHelper.ErrorString(ex));
          }
 
         #region WhatisLinkLabel
