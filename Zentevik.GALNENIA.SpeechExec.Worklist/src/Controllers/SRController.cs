@@ -335,7 +335,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
                 {
                     AdaptationScheduleInformation scheduleInfo = new AdaptationScheduleInformation(AdaptationMode.VocabularyExtension, UserSettController.QuickAccess.SR_VocabularyExtensionSchedule, nextExecutionTime);
                     //we give time -1 in the period argument so it will run only once
-                    _vocabularyExtensionSchedulingTimer = new Timer(AdaptationScheduleTimerTick, scheduleInfo, nextExecutionTime - DateTime.Now, new TimeSpan(0, 0, 0, 0, -1));
+                    _vocabularyExtensionSchedulingTimer = new Timer(AdaptationScheduleTimerTick, scheduleInfo, nextExecutionTime - DateTime.Now, Timeout.InfiniteTimeSpan);
                 }
             }
         }
@@ -368,7 +368,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
                 {
                     AdaptationScheduleInformation scheduleInfo = new AdaptationScheduleInformation(AdaptationMode.AcousticAdaptation, UserSettController.QuickAccess.SR_AcousticAdaptationSchedule, nextExecutionTime);
                     //we give time -1 in the period argument so it will run only once
-                    _acousticAdaptationSchedulingTimer = new Timer(AdaptationScheduleTimerTick, scheduleInfo, nextExecutionTime - DateTime.Now, new TimeSpan(0, 0, 0, 0, -1));
+                    _acousticAdaptationSchedulingTimer = new Timer(AdaptationScheduleTimerTick, scheduleInfo, nextExecutionTime - DateTime.Now, Timeout.InfiniteTimeSpan);
                 }
             }
         }
