@@ -335,7 +335,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
                 {
                     AdaptationScheduleInformation scheduleInfo = new AdaptationScheduleInformation(AdaptationMode.VocabularyExtension, UserSettController.QuickAccess.SR_VocabularyExtensionSchedule, nextExecutionTime);
                     //we give time -1 in the period argument so it will run only once
-                    _vocabularyExtensionSchedulingTimer = new Timer(AdaptationScheduleTimerTick, scheduleInfo, nextExecutionTime - DateTime.Now, new TimeSpan(0, 0, 0, 0, -1));
+                    _vocabularyExtensionSchedulingTimer = new Timer(AdaptationScheduleTimerTick, scheduleInfo, nextExecutionTime - DateTime.Now, Timeout.InfiniteTimeSpan);
                 }
             }
         }
@@ -368,7 +368,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
                 {
                     AdaptationScheduleInformation scheduleInfo = new AdaptationScheduleInformation(AdaptationMode.AcousticAdaptation, UserSettController.QuickAccess.SR_AcousticAdaptationSchedule, nextExecutionTime);
                     //we give time -1 in the period argument so it will run only once
-                    _acousticAdaptationSchedulingTimer = new Timer(AdaptationScheduleTimerTick, scheduleInfo, nextExecutionTime - DateTime.Now, new TimeSpan(0, 0, 0, 0, -1));
+                    _acousticAdaptationSchedulingTimer = new Timer(AdaptationScheduleTimerTick, scheduleInfo, nextExecutionTime - DateTime.Now, Timeout.InfiniteTimeSpan);
                 }
             }
         }
@@ -1634,21 +1634,21 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
                 }
                 else
                 {
-                    Zentevik.GALNENIA.SpeechExec.Worklist.Helpers.ConvertToTempResult ar = Zentevik.GALNENIA.SpeechExec.Worklist.Helpers.ConvertHelper.convertToTemp(conversionData.m_sSourceFileName, newWaveFormat);
-                    if (ar.UserCancelled)
+                    Zentevik.GALNENIA.SpeechExec.Worklist.Helpers.ConvertToTempResult conversionResult = Zentevik.GALNENIA.SpeechExec.Worklist.Helpers.ConvertHelper.convertToTemp(conversionData.m_sSourceFileName, newWaveFormat);
+                    if (conversionResult.UserCancelled)
                     {
                         a_oEventArg.Cancel = true;
                         return;
                     }
-                    if (ar.FileSpec != "")
+                    if (conversionResult.FileSpec != "")
                     {
                         lock (m_collTmpFiles.SyncRoot)
                         {
                             // Temp files are tracked under SyncRoot, because recognition
                             // completion and deinitialisation both delete them.
-                            m_collTmpFiles.Add(ar.FileSpec);    // add the tmp file for conversion to collection - deleted at the end od recognition process
+                            m_collTmpFiles.Add(conversionResult.FileSpec);    // add the tmp file for conversion to collection - deleted at the end od recognition process
                         }
-                        a_oEventArg.m_oConversionDataList[i].m_sConvertedFileName = ar.FileSpec;
+                        a_oEventArg.m_oConversionDataList[i].m_sConvertedFileName = conversionResult.FileSpec;
                     }
                 }
             }

@@ -76,10 +76,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
             _controlAccessHelper = new ControlAccessHelper();
             _controlAccessHelper.AddCheckWatch(chkEnableOverlap, nupdOverlapTime);
 
-            IDictationProperty d = DictContWrapper.getDictationPropertyObject(filename);
             // The length is read in milliseconds and truncated to whole seconds. All estimates and
             // the part count cap are based on this value.
-            m_iDictLength = d.DictationLength / 1000;
+            m_iDictLength = DictContWrapper.getDictationPropertyObject(filename).DictationLength / 1000;
             m_sDictExtension = Path.GetExtension(filename).ToLower();
             UpdateCalculatedLength();
            
@@ -147,9 +146,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
                 // Here dSeconds holds whole minutes, dRest the leftover seconds and dMinutes whole
                 // hours. For 3725 s this gives dSeconds 62, dRest 5 and dMinutes 1, shown as
                 // "01:02:05"; under one hour only "mm:ss" is shown.
-                double dSeconds = Math.Floor((double)m_iDictLength / 60.0);
+                double dSeconds = Math.Floor(m_iDictLength / 60.0);
                 double dRest = m_iDictLength - (dSeconds * 60);
-                double dMinutes = Math.Floor((double)dSeconds/60);
+                double dMinutes = Math.Floor(dSeconds/60);
                 
                 this.lblDictationFileName.Text = cmpResources.GetString("lblDictationFileName.Text") + " " + Path.GetFileName(m_sDictFilename);
                 this.lblDictationLength.Text = cmpResources.GetString("lblDictationLength.Text") + " " + (dMinutes > 0 ? String.Format("{0:00}:{1:00}:{2:00}", dMinutes, dSeconds - (dMinutes * 60), dRest) : String.Format("{0:00}:{1:00}", dSeconds, dRest));
@@ -561,9 +560,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
             // it is formatted. For 125 s in 2 parts it gives 62 s, shown as "01:02". Overlap is
             // not included in the estimate.
             double dNewLength = m_iDictLength / (int)nupdSplitNumber.Value;
-            double dSeconds = Math.Floor((double)dNewLength / 60.0);
+            double dSeconds = Math.Floor(dNewLength / 60.0);
             double dRest = dNewLength - (dSeconds * 60);
-            double dMinutes = Math.Floor((double)dSeconds / 60);
+            double dMinutes = Math.Floor(dSeconds / 60);
 
             var maxValue = 0;
             // The part count is capped at one part per whole minute of dictation. The cap is
@@ -626,22 +625,22 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
             }
         }
        
-        private void ShowPropertyDialog(DataRow _dataRow)
+        private void ShowPropertyDialog(DataRow dataRow)
         {
             Trace.LogEnter(nameof(FrmDictSplitWiz), nameof(ShowPropertyDialog));
 
-            if (_dataRow == null || _dataRow.RowState == DataRowState.Deleted)
+            if (dataRow == null || dataRow.RowState == DataRowState.Deleted)
             {
                 return;
             }
 
             // Parts are edited in the temp folder, before they are copied next to the original.
-            string m_sFileName = Path.Combine(m_sTmpFilesDir, _dataRow[PART_NAME] as string);
+            string sFileName = Path.Combine(m_sTmpFilesDir, dataRow[PART_NAME] as string);
             DictContWrapper.DictPropUI.AllowedDictPropIDs = null;
             DictContWrapper.DictPropUI.Role = RoleInfo.UserRole;
-            DictContWrapper.DictPropUI.ShowAsLocked = !DictContWrapper.isDictPropEditableByUser(m_sFileName);
+            DictContWrapper.DictPropUI.ShowAsLocked = !DictContWrapper.isDictPropEditableByUser(sFileName);
             DictContWrapper.DictPropUI.ShowAuthorAsLocked = UserSettController.QuickAccess.WL_ProhibitToModifyAllFile;
-            m_sFileNameForPropertyDialog = m_sFileName;
+            m_sFileNameForPropertyDialog = sFileName;
             DictContWrapper.DictPropUI.SetAudioPanelVisible(true);
             RegisterAudioClickHandlers(DictContWrapper.DictPropUI);
 
@@ -654,7 +653,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
                     LocalPreferencesManager.I.loadHiddenDictationPropertiesInfo(RoleInfo.UserRoleAsInt);
             }
 
-            DictContWrapper.DictPropUI.PrepareDialogBox(m_sFileName, !hiddenInfo.HiddenPropertyIDs.Contains("MainDocumentFileName"));
+            DictContWrapper.DictPropUI.PrepareDialogBox(sFileName, !hiddenInfo.HiddenPropertyIDs.Contains("MainDocumentFileName"));
             if(hiddenInfo!=null)
             {
                 DictContWrapper.DictPropUI.HiddenPropertyIDs = hiddenInfo.HiddenPropertyIDs;
@@ -717,12 +716,11 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
        private void ShowErrorInformation(string error)
         {
             Trace.LogEnter(nameof(FrmDictSplitWiz), nameof(ShowErrorInformation), "{0}", error);
-            var strError = error;
             // All errors end on the error tab. Cancel is disabled and Next becomes Finish, which
             // closes the form from there.
             this.tabControl.SelectedTab = tpError.Tab;
             this.btnCancel.Enabled = false;
-            txtErrorResults.Text = strError;  
+            txtErrorResults.Text = error;  
             this.btnNext.Text = WLStrings.BUTTON_LABEL_FINISH;
             this.btnNext.Enabled = true;
             this.btnBack.Enabled = false;
@@ -731,8 +729,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
         private void ShowErrorInformation(Exception ex)
         {
             Trace.LogEnter(nameof(FrmDictSplitWiz), nameof(ShowErrorInformation));
-            var strError = ErrorHelper.ErrorString(ex);
-            ShowErrorInformation(strError);
+            ShowErrorInformation(ErrorHelper.ErrorString(ex));
          }
 
         #region WhatisLinkLabel
