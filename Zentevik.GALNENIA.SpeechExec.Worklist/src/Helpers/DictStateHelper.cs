@@ -299,17 +299,17 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
 									}
 								}
 
-								IDictationProperty dictionaryProperty = DictContWrapper.getDictationPropertyObject(currDictFileSpec);
+								IDictationProperty dictationProperty = DictContWrapper.getDictationPropertyObject(currDictFileSpec);
 
 								string mainTextFilePath = null;
 
 								// Without a main document name in the properties, the document
 								// path is the dictation path with ".rtf" appended to the full
 								// name, including its extension.
-								if (!string.IsNullOrEmpty(dictionaryProperty.MainDocumentFileName))
+								if (!string.IsNullOrEmpty(dictationProperty.MainDocumentFileName))
 								{
 									mainTextFilePath = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(currDictFileSpec),
-										dictionaryProperty.MainDocumentFileName);
+										dictationProperty.MainDocumentFileName);
 								}
 								else
 								{

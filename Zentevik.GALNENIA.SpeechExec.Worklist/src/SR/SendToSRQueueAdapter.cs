@@ -102,7 +102,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.SR
             if (operationThreadParam == null)
                 throw new System.ArgumentException("Implementation exception. Method has been called with a non proper argument!");
 
-            var snList = operationThreadParam.FileSpecs;
+            var fileSpecs = operationThreadParam.FileSpecs;
             var progressCallback = operationThreadParam.ProgressCallback;
 
             try
@@ -111,21 +111,21 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.SR
                 // the bar moves to 33, 66 and 99.
                 progressCallback.Begin(0, 100);
 
-                if (snList.Length != 0)
+                if (fileSpecs.Length != 0)
                 {
                     const int MAX_PROGRESS = 100;
-                    double step = 1.0 * MAX_PROGRESS / snList.Length;
+                    double step = 1.0 * MAX_PROGRESS / fileSpecs.Length;
                     double currentProgress = 0;
 
-                    var webDriveViewBase = new WebDriveViewBase(operationThreadParam.ProgressCallback, snList.Length == 1);
+                    var webDriveViewBase = new WebDriveViewBase(operationThreadParam.ProgressCallback, fileSpecs.Length == 1);
                     CommonDictationUploadVM uploadVM = new CommonDictationUploadVM(webDriveViewBase, GetWebDriveFileTypes.Dictation);
                     WebDriveUtility utility = Core.ObjectFactory.GetInstance<WebDriveUtility>(true);
 
                     // If login fails, every file is reported with the connection error and nothing
                     // is queued; the finally block still ends the progress.
-                    if (!uploadVM.TryLoginToWebDriveIfNeeded(snList, ErrorHandlingType.Quiet))
+                    if (!uploadVM.TryLoginToWebDriveIfNeeded(fileSpecs, ErrorHandlingType.Quiet))
                     {
-                        foreach (string filePath in snList)
+                        foreach (string filePath in fileSpecs)
                         {
                             var displayedFilePath = string.Format("{0} ({1})", System.IO.Path.GetFileName(filePath),
                                 FolderTreeController.SpeechLiveTopNodeWithAccountName);
@@ -135,8 +135,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.SR
                         return;
                     }
 
-                    var lch = Core.ObjectFactory.GetInstance<LocalCacheHelper>();
-                    foreach (string filePath in snList)
+                    var localCacheHelper = Core.ObjectFactory.GetInstance<LocalCacheHelper>();
+                    foreach (string filePath in fileSpecs)
                     {
                         try
                         {
@@ -148,7 +148,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.SR
                             // A cloud dictation still waiting for upload is skipped and reported,
                             // so a newer local copy is not overwritten.
                             if (utility.IsWebDrivePath(filePath) &&
-                                lch.GetCacheItemStateInUploadQueue(filePath, webDriveViewBase) != CacheItemStateInUploadQueue.None)
+                                localCacheHelper.GetCacheItemStateInUploadQueue(filePath, webDriveViewBase) != CacheItemStateInUploadQueue.None)
                             {                                    
                                 currentProgress += step;
                                 progressCallback.StepTo((int) currentProgress);

@@ -13,7 +13,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.ViewModel
     /// </summary>
     public sealed class ChangeDictationStateVM : ViewModelBase
     {
-        private static ChangeDictationStateVM _i;
+        private static ChangeDictationStateVM _instance;
 
         private bool _isDragonAvailableAndEnabled;
         private bool _isAuthor;
@@ -87,9 +87,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.ViewModel
         {
             get
             {
-                if (_i == null)
-                    _i = new ChangeDictationStateVM();
-                return _i;
+                if (_instance == null)
+                    _instance = new ChangeDictationStateVM();
+                return _instance;
             }
         }
 

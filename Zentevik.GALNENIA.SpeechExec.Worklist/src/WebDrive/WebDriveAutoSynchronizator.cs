@@ -148,11 +148,11 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive
 
         private void InterruptSynchronizationAndWaitForExitInThread(object threadParam)
         {
-            WebDriveThreadParamBase threadParam2 = (WebDriveThreadParamBase)threadParam;
-            threadParam2.ProgressForm.Begin();
-            threadParam2.ProgressForm.SetProgressLabel(SpExec.WebDrive.Client.Properties.Resources.StoppingBackgroundSync);
+            WebDriveThreadParamBase webDriveThreadParam = (WebDriveThreadParamBase)threadParam;
+            webDriveThreadParam.ProgressForm.Begin();
+            webDriveThreadParam.ProgressForm.SetProgressLabel(SpExec.WebDrive.Client.Properties.Resources.StoppingBackgroundSync);
             InterruptSynchronizationAndWaitForExit();
-            threadParam2.ProgressForm.End();
+            webDriveThreadParam.ProgressForm.End();
         }
 
         /// <summary>

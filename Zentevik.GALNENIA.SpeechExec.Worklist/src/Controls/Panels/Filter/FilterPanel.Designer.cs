@@ -853,21 +853,21 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Panels.Filter
             cbFilter.DataSource = filters;
         }
 
-        private System.Collections.Generic.List<string> GetCurrentFiltersName(string exception)
+        private System.Collections.Generic.List<string> GetCurrentFiltersName(string excludedName)
         {
-            Trace.LogEnter(nameof(FilterPanel), nameof(GetCurrentFiltersName), "{0}", exception);
-            System.Collections.Generic.List<string> selectionnedList = new System.Collections.Generic.List<string>();
+            Trace.LogEnter(nameof(FilterPanel), nameof(GetCurrentFiltersName), "{0}", excludedName);
+            System.Collections.Generic.List<string> filterNames = new System.Collections.Generic.List<string>();
 
             GridFilter[] currentFilters = this.filterList.Filters;
 
             foreach (Zentevik.GALNENIA.SpeechExec.UICommon.Filtering.GridFilter filter in currentFilters)
             {
-                if (filter.Name.ToLower() != exception)
+                if (filter.Name.ToLower() != excludedName)
                 {
-                    selectionnedList.Add(filter.Name.ToLower());
+                    filterNames.Add(filter.Name.ToLower());
                 }
             }
-            return selectionnedList;
+            return filterNames;
         }
 
         private void UpdateLockIndicators()
