@@ -393,11 +393,10 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement
             {
                 dsToRefill.Clear();
             }
-            DataSet[] typistInputDSs = newSourceDatasets;
             dsToRefill.DICTATION.BeginLoadData();
-            for (int i = 0; i < typistInputDSs.Length; i++)
-                if (typistInputDSs[i] != null)
-                    dsToRefill.Merge(typistInputDSs[i]);
+            for (int i = 0; i < newSourceDatasets.Length; i++)
+                if (newSourceDatasets[i] != null)
+                    dsToRefill.Merge(newSourceDatasets[i]);
             dsToRefill.AcceptChanges();
             dsToRefill.DICTATION.EndLoadData();
 

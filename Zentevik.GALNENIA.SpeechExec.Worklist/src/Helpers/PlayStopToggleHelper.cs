@@ -369,16 +369,14 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
 				}
 
 				// detect web drive folders and dictations
-				var webDriveAPI = ObjectFactory.GetInstance<WebDriveUtility>();
-				bool bIsWebDriveDictation = webDriveAPI.IsWebDrivePath(sDictFileSpec);
+				bool bIsWebDriveDictation = ObjectFactory.GetInstance<WebDriveUtility>().IsWebDrivePath(sDictFileSpec);
 
 				if (bIsWebDriveDictation)
 				{
 					var singleDictationOperationThreadParam =
 						new SingleDictationOperationThreadParam(sDictFileSpec);
 
-					WebDriveProcess webDriveProcess = new WebDriveProcess();
-					webDriveProcess.Start(PlaybackDictationOnWebDrive, singleDictationOperationThreadParam, false, true);
+					new WebDriveProcess().Start(PlaybackDictationOnWebDrive, singleDictationOperationThreadParam, false, true);
 					// An aborted web-drive fetch refreshes the list entry, since the file may have
 					// moved or changed state.
 					if (singleDictationOperationThreadParam.IsAborted)
@@ -427,8 +425,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
 					// in the conversion folder. Two sources with the same name share one target.
 					string newFileSpec = Path.Combine(DirectoryHelper.M4aConversionTempPath, Path.GetFileNameWithoutExtension(sDictFileSpec) + ".wav");
 
-					M4AConvertHelper converter = new M4AConvertHelper();
-					converter.ConvertM4AToWav(sDictFileSpec, newFileSpec);
+					new M4AConvertHelper().ConvertM4AToWav(sDictFileSpec, newFileSpec);
 
 					m_collTempFiles.Add(newFileSpec);
 
@@ -464,8 +461,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
 			{
 				removePlayStopToggleStartStateEvent(true);
 				stop();
-				M4AConvertHelper converter = new M4AConvertHelper();
-				converter.ShowHelp(cme.LocalizedMessage);
+				new M4AConvertHelper().ShowHelp(cme.LocalizedMessage);
 			}
 			catch (Exception ex)
 			{

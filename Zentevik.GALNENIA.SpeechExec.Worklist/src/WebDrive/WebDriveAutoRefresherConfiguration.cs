@@ -93,8 +93,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive
         {
             get
             {
-                var refreshPeriod = GetStoredRefreshPeriod();
-                return OverrideRefreshPeriodByWindowState(refreshPeriod);
+                return OverrideRefreshPeriodByWindowState(GetStoredRefreshPeriod());
             }
         }
 

@@ -102,8 +102,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive
             {
                 return;
             }
-            var settingsController = ObjectFactory.GetInstance<WebDriveSettingsController>();
-            var userSettings = settingsController.Settings;
+            var userSettings = ObjectFactory.GetInstance<WebDriveSettingsController>().Settings;
             // Nothing happens while settings are missing or WebDrive is switched off in the
             // application settings.
             if ((userSettings == null) || (!userSettings.APPSETTINGS.GetSettingValue("WebDrive_UseWebDrive", false)))

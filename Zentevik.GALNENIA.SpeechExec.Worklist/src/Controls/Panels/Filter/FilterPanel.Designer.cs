@@ -810,8 +810,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Panels.Filter
             ctxMenuFilters.Items.Clear();
 
             System.Windows.Forms.ToolStripItem newFilter = ctxMenuFilters.Items.Add(Zentevik.GALNENIA.SpeechExec.Worklist.Resources.WLStrings.FILTER_NEW_FILTER);
-            System.Drawing.Font newFont = new System.Drawing.Font(newFilter.Font, System.Drawing.FontStyle.Italic);
-            newFilter.Font = newFont;
+            newFilter.Font = new System.Drawing.Font(newFilter.Font, System.Drawing.FontStyle.Italic);
             newFilter.Name = comboItemGuidNewFilter;
             newFilter.AutoSize = false;
             newFilter.Overflow = System.Windows.Forms.ToolStripItemOverflow.Always;
