@@ -508,7 +508,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
             if (!RoleInfo.IsAuthor)
                 return encryptDictationByTranscriptionist(sDictationFile, useTmpPassword, canCancelPwdDialog, sPassword, webDriveSyncMode, convertDS2ToDSSBeforeEncrypt);
             else
-                return encryptDictationByAuthor(sDictationFile, useTmpPassword, sPassword, 0, isDPMDownload, webDriveSyncMode, convertDS2ToDSSBeforeEncrypt);
+                return encryptDictationByAuthor(sDictationFile, useTmpPassword, sPassword, enEncryptMode.Encrypt, isDPMDownload, webDriveSyncMode, convertDS2ToDSSBeforeEncrypt);
         }
 
         internal static string encryptDictation(string sDictationFile, enUseTmpPassword useTmpPassword, enCanCancelPwdDialog canCancelPwdDialog, string sPassword, bool isDPMDownload)
@@ -543,7 +543,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
 
         internal static string encryptDictationByAuthor(string sDictationFile, enUseTmpPassword useTmpPassword, string sPassword)
         {
-            return encryptDictationByAuthor(sDictationFile, useTmpPassword, sPassword, 0);
+            return encryptDictationByAuthor(sDictationFile, useTmpPassword, sPassword, enEncryptMode.Encrypt);
         }
 
         internal static string encryptDictationByAuthor(string sDictationFile, enUseTmpPassword useTmpPassword, string sPassword, enEncryptMode mode)
@@ -593,7 +593,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
             StringCollection fileNames =
                 preEncryptDictation(sDictationFile,
                                     (UserSettController.QuickAccess.Encr_UseAuthorProfilePwd) ? enCheckAuthorProfiles.YES : enCheckAuthorProfiles.NO,
-                                    useTmpPassword, canCancelPwdDialog, sPassword, 0, false, webDriveSyncMode, convertDS2ToDSSBeforeEncrypt);
+                                    useTmpPassword, canCancelPwdDialog, sPassword, enEncryptMode.Encrypt, false, webDriveSyncMode, convertDS2ToDSSBeforeEncrypt);
 
             return getResultFileName(fileNames);
         }
