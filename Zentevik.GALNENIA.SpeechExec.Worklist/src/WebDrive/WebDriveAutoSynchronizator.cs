@@ -102,8 +102,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive
             {
                 return;
             }
-            var settingsController = ObjectFactory.GetInstance<WebDriveSettingsController>();
-            var userSettings = settingsController.Settings;
+            var userSettings = ObjectFactory.GetInstance<WebDriveSettingsController>().Settings;
             // Nothing happens while settings are missing or WebDrive is switched off in the
             // application settings.
             if ((userSettings == null) || (!userSettings.APPSETTINGS.GetSettingValue("WebDrive_UseWebDrive", false)))
@@ -148,11 +147,11 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive
 
         private void InterruptSynchronizationAndWaitForExitInThread(object threadParam)
         {
-            WebDriveThreadParamBase threadParam2 = (WebDriveThreadParamBase)threadParam;
-            threadParam2.ProgressForm.Begin();
-            threadParam2.ProgressForm.SetProgressLabel(SpExec.WebDrive.Client.Properties.Resources.StoppingBackgroundSync);
+            WebDriveThreadParamBase webDriveThreadParam = (WebDriveThreadParamBase)threadParam;
+            webDriveThreadParam.ProgressForm.Begin();
+            webDriveThreadParam.ProgressForm.SetProgressLabel(SpExec.WebDrive.Client.Properties.Resources.StoppingBackgroundSync);
             InterruptSynchronizationAndWaitForExit();
-            threadParam2.ProgressForm.End();
+            webDriveThreadParam.ProgressForm.End();
         }
 
         /// <summary>
