@@ -57,13 +57,13 @@ namespace SpeechExecLogTool.DataHandling
                 if (Helper.FileExists(sInifile))
                 {
                     // get the log enable setting for entire driver.
-                    StringBuilder tempString = new StringBuilder(Constants.BUFFER_SIZE);
+                    StringBuilder sbEnable = new StringBuilder(Constants.BUFFER_SIZE);
                     GetPrivateProfileString(Constants.INI_CONTENT_TEXT_SECTION_NAME_LOG_INIT_SETTINGS,
                         Constants.INI_CONTENT_TEXT_ENABLE,
                         "",
-                        tempString, Constants.BUFFER_SIZE, sInifile);
+                        sbEnable, Constants.BUFFER_SIZE, sInifile);
                     // A missing key yields the empty default, so logging reads as off.
-                    bool loggingEnabled = (tempString.ToString().Trim().ToLower() == Constants.INI_CONTENT_TEXT_YES.Trim().ToLower());
+                    bool loggingEnabled = (sbEnable.ToString().Trim().ToLower() == Constants.INI_CONTENT_TEXT_YES.Trim().ToLower());
 
                     StringBuilder sbLogFile = new StringBuilder(Constants.BUFFER_SIZE);
                     GetPrivateProfileString(Constants.INI_CONTENT_TEXT_SECTION_NAME_LOG_INIT_SETTINGS,

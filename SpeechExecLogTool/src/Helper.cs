@@ -151,9 +151,9 @@ namespace SpeechExecLogTool.DataHandling
                     // case-sensitively.
                     var listOfFilenamesAlreadyAdded = new StringCollection();
 
-                    using (var fsz = new ZipOutputStream(File.Create(fileNameToZipTo)))
+                    using (var zipStream = new ZipOutputStream(File.Create(fileNameToZipTo)))
                     {
-                        fsz.SetLevel(6);
+                        zipStream.SetLevel(6);
                         for (int i = 0; i < files.Length; i++)
                         {
                             string sFilename = Path.GetFileName(files[i].FilePath);
@@ -178,16 +178,16 @@ namespace SpeechExecLogTool.DataHandling
 
                             var entry = new ZipEntry(sFilename);
                             listOfFilenamesAlreadyAdded.Add(sFilename);
-                            fsz.PutNextEntry(entry);
-                            _addFileToStream(files[i].FilePath, fsz);
+                            zipStream.PutNextEntry(entry);
+                            _addFileToStream(files[i].FilePath, zipStream);
                             if (progressCallback.IsAborting) return false;
                             progressCallback.Increment(1);
                         }
 
                         // Finish writes the zip directory. Without it the archive cannot be
                         // opened.
-                        fsz.Finish();
-                        fsz.Close();
+                        zipStream.Finish();
+                        zipStream.Close();
                     }
 
                     if (string.Compare(sZipFileName, fileNameToZipTo, true) != 0)

@@ -31,21 +31,21 @@ namespace SpeechExecLogTool.DataHandling {
         /// </summary>
         internal void ReEvaluateLogLevel() {
             if ((this.m_subComponents != null) && (this.m_subComponents.Count > 0)) {
-                SpeechExecLogTool.DataHandling.enLogLevel none = SpeechExecLogTool.DataHandling.enLogLevel.Off;
-                bool flag = true;
+                SpeechExecLogTool.DataHandling.enLogLevel level = SpeechExecLogTool.DataHandling.enLogLevel.Off;
+                bool isFirst = true;
                 foreach (SpeechExecLogTool.DataHandling.LogComponent component in this.m_subComponents) {
                     if (component != null) {
-                        if (flag) {
-                            none = component.LogLevel;
-                            flag = false;
+                        if (isFirst) {
+                            level = component.LogLevel;
+                            isFirst = false;
                             continue;
                         }
-                        if ((none != SpeechExecLogTool.DataHandling.enLogLevel.Multiple) && (component.LogLevel != none)) {
-                            none = SpeechExecLogTool.DataHandling.enLogLevel.Multiple;
+                        if ((level != SpeechExecLogTool.DataHandling.enLogLevel.Multiple) && (component.LogLevel != level)) {
+                            level = SpeechExecLogTool.DataHandling.enLogLevel.Multiple;
                         }
                     }
                 }
-                this.m_logLevel = none;
+                this.m_logLevel = level;
             }
         }
 

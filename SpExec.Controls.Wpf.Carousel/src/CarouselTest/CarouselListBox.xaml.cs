@@ -53,9 +53,9 @@ namespace CarouselTest
 			// by the last real selection, and no scrolling happens for it.
 			if (base.SelectedIndex >= 0 && CarouselVM.I.Dictations[base.SelectedIndex] is DummyCarouselCardVM)
 			{
-				IEnumerable<DictationVM> source = from selD in CarouselVM.I.Dictations
-					where selD == DictationVM.SelectedItem
-					select selD;
+				IEnumerable<DictationVM> source = from dictation in CarouselVM.I.Dictations
+					where dictation == DictationVM.SelectedItem
+					select dictation;
 				base.SelectedItem = source.FirstOrDefault();
 			}
 			else

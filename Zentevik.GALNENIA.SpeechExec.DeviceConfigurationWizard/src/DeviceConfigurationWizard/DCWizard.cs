@@ -80,7 +80,7 @@ namespace Zentevik.GALNENIA.SpeechExec.DeviceConfigurationWizard
 
                 Boolean hasProductRegistryValues = false;
 
-                int deviceName = -1;
+                int deviceId = -1;
                 int nLFHNumber = -1;
 
                 var dcWizard = new SpeechMikeWizard();
@@ -95,7 +95,7 @@ namespace Zentevik.GALNENIA.SpeechExec.DeviceConfigurationWizard
                 if (connectedDeviceInfo != null)
                 {
                     nLFHNumber = connectedDeviceInfo.LFHNumber;
-                    deviceName = connectedDeviceInfo.InstanceID;
+                    deviceId = connectedDeviceInfo.InstanceID;
 
                     Convert.ToInt16(connectedDeviceInfo.FirmwareVersion);
                     hasProductRegistryValues = true;
@@ -135,8 +135,8 @@ namespace Zentevik.GALNENIA.SpeechExec.DeviceConfigurationWizard
                         // that is not an enum member.
                         SpeechMikeButton button = (SpeechMikeButton)Enum.Parse(typeof(SpeechMikeButton), btnCfgRow.ButtonId);
                         SpeechMikeConfigurationEvent e = (SpeechMikeConfigurationEvent)Enum.Parse(typeof(SpeechMikeConfigurationEvent), btnCfgRow.EventId);
-                        SpeechMikeManager.I.SetButtonEvent(deviceName, button, e);
-                        SpeechMikeManager.I.EnableBarcodeTriggerForButton(deviceName, button, btnCfgRow.MapBarcode);
+                        SpeechMikeManager.I.SetButtonEvent(deviceId, button, e);
+                        SpeechMikeManager.I.EnableBarcodeTriggerForButton(deviceId, button, btnCfgRow.MapBarcode);
                     }
                 }
 
@@ -144,7 +144,7 @@ namespace Zentevik.GALNENIA.SpeechExec.DeviceConfigurationWizard
                 // throws IndexOutOfRangeException.
                 DeviceConfigDS.DeviceConfigurationRow devCfgRow = _SelectedDevice.GetDeviceConfigurationRows()[0];
 
-                SpeechMikeDeviceConfiguration devCfg = SpeechMikeManager.I.GetDeviceConfiguration(deviceName);
+                SpeechMikeDeviceConfiguration devCfg = SpeechMikeManager.I.GetDeviceConfiguration(deviceId);
                 if (devCfg == null)
                 {
                     return enDevConfWizResult.Error;
@@ -455,10 +455,10 @@ namespace Zentevik.GALNENIA.SpeechExec.DeviceConfigurationWizard
                         // Other devices pack the version into one 16-bit value. Its four hex
                         // digits are split in pairs, so 0x0123 (291) gives "0123" and then
                         // "01.23".
-                        Int16 portNumber = Convert.ToInt16(deviceInfo.FirmwareVersion);
+                        Int16 firmwareVersion = Convert.ToInt16(deviceInfo.FirmwareVersion);
 
-                        string str = portNumber.ToString("x4");
-                        DeviceData.FirmwareVersion = string.Format("{0}.{1}", str.Substring(0, 2), str.Substring(2, 2));
+                        string hexVersion = firmwareVersion.ToString("x4");
+                        DeviceData.FirmwareVersion = string.Format("{0}.{1}", hexVersion.Substring(0, 2), hexVersion.Substring(2, 2));
                     }
 
                     // Premium Air devices use the SMP prefix and all others LFH. For example, LFH

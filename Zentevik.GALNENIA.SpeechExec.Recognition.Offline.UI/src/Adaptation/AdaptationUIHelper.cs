@@ -108,12 +108,12 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Adaptation
 
                     // This is the result the Close button reports. Index 2 gets no action, so
                     // pressing it simply ends the dialog.
-                    var closeFormDialogRsult = (int)DialogResult.Cancel;
+                    var closeFormDialogResult = (int)DialogResult.Cancel;
 
                     // v1 SR-20100905-181 Do array manipulation by index to make it simpler to conditionally show / hide buttons
                     DisplayedAdaptationForm.SetButtonOptions(0, Strings.TEXT_START_ADAPTATION_VOCABULARY_TITLE, Strings.TEXT_START_ADAPTATION_VOCABULARY_MESSAGE, StartVocabularyExtension);
                     DisplayedAdaptationForm.SetButtonOptions(1, Strings.TEXT_START_ADAPTATION_ACOUSTIC_TITLE, Strings.TEXT_START_ADAPTATION_ACOUSTIC_MESSAGE, Strings.TEXT_START_ADAPTATION_ACOUSTIC_MESSAGE2, StartAcousticAdaptation);
-                    DisplayedAdaptationForm.SetButtonOptions(2, Strings.TEXT_START_ADAPTATION_CLOSE_TITLE, Strings.TEXT_START_ADAPTATION_CLOSE_MESSAGE, closeFormDialogRsult, null);
+                    DisplayedAdaptationForm.SetButtonOptions(2, Strings.TEXT_START_ADAPTATION_CLOSE_TITLE, Strings.TEXT_START_ADAPTATION_CLOSE_MESSAGE, closeFormDialogResult, null);
 
 
                     DisplayedAdaptationForm.IsCancelable = true;

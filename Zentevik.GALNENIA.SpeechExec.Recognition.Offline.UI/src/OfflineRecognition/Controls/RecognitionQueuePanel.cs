@@ -881,14 +881,14 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.OfflineRecognition
                 return;
             }
 
-            UltraExplorerBarItem i = this.StartStopQueueItem;
+            UltraExplorerBarItem item = this.StartStopQueueItem;
             Boolean stopped = (QueueManager == null) || !QueueManager.IsQueueRunning;
-            i.Text = stopped ? Strings.TEXT_START_RECOGNITION_QUEUE : Strings.TEXT_STOP_RECOGNITION_QUEUE;
-			i.Settings.AppearancesSmall.Appearance = stopped ? _queueStoppedAppearance : _queueStartedAppearance;
+            item.Text = stopped ? Strings.TEXT_START_RECOGNITION_QUEUE : Strings.TEXT_STOP_RECOGNITION_QUEUE;
+			item.Settings.AppearancesSmall.Appearance = stopped ? _queueStoppedAppearance : _queueStartedAppearance;
 
 			if(QueueManager == null )
 			{
-				i.Settings.Enabled = DefaultableBoolean.False;
+				item.Settings.Enabled = DefaultableBoolean.False;
 			}
 			else
 			{
@@ -907,7 +907,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.OfflineRecognition
 					// Stop.
 					enabled =  QueueManager.IsQueueRunning && (QueueManager.StopType == OfflineRecognitionQueueStopType.Cancel );
 				}
-				i.Settings.Enabled = enabled ? DefaultableBoolean.True : DefaultableBoolean.False;
+				item.Settings.Enabled = enabled ? DefaultableBoolean.True : DefaultableBoolean.False;
 				// Adaptation can be launched only while the queue is stopped and the engine is
 				// available and enabled.
 				StartAdaptationItem.Settings.Enabled = stopped && this.IsSrAvailableAndEnabled ? DefaultableBoolean.True : DefaultableBoolean.False;
@@ -1511,18 +1511,18 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.OfflineRecognition
 		/// <summary>
 		/// Handles any error ocurring durinf profile restoration which breaks the recognition
 		/// </summary>
-		/// <param name="result"></param>
-		private void _queueManager_ProfileRestoreFailed(ProfileRestoreException result)
+		/// <param name="exception"></param>
+		private void _queueManager_ProfileRestoreFailed(ProfileRestoreException exception)
         {
             Trace.LogEnter("RecognitionQueuePanel", "_queueManager_ProfileRestoreFailed");
             FrmMessageWithDisableChk frmMsg = new FrmMessageWithDisableChk();
 			frmMsg.CheckBoxText = null; // disable check box
 
-			frmMsg.Message = result.LocalizedMessage;
+			frmMsg.Message = exception.LocalizedMessage;
 			
 			// A fatal error is shown modally, while a warning is shown modelessly and does not
 			// block the caller.
-			if (result.IsFatalError)
+			if (exception.IsFatalError)
 			{
 				frmMsg.Title = SpExec.Core.UI.Resources.Strings.ERROR_GENERIC_TITLE; // provide title string with fatal errors
 				frmMsg.Icon =SystemIcons.Error;
@@ -1663,9 +1663,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.OfflineRecognition
             }
 		}
 
-		private void AdaptationFolderMonitor_AdaptationFolderNotAvailable(String obj)
+		private void AdaptationFolderMonitor_AdaptationFolderNotAvailable(String folderPath)
         {
-            Trace.LogEnter("RecognitionQueuePanel", "AdaptationFolderMonitor_AdaptationFolderNotAvailable", "{0}", obj);
+            Trace.LogEnter("RecognitionQueuePanel", "AdaptationFolderMonitor_AdaptationFolderNotAvailable", "{0}", folderPath);
             // This stays false until the next content notification sets it back to true.
             _isFolderPathAccessible = false;
             this.UpdateFolderPathAccessible();
