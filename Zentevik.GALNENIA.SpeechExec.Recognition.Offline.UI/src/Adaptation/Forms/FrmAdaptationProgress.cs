@@ -364,8 +364,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Adaptation.Forms
                 return;
             }
 
-            // The event ID is not an int here and is cast to fit the row key.
-            AddMainOperationRow((int)e.ID, e.Description, e.OperationState.ToString(), true);
+            AddMainOperationRow(e.ID, e.Description, e.OperationState.ToString(), true);
         }
 
         private void _adaptationManager_RollbackDictStateProgress(RollbackDictStateProgressEventArgs e)
@@ -378,7 +377,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Adaptation.Forms
                 return;
             }
 
-            AddMainOperationRow((int)e.ID, e.Description, e.OperationState.ToString(), true);
+            AddMainOperationRow(e.ID, e.Description, e.OperationState.ToString(), true);
         }
 
         private void _adaptationManager_PreviewGetDictationsProgress(DictCollectProgressEventArgs e)

@@ -28,7 +28,7 @@ namespace SpExec.Controls.Wpf.Carousel.ViewModels
 		}
 
 		public DummyCarouselCardVM()
-			: base((System.Windows.Threading.Dispatcher)null)
+			: base(null)
 		{
 			Trace.LogEnter("DummyCarouselCardVM", "DummyCarouselCardVM");
 		}
