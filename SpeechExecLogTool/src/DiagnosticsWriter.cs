@@ -143,8 +143,7 @@ namespace SpeechExecLogTool.DataHandling
                     try
                     {
                         RegistryKey subkey = reg.OpenSubKey(key);
-                        string[] subkeyNames = subkey.GetSubKeyNames();
-                        iterateRegistry(subkeyNames, subkey);
+                        iterateRegistry(subkey.GetSubKeyNames(), subkey);
                         foreach (string value in subkey.GetValueNames())
                         {
                             m_diagnosticsString.Append(subkey.Name + ": " + value + ": " + subkey.GetValue(value) + "\r\n");

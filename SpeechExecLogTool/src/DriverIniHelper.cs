@@ -70,10 +70,8 @@ namespace SpeechExecLogTool.DataHandling
                         Constants.INI_CONTENT_TEXT_FILE, "",
                         sbLogFile, Constants.BUFFER_SIZE, sInifile);
 
-                    DriverLogComponent logComp = new DriverLogComponent(sDriverIniFileName, 
+                    return new DriverLogComponent(sDriverIniFileName, 
                         loggingEnabled ? enLogLevel.Detail : enLogLevel.Off, sbLogFile.ToString(), null);
-
-                    return logComp;
                 }
 
                 // return default log component

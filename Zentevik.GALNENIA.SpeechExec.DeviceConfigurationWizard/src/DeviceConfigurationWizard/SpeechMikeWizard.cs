@@ -292,8 +292,7 @@ namespace Zentevik.GALNENIA.SpeechExec.DeviceConfigurationWizard
 		{
 			get
 			{
-				UltraTab firstTab = TabCtrl.Tabs[0];
-				return firstTab.Text;
+				return TabCtrl.Tabs[0].Text;
 			}
 		}
 
@@ -988,8 +987,7 @@ namespace Zentevik.GALNENIA.SpeechExec.DeviceConfigurationWizard
 				devConf.Trackball = chEnableTrackball.Checked;
 				// The trackbar position 0 to 3 is cast directly to the speed enum.
 				devConf.TrackballSpeed = (SpeechMikeTrackballSpeed)tbTrackballSpeed.Value;
-				SpeechMikeBarcodeMode barcodeMode = ((rbKeyboardMode.Checked == true) ? SpeechMikeBarcodeMode.Keyboard : SpeechMikeBarcodeMode.EventTrigger);
-				devConf.BarcodeMode = barcodeMode;
+				devConf.BarcodeMode = ((rbKeyboardMode.Checked == true) ? SpeechMikeBarcodeMode.Keyboard : SpeechMikeBarcodeMode.EventTrigger);
 
 				// Motion control is left as read from the device when running under remote
 				// desktop, since the radio buttons were not loaded there.
@@ -1288,8 +1286,7 @@ namespace Zentevik.GALNENIA.SpeechExec.DeviceConfigurationWizard
 			// The barcode tool is expected next to the running executable. If it is missing, its
 			// expected path is shown.
 			String barcodeConfigPath = Application.StartupPath + @"\BarcodeConfig.exe";
-			FileInfo barcodeConfigInfo = new FileInfo(barcodeConfigPath);
-			if (barcodeConfigInfo.Exists)
+			if (new FileInfo(barcodeConfigPath).Exists)
 			{
 				Process.Start(barcodeConfigPath);
 			}

@@ -173,8 +173,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Adaptation
                     // after the dialog returns. By then the worker has called End(), so these
                     // values are final.
                     DisplayedAdaptationProgressForm.ShowDialog(parent);
-                    AdaptationFinishReason finishReason = DisplayedAdaptationProgressForm.FinishReason;
-                    if (finishReason != AdaptationFinishReason.Completed)
+                    if (DisplayedAdaptationProgressForm.FinishReason != AdaptationFinishReason.Completed)
                     {
                         // Any result other than success, including a user cancel, ends the whole
                         // workflow here. The finally block still clears IsAdaptationInProgress and
