@@ -12,6 +12,7 @@ using Zentevik.GALNENIA.SpeechExec.Recognition.Enums;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Offline.Adaptation;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Properties;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Resources;
+using Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.UIHelpers;
 using Zentevik.GALNENIA.SpeechExec.UICommon;
 using Zentevik.GALNENIA.SpeechExec.UICommon.Controls;
 using Zentevik.GALNENIA.SpeechExec.UICommon.Properties;
@@ -565,7 +566,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Adaptation.Forms
                 CreateParams param = base.CreateParams;
                 // OR-ing adds this bit to the class styles from the base form and keeps the
                 // others.
-                param.ClassStyle = param.ClassStyle | 0x200;
+                param.ClassStyle = param.ClassStyle | NativeMethodsHelper.CS_NOCLOSE;
                 return param;
             }
         }

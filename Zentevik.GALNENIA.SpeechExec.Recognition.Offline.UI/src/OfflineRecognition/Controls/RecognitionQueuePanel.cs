@@ -21,6 +21,7 @@ using Zentevik.GALNENIA.SpeechExec.Common;
 using Zentevik.GALNENIA.SpeechExec.Common.EventHandling;
 using Zentevik.GALNENIA.SpeechExec.Common.Interfaces;
 
+using Zentevik.GALNENIA.SpeechExec.Recognition.Adaptation.Enums;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Offline.Helpers;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Offline.Adaptation;
@@ -367,8 +368,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.OfflineRecognition
 
 			// Value 2 is shown as acoustic and value 1 as vocabulary. Value 3, which is 1 + 2, is
 			// shown with both names.
-			valAdaptationMode.ValueListItems.Add(2, Strings.TEXT_ADAPTATION_ACOUSTIC_MODE); 
-			valAdaptationMode.ValueListItems.Add(1, Strings.TEXT_ADAPTATION_VOCABULARY_MODE);
+			valAdaptationMode.ValueListItems.Add((int)AdaptationMode.AdaptationAcoustic, Strings.TEXT_ADAPTATION_ACOUSTIC_MODE); 
+			valAdaptationMode.ValueListItems.Add((int)AdaptationMode.AdaptationVocabularyExtension, Strings.TEXT_ADAPTATION_VOCABULARY_MODE);
 			valAdaptationMode.ValueListItems.Add(3, String.Format("{0}, {1}", Strings.TEXT_ADAPTATION_ACOUSTIC_MODE, Strings.TEXT_ADAPTATION_VOCABULARY_MODE));
 			// The active view is shown first once a queue is available.
 			SwitchGridView(RecognitionView.Active);
