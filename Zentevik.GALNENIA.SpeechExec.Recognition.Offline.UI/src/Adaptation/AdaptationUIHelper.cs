@@ -108,12 +108,12 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Adaptation
 
                     // This is the result the Close button reports. Index 2 gets no action, so
                     // pressing it simply ends the dialog.
-                    var closeFormDialogRsult = (int)DialogResult.Cancel;
+                    var closeFormDialogResult = (int)DialogResult.Cancel;
 
                     // Do array manipulation by index to make it simpler to conditionally show / hide buttons
                     DisplayedAdaptationForm.SetButtonOptions(0, Strings.TEXT_START_ADAPTATION_VOCABULARY_TITLE, Strings.TEXT_START_ADAPTATION_VOCABULARY_MESSAGE, StartVocabularyExtension);
                     DisplayedAdaptationForm.SetButtonOptions(1, Strings.TEXT_START_ADAPTATION_ACOUSTIC_TITLE, Strings.TEXT_START_ADAPTATION_ACOUSTIC_MESSAGE, Strings.TEXT_START_ADAPTATION_ACOUSTIC_MESSAGE2, StartAcousticAdaptation);
-                    DisplayedAdaptationForm.SetButtonOptions(2, Strings.TEXT_START_ADAPTATION_CLOSE_TITLE, Strings.TEXT_START_ADAPTATION_CLOSE_MESSAGE, closeFormDialogRsult, null);
+                    DisplayedAdaptationForm.SetButtonOptions(2, Strings.TEXT_START_ADAPTATION_CLOSE_TITLE, Strings.TEXT_START_ADAPTATION_CLOSE_MESSAGE, closeFormDialogResult, null);
 
 
                     DisplayedAdaptationForm.IsCancelable = true;
@@ -173,8 +173,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.Adaptation
                     // after the dialog returns. By then the worker has called End(), so these
                     // values are final.
                     DisplayedAdaptationProgressForm.ShowDialog(parent);
-                    AdaptationFinishReason finishReason = DisplayedAdaptationProgressForm.FinishReason;
-                    if (finishReason != AdaptationFinishReason.Completed)
+                    if (DisplayedAdaptationProgressForm.FinishReason != AdaptationFinishReason.Completed)
                     {
                         // Any result other than success, including a user cancel, ends the whole
                         // workflow here. The finally block still clears IsAdaptationInProgress and

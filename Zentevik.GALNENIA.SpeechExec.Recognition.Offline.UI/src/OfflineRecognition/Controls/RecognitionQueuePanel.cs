@@ -21,6 +21,7 @@ using Zentevik.GALNENIA.SpeechExec.Common;
 using Zentevik.GALNENIA.SpeechExec.Common.EventHandling;
 using Zentevik.GALNENIA.SpeechExec.Common.Interfaces;
 
+using Zentevik.GALNENIA.SpeechExec.Recognition.Adaptation.Enums;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Offline.Helpers;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Offline.OfflineRecognition;
 using Zentevik.GALNENIA.SpeechExec.Recognition.Offline.Adaptation;
@@ -367,8 +368,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.OfflineRecognition
 
 			// Value 2 is shown as acoustic and value 1 as vocabulary. Value 3, which is 1 + 2, is
 			// shown with both names.
-			valAdaptationMode.ValueListItems.Add(2, Strings.TEXT_ADAPTATION_ACOUSTIC_MODE); 
-			valAdaptationMode.ValueListItems.Add(1, Strings.TEXT_ADAPTATION_VOCABULARY_MODE);
+			valAdaptationMode.ValueListItems.Add((int)AdaptationMode.AdaptationAcoustic, Strings.TEXT_ADAPTATION_ACOUSTIC_MODE); 
+			valAdaptationMode.ValueListItems.Add((int)AdaptationMode.AdaptationVocabularyExtension, Strings.TEXT_ADAPTATION_VOCABULARY_MODE);
 			valAdaptationMode.ValueListItems.Add(3, String.Format("{0}, {1}", Strings.TEXT_ADAPTATION_ACOUSTIC_MODE, Strings.TEXT_ADAPTATION_VOCABULARY_MODE));
 			// The active view is shown first once a queue is available.
 			SwitchGridView(RecognitionView.Active);
@@ -881,14 +882,14 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.OfflineRecognition
                 return;
             }
 
-            UltraExplorerBarItem i = this.StartStopQueueItem;
+            UltraExplorerBarItem item = this.StartStopQueueItem;
             Boolean stopped = (QueueManager == null) || !QueueManager.IsQueueRunning;
-            i.Text = stopped ? Strings.TEXT_START_RECOGNITION_QUEUE : Strings.TEXT_STOP_RECOGNITION_QUEUE;
-			i.Settings.AppearancesSmall.Appearance = stopped ? _queueStoppedAppearance : _queueStartedAppearance;
+            item.Text = stopped ? Strings.TEXT_START_RECOGNITION_QUEUE : Strings.TEXT_STOP_RECOGNITION_QUEUE;
+			item.Settings.AppearancesSmall.Appearance = stopped ? _queueStoppedAppearance : _queueStartedAppearance;
 
 			if(QueueManager == null )
 			{
-				i.Settings.Enabled = DefaultableBoolean.False;
+				item.Settings.Enabled = DefaultableBoolean.False;
 			}
 			else
 			{
@@ -907,7 +908,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.OfflineRecognition
 					// Stop.
 					enabled =  QueueManager.IsQueueRunning && (QueueManager.StopType == OfflineRecognitionQueueStopType.Cancel );
 				}
-				i.Settings.Enabled = enabled ? DefaultableBoolean.True : DefaultableBoolean.False;
+				item.Settings.Enabled = enabled ? DefaultableBoolean.True : DefaultableBoolean.False;
 				// Adaptation can be launched only while the queue is stopped and the engine is
 				// available and enabled.
 				StartAdaptationItem.Settings.Enabled = stopped && this.IsSrAvailableAndEnabled ? DefaultableBoolean.True : DefaultableBoolean.False;
@@ -1511,18 +1512,18 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.OfflineRecognition
 		/// <summary>
 		/// Handles any error ocurring durinf profile restoration which breaks the recognition
 		/// </summary>
-		/// <param name="result"></param>
-		private void _queueManager_ProfileRestoreFailed(ProfileRestoreException result)
+		/// <param name="exception"></param>
+		private void _queueManager_ProfileRestoreFailed(ProfileRestoreException exception)
         {
             Trace.LogEnter("RecognitionQueuePanel", "_queueManager_ProfileRestoreFailed");
             FrmMessageWithDisableChk frmMsg = new FrmMessageWithDisableChk();
 			frmMsg.CheckBoxText = null; // disable check box
 
-			frmMsg.Message = result.LocalizedMessage;
+			frmMsg.Message = exception.LocalizedMessage;
 			
 			// A fatal error is shown modally, while a warning is shown modelessly and does not
 			// block the caller.
-			if (result.IsFatalError)
+			if (exception.IsFatalError)
 			{
 				frmMsg.Title = SpExec.Core.UI.Resources.Strings.ERROR_GENERIC_TITLE; // provide title string with fatal errors
 				frmMsg.Icon =SystemIcons.Error;
@@ -1663,9 +1664,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Recognition.Offline.UI.OfflineRecognition
             }
 		}
 
-		private void AdaptationFolderMonitor_AdaptationFolderNotAvailable(String obj)
+		private void AdaptationFolderMonitor_AdaptationFolderNotAvailable(String folderPath)
         {
-            Trace.LogEnter("RecognitionQueuePanel", "AdaptationFolderMonitor_AdaptationFolderNotAvailable", "{0}", obj);
+            Trace.LogEnter("RecognitionQueuePanel", "AdaptationFolderMonitor_AdaptationFolderNotAvailable", "{0}", folderPath);
             // This stays false until the next content notification sets it back to true.
             _isFolderPathAccessible = false;
             this.UpdateFolderPathAccessible();
