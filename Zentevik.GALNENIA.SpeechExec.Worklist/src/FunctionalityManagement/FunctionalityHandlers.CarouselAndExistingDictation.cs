@@ -556,11 +556,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
                 {
                     WLMainForm.refreshTreeNodeRelatedDictationElements(true);
                     UpdateProcessedCarouselDictation(sDictFileSpec);
-                    IsFunctionalityBeingProcessed = false;
-                    OnFunctionalityProcessingFinished();
                 }
-                else
-                    IsFunctionalityBeingProcessed = false;
+                IsFunctionalityBeingProcessed = false;
+                OnFunctionalityProcessingFinished();
 
                 if (MainGridController.ActiveController != null)
                 {
