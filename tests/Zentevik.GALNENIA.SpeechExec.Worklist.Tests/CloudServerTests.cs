@@ -195,6 +195,19 @@ public class CloudServerTests : IDisposable
         pass(progress => { });
         Assert.Equal(new[] { _newTranscription, _reports, _dictations, _archive }, refreshed);
         Assert.True(_settings.FirstArchiveFolderRefreshCompleted);
+
+        // Two passes and three minutes later a later archive refresh is cancelled; the user then
+        // turns the archive's refresh off: the pass after the one that skips it takes all folders.
+        _settings.Settings.APPSETTINGS.SetSettingValue("WebDrive_IsAutoRefreshArchiveFolderEnabled", true);
+        typeof(WebDriveAutoSynchronizator).GetField("_archiveFolderRefreshCount", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(synchronizator, 2);
+        typeof(WebDriveAutoSynchronizator).GetField("_archiveFolderLastRefreshDateTimeUtc", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(synchronizator, DateTime.UtcNow.AddMinutes(-3));
+        pass(progress => { if (refreshed.Last() == _dictations) progress.Controls.OfType<Panel>().Single().Controls.OfType<Button>().Single().PerformClick(); });
+        Assert.Equal(new[] { _shared, _newTranscription, _reports, _dictations, _archive }, refreshed);
+        _settings.Settings.APPSETTINGS.SetSettingValue("WebDrive_IsAutoRefreshArchiveFolderEnabled", false);
+        pass(progress => { });
+        Assert.Empty(refreshed);
+        pass(progress => { });
+        Assert.Equal(new[] { _shared, _newTranscription, _reports, _dictations }, refreshed);
     }
 
     // A dictation another device deletes on the server is removed here by the next refresh.

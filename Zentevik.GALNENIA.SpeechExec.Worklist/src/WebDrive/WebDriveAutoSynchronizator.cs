@@ -210,6 +210,19 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive
                 var webDriveSettings = ObjectFactory.GetInstance<WebDriveSettingsController>();
                 foreach (WebDriveFolder folder in _synchronizingFolders)
                 {
+                    // While resuming, folders before the interrupted one are skipped. Clearing the
+                    // id at the match lets all later folders run.
+                    if (_currentSynchronizingFolderId != Guid.Empty)
+                    {
+                        if (_currentSynchronizingFolderId != folder.FolderId)
+                        {
+                            continue;
+                        }
+                        else
+                        {
+                            _currentSynchronizingFolderId = Guid.Empty;
+                        }
+                    }
                     // After the first full archive refresh, the archive is refreshed again only if
                     // the setting allows it. It also waits at least two skipped passes and three
                     // minutes since the last archive refresh.
@@ -230,19 +243,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive
                         {
                             _archiveFolderRefreshCount++;
                             continue;
-                        }
-                    }
-                    // While resuming, folders before the interrupted one are skipped. Clearing the
-                    // id at the match lets all later folders run.
-                    if (_currentSynchronizingFolderId != Guid.Empty)
-                    {
-                        if (_currentSynchronizingFolderId != folder.FolderId)
-                        {
-                            continue;
-                        }
-                        else
-                        {
-                            _currentSynchronizingFolderId = Guid.Empty;
                         }
                     }
                     // The last folder gets progress 90 and every other folder gets 60.
