@@ -85,7 +85,6 @@ namespace Zentevik.GALNENIA.SpeechExec.DictController
 
         CorrectionFinished = 14,
         DictationStateProofingFinished = CorrectionFinished,
-        DictationStateProofingFinished_Old = 15,
 
         PendingDra = 16,
         FinishedDra = 17,

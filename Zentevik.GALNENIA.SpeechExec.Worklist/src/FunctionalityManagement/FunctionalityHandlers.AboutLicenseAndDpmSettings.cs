@@ -88,7 +88,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
                 {
                     // The checks run in this order and only the first match is reported. A null
                     // property object ends the method without any message.
-                    if (dictProp.State == enDictationState.DictationStateProofingFinished_Old)
+                    if (dictProp.State == enDictationState.InProgress)
                     {
                         FormManager.MsgBox(
                             WLStrings.MESSAGE_ERROR_CANNOT_SPLIT_TRANSCRIPTION_INPROGRESS_DICTATION, WLResourcesHelper.FORM_TITLE_APP_ROLE_SPECIFIC,
