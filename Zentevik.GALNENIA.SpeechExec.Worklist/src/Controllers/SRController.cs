@@ -390,13 +390,20 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         }
 
         /// <summary>
-        /// Runs on a thread-pool thread. The timer is re-armed first so the following occurrence is
+        /// Arrives on a thread-pool thread and runs on the main form's thread, where the postponed
+        /// runs take the same lock. The timer is re-armed first so the following occurrence is
         /// always scheduled, even if this run is postponed or skipped. The setting is then checked
         /// again, because it may have been turned off after the timer was created.
         /// </summary>
         private void AdaptationScheduleTimerTick(object state)
         {
             Trace.LogEnter("SRController", "AdaptationScheduleTimerTick");
+            Form mainForm = WorklistMainClass.I.NormalMainForm;
+            if (mainForm != null && mainForm.InvokeRequired)
+            {
+                mainForm.Invoke(new TimerCallback(AdaptationScheduleTimerTick), state);
+                return;
+            }
             // The state here is always the AdaptationScheduleInformation that was passed to the
             // Timer constructor.
             AdaptationScheduleInformation scheduleInfo = state as AdaptationScheduleInformation;
@@ -541,8 +548,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
                 return;
             }
 
-            // The timer callback arrives on a worker thread. The adaptation UI must be started on
-            // the thread that owns parentForm.
+            // The adaptation UI must be started on the thread that owns parentForm.
             if (parentForm.InvokeRequired)
             {
                 parentForm.Invoke(new Action<Form, AdaptationScheduleInformation>(StartAdaptation), parentForm, scheduleInfo);
@@ -559,7 +565,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             AdaptationFolderMonitorHelper adaptationFolderMonitorHelper = ObjectFactory.GetInstance<AdaptationFolderMonitorHelper>(true);
             // The folder monitor and the Dragon pinger are stopped around the start. The finally
             // block always restores both, even if the start throws.
-            HandleDragonPingerInstance(true);
+            HandleDragonPingerInstance(false);
             try
             {
                 // Stop the Adaptation Folder Monitor before any adaptation change only if it is running
@@ -587,7 +593,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             finally
             {
                 AdaptationManager.I.AutoCloseProgressFormAfterSuccessfulAdaptation = false;
-                HandleDragonPingerInstance(false);
+                HandleDragonPingerInstance(true);
                 // Start the Adaptation Folder Monitor after any adaptation change
                 adaptationFolderMonitorHelper.StartAdaptationFolderMonitor(FormManager.I.WLMain.AdaptationFolderMonitor);
             }
@@ -777,6 +783,14 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         private void StartPostponedAdaptationsIfPossibleAndRequired()
         {
             Trace.LogEnter("SRController", "StartPostponedAdaptationsIfPossibleAndRequired");
+            // The adaptation-finished event arrives on a pool thread: the lock below is taken on
+            // the main form's thread only, as in the timer's tick.
+            Form mainForm = WorklistMainClass.I.NormalMainForm;
+            if (mainForm != null && mainForm.InvokeRequired)
+            {
+                mainForm.Invoke(new Action(StartPostponedAdaptationsIfPossibleAndRequired));
+                return;
+            }
             // Postponed adaptations wait while an automatic queue start is still pending. This
             // prevents both from competing for Dragon.
             if (_postponedScheduledAdaptations == null || _postponedScheduledAdaptations.Count == 0 || _automaticOfflineRecognitionQueueStartPostponed
