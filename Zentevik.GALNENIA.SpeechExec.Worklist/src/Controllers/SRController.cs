@@ -423,8 +423,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
                 if (scheduleInfo.AdaptationMode == AdaptationMode.VocabularyExtension ? UserSettController.QuickAccess.SR_VocabularyExtensionSchedulingEnabled : UserSettController.QuickAccess.SR_AcousticAdaptationSchedulingEnabled)
                 {
                     // This lock serialises scheduled starts with
-                    // StartPostponedAdaptationsIfPossibleAndRequired. Without it, a timer tick and
-                    // an event-driven postponed run could both start Dragon adaptation.
+                    // StartPostponedAdaptationsIfPossibleAndRequired when, without a main form,
+                    // both run on other threads. Without it, a timer tick and an event-driven
+                    // postponed run could both start Dragon adaptation.
                     lock (_isProcessingScheduledAdaptationLockObject)
                     {
                         if (IsStateSafeForScheduledAdaptationExecution())
