@@ -179,6 +179,7 @@ public class CloudServerTests : IDisposable
             synchronize.Invoke(synchronizator, new object[] { new WebDriveThreadParamBase { ProgressForm = progress } });
             progress.Dispose();
         };
+        Action<FrmProgressWindow> cancel = progress => progress.Controls.OfType<Panel>().Single().Controls.OfType<Button>().Single().PerformClick();
 
         _server.GetAccount("anna@example.com").IsSuspended = true;
         pass(progress => { });
@@ -188,7 +189,7 @@ public class CloudServerTests : IDisposable
 
         // Resumed at the shared folder; Cancel pressed while it is refreshed.
         _server.GetAccount("anna@example.com").IsSuspended = false;
-        pass(progress => progress.Controls.OfType<Panel>().Single().Controls.OfType<Button>().Single().PerformClick());
+        pass(cancel);
         Assert.Equal(new[] { _shared, _newTranscription }, refreshed);
         Assert.False(_settings.FirstArchiveFolderRefreshCompleted);
 
@@ -201,7 +202,7 @@ public class CloudServerTests : IDisposable
         _settings.Settings.APPSETTINGS.SetSettingValue("WebDrive_IsAutoRefreshArchiveFolderEnabled", true);
         typeof(WebDriveAutoSynchronizator).GetField("_archiveFolderRefreshCount", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(synchronizator, 2);
         typeof(WebDriveAutoSynchronizator).GetField("_archiveFolderLastRefreshDateTimeUtc", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(synchronizator, DateTime.UtcNow.AddMinutes(-3));
-        pass(progress => { if (refreshed.Last() == _dictations) progress.Controls.OfType<Panel>().Single().Controls.OfType<Button>().Single().PerformClick(); });
+        pass(progress => { if (refreshed.Last() == _dictations) cancel(progress); });
         Assert.Equal(new[] { _shared, _newTranscription, _reports, _dictations, _archive }, refreshed);
         _settings.Settings.APPSETTINGS.SetSettingValue("WebDrive_IsAutoRefreshArchiveFolderEnabled", false);
         pass(progress => { });
